@@ -1,0 +1,1782 @@
+namespace PriraLor
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Diagnostics;
+	using System.IO;
+	using System.IO.Ports;
+	using System.Runtime.CompilerServices;
+	using System.Runtime.InteropServices;
+	using System.Threading;
+	using System.Windows.Forms;
+	using System.Xml;
+
+	public partial class DataSrc : IDisposable
+	{
+		private ConnectToGPSOKEventHandler _ConnectToGPSOKEvent;
+		public bool m_EngRun;
+		public Fio fileIo;
+		private ConnectDlg connectToGPSWnd;
+		public SerialIO serialIO;
+		private NavStateTestControl navStateTestCtrl;
+		private bool NavTrackMonitorOn;
+		private NAV_TRK_UPDATE_TYPE NavTrkUpdateSet;
+		public static CNMEAParserWin32 m_NMEAParser32;
+		public static NMEASTM m_NMEAStm;
+		public static NMEATELIT m_NMEAJalvemex;
+		private ProductCtrl prodCtrl;
+		private TEngDataCtrl engDataCtrl;
+		public Form theForm;
+		public EpoAcqStruct EpoAcq;
+		public CurrPortCfg currPortCfg;
+		private SaveFileDialog saveMsgFileDialog;
+		private SaveFileDialog saveRawDataFileDialog;
+		private OpenFileDialog replayFileDialog;
+		private SaveFileDialog navTestFileDialog;
+		private SaveFileDialog testModeFileDialog;
+		private OpenFileDialog MTKEpoFileDialog;
+		private OpenFileDialog SimGENScnFileDialog;
+		private OpenFileDialog fileConvSrcFileDialog;
+		private SaveFileDialog fileConvOutFileDialog;
+		private OpenFileDialog engBaseFileDialog;
+		private string m_InitBaud;
+		private bool m_LogTimestamp;
+		private string m_SimSetup;
+		private MODULE_SEL_TYPE m_ModuleSelType;
+		private double m_AltEllip;
+		private NMEA_VER_STD m_NmeaVer;
+		private SelProductEvHandler _SelProductEvent;
+		private ReplayFileCloseEvHandler _ReplayFileCloseEvent;
+
+		public event DataSrc.ConnectToGPSOKEventHandler ConnectToGPSOKEvent
+		{
+			// The add and remove accessors loop on compare-exchange until the combined delegate is
+			// swapped in without a race. The same pattern is used for the other two events.
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler1 = this._ConnectToGPSOKEvent;
+				DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler2;
+				do
+				{
+					_ConnectToGPSOKEventHandler2 = _ConnectToGPSOKEventHandler1;
+					DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler3 = (ConnectToGPSOKEventHandler)Delegate.Combine(_ConnectToGPSOKEventHandler2, value);
+					_ConnectToGPSOKEventHandler1 = Interlocked.CompareExchange(ref this._ConnectToGPSOKEvent, _ConnectToGPSOKEventHandler3, _ConnectToGPSOKEventHandler2);
+				}
+				while ((_ConnectToGPSOKEventHandler1 != _ConnectToGPSOKEventHandler2));
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler1 = this._ConnectToGPSOKEvent;
+				DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler2;
+				do
+				{
+					_ConnectToGPSOKEventHandler2 = _ConnectToGPSOKEventHandler1;
+					DataSrc.ConnectToGPSOKEventHandler _ConnectToGPSOKEventHandler3 = (ConnectToGPSOKEventHandler)Delegate.Remove(_ConnectToGPSOKEventHandler2, value);
+					_ConnectToGPSOKEventHandler1 = Interlocked.CompareExchange(ref this._ConnectToGPSOKEvent, _ConnectToGPSOKEventHandler3, _ConnectToGPSOKEventHandler2);
+				}
+				while ((_ConnectToGPSOKEventHandler1 != _ConnectToGPSOKEventHandler2));
+			}
+		}
+
+		public event DataSrc.SelProductEvHandler SelProductEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				DataSrc.SelProductEvHandler _SelProductEventHandler1 = this._SelProductEvent;
+				DataSrc.SelProductEvHandler _SelProductEventHandler2;
+				do
+				{
+					_SelProductEventHandler2 = _SelProductEventHandler1;
+					DataSrc.SelProductEvHandler _SelProductEventHandler3 = (SelProductEvHandler)Delegate.Combine(_SelProductEventHandler2, value);
+					_SelProductEventHandler1 = Interlocked.CompareExchange(ref this._SelProductEvent, _SelProductEventHandler3, _SelProductEventHandler2);
+				}
+				while ((_SelProductEventHandler1 != _SelProductEventHandler2));
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				DataSrc.SelProductEvHandler _SelProductEventHandler1 = this._SelProductEvent;
+				DataSrc.SelProductEvHandler _SelProductEventHandler2;
+				do
+				{
+					_SelProductEventHandler2 = _SelProductEventHandler1;
+					DataSrc.SelProductEvHandler _SelProductEventHandler3 = (SelProductEvHandler)Delegate.Remove(_SelProductEventHandler2, value);
+					_SelProductEventHandler1 = Interlocked.CompareExchange(ref this._SelProductEvent, _SelProductEventHandler3, _SelProductEventHandler2);
+				}
+				while ((_SelProductEventHandler1 != _SelProductEventHandler2));
+			}
+		}
+
+		public event DataSrc.ReplayFileCloseEvHandler ReplayFileCloseEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler1 = this._ReplayFileCloseEvent;
+				DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler2;
+				do
+				{
+					_ReplayFileCloseEventHandler2 = _ReplayFileCloseEventHandler1;
+					DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler3 = (ReplayFileCloseEvHandler)Delegate.Combine(_ReplayFileCloseEventHandler2, value);
+					_ReplayFileCloseEventHandler1 = Interlocked.CompareExchange(ref this._ReplayFileCloseEvent, _ReplayFileCloseEventHandler3, _ReplayFileCloseEventHandler2);
+				}
+				while ((_ReplayFileCloseEventHandler1 != _ReplayFileCloseEventHandler2));
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler1 = this._ReplayFileCloseEvent;
+				DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler2;
+				do
+				{
+					_ReplayFileCloseEventHandler2 = _ReplayFileCloseEventHandler1;
+					DataSrc.ReplayFileCloseEvHandler _ReplayFileCloseEventHandler3 = (ReplayFileCloseEvHandler)Delegate.Remove(_ReplayFileCloseEventHandler2, value);
+					_ReplayFileCloseEventHandler1 = Interlocked.CompareExchange(ref this._ReplayFileCloseEvent, _ReplayFileCloseEventHandler3, _ReplayFileCloseEventHandler2);
+				}
+				while ((_ReplayFileCloseEventHandler1 != _ReplayFileCloseEventHandler2));
+			}
+		}
+
+		public void UpdateAllWindows(int param)
+		{
+			if ((this.theForm != null))
+			{
+				IntTypeEventArgs args1 = new IntTypeEventArgs(param, 0);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.Invoke(form1.UpdateAllWindowsEvent, new object[] { args1 });
+			}
+		}
+
+		public void WriteRcTBoxRx(string message, int len)
+		{
+			if ((this.theForm != null))
+			{
+				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.Invoke(form1.WriteRcTBoxRxEvent, new object[] { args1 });
+			}
+		}
+
+		public void WriteRcTBoxCustom(string message, int len)
+		{
+			if ((this.theForm != null))
+			{
+				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.BeginInvoke(form1.WriteRcTBoxCustomEvent, new object[] { args1 });
+			}
+		}
+
+		public void SetAutoModuleDet(string str)
+		{
+			if ((this.theForm != null))
+			{
+				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.Invoke(form1.SetAutoModuleDetEvent, new object[] { args1 });
+			}
+		}
+
+		/// <summary>
+		/// Changes the PC side of the link to match a baud-change command already sent to the
+		/// module. Does nothing when the form has automatic baud change turned off. Any exception
+		/// is shown in a message box and not rethrown.
+		/// </summary>
+		public void AutoSwitchPortBaudrate(string strCmd)
+		{
+			bool flag1 = true;
+			try
+			{
+				if ((((MainForm)this.theForm).AutoChangeBaudDis == flag1))
+				{
+					return;
+				}
+				if (strCmd.Contains("$PSTMSETPAR"))
+				{
+					int num2 = strCmd.IndexOf(',');
+					// The three characters just after ", " must read 102 for this branch. A
+					// command with fewer than three characters after the comma throws here, and
+					// the outer catch reports it.
+					if (((num2 > -1) && strCmd.Substring((num2 + 2), 3).Equals("102")))
+					{
+						// For this command the module is told to save its parameters and then
+						// reset. Each step is sent, echoed to the monitor and logged, with a 100
+						// ms pause before each write.
+						Thread.Sleep(100);
+						this.WriteSerialPortText("$PSTMSAVEPAR*58\n", false);
+						string text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSAVEPAR*58\n");
+						this.LogCmdToFiles(text1);
+						Thread.Sleep(100);
+						this.WriteSerialPortText("$PSTMSRR*49\n", false);
+						text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSRR*49\n");
+						this.LogCmdToFiles(text1);
+					}
+				}
+				// The module gets 300 ms to act on the command before the PC port is closed and
+				// reopened at the new rate.
+				Thread.Sleep(300);
+				string text2 = this.ChangePCPortBaudrate(strCmd);
+				if ((text2 != null))
+				{
+					// The display is refreshed only when a supported rate was parsed out of the
+					// command. Unsupported rates leave the port and the display as they were.
+					this.SetBaudrateDisp(text2);
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("AutoSwitchPortBaudrate Error:\n" + exception1.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+		}
+
+		public void SetPosFixTTFF(int fixType, uint ttffTime)
+		{
+			IntTypeEventArgs args1 = new IntTypeEventArgs((int)ttffTime, fixType);
+			MainForm form1 = (MainForm)this.theForm;
+			form1.Invoke(form1.PosFixTTFFEvent, new object[] { args1 });
+		}
+
+		public void StopTTFFProc()
+		{
+			DataSrc.m_NMEAParser32.StopTTFFProc();
+		}
+
+		/// <summary>
+		/// Only GGA sentences move the nav-state test forward. An empty string also reaches
+		/// UpdateAndCheckState, but its result is dropped. A state is logged only once the
+		/// controller reports Ready and the state is not 0.
+		/// </summary>
+		public void NavStateProcessing(string str)
+		{
+			bool flag1 = true;
+			if ((this.navStateTestCtrl != null))
+			{
+				if (str == "")
+				{
+					this.navStateTestCtrl.UpdateAndCheckState(str);
+				}
+				else if (str.Contains("GGA"))
+				{
+					NavStateType stateType1 = this.navStateTestCtrl.UpdateAndCheckState(str);
+					if (((this.navStateTestCtrl.Ready == flag1) && (stateType1 != 0)))
+					{
+						this.PostAndLogNavStateTestData((int)stateType1);
+						if ((stateType1 == NavStateType.STATUS_NAV_RESUME))
+						{
+							Debug.WriteLine("Log: Nav RESUMED!");
+						}
+						else if ((stateType1 == NavStateType.STATUS_NAV_OFF))
+						{
+							Debug.WriteLine("Log: Nav STOPPED!");
+						}
+						else if ((stateType1 == NavStateType.STATUS_MSG_RESUME))
+						{
+							Debug.WriteLine("Log: NMEA Message RESUMED!");
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Marshal.StringToHGlobalAnsi copies the string into unmanaged memory. Nothing in this
+		/// method frees that memory, so each GSV line handled here keeps its copy for the life of
+		/// the process.
+		/// </summary>
+		public unsafe void TrkInfoMonitor(string str, int satTrkCount, int cnoMin, int cnoMax)
+		{
+			bool flag1 = true;
+			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GSV")))
+			{
+				sbyte* numPtr1;
+				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
+				numPtr1 = (sbyte*)ptr1.ToPointer();
+				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
+				// A satellite source type of 0 is skipped. A CheckTrkState result of 99 means
+				// there is nothing to post.
+				if (((type1 != 0) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
+				{
+					SatTrkInfoEventArgs args1 = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
+					MainForm form1 = (MainForm)this.theForm;
+					form1.Invoke(form1.PostTrkInfoEvent, new object[] { args1 });
+				}
+			}
+		}
+
+		public void NavInfoMonitor(string str)
+		{
+			bool flag1 = true;
+			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GGA")))
+			{
+				int num1 = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
+				// 99 from CheckNavState means there is nothing to post, so the form is not
+				// invoked.
+				if ((num1 != 99))
+				{
+					IntTypeEventArgs args1 = new IntTypeEventArgs(num1, 0);
+					MainForm form1 = (MainForm)this.theForm;
+					form1.Invoke(form1.PostNavInfoEvent, new object[] { args1 });
+				}
+			}
+		}
+
+		/// <summary>
+		/// Code 3 is the number logged when messages stop. It goes through the same path as the
+		/// states posted from NavStateProcessing.
+		/// </summary>
+		public void MsgContTimeout()
+		{
+			Debug.WriteLine("Log: NMEA Message STOPPED");
+			this.PostAndLogNavStateTestData(3);
+		}
+
+		/// <summary>
+		/// Writes one row to the test-mode CSV. Sequence number 1 first writes the cycle parameters
+		/// and a header that matches the test mode (0 to 8). Any other mode leaves the header null,
+		/// and that null is still passed to the writer. Nothing is written while the test-mode file
+		/// is closed.
+		/// </summary>
+		public void LogTestModeData(string str, int seqNum, int testMode)
+		{
+			string text1 = null;
+			if (this.fileIo.IsTestModeRecordFileOpened())
+			{
+				string text2 = PriraLorFuncs.GetSystemTimeStr();
+				if ((seqNum == 1))
+				{
+					switch (testMode)
+					{
+						case 0:
+						case 1:
+						case 2:
+						case 3:
+						case 4:
+						{
+							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm\n";
+							break;
+						}
+						case 5:
+						{
+							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, NavSec\n";
+							break;
+						}
+						case 6:
+						{
+							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, TrkSec\n";
+							break;
+						}
+						case 7:
+						{
+							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Re-acq Sec\n";
+							break;
+						}
+						case 8:
+						{
+							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Nav Sec, Trk Sec, GPSSatCount, GPSCnoMin, GPSCnoMax, GLOSatCount, GLOCnoMin, GLOCnoMax, BDSSatCount, BDSCnoMin, BDSCnoMax\n";
+							break;
+						}
+					}
+					this.fileIo.WriteTestModeRecordLog(text1);
+				}
+				// Row layout is sequence number, PC time, then the caller's text, which must
+				// already carry the rest of the header's columns. Example: seqNum 3 with
+				// "TTFF,12.5" gives "3,<time>,TTFF,12.5".
+				string text4 = seqNum.ToString() + "," + text2 + "," + str;
+				this.fileIo.WriteTestModeRecordLog(text4);
+			}
+		}
+
+		/// <summary>
+		/// The call is queued with BeginInvoke, so this returns before the form acts. The result is
+		/// always 0.
+		/// </summary>
+		public int ConfigureSigMute(string str)
+		{
+			if ((this.theForm != null))
+			{
+				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.BeginInvoke(form1.ConfigureSigMuteEvent, new object[] { args1 });
+			}
+			return 0;
+		}
+
+		public void TurnOnNavTrkMonitor(NAV_TRK_UPDATE_TYPE mode)
+		{
+			this.NavTrackMonitorOn = true;
+			this.NavTrkUpdateSet = mode;
+		}
+
+		public void TurnOffNavTrkMonitor()
+		{
+			this.NavTrackMonitorOn = false;
+			this.NavTrkUpdateSet = NAV_TRK_UPDATE_TYPE.UPDATE_NONE;
+		}
+
+		/// <summary>
+		/// First copies the latest acquisition fields from the parser's MTK I/O, so the form
+		/// handler reads fresh values when it runs.
+		/// </summary>
+		public void ImportMessage(int prodType, int msgId)
+		{
+			if ((this.EpoAcq != null))
+			{
+				this.EpoAcq.msgId = DataSrc.m_NMEAParser32.m_MTKIO.EpoAcq.msgId;
+				this.EpoAcq.epoSeq = DataSrc.m_NMEAParser32.m_MTKIO.EpoAcq.epoSeq;
+				this.EpoAcq.result = DataSrc.m_NMEAParser32.m_MTKIO.EpoAcq.result;
+			}
+			if ((this.theForm != null))
+			{
+				IntTypeEventArgs args1 = new IntTypeEventArgs(prodType, msgId);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.Invoke(form1.ImportMessageEvent, new object[] { args1 });
+			}
+		}
+
+		public void PassThruProcessing(string str)
+		{
+			((MainForm)this.theForm).PassThruProcessing(str);
+		}
+
+		/// <summary>
+		/// The strBaud argument is not used. The form is only told, with the constant 1, to refresh
+		/// its baud display.
+		/// </summary>
+		public void SetBaudrateDisp(string strBaud)
+		{
+			if ((this.theForm != null))
+			{
+				IntTypeEventArgs args1 = new IntTypeEventArgs(1, 0);
+				MainForm form1 = (MainForm)this.theForm;
+				form1.Invoke(form1.SetAutoDetBaudEvent, new object[] { args1 });
+			}
+		}
+
+		public void ParsePropNMEAMessage(string msg)
+		{
+			((MainForm)this.theForm).ParsePropNMEAMessage(msg);
+		}
+
+		public void SetNewGGA(int value)
+		{
+			DataSrc.m_NMEAParser32.SetNewGGA(value);
+		}
+
+		public void SetDataSrcInitBaud(string baud)
+		{
+			this.m_InitBaud = baud;
+		}
+
+		public void UpdateAltEllip(double altEllp)
+		{
+			this.m_AltEllip = altEllp;
+		}
+
+		public void EngFilesClose(bool result)
+		{
+			bool flag1 = true;
+			IntTypeEventArgs args1 = new IntTypeEventArgs((result == flag1) ? 1 : 0, 0);
+			MainForm form1 = (MainForm)this.theForm;
+			form1.Invoke(form1.CloseEngFilesEvent, new object[] { args1 });
+		}
+
+		/// <summary>
+		/// The parser is given the stored m_NmeaVer, not the ver argument. Callers set m_NmeaVer
+		/// first so that both sides agree.
+		/// </summary>
+		public void SetNMEAVersion(NMEA_VER_STD ver)
+		{
+			DataSrc.m_NMEAParser32.SetNMEAVersion(this.m_NmeaVer);
+			((MainForm)this.theForm).SetNMEAVersion(ver);
+		}
+
+		public bool LogTimestamp
+		{
+			get
+			{
+				return this.m_LogTimestamp;
+			}
+			set
+			{
+				this.m_LogTimestamp = value;
+			}
+		}
+
+		public string CurrBaud
+		{
+			get
+			{
+				return this.currPortCfg.baud;
+			}
+		}
+
+		public string CurrPort
+		{
+			get
+			{
+				return this.currPortCfg.pName;
+			}
+		}
+
+		/// <summary>
+		/// Returns the stored initial baud if one was set, otherwise the baud of the port that is
+		/// open now.
+		/// </summary>
+		public string InitBaud
+		{
+			get
+			{
+				if ((this.m_InitBaud != null))
+				{
+					return this.m_InitBaud;
+				}
+				return this.currPortCfg.baud;
+			}
+		}
+
+		public double AltEllip
+		{
+			get
+			{
+				return this.m_AltEllip;
+			}
+			set
+			{
+				this.m_AltEllip = value;
+			}
+		}
+
+		/// <summary>
+		/// theForm is expected to be a MainForm. Many members cast it without checking. The static
+		/// parsers are created in InitDataSrc, not here.
+		/// </summary>
+		public DataSrc(Form form)
+		{
+			this.theForm = form;
+			this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
+			this.serialIO = new SerialIO(this);
+			this.fileIo = new Fio(this);
+			this.TurnOffNavTrkMonitor();
+			this.EpoAcq = new EpoAcqStruct();
+			this.m_LogTimestamp = false;
+			this.prodCtrl = new ProductCtrl();
+			this.engDataCtrl = new TEngDataCtrl(this);
+			this.currPortCfg = new CurrPortCfg();
+			this.m_SimSetup = "";
+			this.m_ModuleSelType = MODULE_SEL_TYPE.TYPE_NONE;
+			this.m_AltEllip = 0;
+		}
+
+		/// <summary>
+		/// Releases everything this object owns. Each field is set to null after it is released, so
+		/// a second call skips it. The static parsers are shared and are not touched.
+		/// </summary>
+		private void ReleaseResources()
+		{
+			if ((this.serialIO != null))
+			{
+				this.serialIO.Dispose();
+				this.serialIO = null;
+			}
+			if ((this.fileIo != null))
+			{
+				this.fileIo.Close();
+				if ((this.fileIo != null))
+				{
+					this.fileIo.Dispose();
+				}
+				this.fileIo = null;
+			}
+			if ((this.connectToGPSWnd != null))
+			{
+				this.connectToGPSWnd.Close();
+				if ((this.connectToGPSWnd != null))
+				{
+					this.connectToGPSWnd.Dispose();
+				}
+				this.connectToGPSWnd = null;
+			}
+			if ((this.saveRawDataFileDialog != null))
+			{
+				this.saveRawDataFileDialog.Dispose();
+				this.saveRawDataFileDialog = null;
+			}
+			if ((this.saveMsgFileDialog != null))
+			{
+				this.saveMsgFileDialog.Dispose();
+				this.saveMsgFileDialog = null;
+			}
+			if ((this.replayFileDialog != null))
+			{
+				this.replayFileDialog.Dispose();
+				this.replayFileDialog = null;
+			}
+			if ((this.navStateTestCtrl != null))
+			{
+				this.navStateTestCtrl.StopNavStateSvc();
+				this.navStateTestCtrl = null;
+			}
+			if ((this.navTestFileDialog != null))
+			{
+				this.navTestFileDialog.Dispose();
+				this.navTestFileDialog = null;
+			}
+			if ((this.testModeFileDialog != null))
+			{
+				this.testModeFileDialog.Dispose();
+				this.testModeFileDialog = null;
+			}
+			if ((this.MTKEpoFileDialog != null))
+			{
+				this.MTKEpoFileDialog.Dispose();
+				this.MTKEpoFileDialog = null;
+			}
+			if ((this.prodCtrl != null))
+			{
+				IDisposable disposable1 = this.prodCtrl as IDisposable;
+				if ((disposable1 != null))
+				{
+					disposable1.Dispose();
+				}
+				this.prodCtrl = null;
+			}
+			if ((this.SimGENScnFileDialog != null))
+			{
+				this.SimGENScnFileDialog.Dispose();
+				this.SimGENScnFileDialog = null;
+			}
+			if ((this.engDataCtrl != null))
+			{
+				IDisposable disposable2 = this.engDataCtrl as IDisposable;
+				if ((disposable2 != null))
+				{
+					disposable2.Dispose();
+				}
+				this.engDataCtrl = null;
+			}
+		}
+
+		/// <summary>
+		/// The parsers are static, so calling this again replaces them for every DataSrc. It must
+		/// run before any port or replay work, since those paths call m_NMEAParser32 without
+		/// checking for null.
+		/// </summary>
+		public void InitDataSrc(bool _engRun)
+		{
+			this.m_EngRun = _engRun;
+			DataSrc.m_NMEAParser32 = new CNMEAParserWin32(this);
+			DataSrc.m_NMEAStm = new NMEASTM();
+			DataSrc.m_NMEAJalvemex = new NMEATELIT(this);
+		}
+
+		public void OpenConnectDlg()
+		{
+			if ((this.connectToGPSWnd == null))
+			{
+				this.connectToGPSWnd = new ConnectDlg(this);
+				this.connectToGPSWnd.MdiParent = this.theForm;
+				this.connectToGPSWnd.Show();
+			}
+			else
+			{
+				this.connectToGPSWnd.LoadComPortList();
+				this.connectToGPSWnd.Show();
+				this.connectToGPSWnd.Activate();
+			}
+			// Turns on the parser's auto-detect count each time the dialog is opened or brought
+			// back.
+			if ((DataSrc.m_NMEAParser32 != null))
+			{
+				DataSrc.m_NMEAParser32.SetAutoDetCount(true);
+			}
+		}
+
+		/// <summary>
+		/// Tears down any existing port and replay first, along with the parser state. The port
+		/// config is saved, vendor and NMEA version reset, and ConnectToGPSOKEvent raised only
+		/// after both the open and the serial timer succeed. Returns false otherwise, and
+		/// currPortCfg is then left unchanged.
+		/// </summary>
+		public bool OpenCommPort(string portName, string baudRate, string modType, Parity parity, int numBit, StopBits stopBits)
+		{
+			bool tmpRet = true;
+			bool flag1 = false;
+			if ((this.serialIO != null))
+			{
+				this.serialIO.CloseComPort();
+				this.CloseReplayFile();
+				if ((this.serialIO != null))
+				{
+					this.serialIO.Dispose();
+				}
+				this.serialIO = null;
+				// Forces a collection after the old port is dropped, before a new one is built on
+				// the same port.
+				System.GC.Collect();
+				this.ResetNMEAParserData();
+			}
+			this.serialIO = new SerialIO(this);
+			if (((this.serialIO != null) && (this.serialIO.OpenComPort(portName, baudRate, parity, numBit, stopBits) == tmpRet)))
+			{
+				if ((this.serialIO.StartSerialTimer() == tmpRet))
+				{
+					if ((this.currPortCfg != null))
+					{
+						this.currPortCfg.pName = portName;
+						this.currPortCfg.baud = baudRate;
+						this.currPortCfg.parity = parity;
+						this.currPortCfg.numBits = numBit;
+						this.currPortCfg.stopBits = stopBits;
+					}
+					this.SetChipsetVendor(modType);
+					DataSrc.m_NMEAParser32.SetNewGGA(0);
+					this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
+					this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
+					SerialPortEventArgs args1 = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
+					// The delegate is copied to a local first, so a handler removed on another
+					// thread cannot turn the field null between the check and the call.
+					ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
+					if ((handler1 != null))
+					{
+						handler1(this, args1);
+					}
+					flag1 = true;
+					return flag1;
+				}
+				return flag1;
+			}
+			return flag1;
+		}
+
+		protected void RaiseConnectToGPSEvent(SerialPortEventArgs e)
+		{
+			ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
+			if ((handler1 != null))
+			{
+				handler1(this, e);
+			}
+		}
+
+		public string GetMTKEpoFilePath()
+		{
+			string text1 = null;
+			try
+			{
+				this.MTKEpoFileDialog = new OpenFileDialog();
+				this.MTKEpoFileDialog.InitialDirectory = "C:\\";
+				this.MTKEpoFileDialog.Title = "Open a local EPO file";
+				this.MTKEpoFileDialog.Filter = "EPO files (*.EPO)|*.EPO|EPO files (*.DAT)|*.DAT|All files (*.*)|*.*";
+				this.MTKEpoFileDialog.FilterIndex = 1;
+				this.MTKEpoFileDialog.RestoreDirectory = true;
+				this.MTKEpoFileDialog.FileName = "*.EPO;*.DAT";
+				if ((this.MTKEpoFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					text1 = this.MTKEpoFileDialog.FileName;
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		public bool IsReplayFileOpened()
+		{
+			bool flag1 = false;
+			if ((this.fileIo != null))
+			{
+				flag1 = this.fileIo.IsReplayFileOpened();
+			}
+			return flag1;
+		}
+
+		public void SetReplaySpeed(int timeInterval)
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.SetReplayInterval(timeInterval);
+			}
+		}
+
+		public void StartPlayFile()
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.StartPlayFile();
+			}
+		}
+
+		public void RewindReplayFile()
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.RewindReplayFile();
+			}
+		}
+
+		public void StopPlayFile()
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.StopPlayFile();
+			}
+		}
+
+		public bool IsSerialPortOpen()
+		{
+			bool flag1 = false;
+			if ((this.serialIO != null))
+			{
+				flag1 = this.serialIO.IsSerialPortOpen();
+			}
+			return flag1;
+		}
+
+		/// <summary>
+		/// Set armTime to true to start a pending TTFF measurement in the parser before the text
+		/// goes out. The write is dropped when there is no port object.
+		/// </summary>
+		public void WriteSerialPortText(string str, bool armTime)
+		{
+			bool flag1 = true;
+			if ((this.serialIO != null))
+			{
+				if (((DataSrc.m_NMEAParser32 != null) && (armTime == flag1)))
+				{
+					DataSrc.m_NMEAParser32.SetTTFFPending();
+				}
+				this.serialIO.Write(str);
+			}
+		}
+
+		/// <summary>
+		/// Raw logs get the text exactly as given. Message logs get an optional PC timestamp prefix
+		/// and a CRLF. A null string writes nothing.
+		/// </summary>
+		public void LogCmdToFiles(string str)
+		{
+			bool flag1 = true;
+			if ((str != null))
+			{
+				if (this.fileIo.IsRawDataRecordFileOpened())
+				{
+					this.fileIo.WriteRawDataRecordLog(str);
+				}
+				if (this.fileIo.IsMsgRecordFileOpened())
+				{
+					string text1;
+					if ((this.m_LogTimestamp == flag1))
+					{
+						text1 = PriraLorFuncs.GetPCTimestamp() + ",";
+					}
+					else
+					{
+						text1 = "";
+					}
+					string text2 = text1 + str + "\r\n";
+					this.fileIo.WriteMsgRecordLog(text2);
+				}
+			}
+		}
+
+		public void WriteSerialPortBin(byte[] hData, int size)
+		{
+			if ((this.serialIO != null))
+			{
+				this.serialIO.Write(hData, size);
+			}
+		}
+
+		public void CloseCommPort()
+		{
+			try
+			{
+				if ((this.serialIO != null))
+				{
+					this.serialIO.CloseComPort();
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+		}
+
+		public void CloseReplayFile()
+		{
+			try
+			{
+				if ((this.fileIo != null) && this.fileIo.IsReplayFileOpened())
+				{
+					this.fileIo.CloseReplayFile();
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+		}
+
+		/// <summary>
+		/// Same unmanaged copy as in TrkInfoMonitor: the buffer is handed to the parser and not
+		/// freed here.
+		/// </summary>
+		public unsafe void ReadNMEA(string message, uint len)
+		{
+			Exception exception2 = null;
+			try
+			{
+				byte* numPtr1;
+				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(message);
+				numPtr1 = (byte*)ptr1.ToPointer();
+				DataSrc.m_NMEAParser32.ProcessNMEA(numPtr1, len, false);
+			}
+			catch (Exception exception1)
+			{
+				exception2 = exception1;
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+			}
+		}
+
+		public void ReadNMEA(byte[] message, uint len)
+		{
+			Exception exception2 = null;
+			try
+			{
+				DataSrc.m_NMEAParser32.PumpProtocol(message, len);
+			}
+			catch (Exception exception1)
+			{
+				exception2 = exception1;
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+			}
+		}
+
+		/// <summary>
+		/// The parser's timestamp setting is synced before the file opens, so logged lines match
+		/// the LogTimestamp choice in effect right then.
+		/// </summary>
+		public void OpenLogMsgFileRecord(string filePath)
+		{
+			bool flag1 = this.m_LogTimestamp;
+			DataSrc.m_NMEAParser32.SetUseTimestamp(flag1);
+			if ((this.fileIo != null))
+			{
+				this.fileIo.OpenMsgRecordFile(filePath);
+			}
+		}
+
+		public void OpenLogRawDataRecord(string filePath)
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.OpenRawDataRecordFile(filePath);
+			}
+		}
+
+		public void OpenEngSatsInfoRecord(string filePath)
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.OpenEngSatsInfoFile(filePath);
+				this.engDataCtrl.SetEngSatsInfoStart(false);
+			}
+		}
+
+		public void OpenEngPosStatsRecord(string filePath)
+		{
+			if ((this.fileIo != null))
+			{
+				this.fileIo.OpenEngPosStatsFile(filePath);
+				this.engDataCtrl.SetEngPosStatsStart(false);
+			}
+		}
+
+		public bool CloseMsgRecordFile()
+		{
+			bool flag1 = false;
+			if ((this.fileIo != null))
+			{
+				flag1 = this.fileIo.CloseMsgRecordFile();
+			}
+			return flag1;
+		}
+
+		public bool CloseRawDataRecordFile()
+		{
+			bool flag1 = false;
+			if ((this.fileIo != null))
+			{
+				flag1 = this.fileIo.CloseRawDataRecordFile();
+			}
+			return flag1;
+		}
+
+		public bool CloseEngSatsInfoRecord()
+		{
+			bool flag1 = false;
+			if ((this.fileIo != null))
+			{
+				flag1 = this.fileIo.CloseEngSatsInfoFile();
+				this.engDataCtrl.SetEngSatsInfoStart(false);
+			}
+			return flag1;
+		}
+
+		public bool CloseEngPosStatsRecord()
+		{
+			bool flag1 = false;
+			if ((this.fileIo != null))
+			{
+				flag1 = this.fileIo.CloseEngPosStatsFile();
+				this.engDataCtrl.SetEngPosStatsStart(false);
+			}
+			return flag1;
+		}
+
+		public string OpenNavTestFileRecord(string defUserDir)
+		{
+			string text1 = null;
+			try
+			{
+				if ((this.fileIo != null))
+				{
+					this.navTestFileDialog = new SaveFileDialog();
+					this.navTestFileDialog.InitialDirectory = defUserDir;
+					this.navTestFileDialog.Title = "Open a Log File to Save Test Data";
+					this.navTestFileDialog.Filter = "text files (*.csv)|*.csv|All files (*.*)|*.*";
+					this.navTestFileDialog.FilterIndex = 1;
+					this.navTestFileDialog.RestoreDirectory = true;
+					this.navTestFileDialog.FileName = "NavStateTest.csv";
+					if ((this.navTestFileDialog.ShowDialog() == DialogResult.OK))
+					{
+						// Opening the stream creates the chosen file, which is then closed
+						// straight away. The real log is opened by path through fileIo.
+						Stream stream1 = this.navTestFileDialog.OpenFile();
+						if ((stream1 != null))
+						{
+							stream1.Close();
+							if ((this.fileIo != null))
+							{
+								this.fileIo.OpenNavStateRecordFile(this.navTestFileDialog.FileName);
+							}
+							text1 = this.navTestFileDialog.FileName;
+						}
+						else
+						{
+							MessageBox.Show("Open Nav state log file error\n");
+						}
+					}
+				}
+			}
+			catch (IOException exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		public string OpenTestModeFileRecord(string defUserDir, string testModeStr)
+		{
+			string text1 = null;
+			try
+			{
+				if ((this.fileIo != null))
+				{
+					this.testModeFileDialog = new SaveFileDialog();
+					this.testModeFileDialog.InitialDirectory = defUserDir;
+					this.testModeFileDialog.Title = "Open a Log File to Store data from Test Mode";
+					this.testModeFileDialog.Filter = "text files (*.csv)|*.csv|All files (*.*)|*.*";
+					this.testModeFileDialog.FilterIndex = 1;
+					this.testModeFileDialog.RestoreDirectory = true;
+					this.testModeFileDialog.FileName = testModeStr + ".csv";
+					if ((this.testModeFileDialog.ShowDialog() == DialogResult.OK))
+					{
+						Stream stream1 = this.testModeFileDialog.OpenFile();
+						if ((stream1 != null))
+						{
+							stream1.Close();
+							if ((this.fileIo != null))
+							{
+								this.fileIo.OpenTestModeRecordFile(this.testModeFileDialog.FileName);
+							}
+							text1 = this.testModeFileDialog.FileName;
+							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
+							// The folder of the chosen file is saved as DefaultUserPath in config
+							// file 0, so the next dialog starts there.
+							string text3 = SettingConfig.GetConfigFileNameWithPath(0);
+							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
+							if ((document1 != null))
+							{
+								document1.Load(text3);
+								XMLConfig.WriteToConfigFile(document1, "DefaultUserPath", text2);
+								document1.Save(text3);
+								SettingConfig.CloseXMLDocument(document1);
+							}
+						}
+						else
+						{
+							MessageBox.Show("Open Test mode log file error\n");
+						}
+					}
+				}
+			}
+			catch (IOException exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		public void StartNavTestSvc()
+		{
+			if ((this.navStateTestCtrl == null))
+			{
+				this.navStateTestCtrl = new NavStateTestControl(this);
+			}
+		}
+
+		/// <summary>
+		/// Stops the service and stamps the closing time into the nav-state log before closing it.
+		/// Returns true only when a log file was open and closed without error.
+		/// </summary>
+		public bool CloseNavTestSvc()
+		{
+			bool flag2 = true;
+			bool flag1 = false;
+			if ((this.navStateTestCtrl != null))
+			{
+				this.navStateTestCtrl.StopNavStateSvc();
+				if (((this.fileIo != null) && (this.fileIo.IsNavStateRecordFileOpened() == flag2)))
+				{
+					string text1 = PriraLorFuncs.GetSystemTimeStr();
+					string text2 = "Log file closed at:  " + text1 + "\n";
+					this.fileIo.WriteNavStateRecordLog(text2);
+					flag1 = this.fileIo.CloseNavStateRecordFile();
+				}
+				this.navStateTestCtrl = null;
+			}
+			return flag1;
+		}
+
+		public bool CloseTestModeLogFile()
+		{
+			bool flag2 = true;
+			bool flag1 = false;
+			if (((this.fileIo != null) && (this.fileIo.IsTestModeRecordFileOpened() == flag2)))
+			{
+				string text1 = PriraLorFuncs.GetSystemTimeStr();
+				string text2 = "Log file closed at:  " + text1 + "\n";
+				this.fileIo.WriteTestModeRecordLog(text2);
+				flag1 = this.fileIo.CloseTestModeRecordFile();
+			}
+			return flag1;
+		}
+
+		public void ResetNMEAParserData()
+		{
+			if ((DataSrc.m_NMEAParser32 != null))
+			{
+				DataSrc.m_NMEAParser32.ResetData();
+			}
+			if ((DataSrc.m_NMEAJalvemex != null))
+			{
+				DataSrc.m_NMEAJalvemex.ResetMoDRData();
+			}
+		}
+
+		/// <summary>
+		/// Returns the replay path, or null if the dialog was cancelled or failed. Parser state is
+		/// reset before the file opens. The chipset vendor comes from the last module saved in
+		/// config, mapped to its primary module name when there is one, and otherwise taken as
+		/// written.
+		/// </summary>
+		public string OpenReplayFile(string defUserDir)
+		{
+			string text1 = null;
+			string text2;
+			Stream stream1;
+			string text3;
+			Exception exception2 = null;
+			text3 = null;
+			try
+			{
+				this.replayFileDialog = new OpenFileDialog();
+				this.replayFileDialog.InitialDirectory = defUserDir;
+				this.replayFileDialog.Title = "Open a Log File to Replay";
+				this.replayFileDialog.Filter = "text files (*.txt)|*.txt|All files (*.*)|*.*";
+				this.replayFileDialog.FilterIndex = 1;
+				this.replayFileDialog.RestoreDirectory = true;
+				this.replayFileDialog.FileName = "NewNMEAFile.txt";
+				if ((this.replayFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					this.ResetNMEAParserData();
+					stream1 = this.replayFileDialog.OpenFile();
+					if ((stream1 != null))
+					{
+						stream1.Close();
+						if ((this.fileIo != null))
+						{
+							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
+							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
+							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
+							text2 = SettingConfig.GetConfigFileNameWithPath(0);
+							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
+							if ((document1 != null))
+							{
+								document1.Load(text2);
+								text1 = XMLConfig.ReadFromConfigFile(document1, "Last JalvemexModule", "");
+								SettingConfig.CloseXMLDocument(document1);
+							}
+							text3 = this.GetPrimaryModuleName(text1);
+							if ((text3 == null))
+							{
+								text3 = text1;
+							}
+							this.SetChipsetVendor(text3);
+							DataSrc.m_NMEAParser32.SetNewGGA(0);
+						}
+						text3 = this.replayFileDialog.FileName;
+					}
+				}
+			}
+			catch (Exception exception1)
+			{
+				exception2 = exception1;
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+			}
+			return text3;
+		}
+
+		public string GetLogFilePath(string defUserDir)
+		{
+			string text1 = null;
+			this.saveMsgFileDialog = new SaveFileDialog();
+			this.saveMsgFileDialog.InitialDirectory = defUserDir;
+			this.saveMsgFileDialog.Title = "Select path and file name to Log Data";
+			this.saveMsgFileDialog.Filter = "text files (*.txt)|*.txt|All files (*.*)|*.*";
+			this.saveMsgFileDialog.FilterIndex = 1;
+			this.saveMsgFileDialog.RestoreDirectory = true;
+			this.saveMsgFileDialog.FileName = "NewNMEAFile.txt";
+			if ((this.saveMsgFileDialog.ShowDialog() == DialogResult.OK))
+			{
+				Stream stream1 = this.saveMsgFileDialog.OpenFile();
+				if ((stream1 != null))
+				{
+					stream1.Close();
+					text1 = this.saveMsgFileDialog.FileName;
+				}
+			}
+			return text1;
+		}
+
+		public string GetRawFilePath(string defUserDir)
+		{
+			string text1 = null;
+			this.saveRawDataFileDialog = new SaveFileDialog();
+			this.saveRawDataFileDialog.InitialDirectory = defUserDir;
+			this.saveRawDataFileDialog.Title = "Select path and file name to log raw data";
+			this.saveRawDataFileDialog.Filter = "text files (*.txt)|*.txt|All files (*.*)|*.*";
+			this.saveRawDataFileDialog.FilterIndex = 1;
+			this.saveRawDataFileDialog.RestoreDirectory = true;
+			this.saveRawDataFileDialog.FileName = "RawDataFile.txt";
+			if ((this.saveRawDataFileDialog.ShowDialog() == DialogResult.OK))
+			{
+				Stream stream1 = this.saveRawDataFileDialog.OpenFile();
+				if ((stream1 != null))
+				{
+					stream1.Close();
+					text1 = this.saveRawDataFileDialog.FileName;
+				}
+			}
+			return text1;
+		}
+
+		public string GetFileConvSrcFilePath(string userPath)
+		{
+			string text1 = null;
+			try
+			{
+				this.fileConvSrcFileDialog = new OpenFileDialog();
+				this.fileConvSrcFileDialog.InitialDirectory = userPath;
+				this.fileConvSrcFileDialog.Title = "Select path and file to convert";
+				this.fileConvSrcFileDialog.Filter = "text files (*.txt)|*.txt|All files (*.*)|*.*";
+				this.fileConvSrcFileDialog.FilterIndex = 1;
+				this.fileConvSrcFileDialog.RestoreDirectory = true;
+				this.fileConvSrcFileDialog.FileName = "*.txt";
+				if ((this.fileConvSrcFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					Stream stream1 = this.fileConvSrcFileDialog.OpenFile();
+					if ((stream1 != null))
+					{
+						stream1.Close();
+						text1 = this.fileConvSrcFileDialog.FileName;
+					}
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		public string GetFileConvOutFilePath(string fExt, string userPath)
+		{
+			string text1 = null;
+			try
+			{
+				this.fileConvOutFileDialog = new SaveFileDialog();
+				this.fileConvOutFileDialog.InitialDirectory = userPath;
+				this.fileConvOutFileDialog.Title = "Select path and file to save";
+				string text2 = null;
+				if ((fExt == ".nmea"))
+				{
+					text2 = "nmea files";
+				}
+				else if ((fExt == ".KML"))
+				{
+					text2 = "KML files";
+				}
+				else
+				{
+					text2 = "All files";
+				}
+				this.fileConvOutFileDialog.Filter = text2 + " (*" + fExt + ")|*" + fExt + "|All files (*.*)|*.*";
+				this.fileConvOutFileDialog.FilterIndex = 1;
+				this.fileConvOutFileDialog.RestoreDirectory = true;
+				this.fileConvOutFileDialog.FileName = "*" + fExt;
+				if ((this.fileConvOutFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					text1 = this.fileConvOutFileDialog.FileName;
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		/// <summary>
+		/// Reopens the same port with the saved parity, bits and stop bits at the new rate. If that
+		/// fails, serialIO is left as a new, unopened object and currPortCfg.baud keeps the old
+		/// rate.
+		/// </summary>
+		public bool ReConnectPortNewBaud(string baud)
+		{
+			bool tmpRet = true;
+			bool flag1 = false;
+			if ((this.currPortCfg != null))
+			{
+				if ((this.serialIO != null))
+				{
+					this.serialIO.CloseComPort();
+					if ((this.serialIO != null))
+					{
+						this.serialIO.Dispose();
+					}
+					this.serialIO = null;
+					if ((DataSrc.m_NMEAParser32 != null))
+					{
+						DataSrc.m_NMEAParser32.ResetData();
+					}
+					if ((DataSrc.m_NMEAJalvemex != null))
+					{
+						DataSrc.m_NMEAJalvemex.ResetMoDRData();
+					}
+				}
+				// Gives the driver 100 ms after the close before the same port is reopened.
+				Thread.Sleep(100);
+				this.serialIO = new SerialIO(this);
+				if ((this.serialIO != null))
+				{
+					CurrPortCfg cfg1 = this.currPortCfg;
+					if ((this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits) == tmpRet))
+					{
+						if ((this.serialIO.StartSerialTimer() == tmpRet))
+						{
+							this.currPortCfg.baud = baud;
+							flag1 = true;
+						}
+					}
+					else
+					{
+						MessageBox.Show("Reconnect/Open Port Error!\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					}
+				}
+			}
+			return flag1;
+		}
+
+		public string ChangePCPortBaudrate(string sCommand)
+		{
+			bool flag1 = true;
+			string text1 = null;
+			if ((sCommand != null))
+			{
+				text1 = this.CheckAndGetBaudStrPerModule(sCommand);
+				if (((text1 != null) && (this.ReConnectPortNewBaud(text1) != flag1)))
+				{
+					MessageBox.Show("ChangePCPortBaudrate Error!\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+			}
+			return text1;
+		}
+
+		/// <summary>
+		/// Pulls the target baud out of a baud-change command. Supported are
+		/// $PMTK251,&lt;baud&gt;*cs; $PSRF100, where the baud is the third field; and $PSTMSETPAR
+		/// with parameter 102, where a one-character code maps to a rate. Returns null for any
+		/// other command or an unlisted rate. A field that is not numeric makes Convert.ToUInt32
+		/// throw.
+		/// </summary>
+		public string CheckAndGetBaudStrPerModule(string sCommand)
+		{
+			string text1 = null;
+			if ((sCommand == null))
+			{
+				return text1;
+			}
+			if (((sCommand != null) && sCommand.Contains("$PMTK251")))
+			{
+				int num1 = sCommand.IndexOf(',');
+				if ((num1 > -1))
+				{
+					// Example: "$PMTK251,115200*1F" leaves "115200*1F" here, and "115200" is kept.
+					string text2 = sCommand.Substring((num1 + 1), (sCommand.Length - num1 - 1));
+					int num2 = text2.IndexOf('*');
+					if ((num2 > -1))
+					{
+						string text3 = text2.Substring(0, num2);
+						uint num3 = Convert.ToUInt32(text3);
+						switch (num3)
+						{
+							case 9600:
+							case 19200:
+							case 38400:
+							case 57600:
+							case 115200:
+							case 230400:
+							{
+								text1 = text3;
+								break;
+							}
+						}
+					}
+				}
+			}
+			else if (sCommand.Contains("$PSRF100"))
+			{
+				int num4 = sCommand.IndexOf(',');
+				if ((num4 > -1))
+				{
+					int num5 = sCommand.IndexOf(',', (num4 + 1));
+					if ((num5 > -1))
+					{
+						// Example: "$PSRF100,1,38400,8,1,0*3C" gives "38400" between the second
+						// and third commas.
+						string text4 = sCommand.Substring((num5 + 1), (sCommand.Length - num5 - 1));
+						int num6 = text4.IndexOf(',');
+						if ((num6 > -1))
+						{
+							string text5 = text4.Substring(0, num6);
+							uint num7 = Convert.ToUInt32(text5);
+							switch (num7)
+							{
+								case 4800:
+								case 9600:
+								case 19200:
+								case 38400:
+								case 57600:
+								case 115200:
+								case 230400:
+								{
+									text1 = text5;
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			else if (sCommand.Contains("$PSTMSETPAR"))
+			{
+				int num8 = sCommand.IndexOf(',');
+				if (((num8 > -1) && sCommand.Substring((num8 + 2), 3).Equals("102")))
+				{
+					string text6 = sCommand.Substring((num8 + 1), (sCommand.Length - num8 - 1));
+					int num9 = text6.IndexOf(',');
+					if ((num9 > -1))
+					{
+						// Only the first character of the field after "102," is read. For example
+						// "$PSTMSETPAR,1102,A*xx" maps to 115200.
+						string text7 = text6.Substring((num9 + 1), 1);
+						if (text7.Equals("4"))
+						{
+							text1 = "4800";
+						}
+						else if (text7.Equals("5"))
+						{
+							text1 = "9600";
+						}
+						else if (text7.Equals("6"))
+						{
+							text1 = "14400";
+						}
+						else if (text7.Equals("7"))
+						{
+							text1 = "19200";
+						}
+						else if (text7.Equals("8"))
+						{
+							text1 = "38400";
+						}
+						else if (text7.Equals("9"))
+						{
+							text1 = "57600";
+						}
+						else if (text7.Equals("A"))
+						{
+							text1 = "115200";
+						}
+					}
+				}
+			}
+			return text1;
+		}
+
+		/// <summary>
+		/// Returns a ready-made PMTK251 sentence, checksum included, for the listed rates, and null
+		/// for any other rate.
+		/// </summary>
+		public string GetMTKBaudString(uint baud)
+		{
+			string text1 = null;
+			if ((baud == 38400))
+			{
+				text1 = "$PMTK251,38400*27";
+			}
+			else if ((baud == 4800))
+			{
+				text1 = "$PMTK251,4800*14";
+			}
+			else if ((baud == 9600))
+			{
+				text1 = "$PMTK251,9600*17";
+			}
+			else if ((baud == 19200))
+			{
+				text1 = "$PMTK251,19200*22";
+			}
+			else if ((baud == 57600))
+			{
+				text1 = "$PMTK251,57600*2C";
+			}
+			else if ((baud == 115200))
+			{
+				text1 = "$PMTK251,115200*1F";
+			}
+			else if ((baud == 230400))
+			{
+				text1 = "$PMTK251,230400*1D";
+			}
+			return text1;
+		}
+
+		public void SimSetup(string sSetup)
+		{
+			this.m_SimSetup = sSetup;
+		}
+
+		public void SetChipsetVendor(string sModule)
+		{
+			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(sModule);
+			DataSrc.m_NMEAParser32.SetChipsetVendorInParser(module_sel_type1);
+		}
+
+		public string[] GetModuleList()
+		{
+			return this.prodCtrl.GetModuleList();
+		}
+
+		public string[] GetChipsetList()
+		{
+			return this.prodCtrl.GetChipsetList();
+		}
+
+		public string GetChsNamePerModType(string modType)
+		{
+			return this.prodCtrl.GetChsNamePerModType(modType);
+		}
+
+		public List<string> GetModulesPerChipset(string chsType)
+		{
+			return this.prodCtrl.GetModulesPerChipset(chsType);
+		}
+
+		public string GetPrimaryModuleName(string chsType)
+		{
+			return this.prodCtrl.GetPrimaryModuleName(chsType);
+		}
+
+		public string GetAllModulesPerChipset(string str)
+		{
+			return prodCtrl.GetAllModulesPerChipset(str);
+		}
+
+		public MODULE_SEL_TYPE GetChipsetVendor(string str)
+		{
+			return this.prodCtrl.GetChipsetVendor(str);
+		}
+
+		/// <summary>
+		/// Maps the vendor to the key used in file names. SIRF, STM and MTK each have a fixed key,
+		/// and any other vendor returns null.
+		/// </summary>
+		public string GetChipsetVendorFileKey(string str)
+		{
+			string text1 = null;
+			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(str);
+			if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_SIRF))
+			{
+				if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_STM))
+				{
+					if ((module_sel_type1 == MODULE_SEL_TYPE.TYPE_MTK))
+					{
+						text1 = "SL869-V2";
+					}
+					return text1;
+				}
+				else
+				{
+					text1 = "SL869";
+					return text1;
+				}
+			}
+			else
+			{
+				text1 = "JF2";
+			}
+			return text1;
+		}
+
+		public void SelProduct()
+		{
+			SelProductEvHandler handler1 = this._SelProductEvent;
+			if ((handler1 != null))
+			{
+				handler1(this);
+			}
+		}
+
+		public void SetProductInConn(string str)
+		{
+			if ((this.connectToGPSWnd != null))
+			{
+				this.connectToGPSWnd.SetNewProductSel(str);
+			}
+		}
+
+		public string GetSimGENScnFilePath(string sInitDir)
+		{
+			string text1 = null;
+			try
+			{
+				this.SimGENScnFileDialog = new OpenFileDialog();
+				this.SimGENScnFileDialog.InitialDirectory = sInitDir;
+				this.SimGENScnFileDialog.Title = "Open a GNSS Simulator Scenario File";
+				this.SimGENScnFileDialog.Filter = "Scenario files (*.scn)|*.scn|All files (*.*)|*.*";
+				this.SimGENScnFileDialog.FilterIndex = 1;
+				this.SimGENScnFileDialog.RestoreDirectory = true;
+				this.SimGENScnFileDialog.FileName = "*.scn";
+				if ((this.SimGENScnFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					text1 = this.SimGENScnFileDialog.FileName;
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		/// <summary>
+		/// Raises ReplayFileCloseEvent with errSet as the first value, so the form can tell a
+		/// normal end from an error.
+		/// </summary>
+		public void ReplayFileComplete(int errSet)
+		{
+			IntTypeEventArgs args1 = new IntTypeEventArgs(errSet, 0);
+			ReplayFileCloseEvHandler handler1 = this._ReplayFileCloseEvent;
+			if ((handler1 != null))
+			{
+				handler1(this, args1);
+			}
+		}
+
+		public string GetEngBaseFilePath(string userPath)
+		{
+			string text1 = null;
+			try
+			{
+				this.engBaseFileDialog = new OpenFileDialog();
+				this.engBaseFileDialog.InitialDirectory = userPath;
+				this.engBaseFileDialog.Title = "Select path and file name as the base";
+				this.engBaseFileDialog.Filter = "txt files (*.txt)|*.txt|All files (*.*)|*.*";
+				this.engBaseFileDialog.FilterIndex = 1;
+				this.engBaseFileDialog.RestoreDirectory = true;
+				this.engBaseFileDialog.FileName = "NewNMEAFile.txt";
+				if ((this.engBaseFileDialog.ShowDialog() == DialogResult.OK))
+				{
+					text1 = this.engBaseFileDialog.FileName;
+				}
+			}
+			catch (Exception exception1)
+			{
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+			}
+			return text1;
+		}
+
+		public void SetEngProc(bool value)
+		{
+			DataSrc.m_NMEAParser32.SetEngProc(value);
+			DataSrc.m_NMEAJalvemex.SetEngProc(value);
+		}
+
+		public void PostForEngProcessing(object pData, ENG_SRCDATA_TYPE type)
+		{
+			this.engDataCtrl.EngDataProc(pData, type);
+		}
+
+		/// <summary>
+		/// Managed resources are released only on the explicit Dispose path. There is no finalizer
+		/// work.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				this.ReleaseResources();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+
+		public delegate void ConnectToGPSOKEventHandler(object sender, SerialPortEventArgs e);
+
+		public delegate void ReplayFileCloseEvHandler(object sender, IntTypeEventArgs e);
+
+		public delegate void SelProductEvHandler(object sender);
+	}
+}

@@ -1,0 +1,155 @@
+using System;
+using System.IO.Ports;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+namespace PriraLor
+{
+    /// <summary>
+    /// Bridges output from native code to the serial port and the main form; events are raised on
+    /// the form's thread through Invoke or BeginInvoke.
+    /// </summary>
+    public class DllIOHandler : IDisposable
+    {
+        private Form theForm;
+        private DataSrc theData;
+
+        public delegate void DllOutputAsciiEventHandler(object sender, StringTypeEventArgs arg);
+        public event DllOutputAsciiEventHandler DllOutputAsciiEvent;
+
+        public delegate void DllOutputBinEventHandler(object sender, ByteTypeEventArgs arg);
+        public event DllOutputBinEventHandler DllOutputBinEvent;
+
+        /// <summary>
+        /// Copies size bytes from native memory before use, so data must point to at least size
+        /// readable bytes; reading bytes 4 and 5 also needs size of at least 6.
+        /// </summary>
+        public unsafe void OutputBinForDll(byte* data, int size)
+        {
+            bool Result = true;
+            byte[] managed_array = new byte[size];
+            IntPtr unmanaged_array = new IntPtr(data);
+            Marshal.Copy(unmanaged_array, managed_array, 0, size);
+            try
+            {
+                if (theData != null)
+                {
+                    theData.WriteSerialPortBin(managed_array, size);
+                }
+
+                // BeginInvoke queues the progress step without waiting, so sending is not held up
+                // by the UI thread.
+                theForm.BeginInvoke(((MainForm)theForm).EpoProgBrStepEvent, null);
+
+                // When bytes 4 and 5 are 0xFD and 0x00, the transfer is treated as finished: the
+                // protocol is switched, the port is reconnected and the status is queried again.
+                if ((managed_array[4] == (byte)0xFD) && (managed_array[5] == (byte)0x00))
+                {
+                    int fwIndex = (int)0x02;
+                    IntTypeEventArgs e = new IntTypeEventArgs((uint)fwIndex, (int)0x0);
+                    object[] args = { e };
+                    // Invoke blocks until the form has applied the protocol change, so the sleep
+                    // and reconnect that follow run after it.
+                    theForm.Invoke(((MainForm)theForm).SetFileDLProtoEvent, args);
+
+                    // The pauses give the module time between steps; shortening them changes
+                    // timing the module sees.
+                    PriraLor.Module1.Sleep(1000);
+                    if (ReConnectPortNewBaud() == Result)
+                    {
+                        PriraLor.Module1.Sleep(200);
+                        theForm.Invoke(((MainForm)theForm).ClearEpoStatusDispEvent, null);
+                        PriraLor.Module1.Sleep(200);
+                        QueryEPOStatus();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("OutputBinForDll Error: \r\n" + GetType().FullName + " " + ex.Message);
+            }
+
+            return;
+        }
+
+        /// <summary>
+        /// Marshals the result as a one-byte boolean for native callers.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool ReConnectPortNewBaud()
+        {
+            bool Result = true;
+            string message = null;
+            bool retval = false;
+
+            try
+            {
+                if (theData != null)
+                {
+                    // InitBaud is used both as the index for the baud command string and as the
+                    // rate to reconnect at.
+                    uint trialBaudIndex = Convert.ToUInt32(theData.InitBaud);
+                    message = theData.GetMTKBaudString(trialBaudIndex);
+                    // A null command string skips the write, but the reconnect is still attempted.
+                    if (message != null)
+                    {
+                        theData.WriteSerialPortText(message, false);
+                    }
+
+                    // Pause after the baud command so it can leave the port before the port is
+                    // reopened.
+                    PriraLor.Module1.Sleep(100);
+                    if (theData.ReConnectPortNewBaud(theData.InitBaud) == Result)
+                    {
+                        retval = true;
+                    }
+                }
+            }
+            catch (Exception ex) 
+            {
+                MessageBox.Show("ReConnectPortNewBaud Error: \r\n" + GetType().FullName + " " + ex.Message);
+            }
+
+            // Returns false when there is no data source, when the reconnect fails, or after an
+            // error has been shown.
+            return retval;
+        }
+
+        public void QueryEPOStatus()
+        {
+            try
+            {
+                // theData is not null-checked here; a null source throws and is reported by the
+                // catch below.
+                if (theData.IsSerialPortOpen() == false)
+                {
+                    MessageBox.Show("COM port is not open.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+
+                theForm.Invoke(((MainForm)theForm).QueryEPOStatusEvent, null);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("QueryEPOStatus Error: \r\n" + GetType().FullName + " " + ex.Message);
+            }
+
+            return;
+        }
+
+        public DllIOHandler(Form form, DataSrc src)
+        {
+            theForm = form;
+            theData = src;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}

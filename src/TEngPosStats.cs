@@ -1,0 +1,161 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PriraLor
+{
+    /// <summary>
+    /// Collects one row of 34 position-statistics fields and writes it to CSV when the next row
+    /// starts.
+    /// </summary>
+    public class TEngPosStats
+    {
+        private bool m_EngPosStatsStart;
+        public bool EngPosStatsStart
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return m_EngPosStatsStart;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                m_EngPosStatsStart = value;
+            }
+        }
+
+        private TEngDataCtrl m_EngDataCtrl;
+
+        private string[] engPosStatsData;
+
+        /// <summary>
+        /// A non-append call with type 0 begins a new row: the previous row is written first, then
+        /// the fields are cleared. Append calls only overwrite a field. Empty or null messages are
+        /// ignored.
+        /// </summary>
+        public void AttachToEngPosStats(string message, ENG_POSSTATS_TYPE type,
+                                [MarshalAs(UnmanagedType.U1)] bool append)
+        {
+            if (message != null && m_EngDataCtrl != null)
+            {
+                string out_str = "";
+                if (message.Length != 0)
+                {
+                    if (append == false)
+                    {
+                        if (m_EngDataCtrl.IsEngPosStatsFileOpened())
+                        {
+                            // The first call after the file opens writes only the header; the data
+                            // held at that time is not written.
+                            if (m_EngPosStatsStart == false)
+                            {
+                                // Write Header
+                                string strHeader = "UTCTime,TimeStep,RMCVal,GNSSQual," +
+                                                    "GPInVw,GPUsed,GPCNoMax,GPCNoAvg,GPCNoMin," +
+                                                    "GLInVw,GLUsed,GLCNoMax,GLCNoAvg,GLCNoMin,GAInVw,GAUsed,GACNoMax,GACNoAvg,GACNoMin," +
+                                                    "BDInVw,BDUsed,BDCNoMax,BDCNoAvg,BDCNoMin,"+
+                                                    "IMU1T_GNOnly_Lat,IMU1T_GNOnly_Lon,RMCLat,RMCLon,DeltaLat,DeltaLon,Distance_M, PDOP, HDOP, VDOP\n";
+                                m_EngDataCtrl.WriteEngPosStatsFile(strHeader);
+                                m_EngPosStatsStart = true;
+                            }
+                            else
+                            {
+                                bool allSet = true;
+                                // Fields 24 to 27 hold the two latitude/longitude pairs; the
+                                // deltas and distance are computed only when all four are present.
+                                for (int k = 24; k <= 27; k++)
+                                {
+                                    if (engPosStatsData[k] == "")
+                                    {
+                                        allSet = false;
+                                        break;
+                                    }
+                                }
+                                if (allSet)
+                                {
+                                    double dlat, dlon, cosLat1, cosLat2, cosLat1MlCosLat2, cosLat1MlCosLat2MulCosDlon;
+                                    double dTemp;
+                                    double oldLat, oldLon, newLat_RAD, oldLat_RAD, Distance_M;
+                                    // The variable names do not match the contents: index 24/25
+                                    // hold the first pair and 26/27 the second. dlat is field 26
+                                    // minus field 24 and dlon is field 27 minus field 25, both in
+                                    // degrees.
+                                    oldLat = Convert.ToDouble(engPosStatsData[24]);
+                                    newLat_RAD = Convert.ToDouble(engPosStatsData[26]);
+                                    oldLon = Convert.ToDouble(engPosStatsData[25]);
+                                    oldLat_RAD = Convert.ToDouble(engPosStatsData[27]);
+                                    dlat = newLat_RAD - oldLat;
+                                    engPosStatsData[28] = dlat.ToString();
+                                    dlon = oldLat_RAD - oldLon;
+                                    engPosStatsData[29] = dlon.ToString();
+
+                                    // Calc Distance
+                                    oldLat_RAD      = oldLat *3.14159265358979323846 / 180.0f;
+                                    newLat_RAD      = newLat_RAD *3.14159265358979323846 / 180.0f;
+                                    cosLat1         = Math.Cos(newLat_RAD);
+                                    cosLat2         = Math.Cos(oldLat_RAD);
+                                    cosLat1MlCosLat2 = cosLat1 * cosLat2;
+                                    cosLat1MlCosLat2MulCosDlon  = Math.Cos(dlon*3.14159265358979323846 / 180.0f)* cosLat1MlCosLat2 ;
+                                    dTemp           = Math.Acos(Math.Sin(newLat_RAD) * Math.Sin(oldLat_RAD) +  cosLat1MlCosLat2MulCosDlon  ) * 6371000.0f;
+
+                                    engPosStatsData[30] = dTemp.ToString("F1");
+                                }
+
+                                out_str += engPosStatsData[0];
+                                // Always writes all 34 fields, empty ones included, so columns
+                                // stay aligned with the header.
+                                for (int i = 1; i < 34; i++)
+                                {
+                                    out_str += "," + engPosStatsData[i];
+                                }
+
+                                m_EngDataCtrl.WriteEngPosStatsFile(out_str + "\r\n");
+                            }
+                        }
+
+                        string[] data = this.engPosStatsData;
+                        // Index 0 is taken to start a row, so its message must arrive before the
+                        // other fields.
+                        if (data != null && data.Length == 34 && (int)type < 34)
+                        {
+                            if ((int)type == 0)
+                            {
+                                for (int i = 0; i < 34; i++)
+                                {
+                                    engPosStatsData[i] = "";
+                                }
+                            }
+
+                            engPosStatsData[(int)type] = message;
+                        }
+                    }
+                    else
+                    {
+                        string[] data = this.engPosStatsData;
+                        if (data != null && data.Length == 34 && (int)type < 34)
+                        {
+                            data[(int)type] = message;
+                        }
+                    }
+                }
+            }
+        }
+
+        public TEngPosStats(TEngDataCtrl ctrl)
+        {
+            int num;
+            m_EngDataCtrl = ctrl;
+            string[] s_arr = new string[34];
+            engPosStatsData = s_arr;
+            for (num = 0; num < 34; num++)
+            {
+                s_arr[num] = "";
+            }
+            m_EngPosStatsStart = false;
+        }
+
+        public TEngPosStats()
+        {
+        }
+    }
+}
