@@ -374,4 +374,62 @@ namespace PriraLor
 
         
     }
+
+    /// <summary>
+    /// States of the byte parser in ProcessNMEA.
+    /// </summary>
+    public enum NP_STATE
+    {
+        NP_STATE_START1 = 0,
+        NP_STATE_COMMAND,
+        NP_STATE_DATA,
+        NP_STATE_CHECKSUM_1,
+        NP_STATE_CHECKSUM_2
+    }
+
+    public enum NMEA_RETCODE
+    {
+        MSG_ERRPOR = 0,
+        MSG_OK,
+        MSG_GSV_MULTI_COMPLETE
+    }
+
+    /// <summary>
+    /// The GGA fix quality field.
+    /// </summary>
+    public enum NMEA_GGA_FIXTYPE
+    {
+        FIXTYPE_INVALID = 0,
+        FIXTYPE_VALID = 1,
+        FIXTYPE_DGPS_VALID = 2,
+        FIXTYPE_DR_VALID = 6
+    }
+
+    public enum RESTART_DET_TYPE
+    {
+        DET_NONE = 0,
+        DET_GGA,
+        DET_RMC,
+        DET_PROP
+    }
+
+    public enum COMPORT_PROTOCOL
+    {
+        PROTOCOL_UNKNOWN = 0,
+        PROTOCOL_NMEA,
+        PROTOCOL_BINARY
+    }
+
+    /// <summary>
+    /// Constellations; 7 stands for all of them.
+    /// </summary>
+    public enum SAT_SRC_TYPE
+    {
+        SRC_NONE = 0,
+        SRC_GPS = 1,
+        SRC_BDS = 2,
+        SRC_GLONASS = 3,
+        SRC_GALILEO = 4,
+        SRC_ALL = 7
+    }
 }

@@ -428,4 +428,201 @@ namespace PriraLor
             }
         }
     }
+
+    /// <summary>
+    /// The session chosen in the session selection window. SelOption 1 creates a new session.
+    /// </summary>
+    public class SessionSelRunEventArgs : EventArgs
+    {
+        //members
+        private int sessionID;
+        private string sessionDesc;
+        private string portName;
+        private string baudRate;
+        private string moduleType;
+        private int selOption;
+
+        //constructor
+        public SessionSelRunEventArgs(int _sessionID, string _sessionDesc, string _portName,
+                                      string _baudRate, string _moduleType, int _selOption)
+        {
+            sessionID = _sessionID;
+            sessionDesc = _sessionDesc;
+            portName = _portName;
+            baudRate = _baudRate;
+            moduleType = _moduleType;
+            selOption = _selOption;
+        }
+        public int SessionID
+        {
+            get
+            {
+                return this.sessionID;
+            }
+        }
+        public string SessionDesc
+        {
+            get
+            {
+                return this.sessionDesc;
+            }
+        }
+        public string PortName
+        {
+            get
+            {
+                return this.portName;
+            }
+        }
+        public string BaudRate
+        {
+            get
+            {
+                return this.baudRate;
+            }
+        }
+        public string ModuleType
+        {
+            get
+            {
+                return this.moduleType;
+            }
+        }
+        public int SelOption
+        {
+            get
+            {
+                return this.selOption;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The tracking count and C/N0 range of one constellation.
+    /// </summary>
+    public class SatTrkInfoEventArgs : EventArgs
+    {
+        //members
+        private int satSrc;
+        private int satTrkCount;
+        private int cnoMin;
+        private int cnoMax;
+
+        //constructor
+        public SatTrkInfoEventArgs(int _satSrc, int _satTrkCount, int _cnoMin, int _cnoMax)
+        {
+            satSrc = _satSrc;
+            satTrkCount = _satTrkCount;
+            cnoMin = _cnoMin;
+            cnoMax = _cnoMax;
+        }
+        public int SatSrc
+        {
+            get
+            {
+                return this.satSrc;
+            }
+        }
+        public int SatTrkCount
+        {
+            get
+            {
+                return this.satTrkCount;
+            }
+        }
+        public int CnoMin
+        {
+            get
+            {
+                return this.cnoMin;
+            }
+        }
+        public int CnoMax
+        {
+            get
+            {
+                return this.cnoMax;
+            }
+        }
+    }
+
+    /// <summary>
+    /// This class is a handler of Byte Type.
+    /// </summary>
+    public class ByteTypeEventArgs : EventArgs
+    {
+        //members
+        private byte[] data;
+        private int size;
+
+        //constructor
+        public ByteTypeEventArgs(byte[] _data, int _size)
+        {
+            data = _data;
+            size = _size;
+        }
+        public byte[] Data
+        {
+            get
+            {
+                return this.data;
+            }
+        }
+        public int Size
+        {
+            get
+            {
+                return this.size;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A command for FileDLCtrl.FileDLCtrlCmdFeature: the command code and its parameters.
+    /// </summary>
+    public class SysAidCmdArgs : EventArgs
+    {
+        //members
+        private int cmd;
+        private string strParam;
+        private int param1;
+        private int param2;
+
+        //constructor
+        public SysAidCmdArgs(int _cmd, string _strParam, int _param1, int _param2)
+        {
+            cmd = _cmd;
+            strParam = _strParam;
+            param1 = _param1;
+            param2 = _param2;
+        }
+        public int Cmd
+        {
+            get
+            {
+                return this.cmd;
+            }
+        }
+        public string StrParam
+        {
+            get
+            {
+                return this.strParam;
+            }
+        }
+        public int Param1
+        {
+            get
+            {
+                return this.param1;
+            }
+        }
+        public int Param2
+        {
+            get
+            {
+                return this.param2;
+            }
+        }
+    }
 }

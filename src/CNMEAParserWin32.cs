@@ -1530,5 +1530,25 @@ namespace PriraLor
         {
             m_EngProcOn = value;
         }
+    
+
+        private unsafe NMEA_RETCODE ProcessGSA(NP_DATA_GSA pGSAData, sbyte* lpszData, SAT_SRC_TYPE satType)
+        {
+            return NMEA_RETCODE.MSG_ERRPOR;
+        }
+
+        private unsafe NMEA_RETCODE ProcessGSV(NP_DATA_GSV pGSVData, sbyte* lpszData, SAT_SRC_TYPE satType, Int32* satTrkCount)
+        {
+            return NMEA_RETCODE.MSG_ERRPOR;
+        }
+
+        public unsafe SAT_SRC_TYPE GetSatSrcType(int nSatID, sbyte* lpszCommand)
+        {
+            return SAT_SRC_TYPE.SRC_NONE;
+        }
+
+        public void ClearGSVSatInfo(SAT_SRC_TYPE satType)
+        {
+        }
     }
 }

@@ -46,7 +46,7 @@ namespace PriraLor
                 if ((managed_array[4] == (byte)0xFD) && (managed_array[5] == (byte)0x00))
                 {
                     int fwIndex = (int)0x02;
-                    IntTypeEventArgs e = new IntTypeEventArgs((uint)fwIndex, (int)0x0);
+                    IntTypeEventArgs e = new IntTypeEventArgs((int)fwIndex, (int)0x0);
                     object[] args = { e };
                     // Invoke blocks until the form has applied the protocol change, so the sleep
                     // and reconnect that follow run after it.

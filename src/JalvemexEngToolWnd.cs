@@ -702,4 +702,11 @@ namespace PriraLor
             this.prgFileProg.PerformStep();
         }
     }
+
+    public enum OP_MODE
+    {
+        OP_STOP = 0,
+        OP_RUN,
+        OP_ABORT
+    }
 }

@@ -113,7 +113,7 @@ namespace PriraLor
                     // The window is marked open only after Show returns. If construction or Show
                     // throws, this slot keeps its previous value. The array is indexed by the
                     // window-type enum cast to int and stores WND_STATUS values as chars.
-                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR] = (char)WND_STATUS.WND_OPEN;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR] = (byte)WND_STATUS.WND_OPEN;
                 }
                 else
                     userCommandsWnd.Activate();
@@ -1122,7 +1122,7 @@ namespace PriraLor
                     dataOverviewWnd.Show();
                     // The window is recorded as open only after Show succeeds. A failure goes to
                     // the catch, and the slot is left as it was.
-                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW] = (char)WND_STATUS.WND_OPEN;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW] = (byte)WND_STATUS.WND_OPEN;
                 }
                 else
                     dataOverviewWnd.Activate();
@@ -1156,7 +1156,7 @@ namespace PriraLor
                     dataPlots.Show();
                     // The charts window has its own slot in WindowOpenStatus, separate from the
                     // overview, so each window's state is tracked on its own.
-                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS] = (char)WND_STATUS.WND_OPEN;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS] = (byte)WND_STATUS.WND_OPEN;
                 }
                 else
                     dataPlots.Activate();

@@ -4,7 +4,6 @@ namespace PriraLor {
     using System.Data;
     using System.Drawing;
     using System.IO;
-    using System.Management.Automation;
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
     using System.Text;
@@ -705,9 +704,9 @@ namespace PriraLor {
                         if(@do==true)
                             wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
                         if (flag5 == true)
-                            scatterPlot.UpdateScatterPlot(out m_NMEAParser32);
+                            scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
                         if (flag2 == true)
-                            dataOverviewWnd.UpdateDataOverview(out m_NMEAParser32);
+                            dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         if (flag6 == true)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
@@ -722,9 +721,9 @@ namespace PriraLor {
                         if (flag3 == true)
                             signalQualityWnd.UpdateSignalQuality(out m_NMEAParser32);
                         if (flag5 == true)
-                            scatterPlot.UpdateScatterPlot(out m_NMEAParser32);
+                            scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
                         if (flag2 == true)
-                            dataOverviewWnd.UpdateDataOverview(out m_NMEAParser32);
+                            dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         if (flag6 == true)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
@@ -742,14 +741,14 @@ namespace PriraLor {
                         if (flag == true)
                             azimuthElevation.UpdateAzimuthElevation(out m_NMEAParser32);
                         if (flag2 == true)
-                            dataOverviewWnd.UpdateDataOverview(out m_NMEAParser32);
+                            dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     case 5:
                     case 18:
                         if (@do == true)
                             wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
                         if (flag2 == true)
-                            dataOverviewWnd.UpdateDataOverview(out m_NMEAParser32);
+                            dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     // These codes, and the range from 26 to 99, are known but refresh no window
                     // here.
@@ -977,5 +976,85 @@ namespace PriraLor {
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The 15 slots of MainForm.WindowOpenStatus, numbered as LoadState and CloseForm use them.
+    /// </summary>
+    public enum PRIRALOR_WND_TYPES
+    {
+        WND_PANEL_STATUS = 0,
+        WND_NMEA_MONITOR,
+        WND_SIGNAL_QUALITY,
+        WND_AZIM_ELEV,
+        WND_SCATTER_PLOT,
+        WND_DATA_OVERVIEW,
+        WND_DATA_PLOTS,
+        WND_USER_CMD_BAR,
+        WND_STM_DR,
+        WND_STM_GYRO_VIEW,
+        WND_CUSTOM_MON,
+        WND_MTK_HOST_MGR,
+        WND_MAP,
+        WND_MODR_CONTROL,
+        WND_MO_IMU_VIEW
+    }
+
+    public enum WindowId
+    {
+        WND_PANEL_STATUS = PRIRALOR_WND_TYPES.WND_PANEL_STATUS,
+        WND_NMEA_MONITOR = PRIRALOR_WND_TYPES.WND_NMEA_MONITOR,
+        WND_SIGNAL_QUALITY = PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY,
+        WND_AZIM_ELEV = PRIRALOR_WND_TYPES.WND_AZIM_ELEV,
+        WND_SCATTER_PLOT = PRIRALOR_WND_TYPES.WND_SCATTER_PLOT,
+        WND_DATA_OVERVIEW = PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW,
+        WND_DATA_PLOTS = PRIRALOR_WND_TYPES.WND_DATA_PLOTS,
+        WND_USER_CMD_BAR = PRIRALOR_WND_TYPES.WND_USER_CMD_BAR,
+        WND_STM_DR = PRIRALOR_WND_TYPES.WND_STM_DR,
+        WND_STM_GYRO_VIEW = PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW,
+        WND_CUSTOM_MON = PRIRALOR_WND_TYPES.WND_CUSTOM_MON,
+        WND_MTK_HOST_MGR = PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR,
+        WND_MAP = PRIRALOR_WND_TYPES.WND_MAP,
+        WND_MODR_CONTROL = PRIRALOR_WND_TYPES.WND_MODR_CONTROL,
+        WND_MO_IMU_VIEW = PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW
+    }
+
+    public enum WND_STATUS
+    {
+        WND_CLOSED = 0x30,
+        WND_OPEN = 0x31,
+
+        WND_ON = WND_OPEN
+    }
+
+    public enum STOP_PLAY_STATE
+    {
+        IDLE = 0,
+        STATE_RUNNING,
+        STATE_STOP,
+
+        PLAY = STATE_RUNNING,
+        STOP = STATE_STOP
+    }
+
+    public enum DATA_SRC_TYPE
+    {
+        REALTIME_DATA_SRC = 0,
+        REPLAY,
+
+        COMPORT = REALTIME_DATA_SRC,
+        DATA_SRC_REAL_SENSOR = REALTIME_DATA_SRC,
+        DATA_SRC_REPLAY_FILE = REPLAY
+    }
+
+    /// <summary>
+    /// Index of an EPO command in PriraLorFuncs.MTKHostCmdList.
+    /// </summary>
+    public enum MTK_EPO_CMD_TYPE
+    {
+        EPO_ONETIME_DOWNLOAD = 0,
+        EPO_SET_AUTO_DOWNLOAD,
+        EPO_QUERY_STATUS,
+        EPO_ORE_CFG
     }
 }

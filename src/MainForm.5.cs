@@ -1107,4 +1107,24 @@ namespace PriraLor
         #endregion
 
     }
+
+    /// <summary>
+    /// One command of the Commands menus: the description item and the item holding its NMEA text.
+    /// </summary>
+    public class MenuNmeaCmdItem
+    {
+        public ToolStripMenuItem CmdDesc;
+        public ToolStripMenuItem CmdNmea;
+    }
+
+    /// <summary>
+    /// Waits on the calling thread.
+    /// </summary>
+    public class DelayWork
+    {
+        public void DelayInMs(uint delayMs)
+        {
+            System.Threading.Thread.Sleep((int)delayMs);
+        }
+    }
 }

@@ -786,4 +786,23 @@ namespace PriraLor
             return res;
         }
     }
+
+    public enum DATA_DIRECTION
+    {
+        RX = 0,
+        TX,
+
+        DATA_RX = RX
+    }
+
+    public static class NativeHelper
+    {
+        /// <summary>
+        /// A complete line is a whole sentence: it starts with '$' and ends with "*hh".
+        /// </summary>
+        public static bool IsCompleteLine(string message)
+        {
+            return message != null && message.Length > 3 && message[0] == '$' && message[message.Length - 3] == '*';
+        }
+    }
 }

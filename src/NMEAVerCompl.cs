@@ -198,4 +198,12 @@ namespace PriraLor
             *svnMax = svidMax;
         }
     };
+
+    public enum NMEA_VER_STD
+    {
+        VER_NONE = 0,
+        VER_2_00,
+        VER_2_30,
+        VER_4_10
+    }
 }

@@ -344,6 +344,23 @@ namespace PriraLor
 			System.GC.SuppressFinalize(this);
 		} // Dispose()
 
-	} // NavStateTestControl	
+	} // NavStateTestControl
 
+	public enum NavStateType
+	{
+		STATUS_NOCHANGE = 0,
+		STATUS_NAV_OFF,
+		STATUS_NAV_RESUME,
+		STATUS_MSG_RESUME
+	}
+
+	/// <summary>
+	/// How CheckNavState and CheckTrkState report: 1 on a transition to or from zero, 2 at once.
+	/// </summary>
+	public enum NAV_TRK_UPDATE_TYPE
+	{
+		UPDATE_NONE = 0,
+		UPDATE_TRANSITION = 1,
+		UPDATE_IMMEDIATE = 2
+	}
 }

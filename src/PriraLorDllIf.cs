@@ -1,6 +1,4 @@
 using Microsoft.Win32;
-using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 
 namespace PriraLor
 {
@@ -23,6 +21,16 @@ namespace PriraLor
         {
             EpoAcq = new EpoAcqStruct();
         }
-	};	
+	};
 
+    /// <summary>
+    /// The vendor's EPO module. Its EPOMod_ functions are in stubs/EPOModule.cs.
+    /// </summary>
+    public static partial class Module1
+    {
+        public static void Sleep(int ms)
+        {
+            System.Threading.Thread.Sleep(ms);
+        }
+    }
 }

@@ -442,5 +442,33 @@ namespace PriraLor
 
         }
 
+        /// <summary>
+        /// The folder of that name next to the program, or null when there is none.
+        /// </summary>
+        public static string GetDirectoryPath(string dirName)
+        {
+            string path = System.IO.Path.Combine(Application.StartupPath, dirName);
+            return System.IO.Directory.Exists(path) ? path : null;
+        }
+
+        /// <summary>
+        /// True when the port can be opened, that is, it exists and no one else holds it.
+        /// </summary>
+        public static bool IsPortOpen(string portName)
+        {
+            try
+            {
+                using (System.IO.Ports.SerialPort port = new System.IO.Ports.SerialPort(portName))
+                {
+                    port.Open();
+                    port.Close();
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -7,17 +7,18 @@ using System.Runtime.InteropServices;
 
 namespace PriraLor
 {
+    public class prodChsInfo
+    {
+        public string prodType;
+        public string chsType;
+    }
+
     /// <summary>
     /// Maps module names to chipset names loaded from ProductsDef.txt, one "module,chipset" pair
     /// per line.
     /// </summary>
     public class ProductCtrl
     {
-        private class prodChsInfo
-        {
-            public string prodType;
-            public string chsType;
-        }
 
         private enum  CHIPSET_VENDOR
         {
@@ -499,5 +500,17 @@ namespace PriraLor
                 return;
             }
         }
+    }
+
+    public enum MODULE_SEL_TYPE
+    {
+        TYPE_NONE = 0,
+        TYPE_SiRF,
+        TYPE_STM,
+        TYPE_MTK,
+        TYPE_SiRFStar5HS,
+        TYPE_TP1,
+
+        TYPE_SIRF = TYPE_SiRF
     }
 }

@@ -376,7 +376,7 @@ namespace PriraLor
 
             if (String.IsNullOrEmpty(this.tbReferenceLat.Text) != true)
             {
-                isDigOnly = PriraLorFuncs.IsDigitOnly(this.tbReferenceLat.Text);
+                isDigOnly = PriraLorFuncs.IsDigitOnly(this.tbReferenceLat.Text) == 1;
                 if (isDigOnly == false)
                 {
                     MessageBox.Show("Enter digit value only for the input", "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -392,7 +392,7 @@ namespace PriraLor
 
             if (String.IsNullOrEmpty(this.tbReferenceLon.Text) != true)
             {
-                isDigOnly = PriraLorFuncs.IsDigitOnly(this.tbReferenceLon.Text);
+                isDigOnly = PriraLorFuncs.IsDigitOnly(this.tbReferenceLon.Text) == 1;
                 if (isDigOnly == false)
                 {
                     MessageBox.Show("Enter digit value only for the input", "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);

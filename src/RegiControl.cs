@@ -11,7 +11,7 @@ namespace PriraLor
         /// <summary>
         /// Every registry path below is built under this subkey of HKEY_CURRENT_USER.
         /// </summary>
-        const string RegAppKey = "Software\\Jalvemex\\PriraLor 2.1.4\\";
+        public const string RegAppKey = "Software\\Jalvemex\\PriraLor 2.1.4\\";
                                                           
         /// <summary>
         /// The session currently marked busy; SetSessionIDCurrent releases it before switching.

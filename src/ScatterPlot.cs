@@ -1313,4 +1313,11 @@ namespace PriraLor
 		}
 
 	}
+
+	public enum SPW_REF_POS_MODE
+	{
+		SPW_REF_POS_FIXED = 0,
+		SPW_REF_POS_AVERAGED,
+		SPW_REF_POS_USER_SPECIFIED
+	}
 }

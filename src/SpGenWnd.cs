@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 using System.Xml;
 
 
@@ -1041,5 +1039,30 @@ namespace PriraLor
         public delegate void UpdateBdsPwrEventHandler(StringTypeEventArgs e);
         public delegate void UpdateGloPwrEventHandler(StringTypeEventArgs e);
         public delegate void UpdateGpsPwrEventHandler(StringTypeEventArgs e);
+    }
+
+    public enum SIM_SCENREW_MODE
+    {
+        RW_NONE = 0,
+        RW_COLD_START,
+        RW_60,
+        RW_120,
+        RW_180,
+        RW_240,
+        RW_MINUTES
+    }
+
+    public enum GNSS_SIM_SIGTYPE
+    {
+        GNSS_SIM_ALL = 0,
+        GNSS_SIM_GPS,
+        GNSS_SIM_GLO,
+        GNSS_SIM_BDS
+    }
+
+    public enum SIM_SIGSTEP_SIZE
+    {
+        HALF_DB = 0,
+        ONE_DB
     }
 }

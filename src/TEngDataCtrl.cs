@@ -430,4 +430,29 @@ namespace PriraLor
 		{
 		}
 	}
+
+	/// <summary>
+	/// The codes EngDataProc dispatches on.
+	/// </summary>
+	public enum ENG_SRCDATA_TYPE
+	{
+		GGA_DATA = 1,
+		RMC_DATA = 2,
+		GSA_DATA = 3,
+		UTC_TIME = 4,
+		UTC_STEP = 5,
+		SATS_GPSINVW = 6,
+		SATS_GPSUSE = 7,
+		SATS_GLOINVW = 8,
+		SATS_GLOUSE = 9,
+		SATS_GALINVW = 10,
+		SATS_GALUSE = 11,
+		SATS_BDSINVW = 12,
+		SATS_BDSUSE = 13,
+		IMU1T_DATA = 14,
+		SATS_GPSINFO = 15,
+		SATS_GLOINFO = 16,
+		SATS_GALINFO = 17,
+		SATS_BDSINFO = 18
+	}
 }

@@ -158,4 +158,45 @@ namespace PriraLor
         {
         }
     }
+
+    /// <summary>
+    /// Column of the _PosStats.csv row, in the order of its header.
+    /// </summary>
+    public enum ENG_POSSTATS_TYPE
+    {
+        EPS_UTC = 0,
+        EPS_UTCSTEP,
+        EPS_RMCVAL,
+        EPS_GGAGPSQUAL,
+        EPS_GPINVW,
+        EPS_GPUSED,
+        EPS_GPCNMAX,
+        EPS_GPCNAVG,
+        EPS_GPCNMIN,
+        EPS_GLINVW,
+        EPS_GLUSED,
+        EPS_GLCNMAX,
+        EPS_GLCNAVG,
+        EPS_GLCNMIN,
+        EPS_GAINVW,
+        EPS_GAUSED,
+        EPS_GACNMAX,
+        EPS_GACNAVG,
+        EPS_GACNMIN,
+        EPS_BDINVW,
+        EPS_BDUSED,
+        EPS_BDCNMAX,
+        EPS_BDCNAVG,
+        EPS_BDCNMIN,
+        EPS_IMULAT,
+        EPS_IMULON,
+        EPS_RMCLAT,
+        EPS_RMCLON,
+        EPS_DELTALAT,
+        EPS_DELTALON,
+        EPS_DISTANCE,
+        EPS_PDOP,
+        EPS_HDOP,
+        EPS_VDOP
+    }
 }

@@ -244,4 +244,23 @@ namespace PriraLor
         {
         }
     }
+
+    /// <summary>
+    /// Column of the _SatsInfo.csv row, in the order of its header.
+    /// </summary>
+    public enum ENG_SATSINFO_TYPE
+    {
+        ESI_UTC = 0,
+        ESI_RMCVAL,
+        ESI_RMCLAT,
+        ESI_RMCLON,
+        ESI_SPEED,
+        ESI_COURSE,
+        ESI_GGAGPSQUAL,
+        ESI_ALT_HAE,
+        ESI_SATS_GPS,
+        ESI_SATS_GLONASS,
+        ESI_SATS_GALILEO,
+        ESI_SATS_BEIDOU
+    }
 }

@@ -225,4 +225,33 @@ namespace PriraLor
         }
 
     }
+
+    /// <summary>
+    /// The LoopIt test modes, numbered as DataSrc.LogTestModeData writes their headers.
+    /// </summary>
+    public enum TEST_MODE_TYPE
+    {
+        TMODE_COLD_START = 0,
+        TMODE_WARM_START,
+        TMODE_HOT_START,
+        TMODE_FACTORY_START,
+        TMODE_SIGLOSS_COLD_START,
+        TMODE_NAV_LOSS,
+        TMODE_TRK_LOSS,
+        TMODE_REACQ,
+        TMODE_NAVTRK_MONITOR
+    }
+
+    public enum TMODE_FSM_STATE
+    {
+        INIT_TEST_STATE = 0,
+        GNSS_ARMED,
+        GNSS_ARMED_TIMEOUT,
+        READ_MEASPOS_RESP,
+        READ_MEASPOS_TIMEOUT,
+        CHECK_SATCNOLTC_LOOP,
+        CHECK_SATCNOLTC_TIMEOUT,
+        TEST_DELAY,
+        TEST_DONE
+    }
 }

@@ -52,7 +52,7 @@ namespace msclr.interop
 
         protected virtual void Dispose(bool disposing)
         {
-            NativeMethods.DeleteArray((void*)_ptr);
+            Marshal.FreeHGlobal((IntPtr)_ptr);
         }
 
         public void Dispose()

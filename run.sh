@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Starts PriraLor under Mono. Builds it first if needed and does the installer's part (the
+# registry keys and the settings folder).
+#   bash run.sh             start the program
+#   bash run.sh --receiver  first start the receiver stand-in (stubs/receiver.py)
+set -eu
+cd "$(dirname "$0")"
+exe=src/bin/Debug/net48/PriraLor.exe
+if [ ! -f "$exe" ]; then
+    dotnet build src/PriraLor.csproj -nologo -v q
+fi
+mkdir -p stubs/bin
+mcs -nologo -out:stubs/bin/PriraLorInstaller.exe stubs/installer/PriraLorInstaller.cs
+mono stubs/bin/PriraLorInstaller.exe
+export PRIRALOR_SETTINGS_DIR="${PRIRALOR_SETTINGS_DIR:-$HOME/PriraLor Settings}"
+mkdir -p "$PRIRALOR_SETTINGS_DIR"
+export MONO_IOMAP=all
+cd "$(dirname "$exe")"
+exec mono PriraLor.exe

@@ -1,0 +1,11 @@
+using System;
+
+namespace PriraLor
+{
+    public partial class DataSrc
+    {
+        public void PostAndLogNavStateTestData(int trigger)
+        {
+        }
+    }
+}

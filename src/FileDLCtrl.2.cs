@@ -1,0 +1,12 @@
+using System;
+
+namespace PriraLor
+{
+    public partial class FileDLCtrl
+    {
+        private bool StartAndInitDll(string strParam)
+        {
+            return false;
+        }
+    }
+}

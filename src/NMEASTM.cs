@@ -1,0 +1,9 @@
+namespace PriraLor
+{
+    /// <summary>
+    /// The last values of the STM dead-reckoning sentences.
+    /// </summary>
+    public class NMEASTM
+    {
+    }
+}
