@@ -18,7 +18,9 @@ dotnet build tests/PriraLor.Tests/PriraLor.Tests.csproj -nologo -v q || exit 1
 
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" \
+# The tests get a home of their own, so Mono's registry (~/.mono/registry) starts empty.
+testhome=$(mktemp -d)
+HOME="$testhome" MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" \
     mono "$runner" tests/PriraLor.Tests/bin/Debug/net48/PriraLor.Tests.dll -noshadow -parallel none 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 
@@ -27,7 +29,7 @@ total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 errors=$(echo "$summary" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
 skipped=$(echo "$summary" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
-rm -f "$out"
+rm -rf "$out" "$testhome"
 if [ -z "$summary" ]; then
     echo "0 passed, 1 failed"
     exit 1

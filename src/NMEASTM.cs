@@ -5,5 +5,12 @@ namespace PriraLor
     /// </summary>
     public class NMEASTM
     {
+        /// <summary>
+        /// Takes one $PSTMDR... or $PSTM3D... sentence, its command (such as "PSTMDRSTATE") and
+        /// the data after the first comma, without the checksum.
+        /// </summary>
+        public void ProcessSTMMessage(string command, string data)
+        {
+        }
     }
 }

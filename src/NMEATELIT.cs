@@ -43,6 +43,14 @@ namespace PriraLor
             ResetMoDRData();
         }
 
+        /// <summary>
+        /// Takes one $PTWSIMURAW or IMU1T sentence, its command and the data after the first
+        /// comma, without the checksum.
+        /// </summary>
+        public void ProcessMODRMessage(string command, string data)
+        {
+        }
+
         public DATA_MODRIMURAW GetMODRImuRawData()
         {
             return m_ImuRaw;
