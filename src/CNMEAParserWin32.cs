@@ -55,6 +55,7 @@ namespace PriraLor
         private SAT_SRC_TYPE m_CurrTypeGSV;
         public Boolean m_EngRun;
         private Boolean m_EngProcOn;
+        private Boolean m_bLastWasGSA;
         private DataSrc theData;
 
         /// <summary>
@@ -1532,23 +1533,448 @@ namespace PriraLor
         }
     
 
+        /// <summary>
+        /// Standard sentences of any talker (GP, GL, GA, BD/GB, GN) fill the NP_DATA_* buffers and
+        /// refresh the windows with their GetNMEAID code; the DR and IMU sentences go to their
+        /// holders; $PMTK goes to the host manager. Returns MSG_ERRPOR only for a known sentence
+        /// that does not parse, so unknown sentences still count for TTFF restart detection.
+        /// </summary>
+        public override unsafe NMEA_RETCODE ProcessStdNMEACommand(string lpszCommand, string lpszData,
+                                                      sbyte* nDtValid, int* fixType, double* alt,
+                                                      int* satTrkCount, int* cnoMin, int* cnoMax)
+        {
+            NMEA_RETCODE retCode = NMEA_RETCODE.MSG_OK;
+            string strSentence = "$" + lpszCommand + "," + lpszData;
+            int nmeaId = PriraLorFuncs.GetNMEAID(lpszCommand);
+            string strType = (lpszCommand.Length == 5) ? lpszCommand.Substring(2) : "";
+            SAT_SRC_TYPE satType;
+            IntPtr ptr = Marshal.StringToHGlobalAnsi(lpszData);
+            IntPtr ptrCmd = Marshal.StringToHGlobalAnsi(lpszCommand);
+            sbyte* pData = (sbyte*)ptr.ToPointer();
+
+            try
+            {
+                m_uCommandsProcessed++;
+                if (strType != "GSA")
+                {
+                    m_bLastWasGSA = false;
+                }
+
+                if (lpszCommand.StartsWith("PSTM") && (nmeaId >= 20) && (nmeaId <= 25))
+                {
+                    DataSrc.m_NMEAStm.ProcessSTMMessage(lpszCommand, lpszData);
+                    theData.UpdateAllWindows(nmeaId);
+                }
+                else if ((nmeaId == 100) || (nmeaId == 101))
+                {
+                    DataSrc.m_NMEAJalvemex.ProcessMODRMessage(lpszCommand, lpszData);
+                    theData.UpdateAllWindows(nmeaId);
+                }
+                else if (lpszCommand.StartsWith("PMTK"))
+                {
+                    byte[] body = System.Text.Encoding.ASCII.GetBytes(strSentence.Substring(1));
+                    string strFull = strSentence + "*" + ComputeChkSum(body, 0, (uint)body.Length).ToString("X2");
+                    theData.ParsePropNMEAMessage(strFull);
+                    theData.PassThruProcessing(strFull);
+                }
+                else if (strType == "GGA")
+                {
+                    retCode = ProcessGGA(lpszData);
+                    if (retCode != NMEA_RETCODE.MSG_ERRPOR)
+                    {
+                        *fixType = m_dataGGA.nGPSQuality;
+                        *alt = m_dataGGA.dAltitudeEllipsoid;
+                        theData.UpdateAltEllip(*alt);
+                        theData.NavInfoMonitor(strSentence);
+                        theData.NavStateProcessing(strSentence);
+                        if (m_EngProcOn == true)
+                        {
+                            string strUTC = GetField(lpszData.Split(','), 0);
+                            if (strUTC.Length > 0)
+                            {
+                                UInt32 utcSec = (UInt32)(m_dataGGA.nHour * 3600 + m_dataGGA.nMinute * 60 + m_dataGGA.nSecond);
+                                theData.PostForEngProcessing(strUTC, ENG_SRCDATA_TYPE.UTC_TIME);
+                                theData.PostForEngProcessing((m_UTCSecLast != 0) ? (Int32)utcSec - (Int32)m_UTCSecLast : 0, ENG_SRCDATA_TYPE.UTC_STEP);
+                                m_UTCSecLast = utcSec;
+                            }
+                            theData.PostForEngProcessing(m_dataGGA, ENG_SRCDATA_TYPE.GGA_DATA);
+                        }
+                        theData.UpdateAllWindows(nmeaId);
+                    }
+                }
+                else if (strType == "RMC")
+                {
+                    retCode = ProcessRMC(lpszData);
+                    if (retCode != NMEA_RETCODE.MSG_ERRPOR)
+                    {
+                        *nDtValid = (sbyte)m_dataGPRMC.nDataValid;
+                        if (m_EngProcOn == true)
+                        {
+                            theData.PostForEngProcessing(m_dataGPRMC, ENG_SRCDATA_TYPE.RMC_DATA);
+                        }
+                        theData.UpdateAllWindows(nmeaId);
+                    }
+                }
+                else if (strType == "GSA")
+                {
+                    // The first GSA of an epoch starts the used lists afresh; the GSA sentences
+                    // that follow it (one per constellation) add to them.
+                    if (m_bLastWasGSA == false)
+                    {
+                        Array.Clear(m_dataGSA.GPGSASatsInSolution, 0, 48);
+                        Array.Clear(m_dataGSA.GLGSASatsInSolution, 0, 48);
+                        Array.Clear(m_dataGSA.GAGSASatsInSolution, 0, 48);
+                        Array.Clear(m_dataGSA.BDGSASatsInSolution, 0, 48);
+                        m_dataGSA.GPSSatsCount = m_dataGSA.GLOSatsCount = m_dataGSA.GALSatsCount = m_dataGSA.BDSSatsCount = 0;
+                    }
+                    m_bLastWasGSA = true;
+                    string[] fields = lpszData.Split(',');
+                    int sysId = GetIntField(fields, 17);
+                    satType = (sysId == 1) ? SAT_SRC_TYPE.SRC_GPS : (sysId == 2) ? SAT_SRC_TYPE.SRC_GLONASS :
+                              (sysId == 3) ? SAT_SRC_TYPE.SRC_GALILEO : (sysId == 4) ? SAT_SRC_TYPE.SRC_BDS :
+                              GetSatSrcType(GetIntField(fields, 2), (sbyte*)ptrCmd.ToPointer());
+                    retCode = ProcessGNSSGSA(pData, satType);
+                    if (retCode != NMEA_RETCODE.MSG_ERRPOR)
+                    {
+                        m_dataGSA.uRxCount = unchecked(m_dataGSA.uRxCount + 1);
+                        if (m_EngProcOn == true)
+                        {
+                            theData.PostForEngProcessing(m_dataGSA, ENG_SRCDATA_TYPE.GSA_DATA);
+                        }
+                        theData.UpdateAllWindows(nmeaId);
+                    }
+                }
+                else if (strType == "GSV")
+                {
+                    satType = GetSatSrcType(0, (sbyte*)ptrCmd.ToPointer());
+                    retCode = ProcessGNSSGSV(pData, satType, satTrkCount);
+                    if (retCode != NMEA_RETCODE.MSG_ERRPOR)
+                    {
+                        *cnoMin = m_SatCnoMin;
+                        *cnoMax = m_SatCnoMax;
+                        if (retCode == NMEA_RETCODE.MSG_GSV_MULTI_COMPLETE)
+                        {
+                            theData.TrkInfoMonitor(strSentence, *satTrkCount, *cnoMin, *cnoMax);
+                        }
+                        if (m_EngProcOn == true)
+                        {
+                            PostGSVForEng(satType);
+                        }
+                        theData.UpdateAllWindows(nmeaId);
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("ProcessStdNMEACommand Error: \r\n" + this.GetType().FullName + " " + ex.Message);
+                retCode = NMEA_RETCODE.MSG_ERRPOR;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ptr);
+                Marshal.FreeHGlobal(ptrCmd);
+            }
+            return retCode;
+        }
+
+        /// <summary>
+        /// In-view count at the first sentence of a sequence, and the "SVId,CNo" pairs of this
+        /// sentence for the _SatsInfo.csv: the first sentence carries the GPS/GLO/GAL/BDS prefix,
+        /// the others a leading comma to be appended.
+        /// </summary>
+        private void PostGSVForEng(SAT_SRC_TYPE satType)
+        {
+            NP_DATA_GSV gsv;
+            ENG_SRCDATA_TYPE inViewType, infoType;
+            string strInfo;
+
+            switch (satType)
+            {
+                case SAT_SRC_TYPE.SRC_GPS:
+                    gsv = m_dataGPGSV; inViewType = ENG_SRCDATA_TYPE.SATS_GPSINVW; infoType = ENG_SRCDATA_TYPE.SATS_GPSINFO; strInfo = "GPS";
+                    break;
+                case SAT_SRC_TYPE.SRC_GLONASS:
+                    gsv = m_dataGLGSV; inViewType = ENG_SRCDATA_TYPE.SATS_GLOINVW; infoType = ENG_SRCDATA_TYPE.SATS_GLOINFO; strInfo = "GLO";
+                    break;
+                case SAT_SRC_TYPE.SRC_GALILEO:
+                    gsv = m_dataGAGSV; inViewType = ENG_SRCDATA_TYPE.SATS_GALINVW; infoType = ENG_SRCDATA_TYPE.SATS_GALINFO; strInfo = "GAL";
+                    break;
+                default:
+                    gsv = m_dataBDGSV; inViewType = ENG_SRCDATA_TYPE.SATS_BDSINVW; infoType = ENG_SRCDATA_TYPE.SATS_BDSINFO; strInfo = "BDS";
+                    break;
+            }
+
+            if (gsv.nMsgNumber == 1)
+            {
+                theData.PostForEngProcessing(gsv.nTotalNumSatsInView, inViewType);
+            }
+            else
+            {
+                strInfo = "";
+            }
+            for (int i = (gsv.nMsgNumber - 1) * 4; (i < gsv.nMsgNumber * 4) && (i < gsv.nTotalNumSatsInView) && (i < 48); i++)
+            {
+                strInfo += "," + gsv.SatInfo[i].nPRN + "," + gsv.SatInfo[i].nSignalQuality;
+            }
+            theData.PostForEngProcessing(strInfo, infoType);
+        }
+
+        private static string GetField(string[] fields, int index)
+        {
+            return (index < fields.Length) ? fields[index] : "";
+        }
+
+        private static int GetIntField(string[] fields, int index)
+        {
+            int val;
+            return Int32.TryParse(GetField(fields, index), out val) ? val : 0;
+        }
+
+        private static double GetDoubleField(string[] fields, int index)
+        {
+            double val;
+            return Double.TryParse(GetField(fields, index), System.Globalization.NumberStyles.Float,
+                                   System.Globalization.CultureInfo.InvariantCulture, out val) ? val : 0;
+        }
+
+        /// <summary>
+        /// ddmm.mmmm (or dddmm.mmmm) and its hemisphere letter to signed degrees.
+        /// </summary>
+        private static double GetLatLonField(string[] fields, int index)
+        {
+            double val = GetDoubleField(fields, index);
+            double deg = Math.Floor(val / 100.0);
+            deg += (val - deg * 100.0) / 60.0;
+            string hemi = GetField(fields, index + 1);
+            return (hemi == "S" || hemi == "W") ? -deg : deg;
+        }
+
+        private static void GetTimeField(string[] fields, int index, out int hour, out int minute, out int second)
+        {
+            int hms = (int)GetDoubleField(fields, index);
+            hour = hms / 10000;
+            minute = (hms / 100) % 100;
+            second = hms % 100;
+        }
+
+        // $xxGGA,hhmmss.ss,llll.ll,a,yyyyy.yy,a,q,nn,hdop,alt,M,sep,M,age,ref
+        private NMEA_RETCODE ProcessGGA(string lpszData)
+        {
+            string[] fields = lpszData.Split(',');
+            if (fields.Length < 11)
+            {
+                return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            GetTimeField(fields, 0, out m_dataGGA.nHour, out m_dataGGA.nMinute, out m_dataGGA.nSecond);
+            m_dataGGA.dLatitude = GetLatLonField(fields, 1);
+            m_dataGGA.dLongitude = GetLatLonField(fields, 3);
+            m_dataGGA.nGPSQuality = GetIntField(fields, 5);
+            m_dataGGA.nNumOfSatsInUse = GetIntField(fields, 6);
+            m_dataGGA.dHDOP = GetDoubleField(fields, 7);
+            m_dataGGA.dAltitudeMSL = GetDoubleField(fields, 8);
+            m_dataGGA.dAltitudeGeoid = GetDoubleField(fields, 10);
+            m_dataGGA.dAltitudeEllipsoid = m_dataGGA.dAltitudeMSL + m_dataGGA.dAltitudeGeoid;
+            m_dataGGA.bNewGGA = 1;
+            m_dataGGA.uRxCount = unchecked(m_dataGGA.uRxCount + 1);
+            return NMEA_RETCODE.MSG_OK;
+        }
+
+        // $xxRMC,hhmmss.ss,A,llll.ll,a,yyyyy.yy,a,speed,course,ddmmyy,magvar,a[,mode[,navstatus]]
+        private NMEA_RETCODE ProcessRMC(string lpszData)
+        {
+            string[] fields = lpszData.Split(',');
+            if (fields.Length < 9)
+            {
+                return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            GetTimeField(fields, 0, out m_dataGPRMC.nHour, out m_dataGPRMC.nMinute, out m_dataGPRMC.nSecond);
+            m_dataGPRMC.nDataValid = (GetField(fields, 1).Length > 0) ? fields[1][0] : 'V';
+            m_dataGPRMC.dLatitude = GetLatLonField(fields, 2);
+            m_dataGPRMC.dLongitude = GetLatLonField(fields, 4);
+            m_dataGPRMC.dGroundSpeed = GetDoubleField(fields, 6);
+            m_dataGPRMC.dCourse = GetDoubleField(fields, 7);
+            int date = GetIntField(fields, 8);
+            m_dataGPRMC.nDay = date / 10000;
+            m_dataGPRMC.nMonth = (date / 100) % 100;
+            m_dataGPRMC.nYear = (date > 0) ? 2000 + date % 100 : 0;
+            m_dataGPRMC.dMagVar = (GetField(fields, 10) == "W") ? -GetDoubleField(fields, 9) : GetDoubleField(fields, 9);
+            m_dataGPRMC.uRxCount = unchecked(m_dataGPRMC.uRxCount + 1);
+            return NMEA_RETCODE.MSG_OK;
+        }
+
+        // $xxGSA,a,x,id*12,pdop,hdop,vdop[,systemid]: the used ids go to the list of satType.
         private unsafe NMEA_RETCODE ProcessGSA(NP_DATA_GSA pGSAData, sbyte* lpszData, SAT_SRC_TYPE satType)
         {
-            return NMEA_RETCODE.MSG_ERRPOR;
+            string[] fields = new string(lpszData).Split(',');
+            int[] satsList;
+            uint count = 0;
+
+            if (fields.Length < 17)
+            {
+                return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            switch (satType)
+            {
+                case SAT_SRC_TYPE.SRC_GPS: satsList = pGSAData.GPGSASatsInSolution; break;
+                case SAT_SRC_TYPE.SRC_GLONASS: satsList = pGSAData.GLGSASatsInSolution; break;
+                case SAT_SRC_TYPE.SRC_GALILEO: satsList = pGSAData.GAGSASatsInSolution; break;
+                case SAT_SRC_TYPE.SRC_BDS: satsList = pGSAData.BDGSASatsInSolution; break;
+                default: return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            pGSAData.nTrackingMode = (GetField(fields, 0).Length > 0) ? fields[0][0] : 0;
+            pGSAData.nFixMode = GetIntField(fields, 1);
+            for (int i = 2; i < 14; i++)
+            {
+                int satId = MapToClientSingleSV(GetIntField(fields, i), satType);
+                if (satId > 0)
+                {
+                    satsList[count++] = satId;
+                }
+            }
+            switch (satType)
+            {
+                case SAT_SRC_TYPE.SRC_GPS: pGSAData.GPSSatsCount = count; break;
+                case SAT_SRC_TYPE.SRC_GLONASS: pGSAData.GLOSatsCount = count; break;
+                case SAT_SRC_TYPE.SRC_GALILEO: pGSAData.GALSatsCount = count; break;
+                default: pGSAData.BDSSatsCount = count; break;
+            }
+            pGSAData.dPDOP = GetDoubleField(fields, 14);
+            pGSAData.dHDOP = GetDoubleField(fields, 15);
+            pGSAData.dVDOP = GetDoubleField(fields, 16);
+            return NMEA_RETCODE.MSG_OK;
         }
 
+        /// <summary>
+        /// $xxGSV,total,num,inview,{id,elev,azim,cno}*1..4[,signalid]. Sentence 1 starts a
+        /// sequence and clears the buffer; a later sentence must follow its predecessor of the
+        /// same constellation, or it is an error. The last sentence returns
+        /// MSG_GSV_MULTI_COMPLETE with the count of satellites with a C/N0 in satTrkCount.
+        /// </summary>
         private unsafe NMEA_RETCODE ProcessGSV(NP_DATA_GSV pGSVData, sbyte* lpszData, SAT_SRC_TYPE satType, Int32* satTrkCount)
         {
-            return NMEA_RETCODE.MSG_ERRPOR;
+            string[] fields = new string(lpszData).Split(',');
+            int nTotal = GetIntField(fields, 0);
+            int nMsg = GetIntField(fields, 1);
+            int i, slot;
+
+            if ((fields.Length < 3) || (nMsg < 1) || (nMsg > nTotal))
+            {
+                return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            if (nMsg == 1)
+            {
+                ClearSatInfo(pGSVData);
+                m_bNewGSVSeq = 1;
+                m_CurrTypeGSV = satType;
+            }
+            else if ((m_bNewGSVSeq == 0) || (m_CurrTypeGSV != satType) || (pGSVData.nMsgNumber != nMsg - 1))
+            {
+                return NMEA_RETCODE.MSG_ERRPOR;
+            }
+            pGSVData.nTotalNumOfMsg = nTotal;
+            pGSVData.nMsgNumber = nMsg;
+            pGSVData.nTotalNumSatsInView = Math.Min(GetIntField(fields, 2), 48);
+            for (i = 0; ((6 + i * 4) < fields.Length) && (i < 4); i++)
+            {
+                slot = (nMsg - 1) * 4 + i;
+                if (slot >= 48)
+                {
+                    break;
+                }
+                NP_SAT_INFO sat = pGSVData.SatInfo[slot];
+                sat.nPRN = MapToClientSingleSV(GetIntField(fields, 3 + i * 4), satType);
+                sat.nElevation = GetIntField(fields, 4 + i * 4);
+                sat.nAzimuth = GetIntField(fields, 5 + i * 4);
+                sat.nSignalQuality = GetIntField(fields, 6 + i * 4);
+                sat.bUsedInSolution = IsSatUsedInSolution(sat.nPRN);
+            }
+            pGSVData.uRxCount = unchecked(pGSVData.uRxCount + 1);
+
+            if (nMsg < nTotal)
+            {
+                return NMEA_RETCODE.MSG_OK;
+            }
+            m_bNewGSVSeq = 0;
+            ResetSatCnoMinMax();
+            m_TrkSatsCount = 0;
+            for (i = 0; i < pGSVData.nTotalNumSatsInView; i++)
+            {
+                if (pGSVData.SatInfo[i].nSignalQuality > 0)
+                {
+                    m_TrkSatsCount++;
+                    UpdateCnoMinMax(pGSVData.SatInfo[i].nSignalQuality);
+                }
+            }
+            *satTrkCount = (Int32)m_TrkSatsCount;
+            return NMEA_RETCODE.MSG_GSV_MULTI_COMPLETE;
         }
 
+        /// <summary>
+        /// The constellation of a sentence from its talker (the command, with or without '$').
+        /// A GN talker is resolved by nSatID against the selected module's id ranges.
+        /// </summary>
         public unsafe SAT_SRC_TYPE GetSatSrcType(int nSatID, sbyte* lpszCommand)
         {
+            string strCmd = new string(lpszCommand).TrimStart('$');
+            string talker = (strCmd.Length >= 2) ? strCmd.Substring(0, 2) : "";
+            int svnMax, svnMin;
+
+            switch (talker)
+            {
+                case "GP": return SAT_SRC_TYPE.SRC_GPS;
+                case "GL": return SAT_SRC_TYPE.SRC_GLONASS;
+                case "GA": return SAT_SRC_TYPE.SRC_GALILEO;
+                case "BD":
+                case "GB": return SAT_SRC_TYPE.SRC_BDS;
+                case "GN":
+                    foreach (SAT_SRC_TYPE type in new SAT_SRC_TYPE[] { SAT_SRC_TYPE.SRC_GPS, SAT_SRC_TYPE.SRC_GLONASS, SAT_SRC_TYPE.SRC_GALILEO, SAT_SRC_TYPE.SRC_BDS })
+                    {
+                        NMEAVerCompl.GetSVIDRangePerModule(&svnMax, &svnMin, type, m_ModuleSelType);
+                        if ((nSatID >= svnMin) && (nSatID <= svnMax))
+                        {
+                            return type;
+                        }
+                    }
+                    break;
+            }
             return SAT_SRC_TYPE.SRC_NONE;
         }
 
+        private static void ClearSatInfo(NP_DATA_GSV gsv)
+        {
+            gsv.nTotalNumSatsInView = 0;
+            foreach (NP_SAT_INFO sat in gsv.SatInfo)
+            {
+                sat.nPRN = 0;
+                sat.nElevation = 0;
+                sat.nAzimuth = 0;
+                sat.nSignalQuality = 0;
+                sat.bUsedInSolution = 0;
+            }
+        }
+
+        /// <summary>
+        /// Empties the satellites of one constellation (1, 3, 4; 2 is BeiDou) or of all (7), and
+        /// rebuilds the merged list from the rest.
+        /// </summary>
         public void ClearGSVSatInfo(SAT_SRC_TYPE satType)
         {
+            DataLock();
+            if ((satType == SAT_SRC_TYPE.SRC_GPS) || (satType == SAT_SRC_TYPE.SRC_ALL))
+                ClearSatInfo(m_dataGPGSV);
+            if ((satType == SAT_SRC_TYPE.SRC_GLONASS) || (satType == SAT_SRC_TYPE.SRC_ALL))
+                ClearSatInfo(m_dataGLGSV);
+            if ((satType == SAT_SRC_TYPE.SRC_GALILEO) || (satType == SAT_SRC_TYPE.SRC_ALL))
+                ClearSatInfo(m_dataGAGSV);
+            if ((satType == SAT_SRC_TYPE.SRC_BDS) || (satType == SAT_SRC_TYPE.SRC_ALL))
+                ClearSatInfo(m_dataBDGSV);
+            ClearSatInfo(m_dataGSV);
+            if (satType != SAT_SRC_TYPE.SRC_ALL)
+            {
+                PushGSVMultiMsgComplete(SAT_SRC_TYPE.SRC_NONE);
+                m_dataGSV.nTotalNumSatsInView = m_dataBDGSV.nTotalNumSatsInView + m_dataGAGSV.nTotalNumSatsInView + m_dataGLGSV.nTotalNumSatsInView + m_dataGPGSV.nTotalNumSatsInView;
+            }
+            DataUnlock();
         }
     }
 }

@@ -81,8 +81,8 @@ namespace PriraLor
 		}
 
 		 /// <summary>
-		 /// Each call adds another Tick handler, and CloseReplayFile removes only one, so opens and
-		 /// closes must be paired or a single tick will read more than one group.
+		 /// Opens the file stopped; StartPlayFile plays it. The Tick handler is registered once
+		 /// however often a file is opened.
 		 /// </summary>
 		 public void OpenReplayFile(string filename)
 		{
@@ -94,12 +94,11 @@ namespace PriraLor
 				TID_REPLAY_READ = new Timer();
 			}
 
+			TID_REPLAY_READ.Tick -= new EventHandler(OnTimer);
 			TID_REPLAY_READ.Tick += new EventHandler(OnTimer);
 			// One RMC-terminated group of lines is sent per second by default; SetReplayInterval
 			// changes this.
 			TID_REPLAY_READ.Interval = 1000;
-
-			TID_REPLAY_READ.Start();
 		}
 
 		/// <summary>
