@@ -437,6 +437,10 @@ namespace PriraLor
                         }
                     }
                 }
+                else if (myObject == TID_GSV_TIMEOUT)
+                {
+                    UpdateGSVTimeout();
+                }
             }
             catch (System.Exception exMod)
             {
