@@ -99,18 +99,83 @@ namespace PriraLor
             }
         }
 
+        private int m_BinIndex;     // bytes of the MTK binary packet collected in m_MsgBuf
+
         /// <summary>
-        /// Wraps the byte array for ProcessNMEA; this is the path of the serial port and the
-        /// replay file (DataSrc.ReadNMEA).
+        /// The serial port and the replay file (DataSrc.ReadNMEA) come here. Bytes from 0x04 on
+        /// are an MTK binary packet (0x04 0x24, length of the whole packet, message id, data,
+        /// XOR checksum from the length on, 0x0D 0x0A), collected across calls; all others go to
+        /// ProcessNMEA.
         /// </summary>
         public unsafe void PumpProtocol(byte[] data, uint len)
         {
-            if ((data != null) && (len > 0))
+            if (data == null)
             {
-                fixed (byte* pData = data)
+                return;
+            }
+            len = Math.Min(len, (uint)data.Length);
+            fixed (byte* pData = data)
+            {
+                uint runStart = 0;
+                for (uint i = 0; i < len; i++)
                 {
-                    ProcessNMEA(pData, Math.Min(len, (uint)data.Length), false);
+                    if ((m_BinIndex == 0) && (pData[i] != 0x04))
+                    {
+                        continue;
+                    }
+                    if (i > runStart)
+                    {
+                        ProcessNMEA(pData + runStart, i - runStart, false);
+                    }
+                    runStart = i + 1;
+                    PumpBinByte(pData[i]);
                 }
+                if (len > runStart)
+                {
+                    ProcessNMEA(pData + runStart, len - runStart, false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Message 2 is the ack of an EPO packet: sequence (2 bytes) and result; it goes to the
+        /// host manager through ImportMessage.
+        /// </summary>
+        private void PumpBinByte(byte ch)
+        {
+            m_MsgBuf[m_BinIndex++] = ch;
+            if ((m_BinIndex == 2) && (ch != 0x24))
+            {
+                m_BinIndex = 0;
+            }
+            if (m_BinIndex < 4)
+            {
+                return;
+            }
+            int pktLen = m_MsgBuf[2] | (m_MsgBuf[3] << 8);
+            if ((pktLen < 9) || (pktLen > m_MsgBuf.Length))
+            {
+                m_BinIndex = 0;
+                return;
+            }
+            if (m_BinIndex < pktLen)
+            {
+                return;
+            }
+            m_BinIndex = 0;
+            if ((ComputeChkSum(m_MsgBuf, 2, (uint)(pktLen - 3)) != m_MsgBuf[pktLen - 3]) ||
+                (m_MsgBuf[pktLen - 2] != 0x0D) || (m_MsgBuf[pktLen - 1] != 0x0A))
+            {
+                return;
+            }
+            m_CurrProto = COMPORT_PROTOCOL.PROTOCOL_BINARY;
+            int msgId = m_MsgBuf[4] | (m_MsgBuf[5] << 8);
+            if ((msgId == 2) && (pktLen >= 12) && (mxd != null))
+            {
+                m_MTKIO.EpoAcq.msgId = msgId;
+                m_MTKIO.EpoAcq.epoSeq = m_MsgBuf[6] | (m_MsgBuf[7] << 8);
+                m_MTKIO.EpoAcq.result = m_MsgBuf[8];
+                mxd.ImportMessage((int)MODULE_SEL_TYPE.TYPE_MTK, msgId);
             }
         }
 

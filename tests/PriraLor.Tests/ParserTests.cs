@@ -169,5 +169,24 @@ namespace PriraLor.Tests
             Assert.StartsWith("101531,1,1,1,5,2,46,37.0,30,1,1,20,20.0,20,", posRows[2]);
             Assert.EndsWith(",2.5,1.3,2.1", posRows[2]);
         }
+    
+        [Fact]
+        public void MtkBinaryAckBetweenSentencesReachesTheHostManagerData()
+        {
+            byte[] ack = { 0x04, 0x24, 0x0C, 0x00, 0x02, 0x00, 0x07, 0x01, 0x01, 0, 0x0D, 0x0A };
+            for (int i = 2; i < 9; i++)
+                ack[9] ^= ack[i];
+            string gga = Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,");
+            byte[] data = Encoding.ASCII.GetBytes(gga.Substring(0, 30)).Concat(ack).Concat(Encoding.ASCII.GetBytes(gga.Substring(30))).ToArray();
+            ds.ReadNMEA(data.Take(8).ToArray(), 8);
+            ds.ReadNMEA(data.Skip(8).Take(30).ToArray(), 30);
+            ds.ReadNMEA(data.Skip(38).ToArray(), (uint)(data.Length - 38));
+
+            Assert.Equal(263, DataSrc.m_NMEAParser32.m_MTKIO.EpoAcq.epoSeq);
+            Assert.Equal(1, DataSrc.m_NMEAParser32.m_MTKIO.EpoAcq.result);
+            NP_DATA_GGA gga1;
+            DataSrc.m_NMEAParser32.GetGGAData(out gga1);
+            Assert.Equal(1u, gga1.uRxCount);
+        }
     }
 }
