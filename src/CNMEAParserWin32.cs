@@ -1570,7 +1570,7 @@ namespace PriraLor
                     DataSrc.m_NMEAJalvemex.ProcessMODRMessage(lpszCommand, lpszData);
                     theData.UpdateAllWindows(nmeaId);
                 }
-                else if (lpszCommand.StartsWith("PMTK"))
+                else if (lpszCommand.StartsWith("PMTK") && (theData.theForm != null))
                 {
                     byte[] body = System.Text.Encoding.ASCII.GetBytes(strSentence.Substring(1));
                     string strFull = strSentence + "*" + ComputeChkSum(body, 0, (uint)body.Length).ToString("X2");
