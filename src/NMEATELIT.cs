@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace PriraLor
 {
     /// <summary>
@@ -23,8 +25,12 @@ namespace PriraLor
     /// </summary>
     public class DATA_MODRIMU1T
     {
+        public double dUTC;
         public double dLatitude;
         public double dLongitude;
+        public double dAltitude;
+        public double dSpeed;
+        public double dHeading;
     }
 
     /// <summary>
@@ -49,6 +55,47 @@ namespace PriraLor
         /// </summary>
         public void ProcessMODRMessage(string command, string data)
         {
+            string[] f = data.Split(',');
+            double[] v = new double[f.Length];
+            // A sentence with a missing or unreadable field is dropped; the last values stay.
+            for (int i = 0; i < f.Length; i++)
+            {
+                if (!double.TryParse(f[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v[i]))
+                    return;
+            }
+            if (command.Contains("PTWSIMURAW"))
+            {
+                if (v.Length < 11)
+                    return;
+                DATA_MODRIMURAW raw = new DATA_MODRIMURAW();
+                raw.dUTC = v[0];
+                raw.uSensCount = (uint)v[1];
+                raw.iBarSenTemp = (int)v[2];
+                raw.dBarom = v[3];
+                raw.iMemsSensTemp = (int)v[4];
+                raw.iGyroX = (int)v[5];
+                raw.iGyroY = (int)v[6];
+                raw.iGyroZ = (int)v[7];
+                raw.iAccX = (int)v[8];
+                raw.iAccY = (int)v[9];
+                raw.iAccZ = (int)v[10];
+                m_ImuRaw = raw;
+            }
+            else if (command.Contains("IMU1T"))
+            {
+                if (v.Length < 6)
+                    return;
+                DATA_MODRIMU1T imu = new DATA_MODRIMU1T();
+                imu.dUTC = v[0];
+                imu.dLatitude = v[1];
+                imu.dLongitude = v[2];
+                imu.dAltitude = v[3];
+                imu.dSpeed = v[4];
+                imu.dHeading = v[5];
+                m_Imu1T = imu;
+                if (m_EngProcOn)
+                    theData.PostForEngProcessing(imu, ENG_SRCDATA_TYPE.IMU1T_DATA);
+            }
         }
 
         public DATA_MODRIMURAW GetMODRImuRawData()
