@@ -236,6 +236,7 @@ namespace PriraLor
                 moDRControlWnd = new MODRControlWnd();
                 moDRControlWnd.MdiParent = this;
                 moDRControlWnd.MODRControlClosingEvent += new MODRControlWnd.MODRControlClosingEvHandler(CloseForm);
+                moDRControlWnd.MODRImuGyroViewEvent += delegate { LaunchImuGyroDataView(); };
                 moDRControlWnd.Show();
                 WindowOpenStatus[13] = WND_ON;
             }

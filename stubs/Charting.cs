@@ -76,7 +76,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Text;
         public double FromPosition;
         public double ToPosition;
-        public Color ForeColor = Color.Black;
+        public Color ForeColor;
     }
 
     public class LabelStyle
@@ -217,16 +217,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         g.DrawString(Label(v), vAxis.LabelStyle.Font, text, plot.Left - 2, py(v), right);
                 }
                 Axis labelled = bars ? vAxis : hAxis;
+                // Custom labels are written in the chart's colour: their own colours are caption
+                // colours, which Mono's theme makes white.
                 foreach (CustomLabel l in labelled.CustomLabels)
                 {
                     double mid = (l.FromPosition + l.ToPosition) / 2;
-                    using (Brush b = new SolidBrush(l.ForeColor))
-                    {
-                        if (bars)
-                            g.DrawString(l.Text, labelled.LabelStyle.Font, b, plot.Left - 2, py(mid), right);
-                        else
-                            g.DrawString(l.Text, labelled.LabelStyle.Font, b, px(mid), plot.Bottom + 7, center);
-                    }
+                    if (bars)
+                        g.DrawString(l.Text, labelled.LabelStyle.Font, text, plot.Left - 2, py(mid), right);
+                    else
+                        g.DrawString(l.Text, labelled.LabelStyle.Font, text, px(mid), plot.Bottom + 7, center);
                 }
                 if (!string.IsNullOrEmpty(vAxis.Title))
                 {
