@@ -13,10 +13,10 @@ using System.Windows.Forms;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
-    public enum SeriesChartType { Point, FastPoint, Bubble, Line, Spline, StepLine, FastLine, Bar, StackedBar, StackedBar100, Column }
-    public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross, Star4, Star5, Star6, Star10 }
-    public enum TextOrientation { Auto, Horizontal, Rotated90, Rotated270, Stacked }
+    public enum ChartDashStyle { NotSet, Dash, Solid }
+    public enum SeriesChartType { Line, Bar }
+    public enum MarkerStyle { None, Circle }
+    public enum TextOrientation { Auto, Horizontal }
 
     public class DataPoint
     {
@@ -36,7 +36,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal Chart Owner;
 
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Changed(item); }
-        protected override void SetItem(int index, T item) { base.SetItem(index, item); Changed(item); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed(default(T)); }
         protected override void ClearItems() { base.ClearItems(); Changed(default(T)); }
 
