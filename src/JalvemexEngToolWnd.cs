@@ -468,9 +468,9 @@ namespace PriraLor
             // The worker is stopped before the records are closed or settings are written, so it
             // cannot write to files that are being closed.
             this.KillEngProcThread();
-            // An aborted run's thread has been killed and will not reach EngProcComplete itself,
-            // so records are closed here.
-            if (m_AbortRun == true) EngProcComplete(false);
+            // An aborted run's thread that was killed still in OP_RUN did not reach EngProcComplete
+            // itself, so records are closed here.
+            if (m_AbortRun == true && this.m_OpMode == OP_MODE.OP_RUN) EngProcComplete(false);
             // EngStartup is saved as 1 when "End eng mode" is unchecked and 0 when it is checked.
             int _v2 = (!this.chbCloseEngConfig.Checked)
                 ? 1

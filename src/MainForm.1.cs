@@ -261,16 +261,56 @@ namespace PriraLor
             }
         }
 
+        /// <summary>
+        /// While the engineering entry is open (OnTimer closes it after its timeout), typed
+        /// characters are collected up to the password length. The code holds no value to compare
+        /// them with, so a full entry is only cleared and the entry closed.
+        /// </summary>
         private void MainForm_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (m_EngConfigEntryOn == true)
+            {
+                m_EEntryPW += e.KeyChar;
+                if (m_EEntryPW.Length >= m_EngPWLen)
+                {
+                    m_EEntryPW = "";
+                    m_EngConfigEntryOn = false;
+                    m_EngConfigSecCount = 0;
+                }
+            }
         }
 
+        // [Space] is the toolbar's Pause/Continue button.
         private void MainForm_KeyUp(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Space)
+            {
+                pauseContinueStripButton.PerformClick();
+            }
         }
 
         private void engineeringToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (jalvemexEngToolWnd == null)
+                {
+                    jalvemexEngToolWnd = new JalvemexEngToolWnd(dataSrc);
+                    jalvemexEngToolWnd.MdiParent = this;
+                    jalvemexEngToolWnd.EngToolWndClosingEvent += new JalvemexEngToolWnd.EngToolWndClosingEventHandler(this.CloseForm);
+                    jalvemexEngToolWnd.OpenEngFilesEvent += new JalvemexEngToolWnd.OpenEngFilesEventHandler(this.OpenEngFilesEventFeature);
+                    jalvemexEngToolWnd.AbortEngFilesEvent += new JalvemexEngToolWnd.AbortEngFilesEventHandler(this.AbortEngFilesEventFeature);
+                    jalvemexEngToolWnd.Show();
+                }
+                else
+                {
+                    jalvemexEngToolWnd.Activate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Engineering Tools Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void LoadUsersManual()

@@ -995,6 +995,7 @@ namespace PriraLor
             LoopItWnd tmpLoopItWnd;
 
             strEngFileName = e.StrStr;
+            m_LogEngPosStatsFileName = strEngFileName;
 
             // 1. kill auto baud, need to do this before closing engine output file, won't need to close engine input file
             KillAutoBaudThread();
@@ -1064,7 +1065,7 @@ namespace PriraLor
             currentDataSrcState(DATA_SRC_TYPE.REPLAY, false);
 
             m_StopPlayState = STOP_PLAY_STATE.STOP;
-            msgStrEngPosFileName = m_ReplayFileName;
+            msgStrEngPosFileName = m_LogEngPosStatsFileName;
             m_ReplayStatusStr = "[Replay File Closed: " + msgStrEngPosFileName + "]";
 
             if (m_ReplayStatusStr.Length > 0)
