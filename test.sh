@@ -10,17 +10,21 @@ command -v mono >/dev/null 2>&1 && command -v mcs >/dev/null 2>&1 || need="$need
 command -v xvfb-run >/dev/null 2>&1 || need="$need xvfb"
 command -v xauth >/dev/null 2>&1 || need="$need xauth"
 command -v gcc >/dev/null 2>&1 || need="$need gcc"
+command -v python3 >/dev/null 2>&1 || need="$need python3"
 if [ -n "$need" ]; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null || exit 1
 fi
 
 dotnet build tests/PriraLor.Tests/PriraLor.Tests.csproj -nologo -v q || exit 1
+# The tests start the receiver stand-in (stubs/receiver.py); Mono opens its pty through ptyfix.so.
+mkdir -p stubs/bin
+gcc -shared -fPIC -o stubs/bin/ptyfix.so stubs/ptyfix.c -ldl || exit 1
 
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
 # The tests get a home of their own, so Mono's registry (~/.mono/registry) starts empty.
 testhome=$(mktemp -d)
-HOME="$testhome" MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" \
+HOME="$testhome" MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/bin/ptyfix.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
     mono "$runner" tests/PriraLor.Tests/bin/Debug/net48/PriraLor.Tests.dll -noshadow -parallel none 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 

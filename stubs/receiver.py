@@ -1,0 +1,203 @@
+#!/usr/bin/env python3
+"""Stand-in for a GNSS receiver on a serial port (a device this machine lacks).
+
+It opens a pseudo-terminal, links its slave end as /dev/ttyUSB<n> (Mono's SerialPort.GetPortNames
+lists those) and behaves as a plain NMEA receiver:
+  - once a second it writes GGA, GSA, GSV (GP, GL, GA, BD) and RMC with correct checksums, from a
+    position and satellites that move a little;
+  - after a restart command ($PMTK101..104, $PSRF101, $PSTMHOT, $PSTMWARM, $PSTMCOLD) it gives no
+    fix for some seconds (hot < warm < cold), so TTFF can be measured;
+  - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack.
+A pty ignores the baud rate, so any baud works. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
+open a pty (see stubs/ptyfix.c).
+
+Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS]
+  N      link /dev/ttyUSB<N> (default 0);  LINK  a full link path instead
+  --ttff seconds without fix after a cold start (default 12; warm is half, hot a quarter)
+Prints the link path once it is ready; stops on SIGTERM/SIGINT and removes the link.
+
+To extend: add a handler to Receiver.handlers (command head -> method taking the whole line),
+or override Receiver.feed for binary input.
+"""
+import fcntl
+import math
+import os
+import random
+import select
+import signal
+import struct
+import sys
+import termios
+import time
+import tty
+
+
+def nmea(body):
+    """Returns '$body*CS\\r\\n' with the XOR checksum of body."""
+    cs = 0
+    for c in body.encode('ascii'):
+        cs ^= c
+    return '$%s*%02X\r\n' % (body, cs)
+
+
+def checksum_ok(line):
+    """True when line is '$...*CS' and CS is the XOR of the characters between '$' and '*'."""
+    if not line.startswith('$') or '*' not in line:
+        return False
+    body, _, cs = line[1:].rpartition('*')
+    return nmea(body)[-4:-2] == cs.strip().upper()
+
+
+class Receiver:
+    # talker: list of PRNs as this constellation numbers them in GSV/GSA
+    CONSTELLATIONS = {'GP': [2, 5, 12, 15, 18, 24, 25, 29], 'GL': [65, 66, 72, 80, 81],
+                      'GA': [3, 8, 13, 26], 'BD': [6, 11, 19, 22, 35]}
+
+    def __init__(self, fd, ttff):
+        self.fd = fd
+        self.ttff = ttff
+        self.lat, self.lon, self.alt = 24.78260, 121.00460, 95.0
+        self.sats = {}  # (talker, prn) -> [azimuth, elevation, C/N0]
+        for talker, prns in self.CONSTELLATIONS.items():
+            for prn in prns:
+                self.sats[(talker, prn)] = [random.uniform(0, 359), random.uniform(10, 85),
+                                            random.uniform(30, 48)]
+        self.fix_at = time.time() + 2  # the first fix after power-on
+        self.track_at = time.time()
+        self.inbuf = b''
+        self.handlers = {'PMTK': self.on_pmtk, 'PSRF101': self.on_psrf101,
+                         'PSTMHOT': lambda l: self.restart(0.25), 'PSTMWARM': lambda l: self.restart(0.5),
+                         'PSTMCOLD': lambda l: self.restart(1.0)}
+
+    def write(self, text):
+        try:
+            os.write(self.fd, text.encode('ascii'))
+        except BlockingIOError:
+            pass  # nobody reads the port: drop it, as a receiver's UART would
+
+    def restart(self, part):
+        """No fix for part of the cold-start time; satellites are tracked after half of that."""
+        now = time.time()
+        self.fix_at = now + self.ttff * part
+        self.track_at = now + self.ttff * part / 2
+
+    # ---- commands ----
+    def feed(self, data):
+        self.inbuf += data
+        while b'\n' in self.inbuf:
+            raw, self.inbuf = self.inbuf.split(b'\n', 1)
+            line = raw.decode('ascii', 'replace').strip()
+            if not checksum_ok(line):
+                continue
+            head = line[1:].split(',')[0].split('*')[0]
+            for key, handler in self.handlers.items():
+                if head.startswith(key):
+                    handler(line)
+                    break
+
+    def on_pmtk(self, line):
+        cmd = line[5:].split(',')[0].split('*')[0]
+        if cmd in ('101', '102', '103', '104'):
+            self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
+        self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
+
+    def on_psrf101(self, line):
+        # the last field is the reset configuration: 1 hot, 2 or 3 warm, otherwise cold
+        cfg = line.split('*')[0].split(',')[-1].strip()
+        self.restart({'1': 0.25, '2': 0.5, '3': 0.5}.get(cfg, 1.0))
+
+    # ---- output ----
+    def move(self):
+        self.lat += random.uniform(-1, 1) * 1e-5
+        self.lon += random.uniform(-1, 1) * 1e-5
+        self.alt += random.uniform(-0.3, 0.3)
+        for s in self.sats.values():
+            s[0] = (s[0] + 0.05) % 360
+            s[2] = min(50, max(25, s[2] + random.uniform(-1, 1)))
+
+    def epoch(self):
+        now = time.time()
+        self.move()
+        fix = now >= self.fix_at
+        tracked = now >= self.track_at
+        t = time.gmtime(now)
+        hms = time.strftime('%H%M%S', t) + '.%03d' % int((now % 1) * 1000)
+        lat = '%02d%07.4f,%s' % (int(abs(self.lat)), (abs(self.lat) % 1) * 60, 'N' if self.lat >= 0 else 'S')
+        lon = '%03d%07.4f,%s' % (int(abs(self.lon)), (abs(self.lon) % 1) * 60, 'E' if self.lon >= 0 else 'W')
+        used = list(self.sats)[:12] if fix else []
+        out = []
+        if fix:
+            out.append(nmea('GNGGA,%s,%s,%s,1,%02d,0.9,%.1f,M,15.0,M,,' % (hms, lat, lon, len(used), self.alt)))
+        else:
+            out.append(nmea('GNGGA,%s,,,,,0,00,99.9,,M,,M,,' % hms))
+        for talker in self.CONSTELLATIONS:
+            prns = [p for (tk, p) in used if tk == talker]
+            ids = (['%02d' % p for p in prns] + [''] * 12)[:12]
+            out.append(nmea('%sGSA,A,%d,%s,1.6,0.9,1.3' % (talker, 3 if fix else 1, ','.join(ids))))
+        for talker, prns in self.CONSTELLATIONS.items():
+            n = math.ceil(len(prns) / 4)
+            for i in range(n):
+                fields = []
+                for prn in prns[i * 4:i * 4 + 4]:
+                    az, el, cn0 = self.sats[(talker, prn)]
+                    fields.append('%02d,%02d,%03d,%s' % (prn, el, az, '%02d' % cn0 if tracked else ''))
+                out.append(nmea('%sGSV,%d,%d,%02d,%s' % (talker, n, i + 1, len(prns), ','.join(fields))))
+        date = time.strftime('%d%m%y', t)
+        if fix:
+            out.append(nmea('GNRMC,%s,A,%s,%s,0.02,31.66,%s,,,A' % (hms, lat, lon, date)))
+        else:
+            out.append(nmea('GNRMC,%s,V,,,,,,,%s,,,N' % (hms, date)))
+        self.write(''.join(out))
+
+
+def main():
+    args = sys.argv[1:]
+    ttff = 12.0
+    if '--ttff' in args:
+        i = args.index('--ttff')
+        ttff = float(args[i + 1])
+        del args[i:i + 2]
+    link = args[0] if args else '0'
+    if link.isdigit():
+        link = '/dev/ttyUSB' + link
+
+    master, slave = os.openpty()
+    tty.setraw(slave)  # no echo of our own output while no program has the port open
+    os.set_blocking(master, False)
+    if os.path.islink(link):
+        os.remove(link)
+    os.symlink(os.ttyname(slave), link)
+
+    def stop(*_):
+        if os.path.islink(link):
+            os.remove(link)
+        sys.exit(0)
+    signal.signal(signal.SIGTERM, stop)
+    signal.signal(signal.SIGINT, stop)
+    print(link, flush=True)
+
+    rx = Receiver(master, ttff)
+    next_epoch = time.time()
+    while True:
+        wait = max(0.0, next_epoch - time.time())
+        ready, _, _ = select.select([master], [], [], wait)
+        if ready:
+            try:
+                rx.feed(os.read(master, 4096))
+            except (BlockingIOError, OSError):
+                pass
+        if time.time() >= next_epoch:
+            # A queue that no program reads is dropped, so a program that opens the port later
+            # starts with fresh data.
+            if _pending(slave) > 2048:
+                termios.tcflush(slave, termios.TCIFLUSH)
+            rx.epoch()
+            next_epoch += 1.0
+
+
+def _pending(fd):
+    return struct.unpack('i', fcntl.ioctl(fd, termios.FIONREAD, b'\0\0\0\0'))[0]
+
+
+if __name__ == '__main__':
+    main()
