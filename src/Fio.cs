@@ -876,6 +876,11 @@ namespace PriraLor
 				_logMsgRecordFileData.Close();
 				_logMsgRecordFileData = null;
 			}
+			if (_logRawDataRecordFileData != null)
+			{
+				_logRawDataRecordFileData.Close();
+				_logRawDataRecordFileData = null;
+			}
 			if (_logNavTestFileData != null)
 			{
 				_logNavTestFileData.Close();

@@ -277,8 +277,39 @@ namespace PriraLor
         {
         }
 
+        /// <summary>
+        /// Tools > Auto-baud to NMEA protocol: reopens the port at each baud rate, the current one
+        /// first, until GGA sentences arrive within 2.5 s. Each try and the rate found go to the
+        /// status bar through SetAutoDetBaudEvent. When no rate gives NMEA the user is told and
+        /// the port is reopened at the rate it had.
+        /// </summary>
         private void AutoBaudThread()
         {
+            List<string> bauds = new List<string>(new string[] { "4800", "9600", "19200", "38400", "57600", "115200", "230400" });
+            string startBaud = dataSrc.CurrBaud;
+            bauds.Remove(startBaud);
+            bauds.Insert(0, startBaud);
+            foreach (string baud in bauds)
+            {
+                // A failed reopen has already told the user.
+                if (!dataSrc.ReConnectPortNewBaud(baud))
+                    return;
+                Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(0, 0) });
+                for (int i = 0; i < 25; i++)
+                {
+                    Thread.Sleep(100);
+                    NP_DATA_GGA gga;
+                    m_NMEAParser32.GetGGAData(out gga);
+                    if (gga.uRxCount > 0)
+                    {
+                        Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(1, 0) });
+                        return;
+                    }
+                }
+            }
+            Invoke(new MethodInvoker(delegate { MessageBox.Show("No NMEA data was found at any baud rate.", "Auto-baud", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
+            if (dataSrc.ReConnectPortNewBaud(startBaud))
+                Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(1, 0) });
         }
     }
 }

@@ -21,7 +21,8 @@ namespace PriraLor
         }
 
         /// <summary>
-        /// Returns false, after telling the user why, when the port cannot be opened.
+        /// Returns false when the port cannot be opened; the caller tells the user (ConnectDlg,
+        /// SessionSelWnd), so the auto-baud thread and tests are not stopped by a message box.
         /// </summary>
         public bool OpenComPort(string portName, string baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
@@ -35,18 +36,24 @@ namespace PriraLor
                 m_Port.Open();
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 m_Port = null;
-                MessageBox.Show("Unable to open " + portName + ":\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
 
+        /// <summary>
+        /// The timer is made on the form's thread, whose message loop runs it, also when a worker
+        /// thread (auto-baud, EPO transfer) reopens the port.
+        /// </summary>
         public bool StartSerialTimer()
         {
             if (m_Port == null)
                 return false;
+            Form form = theData.theForm;
+            if (form != null && form.InvokeRequired)
+                return (bool)form.Invoke(new Func<bool>(StartSerialTimer));
             if (TID_SERIAL_READ == null)
             {
                 TID_SERIAL_READ = new Timer();

@@ -83,7 +83,7 @@ class Receiver:
 
     # ---- commands ----
     def feed(self, data):
-        self.inbuf += data
+        self.inbuf += data.replace(b'\r', b'\n')  # a CR alone ends a line too
         while b'\n' in self.inbuf:
             raw, self.inbuf = self.inbuf.split(b'\n', 1)
             line = raw.decode('ascii', 'replace').strip()
