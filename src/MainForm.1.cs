@@ -262,24 +262,95 @@ namespace PriraLor
             }
         }
 
+        /// <summary>
+        /// While the engineering entry is open (OnTimer closes it after its timeout), typed
+        /// characters are collected up to the password length. The code holds no value to compare
+        /// them with, so a full entry is only cleared and the entry closed.
+        /// </summary>
         private void MainForm_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (m_EngConfigEntryOn == true)
+            {
+                m_EEntryPW += e.KeyChar;
+                if (m_EEntryPW.Length >= m_EngPWLen)
+                {
+                    m_EEntryPW = "";
+                    m_EngConfigEntryOn = false;
+                    m_EngConfigSecCount = 0;
+                }
+            }
         }
 
+        // [Space] is the toolbar's Pause/Continue button.
         private void MainForm_KeyUp(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Space)
+            {
+                pauseContinueStripButton.PerformClick();
+            }
         }
 
         private void engineeringToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (jalvemexEngToolWnd == null)
+                {
+                    jalvemexEngToolWnd = new JalvemexEngToolWnd(dataSrc);
+                    jalvemexEngToolWnd.MdiParent = this;
+                    jalvemexEngToolWnd.EngToolWndClosingEvent += new JalvemexEngToolWnd.EngToolWndClosingEventHandler(this.CloseForm);
+                    jalvemexEngToolWnd.OpenEngFilesEvent += new JalvemexEngToolWnd.OpenEngFilesEventHandler(this.OpenEngFilesEventFeature);
+                    jalvemexEngToolWnd.AbortEngFilesEvent += new JalvemexEngToolWnd.AbortEngFilesEventHandler(this.AbortEngFilesEventFeature);
+                    jalvemexEngToolWnd.Show();
+                }
+                else
+                {
+                    jalvemexEngToolWnd.Activate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Engineering Tools Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void LoadUsersManual()
         {
         }
 
+        /// <summary>
+        /// Tools > Auto-baud to NMEA protocol: reopens the port at each baud rate, the current one
+        /// first, until GGA sentences arrive within 2.5 s. Each try and the rate found go to the
+        /// status bar through SetAutoDetBaudEvent. When no rate gives NMEA the user is told and
+        /// the port is reopened at the rate it had.
+        /// </summary>
         private void AutoBaudThread()
         {
+            List<string> bauds = new List<string>(new string[] { "4800", "9600", "19200", "38400", "57600", "115200", "230400" });
+            string startBaud = dataSrc.CurrBaud;
+            bauds.Remove(startBaud);
+            bauds.Insert(0, startBaud);
+            foreach (string baud in bauds)
+            {
+                // A failed reopen has already told the user.
+                if (!dataSrc.ReConnectPortNewBaud(baud))
+                    return;
+                Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(0, 0) });
+                for (int i = 0; i < 25; i++)
+                {
+                    Thread.Sleep(100);
+                    NP_DATA_GGA gga;
+                    m_NMEAParser32.GetGGAData(out gga);
+                    if (gga.uRxCount > 0)
+                    {
+                        Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(1, 0) });
+                        return;
+                    }
+                }
+            }
+            Invoke(new MethodInvoker(delegate { MessageBox.Show("No NMEA data was found at any baud rate.", "Auto-baud", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
+            if (dataSrc.ReConnectPortNewBaud(startBaud))
+                Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(1, 0) });
         }
     }
 }
