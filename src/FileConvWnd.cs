@@ -460,8 +460,7 @@ namespace PriraLor {
                                 } while (i < checkStr.Length);
                             }
 
-                            // {0:X} writes uppercase hex with no fixed width.
-                            checksumStr = string.Format("{0:X}", checksum);
+                            checksumStr = string.Format("{0:X2}", checksum);
                             result = checkStr + "*" + checksumStr;
                             m_StrmW.WriteLine(result);
                         }
@@ -628,7 +627,7 @@ namespace PriraLor {
                                 } while (i < checkStr.Length);
                             }
 
-                            checksumStr = string.Format("{0:X}", checksum);
+                            checksumStr = string.Format("{0:X2}", checksum);
                             result = checkStr + "*" + checksumStr;
                             m_StrmW.WriteLine(result);
                         }

@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace PriraLor
 {
@@ -150,7 +151,6 @@ namespace PriraLor
             InitializeComponent();
             IsMdiContainer = true;
             WindowOpenStatus = new byte[15];
-            m_SessControl = new SessionControl();
             m_OpenComPortList = new List<string>(SerialPort.GetPortNames());
             m_DelayWork = new DelayWork();
             m_PlayStopBmp = PlayStopStripButton.Image;
@@ -170,6 +170,14 @@ namespace PriraLor
                 SaveSessionSettings();
             }
             m_StatusBarHeadStr = "[Session ID: " + startSessID.ToString() + "] ";
+            // The list is read once the start session is marked in the registry.
+            m_SessControl = new SessionControl();
+            // As when a session is run: a session with WindowStates.xml keeps its layout there.
+            if (File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG)))
+            {
+                SettingConfig.UseRegistry = false;
+            }
+            ApplyDefaultStartup();
 
             InitializeBasicCmdList();
             InitializeUserCmdList();
@@ -273,8 +281,55 @@ namespace PriraLor
         {
         }
 
+        /// <summary>
+        /// Restore Default Placement wrote DefaultStartup = 1: this start drops the session's saved
+        /// placement and open windows once, so every window opens where it opens by default.
+        /// </summary>
+        private void ApplyDefaultStartup()
+        {
+            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
+            if (doc == null)
+                return;
+            doc.Load(fileName);
+            if (XMLConfig.ReadFromConfigFile(doc, "DefaultStartup", "0") == "1")
+            {
+                XMLConfig.WriteToConfigFile(doc, "DefaultStartup", "0");
+                XMLConfig.WriteToConfigFile(doc, "WndOpenStates", "");
+                doc.Save(fileName);
+                string fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
+                if (File.Exists(fReg))
+                {
+                    File.Delete(fReg);
+                    CreateXMLFileNew(fReg);
+                }
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(RegiControl.RegAppKey + "WindowStates\\" + SettingConfig.GetSessionName(), false);
+            }
+            SettingConfig.CloseXMLDocument(doc);
+        }
+
+        /// <summary>
+        /// Opens the user's manual shipped beside the program with the system's viewer.
+        /// </summary>
         private void LoadUsersManual()
         {
+            string manual = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "PriraLor_Users_Manual.html");
+            if (!File.Exists(manual))
+            {
+                MessageBox.Show("The user's manual is missing:\n" + manual, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            try
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + manual + "\"");
+                else
+                    System.Diagnostics.Process.Start(manual);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("No viewer is installed for the user's manual.\nOpen it yourself:\n" + manual, "User's Manual", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         private void AutoBaudThread()

@@ -658,6 +658,16 @@ namespace PriraLor {
             this.m_ModNameSelOrDetected = new string('\0', 0x20);
             this.m_ModSelOrDetected = false;
             LoadRefPosDefaults(out m_RefLat, out m_RefLon, out m_RefAsDef);
+            // The special settings that SettingsWnd stored, read as it reads them.
+            string userFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+            XmlDocument userDoc = SettingConfig.GetXMLDocument(userFile);
+            if (userDoc != null)
+            {
+                userDoc.Load(userFile);
+                m_AutoChangeBaudDis = XMLConfig.ReadFromConfigFile(userDoc, "AutoChangeBaudDis", "0") == "1";
+                m_DisMtkEASY = XMLConfig.ReadFromConfigFile(userDoc, "DisMtkEASY", "0") == "1";
+                SettingConfig.CloseXMLDocument(userDoc);
+            }
             m_StopPlayState = STOP_PLAY_STATE.IDLE;
             m_NewTTFFTime = 0;
             m_FixType = NMEA_GGA_FIXTYPE.FIXTYPE_INVALID;

@@ -645,6 +645,7 @@ namespace PriraLor
 
             m_ModSelOrDetected = true;
             m_ModNameSelOrDetected = e.ModuleType;
+            m_ModuleSelType = dataSrc.GetChipsetVendor(e.ModuleType);
 
             sessionId = e.SessionID;
 

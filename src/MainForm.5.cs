@@ -913,7 +913,7 @@ namespace PriraLor
         /// </summary>
         private void SetUserCmdItemByIndex(string sDesc, string sCmd, int indx)
         {
-            if ((m_UserCmdItemList != null) && m_UserCmdItemList.Count > 0 && indx < m_BasicCmdItemList.Count 
+            if ((m_UserCmdItemList != null) && m_UserCmdItemList.Count > 0 && indx < m_UserCmdItemList.Count 
                 && sDesc != null && sCmd != null)
             {
                 m_UserCmdItemList[indx].CmdDesc.Text = sDesc;

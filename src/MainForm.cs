@@ -137,6 +137,7 @@ namespace PriraLor
                     // Which is the reason for the double so this step needs testing.
 
                     string newType = e.StrStr;
+                    m_ModuleSelType = dataSrc.GetChipsetVendor(newType);
                     m_ModNameSelOrDetected = newType;
                     m_ModSelOrDetected = true;
 
