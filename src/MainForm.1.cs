@@ -170,6 +170,7 @@ namespace PriraLor
                 SaveSessionSettings();
             }
             m_StatusBarHeadStr = "[Session ID: " + startSessID.ToString() + "] ";
+            mainWndStatusLabel.Text = m_StatusBarHeadStr + mainWndStatusLabel.Text;
             // The list is read once the start session is marked in the registry.
             m_SessControl = new SessionControl();
             // As when a session is run: a session with WindowStates.xml keeps its layout there.

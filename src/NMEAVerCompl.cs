@@ -16,22 +16,20 @@ namespace PriraLor
             NMEA_VER_STD ret = NMEA_VER_STD.VER_NONE;
             int dataCnt;
 
-            // each nmea tag always be ended with chksum
-            // so total count is actual count + 1
             string[] tag = Data.Split(',');
-            // Data holds everything after the first comma, including the trailing "*hh" checksum,
-            // so it counts as one field.
+            // Data holds everything after the first comma; the trailing "*hh" checksum stays on
+            // the last field and adds none.
             dataCnt = tag.Length;
 
             if (Cmd.Contains("RMC"))
             {
-                // e.g. 12 comma-separated fields means version 2.00; 13 adds the mode field
-                // (2.30); 14 adds the nav status (4.10).
-                if (dataCnt == 12)
+                // e.g. 11 comma-separated fields means version 2.00; 12 adds the mode field
+                // (2.30); 13 adds the nav status (4.10).
+                if (dataCnt == 11)
                     ret = NMEA_VER_STD.VER_2_00;
-                else if (dataCnt == 13)
+                else if (dataCnt == 12)
                     ret = NMEA_VER_STD.VER_2_30;
-                else if (dataCnt == 14)
+                else if (dataCnt == 13)
                     ret = NMEA_VER_STD.VER_4_10;
                 else
                     ret = NMEA_VER_STD.VER_NONE;
