@@ -173,11 +173,9 @@ namespace PriraLor
             mainWndStatusLabel.Text = m_StatusBarHeadStr + mainWndStatusLabel.Text;
             // The list is read once the start session is marked in the registry.
             m_SessControl = new SessionControl();
-            // As when a session is run: a session with WindowStates.xml keeps its layout there.
-            if (File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG)))
-            {
-                SettingConfig.UseRegistry = false;
-            }
+            // As when a session is run: a session with WindowStates.xml keeps its layout there,
+            // one without it in the registry.
+            SettingConfig.UseRegistry = !File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
             ApplyDefaultStartup();
 
             InitializeBasicCmdList();
@@ -314,7 +312,7 @@ namespace PriraLor
         /// </summary>
         private void LoadUsersManual()
         {
-            string manual = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "PriraLor_Users_Manual.html");
+            string manual = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "PriraLor_Users_Manual.html");
             if (!File.Exists(manual))
             {
                 MessageBox.Show("The user's manual is missing:\n" + manual, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PriraLor.Tests
+{
+    public class ProductTests
+    {
+        public ProductTests()
+        {
+            TestEnv.Init();
+        }
+
+        [Fact]
+        public void EachProductShowsItsChipsetAndSetsTheModuleType()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                foreach (string module in form.dataSrc.GetModuleList())
+                {
+                    MessageBoxes.Call(form, "productsToolStripMenuItem_Click", null, EventArgs.Empty);
+                    ProductSelWnd wnd = MessageBoxes.Field<ProductSelWnd>(form, "productSelWnd");
+                    Assert.Equal(form.dataSrc.GetModuleList().Length, MessageBoxes.Field<List<prodChsInfo>>(wnd, "prodChsInfoList").Count);
+                    ComboBox cbModule = MessageBoxes.Field<ComboBox>(wnd, "cbModuleType");
+                    cbModule.SelectedIndex = cbModule.FindStringExact(module, 1);
+                    Assert.Equal(form.dataSrc.GetChsNamePerModType(module), MessageBoxes.Field<ComboBox>(wnd, "cbChipsetType").Text);
+
+                    MessageBoxes.During(() => MessageBoxes.Call(wnd, "btOK_Click", null, EventArgs.Empty));
+                    MODULE_SEL_TYPE vendor = form.dataSrc.GetChipsetVendor(module);
+                    // Modules with command files (a vendor key) reload the menus and become the module type.
+                    if (form.dataSrc.GetChipsetVendorFileKey(module) != null)
+                        Assert.Equal(vendor, MessageBoxes.Field<MODULE_SEL_TYPE>(form, "m_ModuleSelType"));
+                }
+                form.Close();
+            }
+        }
+    }
+}

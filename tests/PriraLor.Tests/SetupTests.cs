@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Win32;
+using Xunit;
+
+namespace PriraLor.Tests
+{
+    /// <summary>Reference position, special settings and window layout, each kept to the next start.</summary>
+    public class SetupTests
+    {
+        public SetupTests()
+        {
+            TestEnv.Init();
+        }
+
+        private static void SetRefPos(MainForm form, string lat, string lon, bool save)
+        {
+            MessageBoxes.Call(form, "referencePositionToolStripMenuItem_Click", null, EventArgs.Empty);
+            ReferencePosWnd wnd = MessageBoxes.Field<ReferencePosWnd>(form, "referencePosWnd");
+            MessageBoxes.Field<TextBox>(wnd, "tbReferenceLat").Text = lat;
+            MessageBoxes.Field<TextBox>(wnd, "tbReferenceLon").Text = lon;
+            MessageBoxes.Field<CheckBox>(wnd, "cbRefEnable").Checked = true;
+            MessageBoxes.Field<CheckBox>(wnd, "cbRefAsDefault").Checked = true;
+            MessageBoxes.Field<CheckBox>(wnd, "cbRefSave").Checked = save;
+            MessageBoxes.Call(wnd, "btOK_Click", null, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void ReferencePositionIsUsedAndOnlyASavedOneComesBack()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                SetRefPos(form, "37.3861000", "-122.0839000", true);
+                SetRefPos(form, "10.5000000", "20.2500000", false);
+                Assert.Equal("10.5000000", MessageBoxes.Field<string>(form, "m_RefLat"));
+                Assert.True(MessageBoxes.Field<bool>(form, "m_RefPosUsed"));
+
+                Assert.Equal(new[] { "Enter values for Latitude" }, MessageBoxes.During(() => SetRefPos(form, "", "20.2500000", true)));
+                Assert.NotNull(MessageBoxes.Field<ReferencePosWnd>(form, "referencePosWnd"));
+                form.Close();
+            }
+            using (MainForm next = new MainForm())
+            {
+                Assert.Equal("37.3861000", MessageBoxes.Field<string>(next, "m_RefLat"));
+                Assert.Equal("-122.0839000", MessageBoxes.Field<string>(next, "m_RefLon"));
+                Assert.True(MessageBoxes.Field<bool>(next, "m_RefAsDef"));
+            }
+        }
+
+        [Fact]
+        public void SpecialSettingsReachMainFormNowAndAtTheNextStart()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                MessageBoxes.Call(form, "speSetToolStripMenuItem_Click", null, EventArgs.Empty);
+                SettingsWnd wnd = MessageBoxes.Field<SettingsWnd>(form, "settingsWnd");
+                MessageBoxes.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = false;
+                MessageBoxes.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = true;
+                Assert.True(form.AutoChangeBaudDis);
+                Assert.True(MessageBoxes.Field<bool>(form, "m_DisMtkEASY"));
+                try
+                {
+                    using (MainForm next = new MainForm())
+                    {
+                        Assert.True(next.AutoChangeBaudDis);
+                        Assert.True(MessageBoxes.Field<bool>(next, "m_DisMtkEASY"));
+                    }
+                }
+                finally
+                {
+                    MessageBoxes.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = true;
+                    MessageBoxes.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = false;
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void LayoutComesBackFromWindowStatesXmlOrTheRegistryAndDefaultDropsIt()
+        {
+            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            string windowStates = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
+            try
+            {
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
+                    form.Location = new System.Drawing.Point(33, 44);
+                    form.Close();
+                }
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Assert.Equal(new System.Drawing.Point(33, 44), form.Location);
+                    Assert.NotNull(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    MessageBoxes.During(() => MessageBoxes.Call(form, "factoryDefaultLayoutToolStripMenuItem_Click", null, EventArgs.Empty));
+                    form.Close();
+                }
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Assert.NotEqual(new System.Drawing.Point(33, 44), form.Location);
+                    Assert.Null(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    form.Close();
+                }
+
+                // Without WindowStates.xml the session's layout is read from the registry.
+                File.Delete(windowStates);
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegiControl.RegAppKey + "WindowStates\\Session_0"))
+                {
+                    key.SetValue("MainFormWplLeft", 21);
+                    key.SetValue("MainFormWplTop", 12);
+                    key.SetValue("WndOpenStates", Encoding.ASCII.GetBytes("0000000100000000"));
+                }
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Assert.Equal(new System.Drawing.Point(21, 12), form.Location);
+                    Assert.NotNull(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(RegiControl.RegAppKey + "WindowStates\\Session_0", false);
+                File.WriteAllText(windowStates, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<ParameterSettings></ParameterSettings>\r\n");
+                XmlDocument doc = new XmlDocument();
+                doc.Load(settings);
+                XMLConfig.WriteToConfigFile(doc, "WndOpenStates", "000000000000000");
+                doc.Save(settings);
+            }
+        }
+    }
+}

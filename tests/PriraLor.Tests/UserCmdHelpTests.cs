@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PriraLor.Tests
+{
+    public class UserCmdHelpTests
+    {
+        public UserCmdHelpTests()
+        {
+            TestEnv.Init();
+        }
+
+        [Fact]
+        public void UserCommandFileMadeInItsWindowFillsTheUserCommandsMenu()
+        {
+            string file = Path.Combine(TestEnv.SettingsDir, "MyCmds.xml");
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
+                UserCommandsWnd wnd = MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd");
+                DataGridView grid = MessageBoxes.Field<DataGridView>(wnd, "dgvUserCmds");
+                grid.Rows.Add("Hot start", "$PMTK101");
+                grid.Rows.Add("Warm start", "$PMTK102");
+                grid.Rows.Add("Query firmware", "$PMTK605");
+                MessageBoxes.Call(wnd, "SaveUserCmdsFile", file);
+                wnd.Close();
+
+                MessageBoxes.Call(form, "XMLUserCmdsParserLoadMenu", file);
+                Assert.Equal("Query firmware", MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem2").Text);
+                Assert.Equal("$PMTK605", MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdNMEAItem2").Text);
+                Assert.True(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem0").Available);
+                Assert.False(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem3").Available);
+
+                // Reopened for change, the file gives back its three rows.
+                MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
+                wnd = MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd");
+                MessageBoxes.Call(wnd, "LoadUserCmdsFile", file);
+                Assert.Equal("$PMTK102", MessageBoxes.Field<DataGridView>(wnd, "dgvUserCmds").Rows[1].Cells[1].Value);
+                wnd.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AboutClosesWithOkAndTheManualGoesToTheSystemViewer()
+        {
+            string bin = Path.Combine(TestEnv.SettingsDir, "bin");
+            string opened = Path.Combine(bin, "opened");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + opened + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(bin, "xdg-open") + "\"").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            using (MainForm form = new MainForm())
+            {
+                MessageBoxes.Call(form, "aboutMenuItem_Click", null, EventArgs.Empty);
+                AboutPriraLorWnd about = MessageBoxes.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd");
+                Assert.Contains("PriraLor 2.1.4", MessageBoxes.Field<Label>(about, "lbName").Text);
+                MessageBoxes.Call(about, "btOK_Click", null, EventArgs.Empty);
+                Assert.Null(MessageBoxes.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd"));
+
+                try
+                {
+                    Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+                    MessageBoxes.Call(form, "LoadUsersManual");
+                    Assert.True(ReceiverStandIn.PumpUntil(() => File.Exists(opened) && new FileInfo(opened).Length > 0, 5000));
+                    string manual = File.ReadAllText(opened).Trim();
+                    Assert.EndsWith("PriraLor_Users_Manual.html", manual);
+                    Assert.Contains("User's Manual", File.ReadAllText(manual));
+
+                    Environment.SetEnvironmentVariable("PATH", TestEnv.SettingsDir);
+                    Assert.Contains("No viewer is installed", MessageBoxes.During(() => MessageBoxes.Call(form, "LoadUsersManual"))[0]);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+            }
+        }
+    }
+}
