@@ -703,7 +703,8 @@ namespace PriraLor
                     for (int i = 0; i < this.lbRx.SelectedIndices.Count; i++)
                     {
                         int selItem = this.lbRx.SelectedIndices[i];
-                        outStr += this.lbRx.Items[selItem] + "\n";
+                        string item = this.lbRx.Items[selItem].ToString();
+                        outStr += (item.StartsWith("Recv <<<: ") || item.StartsWith("Sent >>>: ") ? item.Substring(10) : item) + "\n";
                     }
                     StringTypeEventArgs myArgs = new StringTypeEventArgs(outStr , outStr.Length);
                     // Throws if no handler is assigned; the catch then shows the error.

@@ -1198,6 +1198,8 @@ namespace PriraLor
 		{
 			lblRefLat.Text = lat;
 			lblRefLon.Text = lon;
+			m_Lat = lat;
+			m_Lon = lon;
 			// Changing Checked fires cbRefPosUsed_CheckStateChanged, which resets the plotted data
 			// and the averages.
 			cbRefPosUsed.Checked = set;

@@ -228,6 +228,16 @@ namespace PriraLor
 
         }
 
+        /// <summary>
+        /// A circle of the given radius in pixels around the centre, labelled at its top right.
+        /// </summary>
+        public void DrawRing(PictureBox clientRect, int radius, System.Drawing.Pen pen, string label)
+        {
+            System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
+            graph.DrawEllipse(pen, plotCenter.X - radius, plotCenter.Y - radius, 2 * radius, 2 * radius);
+            graph.DrawString(label, clientRect.Font, System.Drawing.Brushes.Gray, plotCenter.X + radius * 0.71F, plotCenter.Y - radius * 0.71F - clientRect.Font.Height);
+        }
+
         public void ShowImage(System.Drawing.Graphics clientGraphics, System.Drawing.Rectangle clientRect, double marginPercentage)
         {
             // The margin is a fraction of the client size split evenly on both sides. A 400x300
