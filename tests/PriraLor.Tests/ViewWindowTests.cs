@@ -1,0 +1,264 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PriraLor.Tests
+{
+    /// <summary>
+    /// The Views windows opened from their menu items and fed by a replayed file through
+    /// DataSrc (Fio.ReadLog is what the replay timer runs once per tick).
+    /// </summary>
+    public class ViewWindowTests
+    {
+        public ViewWindowTests()
+        {
+            TestEnv.Init();
+        }
+
+        static string Nmea(string body)
+        {
+            int c = 0;
+            foreach (char ch in body)
+                c ^= ch;
+            return "$" + body + "*" + c.ToString("X2") + "\r\n";
+        }
+
+        static string Dm(double deg, int width)
+        {
+            int d = (int)deg;
+            return d.ToString("D" + width) + ((deg - d) * 60).ToString("00.000000", CultureInfo.InvariantCulture);
+        }
+
+        internal static double Lat(int t) { return 47.5 + t * 1e-5; }
+        internal static double Lon(int t) { return 8.5 + t * 2e-5; }
+
+        /// <summary>
+        /// One epoch a second from 10:00:00: GGA, GSA and GSV of GPS, GLONASS, Galileo and BeiDou,
+        /// RMC. The fix moves north-east; epochs from noFix on have no fix.
+        /// </summary>
+        internal static string ReplayFile(int seconds, int noFix)
+        {
+            StringBuilder sb = new StringBuilder();
+            string[] gsa = { "GPGSA,A,3,03,07,11,", "GLGSA,A,3,65,,,", "GAGSA,A,3,05,,,", "BDGSA,A,3,09,,," };
+            string[] gsv = { "GPGSV,1,1,04,03,40,045,41,07,20,135,35,11,60,225,30,16,10,315,25", "GLGSV,1,1,02,65,50,090,38,66,30,270,28",
+                "GAGSV,1,1,02,05,45,180,36,12,15,000,22", "BDGSV,1,1,02,09,70,300,40,14,25,120,31" };
+            for (int t = 0; t < seconds; t++)
+            {
+                bool fix = t < noFix;
+                string tm = "1000" + t.ToString("D2") + ".00";
+                string pos = fix ? Dm(Lat(t), 2) + ",N," + Dm(Lon(t), 3) + ",E" : ",,,";
+                sb.Append(Nmea("GPGGA," + tm + "," + pos + (fix ? ",1,06,0.9,420.0,M,47.5,M,," : ",0,00,99.9,,M,,M,,")));
+                foreach (string s in gsa)
+                    sb.Append(Nmea(fix ? s + ",,,,,,,,,1.6,0.9,1.3" : s.Substring(0, 8) + "1,,,,,,,,,,,,,99.9,99.9,99.9"));
+                foreach (string s in gsv)
+                    sb.Append(Nmea(s));
+                sb.Append(Nmea("GPRMC," + tm + "," + (fix ? "A," : "V,") + pos + ",1.9,45.0,141226,,,A"));
+            }
+            string path = Path.Combine(TestEnv.SettingsDir, "replay" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(path, sb.ToString());
+            return path;
+        }
+
+        internal static MainForm OpenWithView(string menuText)
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            ToolStripMenuItem views = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Views");
+            views.DropDownItems.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == menuText).PerformClick();
+            Application.DoEvents();
+            return form;
+        }
+
+        internal static void Replay(MainForm form, string file, int epochs)
+        {
+            form.dataSrc.fileIo.OpenReplayFile(file);
+            form.dataSrc.fileIo.StopPlayFile();
+            for (int i = 0; i < epochs; i++)
+            {
+                form.dataSrc.fileIo.ReadLog();
+                Application.DoEvents();
+            }
+        }
+
+        static T Child<T>(MainForm form) where T : Form
+        {
+            return form.MdiChildren.OfType<T>().Single();
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static string Text(Control c, string name)
+        {
+            return c.Controls.Find(name, true).Single().Text;
+        }
+
+        [Fact]
+        public void NavigationStatesShowTheLastFix()
+        {
+            using (MainForm form = OpenWithView("Navigation States"))
+            {
+                Replay(form, ReplayFile(3, 99), 3);
+                PanelStatusWnd wnd = Child<PanelStatusWnd>(form);
+                Assert.Equal("10:00:02", Text(wnd, "lblUTCTime"));
+                Assert.Equal(Lat(2).ToString("F7"), Text(wnd, "lblLatitude"));
+                Assert.Equal(Lon(2).ToString("F7"), Text(wnd, "lblLongitude"));
+                Assert.Equal("3D", Text(wnd, "lblFixMode"));
+                Assert.Equal("6", Text(wnd, "lblSatsUsed"));
+                Assert.Equal("0.9", Text(wnd, "lblHDOP"));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SignalQualityKeepsBarsPerConstellation()
+        {
+            using (MainForm form = OpenWithView("Signal Quality"))
+            {
+                Replay(form, ReplayFile(2, 99), 2);
+                List<NP_SAT_INFO>[] sats = (List<NP_SAT_INFO>[])Field(Child<SignalQuality>(form), "m_Sats");
+                Assert.Equal(new[] { 4, 2, 2, 2 }, sats.Select(s => s.Count).ToArray());
+                Assert.Equal(new[] { 41, 35, 30, 25 }, sats[0].Select(s => s.nSignalQuality).ToArray());
+                Assert.Equal(new[] { 1, 1, 1, 0 }, sats[0].Select(s => s.bUsedInSolution).ToArray());
+                Assert.Equal(40, sats[3][0].nSignalQuality);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SkyPlotKeepsAzimuthAndElevation()
+        {
+            using (MainForm form = OpenWithView("Azimuth Elevation"))
+            {
+                Replay(form, ReplayFile(2, 99), 2);
+                List<CAzimuthElevationWndSatData>[] sats = (List<CAzimuthElevationWndSatData>[])Field(Child<AzimuthElevation>(form), "m_Sats");
+                CAzimuthElevationWndSatData glo = sats[1].Single(s => s.m_nPRN == 66);
+                Assert.Equal(270, glo.m_dAzimuth);
+                Assert.Equal(30, glo.m_dElevation);
+                Assert.Equal(0, glo.m_bUsedInSolution);
+                Assert.Equal(1, sats[2].Single(s => s.m_nPRN == 5).m_bUsedInSolution);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void DataChartsSampleFixesOnlyAndClearOnNewReference()
+        {
+            using (MainForm form = OpenWithView("Data Charts"))
+            {
+                Replay(form, ReplayFile(6, 4), 6);
+                DataPlots wnd = Child<DataPlots>(form);
+                List<double[]> samples = (List<double[]>)Field(wnd, "m_Samples");
+                Assert.Equal(4, samples.Count);
+                // Sample 3: 3e-5 degrees north (3.3 m) and 6e-5 degrees east (4.5 m at 47.5 N).
+                Assert.Equal(3.34, samples[3][2], 1);
+                Assert.Equal(4.52, samples[3][1], 1);
+                Assert.Equal(6, samples[3][4]);
+                wnd.ClearDataPlot();
+                Assert.Empty(samples);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void DataOverviewAddsOneRowPerSecond()
+        {
+            using (MainForm form = OpenWithView("Data Overview"))
+            {
+                Replay(form, ReplayFile(3, 2), 3);
+                DataGridView grid = (DataGridView)Child<DataOverviewWnd>(form).Controls.Find("dgDataOverview", true).Single();
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("10:00:01", grid.Rows[1].Cells["TimeColumn"].Value);
+                Assert.Equal(Lat(1).ToString("F7"), grid.Rows[1].Cells["LatitudeColumn"].Value);
+                Assert.Equal("3D", grid.Rows[1].Cells["ModeColumn"].Value);
+                Assert.Equal("No Fix", grid.Rows[2].Cells["ModeColumn"].Value);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ScatterPlotOffsetsFollowANewReference()
+        {
+            using (MainForm form = OpenWithView("Scatter Plot"))
+            {
+                ScatterPlot wnd = Child<ScatterPlot>(form);
+                string file = ReplayFile(4, 99);
+                Replay(form, file, 2);
+                Assert.Equal("2", Text(wnd, "lblSamples"));
+                // Averaged mode: the first fix is the reference, so the second is 1.1 m north.
+                Assert.Equal(1.11, double.Parse(Text(wnd, "lblDeltaN")), 1);
+                // A reference 1e-4 degrees (11.1 m) south of the first fix, as RefPosFeature sets it.
+                wnd.ResetData(0);
+                wnd.SetReferencePos((Lat(0) - 1e-4).ToString("F6", CultureInfo.InvariantCulture), Lon(0).ToString("F6", CultureInfo.InvariantCulture), true);
+                form.dataSrc.fileIo.ReadLog();
+                form.dataSrc.fileIo.ReadLog();
+                Application.DoEvents();
+                Assert.Equal("2", Text(wnd, "lblSamples"));
+                Assert.Equal(Lat(3).ToString("F6"), Text(wnd, "lblLatitude"));
+                Assert.InRange(double.Parse(Text(wnd, "lblDeltaN")), 14.3, 14.5);
+                form.Close();
+            }
+        }
+    
+        /// <summary>
+        /// Known points around a reference (averaged mode: the first fix): 10 m east, west,
+        /// north and south. Each fix is the parser's live GGA/GSA data with a new-GGA flag, as
+        /// the parser leaves it.
+        /// </summary>
+        [Fact]
+        public void ScatterStatisticsOnKnownPoints()
+        {
+            CNMEAParserWin32 parser = new CNMEAParserWin32();
+            using (ScatterPlot wnd = new ScatterPlot(parser, "", "", false))
+            {
+                wnd.Show();
+                NP_DATA_GGA gga;
+                NP_DATA_GSA gsa;
+                parser.GetGGAData(out gga);
+                parser.GetGSAData(out gsa);
+                // The reference's half microdegree keeps the truncation to whole microdegrees exact: +-90
+                // microdegrees of latitude and +-133 of longitude are 10.0 m at 47.5 N.
+                double[,] points = { { 0, 0 }, { 0, 133 }, { 0, -133 }, { 90, 0 }, { -90, 0 }, { 30, 0 } };
+                for (int i = 0; i < points.GetLength(0); i++)
+                {
+                    gga.dLatitude = 47.5000005 + points[i, 0] * 1e-6;
+                    gga.dLongitude = 8.5000005 + points[i, 1] * 1e-6;
+                    gga.nNumOfSatsInUse = 8;
+                    gsa.dHDOP = (i == 5) ? 5.0 : 0.9;
+                    gga.bNewGGA = 1;
+                    wnd.UpdateScatterPlot(ref parser);
+                }
+                // The last fix is above the HDOP threshold: a sample, but not in the statistics.
+                Assert.Equal("6", Text(wnd, "lblSamples"));
+                Assert.Equal("5", Text(wnd, "lblAvgCount"));
+                Assert.InRange(double.Parse(Text(wnd, "lbl2DRMSError")), 17.85, 17.95);
+                Assert.InRange(double.Parse(Text(wnd, "lblCEPError")), 7.42, 7.52);
+                Assert.InRange(double.Parse(Text(wnd, "lblDeltaN")), -10.05, -9.95);
+                Assert.InRange(double.Parse(Text(wnd, "lblDeltaE")), -0.1, 0.1);
+            }
+        }
+
+        [Fact]
+        public void MapWindowOpensAndNavigates()
+        {
+            using (MapWnd wnd = new MapWnd())
+            {
+                wnd.Show();
+                wnd.LaunchWebBrowsThread("47.5,8.5");
+                System.Threading.Thread.Sleep(500);
+                Application.DoEvents();
+                Assert.True(wnd.Visible);
+                wnd.Close();
+            }
+        }
+    }
+}
