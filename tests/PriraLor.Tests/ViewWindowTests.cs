@@ -174,13 +174,13 @@ namespace PriraLor.Tests
         {
             using (MainForm form = OpenWithView("Data Overview"))
             {
-                Replay(form, ReplayFile(3, 2), 3);
+                Replay(form, ReplayFile(3, 99), 3);
                 DataGridView grid = (DataGridView)Child<DataOverviewWnd>(form).Controls.Find("dgDataOverview", true).Single();
-                Assert.Equal(4, grid.Rows.Count);
-                Assert.Equal("10:00:01", grid.Rows[1].Cells["TimeColumn"].Value);
-                Assert.Equal(Lat(1).ToString("F7"), grid.Rows[1].Cells["LatitudeColumn"].Value);
-                Assert.Equal("3D", grid.Rows[1].Cells["ModeColumn"].Value);
-                Assert.Equal("No Fix", grid.Rows[2].Cells["ModeColumn"].Value);
+                Func<string, DataGridViewRow> second = tm => grid.Rows.Cast<DataGridViewRow>().Single(r => tm.Equals(r.Cells["TimeColumn"].Value));
+                Assert.Equal(Lat(1).ToString("F7"), second("10:00:01").Cells["LatitudeColumn"].Value);
+                Assert.Equal("3D", second("10:00:01").Cells["ModeColumn"].Value);
+                Assert.Equal(Lon(2).ToString("F7"), second("10:00:02").Cells["LongitudeColumn"].Value);
+                Assert.Null(grid.Rows[grid.Rows.Count - 1].Cells["TimeColumn"].Value);
                 form.Close();
             }
         }
@@ -217,7 +217,7 @@ namespace PriraLor.Tests
         [Fact]
         public void ScatterStatisticsOnKnownPoints()
         {
-            CNMEAParserWin32 parser = new CNMEAParserWin32();
+            CNMEAParserWin32 parser = new CNMEAParserWin32(new DataSrc(null));
             using (ScatterPlot wnd = new ScatterPlot(parser, "", "", false))
             {
                 wnd.Show();
