@@ -551,7 +551,7 @@ namespace PriraLor
 			this.cbRefPosUsed.Text = "Use";
 			this.cbRefPosUsed.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.cbRefPosUsed.UseVisualStyleBackColor = true;
-			this.cbRefPosUsed.CheckStateChanged += new System.EventHandler(this.cbRefPosUsed_CheckStateChanged);
+			this.cbRefPosUsed.CheckedChanged += new System.EventHandler(this.cbRefPosUsed_CheckStateChanged);
 			// 
 			// lblRefLon
 			// 

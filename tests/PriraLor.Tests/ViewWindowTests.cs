@@ -199,6 +199,12 @@ namespace PriraLor.Tests
                 // A reference 1e-4 degrees (11.1 m) south of the first fix, as RefPosFeature sets it.
                 wnd.ResetData(0);
                 wnd.SetReferencePos((Lat(0) - 1e-4).ToString("F6", CultureInfo.InvariantCulture), Lon(0).ToString("F6", CultureInfo.InvariantCulture), true);
+                // Unchecking and checking "use reference" again must keep the new reference.
+                CheckBox used = (CheckBox)wnd.Controls.Find("cbRefPosUsed", true).Single();
+                used.Checked = false;
+                used.Checked = true;
+                Assert.True(used.Checked);
+                Assert.Equal(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, wnd.m_nReferencePositionMode);
                 form.dataSrc.fileIo.ReadLog();
                 form.dataSrc.fileIo.ReadLog();
                 Application.DoEvents();
