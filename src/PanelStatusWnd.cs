@@ -34,7 +34,7 @@ namespace PriraLor
                 m_Values[i] = new Label();
                 m_Values[i].Name = "lbl" + m_Captions[i].Replace(" ", "");
                 m_Values[i].BorderStyle = BorderStyle.FixedSingle;
-                m_Values[i].TextAlign = ContentAlignment.MiddleRight;
+                m_Values[i].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 m_Values[i].Location = new Point(92, 8 + 22 * i);
                 m_Values[i].Size = new Size(158, 18);
                 Controls.Add(caption);

@@ -887,6 +887,9 @@ namespace PriraLor
 
 		private void pictureScatterPlot_Resize(object sender, EventArgs e)
 		{
+			// The plot is laid out for the picture's size, so it is drawn again in full.
+			m_NewPlot = true;
+			m_NewData = true;
 			this.Refresh();
 		}
 
