@@ -7,8 +7,8 @@ namespace PriraLor
 {
     /// <summary>
     /// Data charts over UTC time, one strip each: East/North offset from the first fix since
-    /// the last clear, altitude, satellites used and DOP. A sample is taken per new GGA with a
-    /// fix; a gap of more than two seconds breaks the lines.
+    /// the last clear, altitude, satellites used and DOP. One sample per second with a fix; a
+    /// gap of more than two seconds breaks the lines.
     /// </summary>
     public class DataPlots : Form
     {
@@ -22,7 +22,6 @@ namespace PriraLor
         private List<double[]> m_Samples;
         private double m_OriginLat;
         private double m_OriginLon;
-        private uint m_LastGGARxCount;
         private PictureBox m_Plot;
         private static readonly string[] m_StripTitles = { "East / North offset (m)", "Altitude (m)", "Satellites used", "HDOP / PDOP" };
 
@@ -52,9 +51,6 @@ namespace PriraLor
             nmeaParser = m_NMEAParser;
             m_NMEAParser.GetGGAData(out gga);
             m_NMEAParser.GetGSAData(out gsa);
-            if (gga.uRxCount == m_LastGGARxCount)
-                return;
-            m_LastGGARxCount = gga.uRxCount;
             if (gga.nGPSQuality == (int)NMEA_GGA_FIXTYPE.FIXTYPE_INVALID)
                 return;
             if (m_Samples.Count == 0)
@@ -65,8 +61,14 @@ namespace PriraLor
             const double earthRadius = 6378137.0;
             double east = (gga.dLongitude - m_OriginLon) * Math.PI / 180 * earthRadius * Math.Cos(m_OriginLat * Math.PI / 180);
             double north = (gga.dLatitude - m_OriginLat) * Math.PI / 180 * earthRadius;
-            m_Samples.Add(new double[] { gga.nHour * 3600 + gga.nMinute * 60 + gga.nSecond, east, north,
-                gga.dAltitudeEllipsoid, gga.nNumOfSatsInUse, gsa.dHDOP, gsa.dPDOP });
+            double[] sample = { gga.nHour * 3600 + gga.nMinute * 60 + gga.nSecond, east, north,
+                gga.dAltitudeEllipsoid, gga.nNumOfSatsInUse, gsa.dHDOP, gsa.dPDOP };
+            // Later sentences of the same second replace its sample, so the DOPs of the GSA that
+            // follows the GGA are the ones kept.
+            if (m_Samples.Count > 0 && m_Samples[m_Samples.Count - 1][0] == sample[0])
+                m_Samples[m_Samples.Count - 1] = sample;
+            else
+                m_Samples.Add(sample);
             if (m_Samples.Count > 3600)
                 m_Samples.RemoveAt(0);
             m_Plot.Invalidate();

@@ -163,6 +163,8 @@ namespace PriraLor.Tests
                 Assert.Equal(3.34, samples[3][2], 1);
                 Assert.Equal(4.52, samples[3][1], 1);
                 Assert.Equal(6, samples[3][4]);
+                // The DOPs are those of the GSA that follows the GGA of the same second.
+                Assert.Equal(0.9, samples[0][5]);
                 wnd.ClearDataPlot();
                 Assert.Empty(samples);
                 form.Close();
