@@ -218,6 +218,38 @@ namespace PriraLor.Tests
         }
     
         /// <summary>
+        /// A double-click on a received line in the NMEA monitor puts its header, without the
+        /// "Recv <<<: " tag, into the custom monitor's filter; once added, the custom monitor
+        /// shows only those sentences.
+        /// </summary>
+        [Fact]
+        public void CustomMonitorFiltersTheHeaderCopiedFromTheNmeaMonitor()
+        {
+            using (MainForm form = OpenWithView("NMEA Monitor"))
+            {
+                ToolStripMenuItem views = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Views");
+                views.DropDownItems.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Custom Messages").PerformClick();
+                string file = ReplayFile(3, 99);
+                Replay(form, file, 1);
+                NMEAMonitorWnd monitor = Child<NMEAMonitorWnd>(form);
+                ListBox rx = (ListBox)monitor.Controls.Find("lbRx", true).Single();
+                rx.SelectedIndex = rx.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains("$GPGGA"));
+                typeof(NMEAMonitorWnd).GetMethod("lbRx_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(monitor, new object[] { rx, EventArgs.Empty });
+                CustomMonitorWnd custom = Child<CustomMonitorWnd>(form);
+                ComboBox filter = (ComboBox)custom.Controls.Find("cbCustomMsgFilter", true).Single();
+                Assert.Equal("$GPGGA", filter.Items[0]);
+                filter.Text = "$GPGGA";
+                ((Button)custom.Controls.Find("btAdd", true).Single()).PerformClick();
+                form.dataSrc.fileIo.ReadLog();
+                Application.DoEvents();
+                ListBox shown = (ListBox)custom.Controls.Find("lbCustomRx", true).Single();
+                Assert.NotEmpty(shown.Items);
+                Assert.All(shown.Items.Cast<object>(), i => Assert.StartsWith("$GPGGA,100001", i.ToString()));
+                form.Close();
+            }
+        }
+
+        /// <summary>
         /// Known points around a reference (averaged mode: the first fix): 10 m east, west,
         /// north and south. Each fix is the parser's live GGA/GSA data with a new-GGA flag, as
         /// the parser leaves it.
