@@ -551,7 +551,7 @@ namespace PriraLor
 			this.cbRefPosUsed.Text = "Use";
 			this.cbRefPosUsed.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.cbRefPosUsed.UseVisualStyleBackColor = true;
-			this.cbRefPosUsed.CheckStateChanged += new System.EventHandler(this.cbRefPosUsed_CheckStateChanged);
+			this.cbRefPosUsed.CheckedChanged += new System.EventHandler(this.cbRefPosUsed_CheckStateChanged);
 			// 
 			// lblRefLon
 			// 
@@ -887,6 +887,9 @@ namespace PriraLor
 
 		private void pictureScatterPlot_Resize(object sender, EventArgs e)
 		{
+			// The plot is laid out for the picture's size, so it is drawn again in full.
+			m_NewPlot = true;
+			m_NewData = true;
 			this.Refresh();
 		}
 
@@ -1198,6 +1201,8 @@ namespace PriraLor
 		{
 			lblRefLat.Text = lat;
 			lblRefLon.Text = lon;
+			m_Lat = lat;
+			m_Lon = lon;
 			// Changing Checked fires cbRefPosUsed_CheckStateChanged, which resets the plotted data
 			// and the averages.
 			cbRefPosUsed.Checked = set;
