@@ -49,6 +49,12 @@ namespace PriraLor.Tests
                 Assert.Equal("-122.0839000", MessageBoxes.Field<string>(next, "m_RefLon"));
                 Assert.True(MessageBoxes.Field<bool>(next, "m_RefAsDef"));
             }
+            // The other tests' windows start without a default reference.
+            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            System.Xml.XmlDocument doc = SettingConfig.GetXMLDocument(settings);
+            doc.Load(settings);
+            XMLConfig.WriteToConfigFile(doc, "RefAsDefault", "False");
+            doc.Save(settings);
         }
 
         [Fact]
