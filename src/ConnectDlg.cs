@@ -58,6 +58,8 @@ namespace PriraLor
             Controls.Add(NewLabel("Jalvemex Module", 75));
             Controls.AddRange(new Control[] { cbCOMPort, cbBaudRate, tbModuleType, btnChangeProd, btnConnect, btnCancel });
             FormClosing += new FormClosingEventHandler(ConnectDlg_FormClosing);
+            // Mono leaves a child shown again behind the others; Activate alone does not raise it.
+            VisibleChanged += delegate { if (Visible) BringToFront(); };
 
             string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
             XmlDocument doc = SettingConfig.GetXMLDocument(fileName);

@@ -8,17 +8,21 @@ lists those) and behaves as a plain NMEA receiver:
   - after a restart command ($PMTK101..104, $PSRF101, $PSTMHOT, $PSTMWARM, $PSTMCOLD) it gives no
     fix for some seconds (hot < warm < cold), so TTFF can be measured;
   - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack.
-A pty ignores the baud rate, so any baud works. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
+A pty ignores the baud rate, so any baud works, unless --baud gives the receiver a rate of its
+own: then, while the port is set to another rate (read back from the pty), what it sends comes
+out as noise and what it is sent is lost, as on a real UART, and $PMTK251,<baud> changes its rate. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
 open a pty (see stubs/ptyfix.c).
 
-Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS]
+Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS] [--baud RATE]
   N      link /dev/ttyUSB<N> (default 0);  LINK  a full link path instead
   --ttff seconds without fix after a cold start (default 12; warm is half, hot a quarter)
+  --baud the receiver's own baud rate (default: none, any rate works)
 Prints the link path once it is ready; stops on SIGTERM/SIGINT and removes the link.
 
 To extend: add a handler to Receiver.handlers (command head -> method taking the whole line),
 or override Receiver.feed for binary input.
 """
+import argparse
 import fcntl
 import math
 import os
@@ -53,9 +57,12 @@ class Receiver:
     CONSTELLATIONS = {'GP': [2, 5, 12, 15, 18, 24, 25, 29], 'GL': [65, 66, 72, 80, 81],
                       'GA': [3, 8, 13, 26], 'BD': [6, 11, 19, 22, 35]}
 
-    def __init__(self, fd, ttff):
+    def __init__(self, fd, slave, ttff, baud):
         self.fd = fd
+        self.slave = slave
         self.ttff = ttff
+        self.baud = baud
+        self.speed = None
         self.lat, self.lon, self.alt = 24.78260, 121.00460, 95.0
         self.sats = {}  # (talker, prn) -> [azimuth, elevation, C/N0]
         for talker, prns in self.CONSTELLATIONS.items():
@@ -69,9 +76,20 @@ class Receiver:
                          'PSTMHOT': lambda l: self.restart(0.25), 'PSTMWARM': lambda l: self.restart(0.5),
                          'PSTMCOLD': lambda l: self.restart(1.0)}
 
+    def baud_matches(self):
+        speed = termios.tcgetattr(self.slave)[5]
+        if speed != self.speed:
+            # the program (re)set the port: what was queued at the old rate is dropped
+            termios.tcflush(self.slave, termios.TCIFLUSH)
+            self.speed = speed
+        return not self.baud or speed == getattr(termios, 'B%d' % self.baud)
+
     def write(self, text):
+        data = text.encode('ascii')
+        if not self.baud_matches():
+            data = bytes(random.randrange(128, 256) for _ in data)
         try:
-            os.write(self.fd, text.encode('ascii'))
+            os.write(self.fd, data)
         except BlockingIOError:
             pass  # nobody reads the port: drop it, as a receiver's UART would
 
@@ -83,6 +101,8 @@ class Receiver:
 
     # ---- commands ----
     def feed(self, data):
+        if not self.baud_matches():
+            return
         self.inbuf += data.replace(b'\r', b'\n')  # a CR alone ends a line too
         while b'\n' in self.inbuf:
             raw, self.inbuf = self.inbuf.split(b'\n', 1)
@@ -100,6 +120,8 @@ class Receiver:
         if cmd in ('101', '102', '103', '104'):
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
+        if cmd == '251' and self.baud:
+            self.baud = int(line.split('*')[0].split(',')[1])
 
     def on_psrf101(self, line):
         # the last field is the reset configuration: 1 hot, 2 or 3 warm, otherwise cold
@@ -151,15 +173,12 @@ class Receiver:
 
 
 def main():
-    args = sys.argv[1:]
-    ttff = 12.0
-    if '--ttff' in args:
-        i = args.index('--ttff')
-        ttff = float(args[i + 1])
-        del args[i:i + 2]
-    link = args[0] if args else '0'
-    if link.isdigit():
-        link = '/dev/ttyUSB' + link
+    ap = argparse.ArgumentParser(description='GNSS receiver stand-in on a pty')
+    ap.add_argument('link', nargs='?', default='0', help='N for /dev/ttyUSB<N>, or a link path')
+    ap.add_argument('--ttff', type=float, default=12.0, help='seconds without fix after a cold start')
+    ap.add_argument('--baud', type=int, default=0, help="the receiver's own baud rate")
+    args = ap.parse_args()
+    link = '/dev/ttyUSB' + args.link if args.link.isdigit() else args.link
 
     master, slave = os.openpty()
     tty.setraw(slave)  # no echo of our own output while no program has the port open
@@ -176,7 +195,7 @@ def main():
     signal.signal(signal.SIGINT, stop)
     print(link, flush=True)
 
-    rx = Receiver(master, ttff)
+    rx = Receiver(master, slave, args.ttff, args.baud)
     next_epoch = time.time()
     while True:
         wait = max(0.0, next_epoch - time.time())
