@@ -443,11 +443,12 @@ namespace PriraLor
         }
 
         /// <summary>
-        /// The folder of that name next to the program, or null when there is none.
+        /// The folder of that name next to the program (PriraLor.exe, also when another program
+        /// such as a test runner hosts it), or null when there is none.
         /// </summary>
         public static string GetDirectoryPath(string dirName)
         {
-            string path = System.IO.Path.Combine(Application.StartupPath, dirName);
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(PriraLorFuncs).Assembly.Location), dirName);
             return System.IO.Directory.Exists(path) ? path : null;
         }
 

@@ -182,6 +182,11 @@ def main():
 
     master, slave = os.openpty()
     tty.setraw(slave)  # no echo of our own output while no program has the port open
+    if args.baud:
+        # an unused rate until a program sets one: what is queued before that is noise
+        attrs = termios.tcgetattr(slave)
+        attrs[4] = attrs[5] = termios.B50
+        termios.tcsetattr(slave, termios.TCSANOW, attrs)
     os.set_blocking(master, False)
     if os.path.islink(link):
         os.remove(link)
@@ -198,8 +203,9 @@ def main():
     rx = Receiver(master, slave, args.ttff, args.baud)
     next_epoch = time.time()
     while True:
-        wait = max(0.0, next_epoch - time.time())
-        ready, _, _ = select.select([master], [], [], wait)
+        # wakes at least every 0.1 s, so a new port setting soon drops what was queued before it
+        ready, _, _ = select.select([master], [], [], min(0.1, max(0.0, next_epoch - time.time())))
+        rx.baud_matches()
         if ready:
             try:
                 rx.feed(os.read(master, 4096))
