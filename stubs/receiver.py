@@ -120,8 +120,9 @@ class Receiver:
         if cmd in ('101', '102', '103', '104'):
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
-        if cmd == '251' and self.baud:
-            self.baud = int(line.split('*')[0].split(',')[1])
+        rate = line.split('*')[0].split(',')[1:2]
+        if cmd == '251' and self.baud and rate and rate[0].isdigit():
+            self.baud = int(rate[0])
 
     def on_psrf101(self, line):
         # the last field is the reset configuration: 1 hot, 2 or 3 warm, otherwise cold
