@@ -24,7 +24,7 @@ runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.
 out=$(mktemp)
 # The tests get a home of their own, so Mono's registry (~/.mono/registry) starts empty.
 testhome=$(mktemp -d)
-HOME="$testhome" MONO_IOMAP=all timeout 1800 LD_PRELOAD="$PWD/stubs/bin/ptyfix.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
+HOME="$testhome" MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/bin/ptyfix.so" timeout 1800 xvfb-run -a -s "-screen 0 1280x1024x24" \
     mono "$runner" tests/PriraLor.Tests/bin/Debug/net48/PriraLor.Tests.dll -noshadow -parallel none 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 
