@@ -22,8 +22,17 @@ namespace PriraLor.Tests
             PriraLorInstaller.Install();
         }
 
+        /// <summary>
+        /// Each test starts with no replay file left open by another test's program: Fio keeps
+        /// the replay reader in a static field, and a single program never has two of them.
+        /// </summary>
         public static void Init()
         {
+            if (Fio._logReplayFileData != null)
+            {
+                Fio._logReplayFileData.Close();
+                Fio._logReplayFileData = null;
+            }
         }
     }
 }
