@@ -21,6 +21,39 @@ namespace PriraLor
         public event DllOutputBinEventHandler DllOutputBinEvent;
 
         /// <summary>
+        /// Waits until the form has written the command to the port, so commands leave in the
+        /// order the module sends them.
+        /// </summary>
+        public unsafe void OutputAsciiForDll(sbyte* data)
+        {
+            string str = new string(data);
+            try
+            {
+                if (DllOutputAsciiEvent != null)
+                {
+                    theForm.Invoke(DllOutputAsciiEvent, new object[] { this, new StringTypeEventArgs(str, str.Length) });
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("OutputAsciiForDll Error: \r\n" + GetType().FullName + " " + ex.Message);
+            }
+        }
+
+        public unsafe void OutputDbgForDll(sbyte* data)
+        {
+            string str = new string(data);
+            try
+            {
+                theForm.BeginInvoke(((MainForm)theForm).DllOutputDbgEvent, new object[] { new StringTypeEventArgs(str, str.Length) });
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("OutputDbgForDll Error: \r\n" + GetType().FullName + " " + ex.Message);
+            }
+        }
+
+        /// <summary>
         /// Copies size bytes from native memory before use, so data must point to at least size
         /// readable bytes; reading bytes 4 and 5 also needs size of at least 6.
         /// </summary>

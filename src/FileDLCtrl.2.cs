@@ -1,12 +1,25 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace PriraLor
 {
     public partial class FileDLCtrl
     {
-        private bool StartAndInitDll(string strParam)
+        /// <summary>
+        /// The delegates are kept in fields so that they live as long as the module holds their
+        /// function pointers. strParam is the port the module works on.
+        /// </summary>
+        private unsafe bool StartAndInitDll(string strParam)
         {
-            return false;
+            fpAscii = new OutputAsciiForDllDel(dllIoHdlr.OutputAsciiForDll);
+            fpBin = new OutputBinForDllDel(dllIoHdlr.OutputBinForDll);
+            fpDbg = new OutputDbgForDllDel(dllIoHdlr.OutputDbgForDll);
+
+            IntPtr portName = Marshal.StringToHGlobalAnsi(strParam);
+            int ret = Module1.EPOMod_Init((sbyte*)portName.ToPointer(), Marshal.GetFunctionPointerForDelegate(fpAscii),
+                Marshal.GetFunctionPointerForDelegate(fpBin), Marshal.GetFunctionPointerForDelegate(fpDbg));
+            Marshal.FreeHGlobal(portName);
+            return ret != 0;
         }
     }
 }

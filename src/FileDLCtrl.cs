@@ -61,6 +61,7 @@ namespace PriraLor
                         // with Marshal.FreeHGlobal.
                         IntPtr fileName = Marshal.StringToHGlobalAnsi(e.StrParam);
                         Module1.EPOMod_ToolUpdateEPO((sbyte*)fileName.ToPointer(), e.Param1, e.Param2, true);
+                        Marshal.FreeHGlobal(fileName);
                     }
                     break;
                 case CmdTimeAiding:
@@ -72,6 +73,7 @@ namespace PriraLor
                         // string.
                         IntPtr refPos = Marshal.StringToHGlobalAnsi(e.StrParam);
                         Module1.EPOMod_RefPosAiding((sbyte*)refPos.ToPointer());
+                        Marshal.FreeHGlobal(refPos);
                     }
                     break;
                 case CmdHostUpdateEpo:
@@ -81,6 +83,7 @@ namespace PriraLor
                         // host-side EPO update.
                         IntPtr fileName = Marshal.StringToHGlobalAnsi(e.StrParam);
                         Module1.EPOMod_HostUpdateEPO((sbyte*)fileName.ToPointer(), param);
+                        Marshal.FreeHGlobal(fileName);
                     }
                     break;
                 case CmdSetProtoBinary:

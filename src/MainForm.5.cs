@@ -89,6 +89,7 @@ namespace PriraLor
                     // dataSrc must already be set, as the original comment notes, or the control
                     // is built around null.
                     this.fileDLCtrl = new FileDLCtrl(dataSrc, this);
+                    this.fileDLCtrl.dllIoHdlr.DllOutputAsciiEvent += delegate(object sender, StringTypeEventArgs arg) { DllOutputAscii(arg); };
                 }
 
                 if (mtkHostMgrWnd == null)
@@ -497,6 +498,15 @@ namespace PriraLor
             }
 
             mainWndStatusLabel.Text = myMainWndStatusLabel;
+        }
+
+        /// <summary>
+        /// The reference position last set, for the host manager's position aiding.
+        /// </summary>
+        public void GetReferencePos(out string lat, out string lon)
+        {
+            lat = m_RefLat;
+            lon = m_RefLon;
         }
 
         public void QueryEPOStatus()
