@@ -26,12 +26,9 @@ namespace PriraLor
         private const int EPO_RECORDS_PER_SEGMENT = 32;
         private const int EPO_HOST_PACKET_PAUSE = 50;
 
-        private unsafe delegate void EPOModAsciiFn(sbyte* data);
-        private unsafe delegate void EPOModBinFn(byte* data, int size);
-
-        private static EPOModAsciiFn m_AsciiFn;
-        private static EPOModBinFn m_BinFn;
-        private static EPOModAsciiFn m_DbgFn;
+        private static unsafe delegate* unmanaged[Cdecl]<sbyte*, void> m_AsciiFn;
+        private static unsafe delegate* unmanaged[Cdecl]<byte*, int, void> m_BinFn;
+        private static unsafe delegate* unmanaged[Cdecl]<sbyte*, void> m_DbgFn;
         private static volatile bool m_Abort;
         private static Thread m_UpdateThread;
 
@@ -42,9 +39,9 @@ namespace PriraLor
         {
             if (fpAscii == IntPtr.Zero || fpBin == IntPtr.Zero || fpDbg == IntPtr.Zero)
                 return 0;
-            m_AsciiFn = (EPOModAsciiFn)Marshal.GetDelegateForFunctionPointer(fpAscii, typeof(EPOModAsciiFn));
-            m_BinFn = (EPOModBinFn)Marshal.GetDelegateForFunctionPointer(fpBin, typeof(EPOModBinFn));
-            m_DbgFn = (EPOModAsciiFn)Marshal.GetDelegateForFunctionPointer(fpDbg, typeof(EPOModAsciiFn));
+            m_AsciiFn = (delegate* unmanaged[Cdecl]<sbyte*, void>)fpAscii;
+            m_BinFn = (delegate* unmanaged[Cdecl]<byte*, int, void>)fpBin;
+            m_DbgFn = (delegate* unmanaged[Cdecl]<sbyte*, void>)fpDbg;
             EPODbg("EPO module started on " + new string(portName) + "\n");
             return 1;
         }
@@ -131,13 +128,13 @@ namespace PriraLor
             return 1;
         }
 
-        private static bool EPOBaudOk(uint baud)
+        private static unsafe bool EPOBaudOk(uint baud)
         {
             return m_BinFn != null && (baud == 4800 || baud == 9600 || baud == 19200 || baud == 38400 ||
                 baud == 57600 || baud == 115200 || baud == 230400);
         }
 
-        private static void EPOStartUpdate(string fileName, int nmeaBaud, int pauseMs, int segments, bool switchBack)
+        private static unsafe void EPOStartUpdate(string fileName, int nmeaBaud, int pauseMs, int segments, bool switchBack)
         {
             if (m_BinFn == null || (m_UpdateThread != null && m_UpdateThread.IsAlive))
             {

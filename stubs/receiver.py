@@ -7,7 +7,12 @@ lists those) and behaves as a plain NMEA receiver:
     position and satellites that move a little;
   - after a restart command ($PMTK101..104, $PSRF101, $PSTMHOT, $PSTMWARM, $PSTMCOLD) it gives no
     fix for some seconds (hot < warm < cold), so TTFF can be measured;
-  - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack.
+  - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack;
+  - for EPO assistance (stubs/EPOModule.cs gives the packet layout): $PMTK253,1,<baud> switches it
+    to the binary protocol, where NMEA output stops, each EPO packet (command 722) is stored and
+    acked with a binary ack (command 2: acked command, sequence, result 3 = OK, 2 = failed) and
+    the set-NMEA packet (command 0xFD) switches it back; $PMTK607 is answered with $PMTK707,<sets>,
+    <first GPS week>,<TOW>,<last GPS week>,<TOW> of the EPO data it holds.
 A pty ignores the baud rate, so any baud works. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
 open a pty (see stubs/ptyfix.c).
 
@@ -65,6 +70,8 @@ class Receiver:
         self.fix_at = time.time() + 2  # the first fix after power-on
         self.track_at = time.time()
         self.inbuf = b''
+        self.binary = False
+        self.epo = []  # EPO records of 60 bytes, as received
         self.handlers = {'PMTK': self.on_pmtk, 'PSRF101': self.on_psrf101,
                          'PSTMHOT': lambda l: self.restart(0.25), 'PSTMWARM': lambda l: self.restart(0.5),
                          'PSTMCOLD': lambda l: self.restart(1.0)}
@@ -84,6 +91,8 @@ class Receiver:
     # ---- commands ----
     def feed(self, data):
         self.inbuf += data
+        if self.binary:
+            return self.feed_binary()
         while b'\n' in self.inbuf:
             raw, self.inbuf = self.inbuf.split(b'\n', 1)
             line = raw.decode('ascii', 'replace').strip()
@@ -94,9 +103,63 @@ class Receiver:
                 if head.startswith(key):
                     handler(line)
                     break
+            if self.binary:
+                return self.feed_binary()
+
+    def feed_binary(self):
+        """Packets: 04 24, length (LE, whole packet), command (LE), payload, XOR checksum, 0D 0A."""
+        while len(self.inbuf) >= 9:
+            start = self.inbuf.find(b'\x04\x24')
+            if start < 0:
+                self.inbuf = self.inbuf[-1:]
+                return
+            self.inbuf = self.inbuf[start:]
+            size, cmd = struct.unpack('<HH', self.inbuf[2:6])
+            if size < 9:
+                self.inbuf = self.inbuf[2:]
+                continue
+            if len(self.inbuf) < size:
+                return
+            pkt, self.inbuf = self.inbuf[:size], self.inbuf[size:]
+            cs = 0
+            for b in pkt[2:size - 3]:
+                cs ^= b
+            ok = cs == pkt[size - 3] and pkt[size - 2:] == b'\r\n'
+            payload = pkt[6:size - 3]
+            if cmd == 722:
+                seq = struct.unpack('<H', payload[:2])[0]
+                if ok and seq == 0:
+                    self.epo = []
+                if ok:
+                    recs = [payload[i:i + 60] for i in range(2, len(payload) - 59, 60)]
+                    self.epo += [r for r in recs if any(r)]
+                self.write_bin(2, struct.pack('<HHB', 722, seq, 3 if ok else 2))
+            elif cmd == 0xFD and ok and payload[:1] == b'\0':
+                self.binary = False
+                return self.feed(b'')
+
+    def write_bin(self, cmd, payload):
+        pkt = struct.pack('<HH', len(payload) + 9, cmd) + payload
+        cs = 0
+        for b in pkt:
+            cs ^= b
+        try:
+            os.write(self.fd, b'\x04\x24' + pkt + bytes([cs]) + b'\r\n')
+        except BlockingIOError:
+            pass
 
     def on_pmtk(self, line):
         cmd = line[5:].split(',')[0].split('*')[0]
+        if line.startswith('$PMTK253,1,'):
+            self.binary = True
+            return
+        if cmd == '607':
+            sets = (len(self.epo) + 31) // 32
+            first = struct.unpack('<I', self.epo[0][:3] + b'\0')[0] if self.epo else 0
+            last = first + 6 * sets if self.epo else 0
+            self.write(nmea('PMTK707,%d,%d,%d,%d,%d' % (sets, first // 168, first % 168 * 3600,
+                                                         last // 168, last % 168 * 3600)))
+            return
         if cmd in ('101', '102', '103', '104'):
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
@@ -116,6 +179,8 @@ class Receiver:
             s[2] = min(50, max(25, s[2] + random.uniform(-1, 1)))
 
     def epoch(self):
+        if self.binary:
+            return
         now = time.time()
         self.move()
         fix = now >= self.fix_at
