@@ -13,17 +13,21 @@ lists those) and behaves as a plain NMEA receiver:
     acked with a binary ack (command 2: acked command, sequence, result 3 = OK, 2 = failed) and
     the set-NMEA packet (command 0xFD) switches it back; $PMTK607 is answered with $PMTK707,<sets>,
     <first GPS week>,<TOW>,<last GPS week>,<TOW> of the EPO data it holds.
-A pty ignores the baud rate, so any baud works. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
+A pty ignores the baud rate, so any baud works, unless --baud gives the receiver a rate of its
+own: then, while the port is set to another rate (read back from the pty), what it sends comes
+out as noise and what it is sent is lost, as on a real UART, and $PMTK251,<baud> changes its rate. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
 open a pty (see stubs/ptyfix.c).
 
-Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS]
+Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS] [--baud RATE]
   N      link /dev/ttyUSB<N> (default 0);  LINK  a full link path instead
   --ttff seconds without fix after a cold start (default 12; warm is half, hot a quarter)
+  --baud the receiver's own baud rate (default: none, any rate works)
 Prints the link path once it is ready; stops on SIGTERM/SIGINT and removes the link.
 
 To extend: add a handler to Receiver.handlers (command head -> method taking the whole line),
 or override Receiver.feed for binary input.
 """
+import argparse
 import fcntl
 import math
 import os
@@ -58,9 +62,12 @@ class Receiver:
     CONSTELLATIONS = {'GP': [2, 5, 12, 15, 18, 24, 25, 29], 'GL': [65, 66, 72, 80, 81],
                       'GA': [3, 8, 13, 26], 'BD': [6, 11, 19, 22, 35]}
 
-    def __init__(self, fd, ttff):
+    def __init__(self, fd, slave, ttff, baud):
         self.fd = fd
+        self.slave = slave
         self.ttff = ttff
+        self.baud = baud
+        self.speed = None
         self.lat, self.lon, self.alt = 24.78260, 121.00460, 95.0
         self.sats = {}  # (talker, prn) -> [azimuth, elevation, C/N0]
         for talker, prns in self.CONSTELLATIONS.items():
@@ -76,9 +83,20 @@ class Receiver:
                          'PSTMHOT': lambda l: self.restart(0.25), 'PSTMWARM': lambda l: self.restart(0.5),
                          'PSTMCOLD': lambda l: self.restart(1.0)}
 
+    def baud_matches(self):
+        speed = termios.tcgetattr(self.slave)[5]
+        if speed != self.speed:
+            # the program (re)set the port: what was queued at the old rate is dropped
+            termios.tcflush(self.slave, termios.TCIFLUSH)
+            self.speed = speed
+        return not self.baud or speed == getattr(termios, 'B%d' % self.baud)
+
     def write(self, text):
+        data = text.encode('latin-1')
+        if not self.baud_matches():
+            data = bytes(random.randrange(128, 256) for _ in data)
         try:
-            os.write(self.fd, text.encode('ascii'))
+            os.write(self.fd, data)
         except BlockingIOError:
             pass  # nobody reads the port: drop it, as a receiver's UART would
 
@@ -90,11 +108,15 @@ class Receiver:
 
     # ---- commands ----
     def feed(self, data):
+        if not self.baud_matches():
+            return
         self.inbuf += data
-        if self.binary:
-            return self.feed_binary()
-        while b'\n' in self.inbuf:
-            raw, self.inbuf = self.inbuf.split(b'\n', 1)
+        while not self.binary:
+            # a CR alone ends a line too
+            ends = [i for i in (self.inbuf.find(b'\r'), self.inbuf.find(b'\n')) if i >= 0]
+            if not ends:
+                break
+            raw, self.inbuf = self.inbuf[:min(ends)], self.inbuf[min(ends) + 1:]
             line = raw.decode('ascii', 'replace').strip()
             if not checksum_ok(line):
                 continue
@@ -103,8 +125,8 @@ class Receiver:
                 if head.startswith(key):
                     handler(line)
                     break
-            if self.binary:
-                return self.feed_binary()
+        if self.binary:
+            self.feed_binary()
 
     def feed_binary(self):
         """Packets: 04 24, length (LE, whole packet), command (LE), payload, XOR checksum, 0D 0A."""
@@ -136,6 +158,8 @@ class Receiver:
                 self.write_bin(2, struct.pack('<HHB', 722, seq, 3 if ok else 2))
             elif cmd == 0xFD and ok and payload[:1] == b'\0':
                 self.binary = False
+                if self.baud:
+                    self.baud = struct.unpack('<I', payload[1:5])[0]
                 return self.feed(b'')
 
     def write_bin(self, cmd, payload):
@@ -143,15 +167,14 @@ class Receiver:
         cs = 0
         for b in pkt:
             cs ^= b
-        try:
-            os.write(self.fd, b'\x04\x24' + pkt + bytes([cs]) + b'\r\n')
-        except BlockingIOError:
-            pass
+        self.write((b'\x04\x24' + pkt + bytes([cs]) + b'\r\n').decode('latin-1'))
 
     def on_pmtk(self, line):
         cmd = line[5:].split(',')[0].split('*')[0]
         if line.startswith('$PMTK253,1,'):
             self.binary = True
+            if self.baud:
+                self.baud = int(line.split('*')[0].split(',')[2])
             return
         if cmd == '607':
             sets = (len(self.epo) + 31) // 32
@@ -163,6 +186,8 @@ class Receiver:
         if cmd in ('101', '102', '103', '104'):
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
+        if cmd == '251' and self.baud:
+            self.baud = int(line.split('*')[0].split(',')[1])
 
     def on_psrf101(self, line):
         # the last field is the reset configuration: 1 hot, 2 or 3 warm, otherwise cold
@@ -216,15 +241,12 @@ class Receiver:
 
 
 def main():
-    args = sys.argv[1:]
-    ttff = 12.0
-    if '--ttff' in args:
-        i = args.index('--ttff')
-        ttff = float(args[i + 1])
-        del args[i:i + 2]
-    link = args[0] if args else '0'
-    if link.isdigit():
-        link = '/dev/ttyUSB' + link
+    ap = argparse.ArgumentParser(description='GNSS receiver stand-in on a pty')
+    ap.add_argument('link', nargs='?', default='0', help='N for /dev/ttyUSB<N>, or a link path')
+    ap.add_argument('--ttff', type=float, default=12.0, help='seconds without fix after a cold start')
+    ap.add_argument('--baud', type=int, default=0, help="the receiver's own baud rate")
+    args = ap.parse_args()
+    link = '/dev/ttyUSB' + args.link if args.link.isdigit() else args.link
 
     master, slave = os.openpty()
     tty.setraw(slave)  # no echo of our own output while no program has the port open
@@ -241,7 +263,7 @@ def main():
     signal.signal(signal.SIGINT, stop)
     print(link, flush=True)
 
-    rx = Receiver(master, ttff)
+    rx = Receiver(master, slave, args.ttff, args.baud)
     next_epoch = time.time()
     while True:
         wait = max(0.0, next_epoch - time.time())
