@@ -45,7 +45,7 @@ namespace PriraLor
             string str = new string(data);
             try
             {
-                theForm.BeginInvoke(((MainForm)theForm).DllOutputDbgEvent, new object[] { new StringTypeEventArgs(str, str.Length) });
+                theForm.Invoke(((MainForm)theForm).DllOutputDbgEvent, new object[] { new StringTypeEventArgs(str, str.Length) });
             }
             catch (Exception ex)
             {

@@ -10,7 +10,7 @@ lists those) and behaves as a plain NMEA receiver:
   - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack;
   - for EPO assistance (stubs/EPOModule.cs gives the packet layout): $PMTK253,1,<baud> switches it
     to the binary protocol, where NMEA output stops, each EPO packet (command 722) is stored and
-    acked with a binary ack (command 2: acked command, sequence, result 3 = OK, 2 = failed) and
+    acked with a binary ack (command 2: sequence, result 3 = OK, 2 = failed) and
     the set-NMEA packet (command 0xFD) switches it back; $PMTK607 is answered with $PMTK707,<sets>,
     <first GPS week>,<TOW>,<last GPS week>,<TOW> of the EPO data it holds.
 A pty ignores the baud rate, so any baud works, unless --baud gives the receiver a rate of its
@@ -117,16 +117,19 @@ class Receiver:
             if not ends:
                 break
             raw, self.inbuf = self.inbuf[:min(ends)], self.inbuf[min(ends) + 1:]
-            line = raw.decode('ascii', 'replace').strip()
-            if not checksum_ok(line):
-                continue
+            # a '$' starts a new sentence, also when the one before it had no line end
+            for part in raw.split(b'$')[1:]:
+                self.command(('$' + part.decode('ascii', 'replace')).strip())
+        if self.binary:
+            self.feed_binary()
+
+    def command(self, line):
+        if checksum_ok(line):
             head = line[1:].split(',')[0].split('*')[0]
             for key, handler in self.handlers.items():
                 if head.startswith(key):
                     handler(line)
                     break
-        if self.binary:
-            self.feed_binary()
 
     def feed_binary(self):
         """Packets: 04 24, length (LE, whole packet), command (LE), payload, XOR checksum, 0D 0A."""
@@ -155,7 +158,7 @@ class Receiver:
                 if ok:
                     recs = [payload[i:i + 60] for i in range(2, len(payload) - 59, 60)]
                     self.epo += [r for r in recs if any(r)]
-                self.write_bin(2, struct.pack('<HHB', 722, seq, 3 if ok else 2))
+                self.write_bin(2, struct.pack('<HB', seq, 3 if ok else 2))
             elif cmd == 0xFD and ok and payload[:1] == b'\0':
                 self.binary = False
                 if self.baud:

@@ -44,7 +44,10 @@ namespace PriraLor.Tests
             {
                 form.Show();
                 DataSrc data = form.dataSrc;
-                Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
+                // The runner's folder has no Basic Commands, so the MTK host commands are set up
+                // as loading an MTK module's menu does.
+                Assert.True(data.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
+                PriraLorFuncs.InitToolHostCmdPerModule(MODULE_SEL_TYPE.TYPE_MTK);
                 typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
                 FileDLCtrl ctrl = (FileDLCtrl)Field(form, "fileDLCtrl");
                 MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
@@ -58,12 +61,29 @@ namespace PriraLor.Tests
                 // After the last packet the port is reopened and the status is queried; the
                 // stand-in answers with what it received: 70 records = 3 sets from week 2449.
                 ReceiverStandIn.PumpUntil(() => status.Text != "", 15000);
-                Console.WriteLine(messages.Text);
                 Assert.Equal("Sets: 3  From: 2026-12-13 00:00  To: 2026-12-13 18:00", status.Text);
                 Assert.Contains("EPO packet 23 ack: OK", messages.Text);
                 Assert.Contains("All 24 EPO packets have been sent!", messages.Text);
                 Assert.True(data.IsSerialPortOpen());
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void UnknownCommandAndFailedProtocolSwitchReturnFalse()
+        {
+            using (MainForm form = new MainForm())
+            using (FileDLCtrl ctrl = new FileDLCtrl(form.dataSrc, form))
+            {
+                form.Show();
+                Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(0, "none", 0, 0)));
+                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(8, null, 0, 0)));
+                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(-1, null, 0, 0)));
+                // A rate the receiver does not take makes the module refuse the switch.
+                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "1234", 0, 0)));
+                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "1234", 0, 0)));
+                Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "115200", 0, 0)));
+                Assert.Throws<FormatException>(() => ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "fast", 0, 0)));
             }
         }
     }
