@@ -6,7 +6,8 @@ lists those) and behaves as a plain NMEA receiver:
   - once a second it writes GGA, GSA, GSV (GP, GL, GA, BD) and RMC with correct checksums, from a
     position and satellites that move a little;
   - after a restart command ($PMTK101..104, $PSRF101, $PSTMHOT, $PSTMWARM, $PSTMCOLD) it gives no
-    fix for some seconds (hot < warm < cold), so TTFF can be measured;
+    fix for some seconds (hot < warm < cold), so TTFF can be measured; after $PMTK101..104 it
+    reports its start with $PMTK010,001;
   - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack;
   - for EPO assistance (stubs/EPOModule.cs gives the packet layout): $PMTK253,1,<baud> switches it
     to the binary protocol, where NMEA output stops, each EPO packet (command 722) is stored and
@@ -189,6 +190,8 @@ class Receiver:
         if cmd in ('101', '102', '103', '104'):
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
+        if cmd in ('101', '102', '103', '104'):
+            self.write(nmea('PMTK010,001'))  # started again
         if cmd == '251' and self.baud:
             self.baud = int(line.split('*')[0].split(',')[1])
 
