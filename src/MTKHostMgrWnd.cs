@@ -37,6 +37,7 @@ namespace PriraLor
 
         private DataSrc theData;
         private bool m_DllStarted;
+        private bool m_Binary;
 
         private TextBox tbEpoFile;
         private NumericUpDown nudPause;
@@ -229,6 +230,11 @@ namespace PriraLor
         {
             if (!PortOpen() || !EpoFileFound())
                 return;
+            if (m_Binary)
+            {
+                MessagePanelUpdate("An EPO update is running.");
+                return;
+            }
             SaveSettings();
             long bytes = new FileInfo(tbEpoFile.Text).Length;
             if (cmd == CmdHostUpdateEpo)
@@ -336,7 +342,8 @@ namespace PriraLor
 
         public void SetFileDLProtocol(int proto)
         {
-            lbProto.Text = (proto == FILE_DL_BINARY) ? "Protocol: MTK binary" : "Protocol: NMEA";
+            m_Binary = (proto == FILE_DL_BINARY);
+            lbProto.Text = m_Binary ? "Protocol: MTK binary" : "Protocol: NMEA";
         }
 
         public void QueryEPOStatus()

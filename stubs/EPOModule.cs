@@ -147,41 +147,47 @@ namespace PriraLor
             m_UpdateThread.Start();
         }
 
+        /// <summary>
+        /// Also when the file cannot be read or the update is aborted, the receiver is switched
+        /// back to NMEA.
+        /// </summary>
         private static void EPOUpdate(string fileName, int nmeaBaud, int pauseMs, int segments, bool switchBack)
         {
-            byte[] epo;
+            byte[] epo = null;
             try
             {
                 epo = File.ReadAllBytes(fileName);
+                EPODbg("Open EPO file: " + fileName + " (" + epo.Length + " bytes)");
             }
             catch (Exception ex)
             {
                 EPODbg("Open EPO file: " + fileName + " failed: " + ex.Message);
-                return;
             }
-            EPODbg("Open EPO file: " + fileName + " (" + epo.Length + " bytes)");
 
-            int records = (epo.Length + EPO_RECORD_SIZE - 1) / EPO_RECORD_SIZE;
-            if (segments > 0)
-                records = Math.Min(records, segments * EPO_RECORDS_PER_SEGMENT);
-            int packets = (records + EPO_RECORDS_PER_PACKET - 1) / EPO_RECORDS_PER_PACKET;
-            int seq;
-            for (seq = 0; seq < packets && !m_Abort; seq++)
+            if (epo != null)
             {
-                byte[] payload = new byte[2 + EPO_RECORDS_PER_PACKET * EPO_RECORD_SIZE];
-                payload[0] = (byte)seq;
-                payload[1] = (byte)(seq >> 8);
-                int offset = seq * EPO_RECORDS_PER_PACKET * EPO_RECORD_SIZE;
-                int count = Math.Min(Math.Min(epo.Length, records * EPO_RECORD_SIZE) - offset, payload.Length - 2);
-                Array.Copy(epo, offset, payload, 2, count);
-                EPODbg("Send the current packet " + seq + " of " + packets + "\n");
-                EPOSendPacket(0x02D2, payload);
-                Thread.Sleep(pauseMs);
+                int records = (epo.Length + EPO_RECORD_SIZE - 1) / EPO_RECORD_SIZE;
+                if (segments > 0)
+                    records = Math.Min(records, segments * EPO_RECORDS_PER_SEGMENT);
+                int packets = (records + EPO_RECORDS_PER_PACKET - 1) / EPO_RECORDS_PER_PACKET;
+                int seq;
+                for (seq = 0; seq < packets && !m_Abort; seq++)
+                {
+                    byte[] payload = new byte[2 + EPO_RECORDS_PER_PACKET * EPO_RECORD_SIZE];
+                    payload[0] = (byte)seq;
+                    payload[1] = (byte)(seq >> 8);
+                    int offset = seq * EPO_RECORDS_PER_PACKET * EPO_RECORD_SIZE;
+                    int count = Math.Min(Math.Min(epo.Length, records * EPO_RECORD_SIZE) - offset, payload.Length - 2);
+                    Array.Copy(epo, offset, payload, 2, count);
+                    EPODbg("Send the current packet " + seq + " of " + packets + "\n");
+                    EPOSendPacket(0x02D2, payload);
+                    Thread.Sleep(pauseMs);
+                }
+                if (m_Abort)
+                    EPODbg("EPO update aborted after " + seq + " of " + packets + " packets\n");
+                else
+                    EPODbg("All " + packets + " EPO packets have been sent!");
             }
-            if (m_Abort)
-                EPODbg("EPO update aborted after " + seq + " of " + packets + " packets\n");
-            else
-                EPODbg("All " + packets + " EPO packets have been sent!");
             if (switchBack)
                 EPOSendPacket(0xFD, EPOSetNmeaPayload(nmeaBaud));
         }
