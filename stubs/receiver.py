@@ -192,8 +192,9 @@ class Receiver:
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
         if cmd in ('101', '102', '103', '104'):
             self.write(nmea('PMTK010,001'))  # started again
-        if cmd == '251' and self.baud:
-            self.baud = int(line.split('*')[0].split(',')[1])
+        rate = line.split('*')[0].split(',')[1:2]
+        if cmd == '251' and self.baud and rate and rate[0].isdigit():
+            self.baud = int(rate[0])
 
     def on_psrf101(self, line):
         # the last field is the reset configuration: 1 hot, 2 or 3 warm, otherwise cold
@@ -256,6 +257,11 @@ def main():
 
     master, slave = os.openpty()
     tty.setraw(slave)  # no echo of our own output while no program has the port open
+    if args.baud:
+        # an unused rate until a program sets one: what is queued before that is noise
+        attrs = termios.tcgetattr(slave)
+        attrs[4] = attrs[5] = termios.B50
+        termios.tcsetattr(slave, termios.TCSANOW, attrs)
     os.set_blocking(master, False)
     if os.path.islink(link):
         os.remove(link)
@@ -272,8 +278,9 @@ def main():
     rx = Receiver(master, slave, args.ttff, args.baud)
     next_epoch = time.time()
     while True:
-        wait = max(0.0, next_epoch - time.time())
-        ready, _, _ = select.select([master], [], [], wait)
+        # wakes at least every 0.1 s, so a new port setting soon drops what was queued before it
+        ready, _, _ = select.select([master], [], [], min(0.1, max(0.0, next_epoch - time.time())))
+        rx.baud_matches()
         if ready:
             try:
                 rx.feed(os.read(master, 4096))

@@ -44,10 +44,7 @@ namespace PriraLor.Tests
             {
                 form.Show();
                 DataSrc data = form.dataSrc;
-                // The runner's folder has no Basic Commands, so the MTK host commands are set up
-                // as loading an MTK module's menu does.
-                Assert.True(data.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
-                PriraLorFuncs.InitToolHostCmdPerModule(MODULE_SEL_TYPE.TYPE_MTK);
+                Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
                 typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
                 FileDLCtrl ctrl = (FileDLCtrl)Field(form, "fileDLCtrl");
                 MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
