@@ -58,11 +58,13 @@ namespace PriraLor.Tests
                 // After the last packet the port is reopened and the status is queried; the
                 // stand-in answers with what it received: 70 records = 3 sets from week 2449.
                 ReceiverStandIn.PumpUntil(() => status.Text != "", 15000);
+                bool reopened = data.IsSerialPortOpen();
+                data.CloseCommPort();
+                form.Close();
                 Assert.Equal("Sets: 3  From: 2026-12-13 00:00  To: 2026-12-13 18:00", status.Text);
                 Assert.Contains("EPO packet 23 ack: OK", messages.Text);
                 Assert.Contains("All 24 EPO packets have been sent!", messages.Text);
-                Assert.True(data.IsSerialPortOpen());
-                form.Close();
+                Assert.True(reopened);
             }
         }
 
