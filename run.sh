@@ -8,9 +8,7 @@
 set -eu
 cd "$(dirname "$0")"
 exe=src/bin/Debug/net48/PriraLor.exe
-if [ ! -f "$exe" ]; then
-    dotnet build src/PriraLor.csproj -nologo -v q
-fi
+dotnet build src/PriraLor.csproj -nologo -v q   # incremental: rebuilds only what changed
 mkdir -p stubs/bin
 mcs -nologo -out:stubs/bin/PriraLorInstaller.exe stubs/installer/PriraLorInstaller.cs
 mono stubs/bin/PriraLorInstaller.exe
