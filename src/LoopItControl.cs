@@ -71,10 +71,7 @@ namespace PriraLor
             m_TotalCount = loopCount;
             m_DelayMode = delayMode;
             m_TimeoutSec = timeoutSec;
-            // This tests the stored field, not testStartT. The constructor makes the field
-            // non-null, so the first call always copies the argument. A null argument, though,
-            // leaves the field null and later calls keep it.
-            if (m_TestStartTime != null)
+            if (testStartT != null)
                 m_TestStartTime = testStartT;
 
             // Only mode 0 uses delaySec. With any other mode the receiver does the delaying, so

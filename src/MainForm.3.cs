@@ -642,6 +642,7 @@ namespace PriraLor {
             this.QueryEPOStatusEvent = new QueryEPOStatusDel(this.QueryEPOStatus);
             this.SetAutoDetBaudEvent = new SetAutoDetBaudDel(this.SetAutoDetBaud);
             this.CloseEngFilesEvent = new CloseEngFilesDel(this.CloseEngFilesFeature);
+            this.ConfigureSigMuteEvent = new ConfigureSigMuteDel(this.ConfigureSigMute);
             // Stores the static parser from DataSrc. UpdateAllWindows passes this field to the
             // windows by out.
             this.m_NMEAParser32 = DataSrc.m_NMEAParser32;

@@ -1009,6 +1009,14 @@ namespace PriraLor
             }
         }
 
+        /// <summary>
+        /// Asks the operator to mute or restore the signal when no simulator does it.
+        /// </summary>
+        private void ConfigureSigMute(DialogBoxEventArgs e)
+        {
+            MessageBox.Show(e.StrStr, "LoopIt! Test", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
         private void ePOHostManagerToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             LaunchMTKHostMgrWnd();

@@ -235,7 +235,7 @@ namespace PriraLor
         TMODE_WARM_START,
         TMODE_HOT_START,
         TMODE_FACTORY_START,
-        TMODE_SIGLOSS_COLD_START,
+        TMODE_SIGSTEP_COLD_START,
         TMODE_NAV_LOSS,
         TMODE_TRK_LOSS,
         TMODE_REACQ,
