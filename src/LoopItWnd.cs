@@ -39,15 +39,15 @@ namespace PriraLor
         internal DateTime m_TrkTime;
         private SatTrkInfoEventArgs[] m_TrkInfo = new SatTrkInfoEventArgs[8];
 
-        // Simulator levels in dB, indexed by GNSS_SIM_SIGTYPE.
+        // Simulator levels in dB, indexed by GNSS_SIM_SIGTYPE. A stop level never sent is NaN.
         private float[] m_SigStart = new float[4];
-        private float[] m_SigStop = new float[4];
+        private float[] m_SigStop = { float.NaN, float.NaN, float.NaN, float.NaN };
         private float[] m_SigCurr = new float[4];
         private int m_ScenRwMode;
         private DateTime m_LastRewind;
 
         private static readonly string[] m_ModeNames = { "Cold Start", "Warm Start", "Hot Start", "Factory Start",
-            "Cold Start, Signal Step", "Nav Loss", "Tracking Loss", "Re-acquisition", "Nav/Trk Monitor" };
+            "Signal Step Cold Start", "Nav Loss", "Tracking Loss", "Re-acquisition", "Nav/Trk Monitor" };
 
         private ComboBox cmbTestType;
         private NumericUpDown numCycles, numDelay, numTimeout;
@@ -188,7 +188,7 @@ namespace PriraLor
         #region Test control
         private void StartButton()
         {
-            string name = "LoopIt_" + m_ModeNames[cmbTestType.SelectedIndex].Replace(" ", "").Replace(",", "_").Replace("/", "") +
+            string name = "LoopIt_" + m_ModeNames[cmbTestType.SelectedIndex].Replace(" ", "").Replace("/", "") +
                           DateTime.Now.ToString("_yyyyMMdd_HHmmss");
             if (dataSrc.OpenTestModeFileRecord(m_DefaultPath, name) != null)
                 StartTheTest();
@@ -511,7 +511,7 @@ namespace PriraLor
         }
 
         /// <summary>
-        /// Lowers the current levels by the step size; below the stop level a signal starts again
+        /// Lowers the current levels by the step size; below its stop level a signal starts again
         /// at its start level.
         /// </summary>
         internal void StepDownPwrLevel()

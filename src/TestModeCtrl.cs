@@ -29,6 +29,8 @@ namespace PriraLor
             // The cast comes before the multiply, so 30 gives 30000 ms. The Timer rejects an
             // Interval below 1, so sec must be 1..2147483. 0 throws, and larger values wrap
             // negative and throw.
+            // Stopped first, so a new wait counts from now even when the interval is unchanged.
+            this.TID_TMD_TIMER.Stop();
             this.TID_TMD_TIMER.Interval = (int)sec * 1000;
             this.TID_TMD_TIMER.Start();
         }
