@@ -49,8 +49,8 @@ namespace PriraLor
         private static readonly string[] m_ModeNames = { "Cold Start", "Warm Start", "Hot Start", "Factory Start",
             "Signal Step Cold Start", "Nav Loss", "Tracking Loss", "Re-acquisition", "Nav/Trk Monitor" };
 
-        private ComboBox cmbTestType;
-        private NumericUpDown numCycles, numDelay, numTimeout;
+        internal ComboBox cmbTestType;
+        internal NumericUpDown numCycles, numDelay, numTimeout;
         private Button btnStart, btnStop, btnSimPanel;
         private Label lblCycle, lblLast, lblMin, lblMax, lblAvg, lblTimeouts, lblState;
 

@@ -1,0 +1,128 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PriraLor.Tests
+{
+    public class LoopItTests
+    {
+        public LoopItTests()
+        {
+            TestEnv.Init();
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void SetField(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+        }
+
+        private static string[] RunTest(LoopItWnd wnd, DataSrc data, int cycles, int timeoutSec)
+        {
+            string csv = Path.Combine(TestEnv.SettingsDir, "loopit-" + Guid.NewGuid().ToString("N") + ".csv");
+            wnd.numCycles.Value = cycles;
+            wnd.numDelay.Value = 0;
+            wnd.numTimeout.Value = timeoutSec;
+            data.fileIo.OpenTestModeRecordFile(csv);
+            wnd.StartTheTest();
+            Assert.True(ReceiverStandIn.PumpUntil(() => !wnd.loopItCtrl.m_LoopItInProgress, 40000));
+            return File.ReadAllLines(csv);
+        }
+
+        [Fact]
+        public void TwoColdStartCyclesAgainstTheReceiverStandInLogTheirTTFFAndAverage()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn(2))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                DataSrc data = form.dataSrc;
+                Assert.True(data.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
+                // The module as a product selection leaves it (its command menus are not needed).
+                SetField(form, "m_ModSelOrDetected", true);
+                SetField(form, "m_ModNameSelOrDetected", "SL871");
+                SetField(form, "m_ModuleSelType", MODULE_SEL_TYPE.TYPE_MTK);
+                Field<ToolStripMenuItem>(form, "loopItTestToolStripMenuItem").PerformClick();
+                LoopItWnd wnd = Field<LoopItWnd>(form, "loopItWnd");
+                // As a user does, start once the receiver has its fix.
+                Assert.True(ReceiverStandIn.PumpUntil(() =>
+                {
+                    NP_DATA_GGA gga;
+                    DataSrc.m_NMEAParser32.GetGGAData(out gga);
+                    return gga.nGPSQuality > 0;
+                }, 10000));
+
+                string[] lines = RunTest(wnd, data, 2, 15);
+
+                Assert.StartsWith("Cycle Params: Cold Start; Cycles 2", lines[0]);
+                Assert.Equal("Seq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm", lines[1]);
+                string[][] rows = lines.Skip(2).Take(2).Select(l => l.Split(',')).ToArray();
+                Assert.Equal(new[] { "1", "2" }, rows.Select(r => r[0]));
+                Assert.All(rows, r => Assert.Equal("FIX", r[3]));
+                double[] ttff = rows.Select(r => double.Parse(r[4], CultureInfo.InvariantCulture)).ToArray();
+                Assert.All(ttff, t => Assert.InRange(t, 1.5, 6));
+                Assert.Equal(ttff.Average(), wnd.loopItCtrl.m_AveTTFFSecond, 0.06);
+                Assert.Equal(ttff.Max(), wnd.loopItCtrl.m_MaxTTFFSecond, 0.06);
+                Assert.StartsWith("Log file closed at:", lines[4]);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ACycleWithoutAFixTimesOutAndIsLoggedAsTimeout()
+        {
+            using (MainForm form = new MainForm())
+            {
+                DataSrc data = form.dataSrc;
+                // No receiver: the restart goes nowhere, so no fix arrives.
+                LoopItWnd wnd = new LoopItWnd(false, MODULE_SEL_TYPE.TYPE_MTK, data, TestEnv.SettingsDir);
+                wnd.Show();
+
+                string[] lines = RunTest(wnd, data, 1, 1);
+
+                Assert.EndsWith(",Cold Start,TIMEOUT,1,,,", lines[2]);
+                Assert.Equal(1u, wnd.loopItCtrl.m_TimeoutCounts);
+                Assert.Equal(0, wnd.loopItCtrl.m_AveTTFFSecond);
+                wnd.Close();
+            }
+        }
+
+        [Fact]
+        public void TheTimerMovesOnlyWaitingStatesAndEachWaitCountsAnew()
+        {
+            LoopItWnd wnd = new LoopItWnd(false, MODULE_SEL_TYPE.TYPE_MTK, null, TestEnv.SettingsDir);
+            TestModeCtrl ctrl = wnd.testModeCtrl;
+            TestHandleCtrl handle = new TestHandleCtrl(wnd);
+            ctrl.SetNewTestHandle(null, handle);
+            Func<TMODE_FSM_STATE, TMODE_FSM_STATE> afterTimeout = state =>
+            {
+                ctrl.SetFSMState((int)state);
+                ctrl.StartTMDTimerInSec(1);
+                ReceiverStandIn.PumpUntil(() => false, 1300);
+                return (TMODE_FSM_STATE)ctrl.GetFSMState();
+            };
+
+            Assert.Equal(TMODE_FSM_STATE.GNSS_ARMED_TIMEOUT, afterTimeout(TMODE_FSM_STATE.GNSS_ARMED));
+            Assert.Equal(TMODE_FSM_STATE.READ_MEASPOS_TIMEOUT, afterTimeout(TMODE_FSM_STATE.READ_MEASPOS_RESP));
+            Assert.Equal(TMODE_FSM_STATE.TEST_DELAY, afterTimeout(TMODE_FSM_STATE.TEST_DELAY));
+
+            // A wait started again before the timeout counts from its own start.
+            ctrl.SetFSMState((int)TMODE_FSM_STATE.GNSS_ARMED);
+            ctrl.StartTMDTimerInSec(1);
+            ReceiverStandIn.PumpUntil(() => false, 700);
+            ctrl.StartTMDTimerInSec(1);
+            ReceiverStandIn.PumpUntil(() => false, 600);
+            Assert.Equal(TMODE_FSM_STATE.GNSS_ARMED, (TMODE_FSM_STATE)ctrl.GetFSMState());
+            wnd.Dispose();
+        }
+    }
+}
