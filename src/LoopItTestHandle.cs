@@ -15,7 +15,6 @@ namespace PriraLor
         private double m_TTFFSec;
         private double m_NavSec;
         private double m_TrkSec;
-        private bool m_SigMuted;
 
         public LoopItTestHandle(LoopItWnd ipIt)
             : base(ipIt)
@@ -51,7 +50,7 @@ namespace PriraLor
                     {
                         if (theLoopIt.NavOn)
                         {
-                            MuteSignal(true);
+                            theLoopIt.MuteSignal(true);
                             Wait(TMODE_FSM_STATE.READ_MEASPOS_RESP);
                         }
                     }
@@ -66,7 +65,7 @@ namespace PriraLor
                         }
                         else
                         {
-                            MuteSignal(true);
+                            theLoopIt.MuteSignal(true);
                             Wait(TMODE_FSM_STATE.READ_MEASPOS_RESP);
                         }
                     }
@@ -90,7 +89,7 @@ namespace PriraLor
                         if (theLoopIt.m_NavTime > m_StateTime && !theLoopIt.NavOn)
                         {
                             theLoopIt.LogCycle("TTFF," + m_TTFFSec.ToString("F1") + ",NAV LOST," + stateSec.ToString("F1"));
-                            MuteSignal(false);
+                            theLoopIt.MuteSignal(false);
                             EnterDelay();
                         }
                     }
@@ -99,15 +98,15 @@ namespace PriraLor
                         if (theLoopIt.m_TrkTime > m_StateTime && !theLoopIt.TrkOn)
                         {
                             theLoopIt.LogCycle("TTFF," + m_TTFFSec.ToString("F1") + ",TRK LOST," + stateSec.ToString("F1"));
-                            MuteSignal(false);
+                            theLoopIt.MuteSignal(false);
                             EnterDelay();
                         }
                     }
-                    else if (m_SigMuted)
+                    else if (theLoopIt.m_SigMuted)
                     {
                         if (theLoopIt.m_NavTime > m_StateTime && !theLoopIt.NavOn)
                         {
-                            MuteSignal(false);
+                            theLoopIt.MuteSignal(false);
                             Wait(TMODE_FSM_STATE.READ_MEASPOS_RESP);
                         }
                     }
@@ -125,8 +124,8 @@ namespace PriraLor
                         theLoopIt.LogCycle("TIMEOUT," + ctrl.m_TimeoutSec);
                     else
                         theLoopIt.LogCycle("TTFF," + m_TTFFSec.ToString("F1") + ",TIMEOUT," + ctrl.m_TimeoutSec);
-                    if (m_SigMuted)
-                        MuteSignal(false);
+                    if (theLoopIt.m_SigMuted)
+                        theLoopIt.MuteSignal(false);
                     EnterDelay();
                     break;
 
@@ -180,16 +179,11 @@ namespace PriraLor
 
         private void EnterDelay()
         {
-            if (m_TestModeType == TEST_MODE_TYPE.TMODE_SIGSTEP_COLD_START)
+            if (m_TestModeType == TEST_MODE_TYPE.TMODE_SIGSTEP_COLD_START &&
+                theLoopIt.loopItCtrl.m_CountNumb < theLoopIt.loopItCtrl.m_TotalCount)
                 theLoopIt.StepDownPwrLevel();
             CurrTModeState = TMODE_FSM_STATE.TEST_DELAY;
             m_StateTime = DateTime.Now;
-        }
-
-        private void MuteSignal(bool mute)
-        {
-            m_SigMuted = mute;
-            theLoopIt.MuteSignal(mute);
         }
     }
 }

@@ -24,7 +24,8 @@ namespace PriraLor
         public TEST_MODE_TYPE nTestModeType;
 
         internal LoopItControl loopItCtrl = new LoopItControl();
-        internal GnssSimulator gSim = new GnssSimulator();
+        // One instrument, whichever window drives it.
+        internal static readonly GnssSimulator gSim = new GnssSimulator();
         private DataSrc dataSrc;
         private string m_DefaultPath;
         private MODULE_SEL_TYPE m_ModType;
@@ -37,6 +38,7 @@ namespace PriraLor
         internal int m_NavState;
         internal DateTime m_NavTime;
         internal DateTime m_TrkTime;
+        internal bool m_SigMuted;
         private SatTrkInfoEventArgs[] m_TrkInfo = new SatTrkInfoEventArgs[8];
 
         // Simulator levels in dB, indexed by GNSS_SIM_SIGTYPE. A stop level never sent is NaN.
@@ -244,6 +246,8 @@ namespace PriraLor
             dataSrc.StopTTFFProc();
             dataSrc.TurnOffNavTrkMonitor();
             dataSrc.CloseTestModeLogFile();
+            if (m_SigMuted)
+                MuteSignal(false);
 
             lblState.Text = (loopItCtrl.m_CountNumb >= loopItCtrl.m_TotalCount ? "Done: " : "Stopped: ") +
                             loopItCtrl.m_CountNumb + " of " + loopItCtrl.m_TotalCount + " cycles";
@@ -492,6 +496,7 @@ namespace PriraLor
         /// </summary>
         internal void MuteSignal(bool mute)
         {
+            m_SigMuted = mute;
             if (gSim.Running == false)
             {
                 dataSrc.ConfigureSigMute(mute ? "Signal mute: turn the GNSS signal OFF now." : "Signal mute: turn the GNSS signal back ON now.");

@@ -73,6 +73,7 @@ namespace PriraLor.Tests
                 Assert.Equal(ttff.Average(), wnd.loopItCtrl.m_AveTTFFSecond, 0.06);
                 Assert.Equal(ttff.Max(), wnd.loopItCtrl.m_MaxTTFFSecond, 0.06);
                 Assert.StartsWith("Log file closed at:", lines[4]);
+                data.CloseCommPort();
                 form.Close();
             }
         }
