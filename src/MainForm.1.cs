@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace PriraLor
 {
@@ -150,7 +151,6 @@ namespace PriraLor
             InitializeComponent();
             IsMdiContainer = true;
             WindowOpenStatus = new byte[15];
-            m_SessControl = new SessionControl();
             m_OpenComPortList = new List<string>(SerialPort.GetPortNames());
             m_DelayWork = new DelayWork();
             m_PlayStopBmp = PlayStopStripButton.Image;
@@ -170,6 +170,13 @@ namespace PriraLor
                 SaveSessionSettings();
             }
             m_StatusBarHeadStr = "[Session ID: " + startSessID.ToString() + "] ";
+            mainWndStatusLabel.Text = m_StatusBarHeadStr + mainWndStatusLabel.Text;
+            // The list is read once the start session is marked in the registry.
+            m_SessControl = new SessionControl();
+            // As when a session is run: a session with WindowStates.xml keeps its layout there,
+            // one without it in the registry.
+            SettingConfig.UseRegistry = !File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
+            ApplyDefaultStartup();
 
             InitializeBasicCmdList();
             InitializeUserCmdList();
@@ -236,6 +243,7 @@ namespace PriraLor
                 moDRControlWnd = new MODRControlWnd();
                 moDRControlWnd.MdiParent = this;
                 moDRControlWnd.MODRControlClosingEvent += new MODRControlWnd.MODRControlClosingEvHandler(CloseForm);
+                moDRControlWnd.MODRImuGyroViewEvent += delegate { LaunchImuGyroDataView(); };
                 moDRControlWnd.Show();
                 WindowOpenStatus[13] = WND_ON;
             }
@@ -261,20 +269,107 @@ namespace PriraLor
             }
         }
 
+        /// <summary>
+        /// While the engineering entry is open (OnTimer closes it after its timeout), typed
+        /// characters are collected up to the password length. The code holds no value to compare
+        /// them with, so a full entry is only cleared and the entry closed.
+        /// </summary>
         private void MainForm_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (m_EngConfigEntryOn == true)
+            {
+                m_EEntryPW += e.KeyChar;
+                if (m_EEntryPW.Length >= m_EngPWLen)
+                {
+                    m_EEntryPW = "";
+                    m_EngConfigEntryOn = false;
+                    m_EngConfigSecCount = 0;
+                }
+            }
         }
 
+        // [Space] is the toolbar's Pause/Continue button.
         private void MainForm_KeyUp(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Space)
+            {
+                pauseContinueStripButton.PerformClick();
+            }
         }
 
         private void engineeringToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (jalvemexEngToolWnd == null)
+                {
+                    jalvemexEngToolWnd = new JalvemexEngToolWnd(dataSrc);
+                    jalvemexEngToolWnd.MdiParent = this;
+                    jalvemexEngToolWnd.EngToolWndClosingEvent += new JalvemexEngToolWnd.EngToolWndClosingEventHandler(this.CloseForm);
+                    jalvemexEngToolWnd.OpenEngFilesEvent += new JalvemexEngToolWnd.OpenEngFilesEventHandler(this.OpenEngFilesEventFeature);
+                    jalvemexEngToolWnd.AbortEngFilesEvent += new JalvemexEngToolWnd.AbortEngFilesEventHandler(this.AbortEngFilesEventFeature);
+                    jalvemexEngToolWnd.Show();
+                }
+                else
+                {
+                    jalvemexEngToolWnd.Activate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Engineering Tools Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
+        /// <summary>
+        /// Restore Default Placement wrote DefaultStartup = 1: this start drops the session's saved
+        /// placement and open windows once, so every window opens where it opens by default.
+        /// </summary>
+        private void ApplyDefaultStartup()
+        {
+            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
+            if (doc == null)
+                return;
+            doc.Load(fileName);
+            if (XMLConfig.ReadFromConfigFile(doc, "DefaultStartup", "0") == "1")
+            {
+                XMLConfig.WriteToConfigFile(doc, "DefaultStartup", "0");
+                XMLConfig.WriteToConfigFile(doc, "WndOpenStates", "");
+                doc.Save(fileName);
+                string fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
+                if (File.Exists(fReg))
+                {
+                    File.Delete(fReg);
+                    CreateXMLFileNew(fReg);
+                }
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(RegiControl.RegAppKey + "WindowStates\\" + SettingConfig.GetSessionName(), false);
+            }
+            SettingConfig.CloseXMLDocument(doc);
+        }
+
+        /// <summary>
+        /// Opens the user's manual shipped beside the program with the system's viewer.
+        /// </summary>
         private void LoadUsersManual()
         {
+            string manual = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "PriraLor_Users_Manual.html");
+            if (!File.Exists(manual))
+            {
+                MessageBox.Show("The user's manual is missing:\n" + manual, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            try
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + manual + "\"");
+                else
+                    System.Diagnostics.Process.Start(manual);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("No viewer is installed for the user's manual.\nOpen it yourself:\n" + manual, "User's Manual", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         /// <summary>

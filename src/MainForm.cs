@@ -137,6 +137,7 @@ namespace PriraLor
                     // Which is the reason for the double so this step needs testing.
 
                     string newType = e.StrStr;
+                    m_ModuleSelType = dataSrc.GetChipsetVendor(newType);
                     m_ModNameSelOrDetected = newType;
                     m_ModSelOrDetected = true;
 
@@ -436,6 +437,10 @@ namespace PriraLor
                             m_EngConfigEntryOn = false;
                         }
                     }
+                }
+                else if (myObject == TID_GSV_TIMEOUT)
+                {
+                    UpdateGSVTimeout();
                 }
             }
             catch (System.Exception exMod)
