@@ -576,14 +576,8 @@ namespace PriraLor
 
         public string GetSimGENScnFilePath(string scnPath)
         {
-            using (OpenFileDialog dlg = new OpenFileDialog())
-            {
-                dlg.Title = "Select the simulator scenario";
-                dlg.Filter = "Scenario files (*.scn)|*.scn|All files (*.*)|*.*";
-                string dir = string.IsNullOrEmpty(scnPath) ? null : Path.GetDirectoryName(scnPath);
-                dlg.InitialDirectory = Directory.Exists(dir) ? dir : m_DefaultPath;
-                return (dlg.ShowDialog() == DialogResult.OK) ? dlg.FileName : null;
-            }
+            string dir = string.IsNullOrEmpty(scnPath) ? null : Path.GetDirectoryName(scnPath);
+            return dataSrc.GetSimGENScnFilePath(Directory.Exists(dir) ? dir : m_DefaultPath);
         }
 
         private void OpenSimPanel()
