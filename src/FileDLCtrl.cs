@@ -13,14 +13,14 @@ namespace PriraLor
         /// Command codes carried in SysAidCmdArgs.Cmd. Any value outside 0 to 7 makes
         /// FileDLCtrlCmdFeature return false.
         /// </summary>
-        private const int CmdStartDll = 0;
-        private const int CmdAbortUpdate = 1;
-        private const int CmdToolUpdateEpo = 2;
-        private const int CmdTimeAiding = 3;
-        private const int CmdRefPosAiding = 4;
-        private const int CmdHostUpdateEpo = 5;
-        private const int CmdSetProtoBinary = 6;
-        private const int CmdSetProtoAscii = 7;
+        internal const int CmdStartDll = 0;
+        internal const int CmdAbortUpdate = 1;
+        internal const int CmdToolUpdateEpo = 2;
+        internal const int CmdTimeAiding = 3;
+        internal const int CmdRefPosAiding = 4;
+        internal const int CmdHostUpdateEpo = 5;
+        internal const int CmdSetProtoBinary = 6;
+        internal const int CmdSetProtoAscii = 7;
 
         private unsafe delegate void OutputAsciiForDllDel(sbyte* data);
         private unsafe delegate void OutputBinForDllDel(byte* data, int size);

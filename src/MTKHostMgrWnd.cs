@@ -21,15 +21,6 @@ namespace PriraLor
         public delegate void MTKHostMgrCmdEventHandler(object sender, IntTypeEventArgs e);
         public event MTKHostMgrCmdEventHandler MTKHostMgrCmdEvent;
 
-        // Command codes of FileDLCtrl.FileDLCtrlCmdFeature.
-        private const int CmdStartDll = 0;
-        private const int CmdAbortUpdate = 1;
-        private const int CmdToolUpdateEpo = 2;
-        private const int CmdTimeAiding = 3;
-        private const int CmdRefPosAiding = 4;
-        private const int CmdHostUpdateEpo = 5;
-        private const int CmdSetProtoBinary = 6;
-
         private const int FILE_DL_BINARY = 1;
         // The EPO module sends 180 bytes of the file in each packet, then the set-NMEA packet.
         private const int EPO_PACKET_DATA = 180;
@@ -74,9 +65,9 @@ namespace PriraLor
             });
 
             GroupBox gbUpdate = AddGroup("EPO update", 8, 64, 544, 110);
-            AddButton(gbUpdate, "Tool Update", 10, 20, 100, delegate { StartUpdate(CmdToolUpdateEpo); });
-            AddButton(gbUpdate, "Host Update", 116, 20, 100, delegate { StartUpdate(CmdHostUpdateEpo); });
-            AddButton(gbUpdate, "Abort", 222, 20, 80, delegate { SendCmd(CmdAbortUpdate, null, 0, 0); });
+            AddButton(gbUpdate, "Tool Update", 10, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdToolUpdateEpo); });
+            AddButton(gbUpdate, "Host Update", 116, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdHostUpdateEpo); });
+            AddButton(gbUpdate, "Abort", 222, 20, 80, delegate { SendCmd(FileDLCtrl.CmdAbortUpdate, null, 0, 0); });
             AddLabel(gbUpdate, "Packet pause (ms)", 312, 24, 110);
             nudPause = new NumericUpDown();
             nudPause.SetBounds(424, 21, 60, 22);
@@ -196,7 +187,7 @@ namespace PriraLor
                 return false;
             if (!m_DllStarted)
             {
-                m_DllStarted = FileDLCtrlCmdEvent(this, new SysAidCmdArgs(CmdStartDll, theData.CurrPort, 0, 0));
+                m_DllStarted = FileDLCtrlCmdEvent(this, new SysAidCmdArgs(FileDLCtrl.CmdStartDll, theData.CurrPort, 0, 0));
                 if (!m_DllStarted)
                 {
                     MessagePanelUpdate("EPO module could not be started.");
@@ -237,14 +228,14 @@ namespace PriraLor
             }
             SaveSettings();
             long bytes = new FileInfo(tbEpoFile.Text).Length;
-            if (cmd == CmdHostUpdateEpo)
+            if (cmd == FileDLCtrl.CmdHostUpdateEpo)
                 bytes = Math.Min(bytes, EPO_HOST_UPDATE_BYTES);
             pbEpo.Value = 0;
             pbEpo.Maximum = (int)((bytes + EPO_PACKET_DATA - 1) / EPO_PACKET_DATA) + 1;
             ClearEpoStatusDisplay();
 
             string baud = theData.InitBaud;
-            if (!SendCmd(CmdSetProtoBinary, baud, 0, 0))
+            if (!SendCmd(FileDLCtrl.CmdSetProtoBinary, baud, 0, 0))
             {
                 MessagePanelUpdate("Switch to the binary protocol at " + baud + " baud failed.");
                 return;
@@ -256,7 +247,7 @@ namespace PriraLor
         private void TimeAiding()
         {
             if (PortOpen())
-                SendCmd(CmdTimeAiding, null, 0, 0);
+                SendCmd(FileDLCtrl.CmdTimeAiding, null, 0, 0);
         }
 
         private void PosAiding()
@@ -271,7 +262,7 @@ namespace PriraLor
                 return;
             }
             SaveSettings();
-            SendCmd(CmdRefPosAiding, lat + "," + lon + "," + tbAlt.Text, 0, 0);
+            SendCmd(FileDLCtrl.CmdRefPosAiding, lat + "," + lon + "," + tbAlt.Text, 0, 0);
         }
 
         private void ShowRefPos()
@@ -322,12 +313,12 @@ namespace PriraLor
         {
             if (!cbHostAiding.Checked || !theData.IsSerialPortOpen() || !File.Exists(tbEpoFile.Text))
                 return;
-            SendCmd(CmdTimeAiding, null, 0, 0);
+            SendCmd(FileDLCtrl.CmdTimeAiding, null, 0, 0);
             string lat, lon;
             ((MainForm)MdiParent).GetReferencePos(out lat, out lon);
             if (!string.IsNullOrEmpty(lat) && !string.IsNullOrEmpty(lon))
-                SendCmd(CmdRefPosAiding, lat + "," + lon + "," + tbAlt.Text, 0, 0);
-            StartUpdate(CmdHostUpdateEpo);
+                SendCmd(FileDLCtrl.CmdRefPosAiding, lat + "," + lon + "," + tbAlt.Text, 0, 0);
+            StartUpdate(FileDLCtrl.CmdHostUpdateEpo);
         }
 
         public void EpoProgBrUpdateStep()
