@@ -204,6 +204,8 @@ namespace PriraLor
             this.lbRx.Size = new Size(409, 467) ;
             this.lbRx.TabIndex = 2 ;
             this.lbRx.DoubleClick += new System.EventHandler(this.lbRx_DoubleClick) ;
+            this.lbRx.DrawMode = DrawMode.OwnerDrawFixed ;
+            this.lbRx.DrawItem += new DrawItemEventHandler(this.lbRx_DrawItem) ;
             // 
             // StaticLabelReceive
             // 

@@ -260,6 +260,14 @@ namespace PriraLor
             {
                 this.rctbTx.SelectionColor  = col ;
                 this.rctbTx.AppendText(message) ;
+                // Like the RX list, the box keeps at most 0xe10 lines. Past that the older half is
+                // dropped at once: Mono redoes the whole box on each removal.
+                if (this.rctbTx.GetLineFromCharIndex(this.rctbTx.TextLength) > 0xe10)
+                {
+                    this.rctbTx.Select(0, this.rctbTx.GetFirstCharIndexFromLine(0xe10 / 2)) ;
+                    this.rctbTx.SelectedText = "" ;
+                    this.rctbTx.Select(this.rctbTx.TextLength, 0) ;
+                }
                 this.rctbTx.ScrollToCaret() ;
             }
             catch (Exception ex)
@@ -691,6 +699,20 @@ namespace PriraLor
         private void toolStripMenuItemCopyTx_Click(object sender, EventArgs e)
         {
             Clipboard.SetText(this.rctbTx.SelectedText);  //to copy the string present within clipboard
+        }
+
+        /// <summary>
+        /// Draws one line of the RX list. The list is owner-drawn because Mono measures every line
+        /// of a plainly drawn list on each change, about 90 ms a line at 3,000 lines.
+        /// </summary>
+        private void lbRx_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground() ;
+            if (e.Index >= 0)
+            {
+                TextRenderer.DrawText(e.Graphics, this.lbRx.Items[e.Index].ToString(), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix) ;
+            }
+            e.DrawFocusRectangle() ;
         }
 
         private void lbRx_DoubleClick(object sender, EventArgs e)
