@@ -1562,13 +1562,13 @@ namespace PriraLor
 
                 if (lpszCommand.StartsWith("PSTM") && (nmeaId >= 20) && (nmeaId <= 25))
                 {
-                    DataSrc.m_NMEAStm.ProcessSTMMessage(lpszCommand, lpszData);
-                    theData.UpdateAllWindows(nmeaId);
+                    if (DataSrc.m_NMEAStm.ProcessSTMMessage(lpszCommand, lpszData))
+                        theData.UpdateAllWindows(nmeaId);
                 }
                 else if ((nmeaId == 100) || (nmeaId == 101))
                 {
-                    DataSrc.m_NMEAJalvemex.ProcessMODRMessage(lpszCommand, lpszData);
-                    theData.UpdateAllWindows(nmeaId);
+                    if (DataSrc.m_NMEAJalvemex.ProcessMODRMessage(lpszCommand, lpszData))
+                        theData.UpdateAllWindows(nmeaId);
                 }
                 else if (lpszCommand.StartsWith("PMTK") && (theData.theForm != null))
                 {
@@ -1774,7 +1774,9 @@ namespace PriraLor
             m_dataGGA.dAltitudeMSL = GetDoubleField(fields, 8);
             m_dataGGA.dAltitudeGeoid = GetDoubleField(fields, 10);
             m_dataGGA.dAltitudeEllipsoid = m_dataGGA.dAltitudeMSL + m_dataGGA.dAltitudeGeoid;
-            m_dataGGA.bNewGGA = 1;
+            // A GGA without a fix holds no position, so it is no new one.
+            if (m_dataGGA.nGPSQuality != 0)
+                m_dataGGA.bNewGGA = 1;
             m_dataGGA.uRxCount = unchecked(m_dataGGA.uRxCount + 1);
             return NMEA_RETCODE.MSG_OK;
         }

@@ -24,9 +24,9 @@ namespace PriraLor
         /// Takes one $PSTMDR... or $PSTM3D... sentence, its command (such as "PSTMDRSTATE") and
         /// the data after the first comma, without the checksum. A sentence with too few fields
         /// or a field that is not a number is dropped, so the last values stay. $PSTMDRUPD feeds
-        /// no window and keeps nothing.
+        /// no window and keeps nothing. Returns whether the sentence was kept.
         /// </summary>
-        public void ProcessSTMMessage(string command, string data)
+        public bool ProcessSTMMessage(string command, string data)
         {
             double[] v;
             if (command == "PSTMDRSTATE" && ReadFields(data, 6, out v))
@@ -51,6 +51,11 @@ namespace PriraLor
             {
                 AccTime = v[0]; AccX = v[1]; AccY = v[2]; AccZ = v[3];
             }
+            else
+            {
+                return false;
+            }
+            return true;
         }
 
         private static bool ReadFields(string data, int count, out double[] v)

@@ -51,9 +51,9 @@ namespace PriraLor
 
         /// <summary>
         /// Takes one $PTWSIMURAW or IMU1T sentence, its command and the data after the first
-        /// comma, without the checksum.
+        /// comma, without the checksum. Returns whether the sentence was kept.
         /// </summary>
-        public void ProcessMODRMessage(string command, string data)
+        public bool ProcessMODRMessage(string command, string data)
         {
             string[] f = data.Split(',');
             double[] v = new double[f.Length];
@@ -61,12 +61,12 @@ namespace PriraLor
             for (int i = 0; i < f.Length; i++)
             {
                 if (!double.TryParse(f[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v[i]))
-                    return;
+                    return false;
             }
             if (command.Contains("PTWSIMURAW"))
             {
                 if (v.Length < 11)
-                    return;
+                    return false;
                 DATA_MODRIMURAW raw = new DATA_MODRIMURAW();
                 raw.dUTC = v[0];
                 raw.uSensCount = (uint)v[1];
@@ -84,7 +84,7 @@ namespace PriraLor
             else if (command.Contains("IMU1T"))
             {
                 if (v.Length < 6)
-                    return;
+                    return false;
                 DATA_MODRIMU1T imu = new DATA_MODRIMU1T();
                 imu.dUTC = v[0];
                 imu.dLatitude = v[1];
@@ -96,6 +96,7 @@ namespace PriraLor
                 if (m_EngProcOn)
                     theData.PostForEngProcessing(imu, ENG_SRCDATA_TYPE.IMU1T_DATA);
             }
+            return true;
         }
 
         public DATA_MODRIMURAW GetMODRImuRawData()
