@@ -115,6 +115,18 @@ namespace PriraLor
             return num;
         }
 
+        /// <summary>
+        /// The number the box shows. Under Mono a box whose text is typed over a second time keeps
+        /// its old Value, so the text is read again, within the box's range.
+        /// </summary>
+        private static uint ShownValue(NumericUpDown num)
+        {
+            decimal val;
+            if (decimal.TryParse(num.Text, out val))
+                num.Value = Math.Max(num.Minimum, Math.Min(num.Maximum, val));
+            return (uint)num.Value;
+        }
+
         private Button NewButton(string text, int x, int y)
         {
             Button btn = new Button();
@@ -202,8 +214,8 @@ namespace PriraLor
         internal void StartTheTest()
         {
             nTestModeType = (TEST_MODE_TYPE)cmbTestType.SelectedIndex;
-            loopItCtrl.InitializeTest(PriraLorFuncs.GetSystemTimeStr(), (uint)nTestModeType, (uint)numCycles.Value,
-                                      0, (uint)numDelay.Value, (uint)numTimeout.Value);
+            loopItCtrl.InitializeTest(PriraLorFuncs.GetSystemTimeStr(), (uint)nTestModeType, ShownValue(numCycles),
+                                      0, ShownValue(numDelay), ShownValue(numTimeout));
             loopItCtrl.SetLoopItInProgress();
             m_MinTTFFSecond = 0;
             m_NavState = 0;
