@@ -3,8 +3,8 @@
 # registry keys and the settings folder).
 #   bash run.sh             start the program
 #   bash run.sh --receiver [N]  first start the receiver stand-in (stubs/receiver.py) on
-#                               /dev/ttyUSB<N> (default 0), and load stubs/bin/ptyfix.so so
-#                               Mono can open its pseudo-terminal
+#                               /dev/ttyUSB<N> (default 0), cabled to the simulator stand-in,
+#                               and load stubs/bin/ptyfix.so so Mono can open its pseudo-terminal
 set -eu
 cd "$(dirname "$0")"
 exe=src/bin/Debug/net48/PriraLor.exe
@@ -17,7 +17,7 @@ mkdir -p "$PRIRALOR_SETTINGS_DIR"
 export MONO_IOMAP=all
 if [ "${1:-}" = "--receiver" ]; then
     gcc -shared -fPIC -o stubs/bin/ptyfix.so stubs/ptyfix.c -ldl
-    python3 stubs/receiver.py "${2:-0}" &
+    python3 stubs/receiver.py "${2:-0}" --sim "$PRIRALOR_SETTINGS_DIR" &
     receiver=$!
     trap 'kill $receiver' EXIT
     export LD_PRELOAD="$PWD/stubs/bin/ptyfix.so"

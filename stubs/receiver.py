@@ -7,22 +7,26 @@ lists those) and behaves as a plain NMEA receiver:
     position and satellites that move a little;
   - after a restart command ($PMTK101..104, $PSRF101, $PSTMHOT, $PSTMWARM, $PSTMCOLD) it gives no
     fix for some seconds (hot < warm < cold), so TTFF can be measured; after $PMTK101..104 it
-    reports its start with $PMTK010,001;
+    reports its start with $PMTK011,MTKGPS and $PMTK010,001;
   - it answers each $PMTK command that has a correct checksum with a $PMTK001 ack;
   - for EPO assistance (stubs/EPOModule.cs gives the packet layout): $PMTK253,1,<baud> switches it
     to the binary protocol, where NMEA output stops, each EPO packet (command 722) is stored and
     acked with a binary ack (command 2: sequence, result 3 = OK, 2 = failed) and
     the set-NMEA packet (command 0xFD) switches it back; $PMTK607 is answered with $PMTK707,<sets>,
-    <first GPS week>,<TOW>,<last GPS week>,<TOW> of the EPO data it holds.
+    <first GPS week>,<TOW>,<last GPS week>,<TOW> of the EPO data it holds;
+  - with --sim, it stands cabled to the signal simulator (stubs/GnssSimulator.cs): while the
+    simulator runs with every constellation muted it has no fix and tracks no satellite, and it
+    fixes again some seconds after the signal returns.
 A pty ignores the baud rate, so any baud works, unless --baud gives the receiver a rate of its
 own: then, while the port is set to another rate (read back from the pty), what it sends comes
 out as noise and what it is sent is lost, as on a real UART, and $PMTK251,<baud> changes its rate. Mono needs stubs/bin/ptyfix.so in LD_PRELOAD to
 open a pty (see stubs/ptyfix.c).
 
-Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS] [--baud RATE]
+Usage: python3 stubs/receiver.py [N | LINK] [--ttff SECONDS] [--baud RATE] [--sim DIR]
   N      link /dev/ttyUSB<N> (default 0);  LINK  a full link path instead
   --ttff seconds without fix after a cold start (default 12; warm is half, hot a quarter)
   --baud the receiver's own baud rate (default: none, any rate works)
+  --sim  the program's settings folder, where the simulator writes GnssSimulator.txt
 Prints the link path once it is ready; stops on SIGTERM/SIGINT and removes the link.
 
 To extend: add a handler to Receiver.handlers (command head -> method taking the whole line),
@@ -63,11 +67,13 @@ class Receiver:
     CONSTELLATIONS = {'GP': [2, 5, 12, 15, 18, 24, 25, 29], 'GL': [65, 66, 72, 80, 81],
                       'GA': [3, 8, 13, 26], 'BD': [6, 11, 19, 22, 35]}
 
-    def __init__(self, fd, slave, ttff, baud):
+    def __init__(self, fd, slave, ttff, baud, sim_dir=None):
         self.fd = fd
         self.slave = slave
         self.ttff = ttff
         self.baud = baud
+        self.sim_dir = sim_dir
+        self.muted = False
         self.speed = None
         self.lat, self.lon, self.alt = 24.78260, 121.00460, 95.0
         self.sats = {}  # (talker, prn) -> [azimuth, elevation, C/N0]
@@ -106,6 +112,17 @@ class Receiver:
         now = time.time()
         self.fix_at = now + self.ttff * part
         self.track_at = now + self.ttff * part / 2
+
+    def signal_muted(self):
+        """True while the simulator runs with every constellation muted, as its
+        GnssSimulator.txt says."""
+        try:
+            with open(os.path.join(self.sim_dir, 'GnssSimulator.txt')) as f:
+                state = dict(l.split(': ', 1) for l in f.read().splitlines() if ': ' in l)
+        except OSError:
+            return False  # no simulator yet
+        levels = state.get('Levels (ALL GPS GLO BDS)', '').split()
+        return state.get('Running') == 'True' and (levels[:1] == ['off'] or levels[1:] == ['off'] * 3)
 
     # ---- commands ----
     def feed(self, data):
@@ -191,7 +208,7 @@ class Receiver:
             self.restart({'101': 0.25, '102': 0.5}.get(cmd, 1.0))
         self.write(nmea('PMTK001,%s,3' % (int(cmd) if cmd.isdigit() else cmd)))
         if cmd in ('101', '102', '103', '104'):
-            self.write(nmea('PMTK010,001'))  # started again
+            self.write(nmea('PMTK011,MTKGPS') + nmea('PMTK010,001'))  # started again
         rate = line.split('*')[0].split(',')[1:2]
         if cmd == '251' and self.baud and rate and rate[0].isdigit():
             self.baud = int(rate[0])
@@ -213,6 +230,13 @@ class Receiver:
     def epoch(self):
         if self.binary:
             return
+        if self.sim_dir:
+            muted = self.signal_muted()
+            if muted:
+                self.fix_at = self.track_at = float('inf')
+            elif self.muted:
+                self.restart(0.25)  # the signal is back
+            self.muted = muted
         now = time.time()
         self.move()
         fix = now >= self.fix_at
@@ -252,6 +276,7 @@ def main():
     ap.add_argument('link', nargs='?', default='0', help='N for /dev/ttyUSB<N>, or a link path')
     ap.add_argument('--ttff', type=float, default=12.0, help='seconds without fix after a cold start')
     ap.add_argument('--baud', type=int, default=0, help="the receiver's own baud rate")
+    ap.add_argument('--sim', help="the settings folder of the program that drives the simulator")
     args = ap.parse_args()
     link = '/dev/ttyUSB' + args.link if args.link.isdigit() else args.link
 
@@ -275,7 +300,7 @@ def main():
     signal.signal(signal.SIGINT, stop)
     print(link, flush=True)
 
-    rx = Receiver(master, slave, args.ttff, args.baud)
+    rx = Receiver(master, slave, args.ttff, args.baud, args.sim)
     next_epoch = time.time()
     while True:
         # wakes at least every 0.1 s, so a new port setting soon drops what was queued before it
