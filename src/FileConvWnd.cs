@@ -783,9 +783,9 @@ namespace PriraLor {
                     if (strLine.Contains("RMC")) {
                         counter++;
                         prgConvert.PerformStep();
-                        // A line whose version comes back as VER_NONE is counted but produces no
-                        // output.
-                        nmeaVer = NMEAVerCompl.GetNMEAVer(strLine);
+                        // The version is read from the '$' on, past a PC time stamp. A line whose
+                        // version comes back as VER_NONE is counted but produces no output.
+                        nmeaVer = NMEAVerCompl.GetNMEAVer(strLine.Substring(Math.Max(strLine.IndexOf('$'), 0)));
                         if (nmeaVer != NMEA_VER_STD.VER_NONE) {
                             FormatToGPRMC(nmeaVer, strLine);
                         }
