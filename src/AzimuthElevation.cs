@@ -20,6 +20,7 @@ namespace PriraLor
         private static readonly Color[] m_SrcColors = { Color.RoyalBlue, Color.Firebrick, Color.SeaGreen, Color.DarkOrange };
         private List<CAzimuthElevationWndSatData>[] m_Sats;
         private PictureBox m_Plot;
+        private WindowPlacement m_RestoreWindow;
 
         public AzimuthElevation(CNMEAParserWin32 nmeaParser)
         {
@@ -29,6 +30,10 @@ namespace PriraLor
                 m_Sats[c] = new List<CAzimuthElevationWndSatData>();
             Text = "Azimuth / Elevation";
             ClientSize = new Size(400, 400);
+            m_RestoreWindow = new WindowPlacement();
+            m_RestoreWindow.ParentName = "AzimuthElevation";
+            m_RestoreWindow.Parent = this;
+            m_RestoreWindow.SettingPath = RegiControl.GetSettingFullPath();
             m_Plot = new PictureBox();
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;

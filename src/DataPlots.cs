@@ -23,6 +23,7 @@ namespace PriraLor
         private double m_OriginLat;
         private double m_OriginLon;
         private PictureBox m_Plot;
+        private WindowPlacement m_RestoreWindow;
         private static readonly string[] m_StripTitles = { "East / North offset (m)", "Altitude (m)", "Satellites used", "HDOP / PDOP" };
 
         public DataPlots(CNMEAParserWin32 nmeaParser)
@@ -31,6 +32,10 @@ namespace PriraLor
             m_Samples = new List<double[]>();
             Text = "Data Charts";
             ClientSize = new Size(600, 520);
+            m_RestoreWindow = new WindowPlacement();
+            m_RestoreWindow.ParentName = "DataPlots";
+            m_RestoreWindow.Parent = this;
+            m_RestoreWindow.SettingPath = RegiControl.GetSettingFullPath();
             m_Plot = new PictureBox();
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;

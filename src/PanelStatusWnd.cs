@@ -18,12 +18,17 @@ namespace PriraLor
             "Fix Type", "Fix Mode", "Sats Used", "PDOP", "HDOP", "VDOP", "Speed", "Course", "TTFF" };
         private Label[] m_Values;
         private CNMEAParserWin32 m_NMEAParser;
+        private WindowPlacement m_RestoreWindow;
 
         public PanelStatusWnd(CNMEAParserWin32 nmeaParser)
         {
             m_NMEAParser = nmeaParser;
             Text = "Navigation States";
             ClientSize = new Size(260, 22 * m_Captions.Length + 10);
+            m_RestoreWindow = new WindowPlacement();
+            m_RestoreWindow.ParentName = "PanelStatus";
+            m_RestoreWindow.Parent = this;
+            m_RestoreWindow.SettingPath = RegiControl.GetSettingFullPath();
             m_Values = new Label[m_Captions.Length];
             for (int i = 0; i < m_Captions.Length; i++)
             {

@@ -23,6 +23,7 @@ namespace PriraLor
         // Copies of the satellites in view per constellation, so a paused view keeps its bars.
         private List<NP_SAT_INFO>[] m_Sats;
         private PictureBox m_Plot;
+        private WindowPlacement m_RestoreWindow;
 
         public SignalQuality(CNMEAParserWin32 nmeaParser)
         {
@@ -32,6 +33,10 @@ namespace PriraLor
                 m_Sats[c] = new List<NP_SAT_INFO>();
             Text = "Signal Quality";
             ClientSize = new Size(640, 300);
+            m_RestoreWindow = new WindowPlacement();
+            m_RestoreWindow.ParentName = "SignalQuality";
+            m_RestoreWindow.Parent = this;
+            m_RestoreWindow.SettingPath = RegiControl.GetSettingFullPath();
             m_Plot = new PictureBox();
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
