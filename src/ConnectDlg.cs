@@ -58,8 +58,6 @@ namespace PriraLor
             Controls.Add(NewLabel("Jalvemex Module", 75));
             Controls.AddRange(new Control[] { cbCOMPort, cbBaudRate, tbModuleType, btnChangeProd, btnConnect, btnCancel });
             FormClosing += new FormClosingEventHandler(ConnectDlg_FormClosing);
-            // Mono leaves a child shown again behind the others; Activate alone does not raise it.
-            VisibleChanged += delegate { if (Visible) BringToFront(); };
 
             string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
             XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
@@ -150,6 +148,21 @@ namespace PriraLor
         private void btnCancel_Click(object sender, EventArgs e)
         {
             Hide();
+        }
+
+        /// <summary>
+        /// Mono shows a hidden child again where it stood among the others, and neither Activate
+        /// nor BringToFront raises it, as it is already first in their order: moving it back and
+        /// then to the front does.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            if (value && IsHandleCreated)
+            {
+                SendToBack();
+                BringToFront();
+            }
         }
 
         private void ConnectDlg_FormClosing(object sender, FormClosingEventArgs e)
