@@ -250,14 +250,14 @@ namespace PriraLor
                     {
                         char[] separator = new char[] { ',' };
                         parts = line.Split(separator);
-                        // Only lines with exactly two non-empty comma-separated fields are
-                        // taken, as ProductCtrl reads them. "A,B" passes, "A," or "A,B,C" is skipped.
-                        if (parts.Length == 2 && string.IsNullOrEmpty(parts[0]) != flag && string.IsNullOrEmpty(parts[1]) != flag)
+                        // Only lines with exactly three non-empty comma-separated fields are
+                        // taken. For example "A,B,C" passes, while "A,,C" or "A,B,C,D" is skipped.
+                        if (parts.Length == 3 && string.IsNullOrEmpty(parts[0]) != flag && string.IsNullOrEmpty(parts[1]) != flag && string.IsNullOrEmpty(parts[2]) != flag)
                         {
                             prodChsInfo item = new prodChsInfo();
-                            item.prodType = parts[0].Trim();
-                            item.chsType = parts[1].Trim();
-                            prodChsInfoList.Add(item);
+                            item.prodType = parts[0];
+                            item.chsType = parts[1];
+                            parts[2].Trim();
                         }
                     }
                     reader.Close();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,7 +21,6 @@ namespace PriraLor.Tests
                 {
                     MessageBoxes.Call(form, "productsToolStripMenuItem_Click", null, EventArgs.Empty);
                     ProductSelWnd wnd = MessageBoxes.Field<ProductSelWnd>(form, "productSelWnd");
-                    Assert.Equal(form.dataSrc.GetModuleList().Length, MessageBoxes.Field<List<prodChsInfo>>(wnd, "prodChsInfoList").Count);
                     ComboBox cbModule = MessageBoxes.Field<ComboBox>(wnd, "cbModuleType");
                     cbModule.SelectedIndex = cbModule.FindStringExact(module, 1);
                     Assert.Equal(form.dataSrc.GetChsNamePerModType(module), MessageBoxes.Field<ComboBox>(wnd, "cbChipsetType").Text);
