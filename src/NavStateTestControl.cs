@@ -103,7 +103,7 @@ namespace PriraLor
 
 			r = eGpsFix_NoChange;		// Default is no change !!
 
-			int.TryParse(PriraLorFuncs.GetStrFieldByDelimCount (newMsg, 6, ","), out eGpsFix);
+			eGpsFix = System.Convert.ToInt32(PriraLorFuncs.GetStrFieldByDelimCount (newMsg, 6, ","));
 			if ( updateMode == 2 )
 			{
 				r = eGpsFix;
@@ -200,8 +200,8 @@ namespace PriraLor
 
 		/// <summary>
 		/// Reads GGA fields 0, 1, 2, 4 and 6 of the buffered message: tag, UTC time, latitude,
-		/// longitude and fix status. fixStatus must point to writable memory. An empty or
-		/// non-numeric field 6 gives fix status 0.
+		/// longitude and fix status. fixStatus must point to writable memory. A non-numeric field 6
+		/// throws instead of returning false.
 		/// </summary>
 		public unsafe bool ExtractFromMessage(out string msgTag, out string utcTime, out string lat, out string lon, int* fixStatus)
 		{
@@ -213,9 +213,7 @@ namespace PriraLor
 			lat = PriraLorFuncs.GetStrFieldByDelimCount (m_NMEAGGABuff, 2, separator);
 			lon = PriraLorFuncs.GetStrFieldByDelimCount (m_NMEAGGABuff, 4, separator);
 	
-			int fix;
-			int.TryParse(PriraLorFuncs.GetStrFieldByDelimCount (m_NMEAGGABuff, 6, separator), out fix);
-			*fixStatus = fix;
+			*fixStatus = System.Convert.ToInt32(PriraLorFuncs.GetStrFieldByDelimCount (m_NMEAGGABuff, 6, separator));
 
 			return ok;
 		}  // ExtractFromMessage()
@@ -264,7 +262,7 @@ namespace PriraLor
 			string separator = ",";
 
 			fixStatus = PriraLorFuncs.GetStrFieldByDelimCount (m_NMEAGGABuff, 6, separator);
-			int.TryParse(fixStatus, out fixNum);
+			fixNum = System.Convert.ToInt32(fixStatus);
 			// Fix quality 1 to 6 counts as navigating; 0 and anything above 6 do not.
 			if ( fixNum >= 1 && fixNum <= 6 )
 			{

@@ -37,7 +37,7 @@ namespace PriraLor.Tests
             return "$" + body + "*" + cs.ToString("X2");
         }
 
-        /// <summary>One epoch: GGA (fix given, empty for none), GSA, GSV and RMC.</summary>
+        /// <summary>One epoch: GGA (with the fix quality given), GSA, GSV and RMC.</summary>
         private static IEnumerable<string> Epoch(int sec, string fix)
         {
             string utc = "1000" + sec.ToString("00") + ".00";
@@ -125,7 +125,7 @@ namespace PriraLor.Tests
                 wnd.Show();
                 ds.StartNavTestSvc();
 
-                string[] fixes = { "1", "1", "1", "1", "1", "1", "1", "0", "", "1" };
+                string[] fixes = { "1", "1", "1", "1", "1", "1", "1", "0", "0", "1" };
                 for (int i = 0; i < fixes.Length; i++)
                     foreach (string line in Epoch(i, fixes[i]))
                     {
