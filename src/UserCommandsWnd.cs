@@ -16,11 +16,9 @@ namespace PriraLor
         public event UserCommandsClosingEvHandler UserCommandsClosingEvent;
 
         private DataGridView dgvUserCmds;
-        private Button btnOpen;
         private Button btnSave;
         private Button btnClose;
         private SaveFileDialog saveUserCmdsDlg;
-        private OpenFileDialog openUserCmdsDlg;
 
         public UserCommandsWnd()
         {
@@ -35,11 +33,9 @@ namespace PriraLor
         private void InitializeComponent()
         {
             this.dgvUserCmds = new DataGridView();
-            this.btnOpen = new Button();
             this.btnSave = new Button();
             this.btnClose = new Button();
             this.saveUserCmdsDlg = new SaveFileDialog();
-            this.openUserCmdsDlg = new OpenFileDialog();
             // 
             // dgvUserCmds
             // 
@@ -50,14 +46,6 @@ namespace PriraLor
             this.dgvUserCmds.Columns.Add("colNmea", "NMEA Command");
             this.dgvUserCmds.Columns[0].Width = 170;
             this.dgvUserCmds.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            // 
-            // btnOpen
-            // 
-            this.btnOpen.Location = new Point(200, 306);
-            this.btnOpen.Size = new Size(80, 26);
-            this.btnOpen.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btnOpen.Text = "Open...";
-            this.btnOpen.Click += new EventHandler(this.btnOpen_Click);
             // 
             // btnSave
             // 
@@ -80,24 +68,14 @@ namespace PriraLor
             this.saveUserCmdsDlg.Filter = "xml files (*.xml)|*.xml|All files (*.*)|*.*";
             this.saveUserCmdsDlg.FileName = "UserCommandsFile";
             this.saveUserCmdsDlg.DefaultExt = "xml";
-            this.openUserCmdsDlg.Filter = this.saveUserCmdsDlg.Filter;
             // 
             // UserCommandsWnd
             // 
             this.ClientSize = new Size(480, 340);
             this.Controls.Add(this.dgvUserCmds);
-            this.Controls.Add(this.btnOpen);
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.btnClose);
             this.Text = "User Commands Manager";
-        }
-
-        private void btnOpen_Click(object sender, EventArgs e)
-        {
-            if (openUserCmdsDlg.ShowDialog() == DialogResult.OK)
-            {
-                LoadUserCmdsFile(openUserCmdsDlg.FileName);
-            }
         }
 
         private void btnSave_Click(object sender, EventArgs e)
@@ -111,28 +89,6 @@ namespace PriraLor
         private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        /// <summary>
-        /// Fills the grid from an existing file, so its commands can be changed and saved again.
-        /// </summary>
-        private void LoadUserCmdsFile(string fileName)
-        {
-            try
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(fileName);
-                dgvUserCmds.Rows.Clear();
-                foreach (XmlNode node in doc.DocumentElement.ChildNodes)
-                {
-                    if (node.HasChildNodes)
-                        dgvUserCmds.Rows.Add(node.FirstChild.InnerText, node.LastChild.InnerText);
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Open User Commands Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            }
         }
 
         /// <summary>

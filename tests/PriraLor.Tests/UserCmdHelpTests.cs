@@ -33,13 +33,6 @@ namespace PriraLor.Tests
                 Assert.Equal("$PMTK605", MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdNMEAItem2").Text);
                 Assert.True(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem0").Available);
                 Assert.False(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem3").Available);
-
-                // Reopened for change, the file gives back its three rows.
-                MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
-                wnd = MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd");
-                MessageBoxes.Call(wnd, "LoadUserCmdsFile", file);
-                Assert.Equal("$PMTK102", MessageBoxes.Field<DataGridView>(wnd, "dgvUserCmds").Rows[1].Cells[1].Value);
-                wnd.Close();
                 form.Close();
             }
         }
