@@ -32,7 +32,6 @@ namespace PriraLor
 
         private TextBox tbEpoFile;
         private NumericUpDown nudPause;
-        private CheckBox cbHostAiding;
         private ProgressBar pbEpo;
         private Label lbProto;
         private Label lbRefPos;
@@ -77,10 +76,6 @@ namespace PriraLor
             pbEpo.SetBounds(10, 52, 524, 20);
             pbEpo.Step = 1;
             gbUpdate.Controls.Add(pbEpo);
-            cbHostAiding = new CheckBox();
-            cbHostAiding.Text = "Host update and aiding when the receiver restarts";
-            cbHostAiding.SetBounds(10, 80, 330, 22);
-            gbUpdate.Controls.Add(cbHostAiding);
             lbProto = AddLabel(gbUpdate, "Protocol: NMEA", 350, 84, 184);
 
             GroupBox gbAiding = AddGroup("Aiding", 8, 178, 544, 52);
@@ -148,21 +143,19 @@ namespace PriraLor
         {
             string xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(xmlFilePath);
-            string file = "", pause = "50", alt = "0", hostAiding = "False";
+            string file = "", pause = "50", alt = "0";
             if (xmlDoc != null)
             {
                 xmlDoc.Load(xmlFilePath);
                 file = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO File", file);
                 pause = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Packet Pause", pause);
                 alt = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Aiding Alt", alt);
-                hostAiding = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Host Aiding", hostAiding);
                 SettingConfig.CloseXMLDocument(xmlDoc);
             }
             tbEpoFile.Text = file;
             decimal p;
             nudPause.Value = (decimal.TryParse(pause, out p) && p >= 0 && p <= nudPause.Maximum) ? p : 50;
             tbAlt.Text = alt;
-            cbHostAiding.Checked = (hostAiding == "True");
         }
 
         private void SaveSettings()
@@ -175,7 +168,6 @@ namespace PriraLor
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO File", tbEpoFile.Text);
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO Packet Pause", nudPause.Value.ToString());
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO Aiding Alt", tbAlt.Text);
-                XMLConfig.WriteToConfigFile(xmlDoc, "EPO Host Aiding", cbHostAiding.Checked.ToString());
                 xmlDoc.Save(xmlFilePath);
                 SettingConfig.CloseXMLDocument(xmlDoc);
             }
@@ -311,7 +303,7 @@ namespace PriraLor
         /// </summary>
         public void HostEPOAiding()
         {
-            if (!cbHostAiding.Checked || !theData.IsSerialPortOpen() || !File.Exists(tbEpoFile.Text))
+            if (!theData.IsSerialPortOpen() || !File.Exists(tbEpoFile.Text))
                 return;
             SendCmd(FileDLCtrl.CmdTimeAiding, null, 0, 0);
             string lat, lon;

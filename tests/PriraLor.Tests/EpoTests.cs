@@ -69,6 +69,33 @@ namespace PriraLor.Tests
         }
 
         [Fact]
+        public void RestartReportRunsTimeAidingAndHostUpdateWhileTheWindowIsOpen()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn(2))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                DataSrc data = form.dataSrc;
+                Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
+                typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
+                TextBox status = (TextBox)Field(wnd, "tbStatus");
+                TextBox messages = (TextBox)Field(wnd, "tbMessages");
+                ((TextBox)Field(wnd, "tbEpoFile")).Text = WriteEpoFile();
+
+                // A hot start: the stand-in reports $PMTK010,001, on which the window aids the
+                // receiver with the time and sends it the file's first segment (32 records).
+                typeof(MainForm).GetMethod("PerformBuiltInTests", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { 0, true, true });
+                ReceiverStandIn.PumpUntil(() => status.Text != "", 15000);
+                data.CloseCommPort();
+                form.Close();
+                Assert.Contains("SysTime aiding sent: $PMTK740,", messages.Text);
+                Assert.Contains("All 11 EPO packets have been sent!", messages.Text);
+                Assert.Equal("Sets: 1  From: 2026-12-13 00:00  To: 2026-12-13 06:00", status.Text);
+            }
+        }
+
+        [Fact]
         public void UnknownCommandAndFailedProtocolSwitchReturnFalse()
         {
             using (MainForm form = new MainForm())
