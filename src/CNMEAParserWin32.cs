@@ -1797,7 +1797,6 @@ namespace PriraLor
             m_dataGPRMC.nDay = date / 10000;
             m_dataGPRMC.nMonth = (date / 100) % 100;
             m_dataGPRMC.nYear = (date > 0) ? 2000 + date % 100 : 0;
-            m_dataGPRMC.dMagVar = (GetField(fields, 10) == "W") ? -GetDoubleField(fields, 9) : GetDoubleField(fields, 9);
             m_dataGPRMC.uRxCount = unchecked(m_dataGPRMC.uRxCount + 1);
             return NMEA_RETCODE.MSG_OK;
         }
@@ -1871,7 +1870,6 @@ namespace PriraLor
             {
                 return NMEA_RETCODE.MSG_ERRPOR;
             }
-            pGSVData.nTotalNumOfMsg = nTotal;
             pGSVData.nMsgNumber = nMsg;
             pGSVData.nTotalNumSatsInView = Math.Min(GetIntField(fields, 2), 48);
             for (i = 0; ((6 + i * 4) < fields.Length) && (i < 4); i++)

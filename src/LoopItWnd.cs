@@ -28,7 +28,6 @@ namespace PriraLor
         internal static readonly GnssSimulator gSim = new GnssSimulator();
         private DataSrc dataSrc;
         private string m_DefaultPath;
-        private MODULE_SEL_TYPE m_ModType;
         private SpGenWnd spGenWnd;
         private double m_MinTTFFSecond;
 
@@ -373,7 +372,6 @@ namespace PriraLor
         public void UpdateResetTypePerModule(MODULE_SEL_TYPE modType)
         {
             int[] startTypes = { 2, 1, 0, 3, 2 };
-            m_ModType = modType;
             System.Collections.Generic.List<string> cmds = null;
             if (modType == MODULE_SEL_TYPE.TYPE_SIRF)
                 cmds = PriraLorFuncs.SiRFStartCmdList;

@@ -17,8 +17,8 @@ namespace PriraLor
         public double CalOdo, CalGyroGain, CalGyroOffset;
         // $PSTM3DGYRO: time, gyro X, Y, Z, odometer count, reverse flag.
         public double GyroTime, GyroX, GyroY, GyroZ, OdoCount, OdoReverse;
-        // $PSTM3DACC: time, accelerometer X, Y, Z.
-        public double AccTime, AccX, AccY, AccZ;
+        // $PSTM3DACC: time (not kept), accelerometer X, Y, Z.
+        public double AccX, AccY, AccZ;
 
         /// <summary>
         /// Takes one $PSTMDR... or $PSTM3D... sentence, its command (such as "PSTMDRSTATE") and
@@ -49,7 +49,7 @@ namespace PriraLor
             }
             else if (command == "PSTM3DACC" && ReadFields(data, 4, out v))
             {
-                AccTime = v[0]; AccX = v[1]; AccY = v[2]; AccZ = v[3];
+                AccX = v[1]; AccY = v[2]; AccZ = v[3];
             }
         }
 

@@ -65,7 +65,6 @@ namespace PriraLor
     /// </summary>
     public class NP_DATA_GSV : IDisposable
     {
-        public int nTotalNumOfMsg;
         public int nMsgNumber;
         public int nTotalNumSatsInView;
         public NP_SAT_INFO[] SatInfo;
@@ -101,7 +100,6 @@ namespace PriraLor
         public int nDay;
         public int nMonth;
         public int nYear;
-        public double dMagVar;
         public int fixCheck;
         public uint uRxCount;
 
