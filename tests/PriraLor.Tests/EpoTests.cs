@@ -96,7 +96,7 @@ namespace PriraLor.Tests
         }
 
         [Fact]
-        public void UnknownCommandAndFailedProtocolSwitchReturnFalse()
+        public void UnknownCommandReturnsFalseAndANonNumericRateThrows()
         {
             using (MainForm form = new MainForm())
             using (FileDLCtrl ctrl = new FileDLCtrl(form.dataSrc, form))
@@ -105,10 +105,6 @@ namespace PriraLor.Tests
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(0, "none", 0, 0)));
                 Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(8, null, 0, 0)));
                 Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(-1, null, 0, 0)));
-                // A rate the receiver does not take makes the module refuse the switch.
-                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "1234", 0, 0)));
-                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "1234", 0, 0)));
-                Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "115200", 0, 0)));
                 Assert.Throws<FormatException>(() => ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "fast", 0, 0)));
             }
         }

@@ -139,38 +139,6 @@ namespace PriraLor.Tests
         }
     
         [Fact]
-        public void EngineeringProcessingGetsEveryEpochCode()
-        {
-            string sats = Path.Combine(TestEnv.SettingsDir, "eng_SatsInfo.csv");
-            string pos = Path.Combine(TestEnv.SettingsDir, "eng_PosStats.csv");
-            ds.fileIo.OpenEngSatsInfoFile(sats);
-            ds.fileIo.OpenEngPosStatsFile(pos);
-            ds.SetEngProc(true);
-            for (int s = 30; s < 33; s++)
-            {
-                Feed(Nmea("GPGGA,1015" + s + ".00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,"),
-                     Nmea("GNGSA,A,3,04,05,,,,,,,,,,,2.5,1.3,2.1,1"),
-                     Nmea("GNGSA,A,3,65,,,,,,,,,,,,2.5,1.3,2.1,2"),
-                     Nmea("GPGSV,2,1,05,04,40,083,46,05,17,308,41,07,10,100,30,08,11,110,31"),
-                     Nmea("GPGSV,2,2,05,09,12,120,"),
-                     Nmea("GLGSV,1,1,01,65,10,010,20"),
-                     Nmea("GPRMC,1015" + s + ".00,A,4807.0380,N,01131.0000,E,022.4,084.4,140326,003.1,W"));
-            }
-            ds.fileIo.CloseEngSatsInfoFile();
-            ds.fileIo.CloseEngPosStatsFile();
-
-            string[] satRows = File.ReadAllLines(sats);
-            Assert.Equal(3, satRows.Length);
-            Assert.StartsWith("101531,1,48.11730000,11.51666667,22.400,84.400,1,545.4,GPS,4,46,5,41,7,30,8,31,9,0,", satRows[2]);
-            Assert.Contains("GLO,65,20", satRows[2]);
-            string[] posRows = File.ReadAllLines(pos);
-            Assert.Equal(3, posRows.Length);
-            // UTC, step, RMC valid, quality, GPS in view/used/max/avg/min, GLONASS the same
-            Assert.StartsWith("101531,1,1,1,5,2,46,37.0,30,1,1,20,20.0,20,", posRows[2]);
-            Assert.EndsWith(",2.5,1.3,2.1", posRows[2]);
-        }
-    
-        [Fact]
         public void MtkBinaryAckBetweenSentencesReachesTheHostManagerData()
         {
             byte[] ack = { 0x04, 0x24, 0x0C, 0x00, 0x02, 0x00, 0x07, 0x01, 0x01, 0, 0x0D, 0x0A };

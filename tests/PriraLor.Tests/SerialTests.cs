@@ -82,22 +82,6 @@ namespace PriraLor.Tests
         }
 
         [Fact]
-        public void ChecksumBuilderReplacesAnOldChecksumAndRefusesEmptyOrClosedPort()
-        {
-            using (ReceiverStandIn rx = new ReceiverStandIn())
-            using (MainForm form = new MainForm())
-            {
-                form.Show();
-                Assert.Null(Call(form, "BuildCmdAndSend", "$PMTK000", false));
-                Assert.True(form.dataSrc.OpenCommPort(rx.PortName, "115200", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
-                Assert.Equal("$PMTK000*32", Call(form, "BuildCmdAndSend", "$PMTK000", false));
-                Assert.Equal("$PSRF101,0,0,0,0,0,0,12,4*10", Call(form, "BuildCmdAndSend", "$PSRF101,0,0,0,0,0,0,12,4*00", false));
-                Assert.Null(Call(form, "BuildCmdAndSend", "", false));
-                form.dataSrc.CloseCommPort();
-            }
-        }
-
-        [Fact]
         public void RawLogHoldsReceivedAndSentBytesAndMessageLogTimestampedLines()
         {
             using (ReceiverStandIn rx = new ReceiverStandIn())

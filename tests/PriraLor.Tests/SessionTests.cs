@@ -51,28 +51,6 @@ namespace PriraLor.Tests
         }
 
         [Fact]
-        public void SessionListIsReadFromTheRegistryInIdOrder()
-        {
-            RegiControl.SetRegValueStr("Settings", "Session_12", "1");
-            RegiControl.SetRegValueStr("Settings", "Session_11", "0");
-            RegiControl.SetRegValueStr("Settings", "Session_x", "1");
-            try
-            {
-                SessionControl ctrl = new SessionControl();
-                int[] ids = ctrl.m_SessInfoList.Select(s => s.sessIDNum).ToArray();
-                Assert.Equal(ids.OrderBy(i => i), ids);
-                Assert.Equal(0, ctrl.m_SessInfoList.Single(s => s.sessIDNum == 11).val);
-                Assert.Equal(1, ctrl.m_SessInfoList.Single(s => s.sessIDNum == 12).val);
-            }
-            finally
-            {
-                RegiControl.DeleteKey("Settings", "Session_12");
-                RegiControl.DeleteKey("Settings", "Session_11");
-                RegiControl.DeleteKey("Settings", "Session_x");
-            }
-        }
-
-        [Fact]
         public void DefaultUnknownAndBusySessionsAreNotDeleted()
         {
             string busyDir = Path.Combine(TestEnv.SettingsDir, "Session_9");

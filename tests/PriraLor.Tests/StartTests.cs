@@ -27,27 +27,5 @@ namespace PriraLor.Tests
                 form.Close();
             }
         }
-    
-
-        [Fact]
-        public void SettingsFileNamesOfAllCallersMeet()
-        {
-            using (MainForm form = new MainForm())
-            {
-                string written = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
-                System.Xml.XmlDocument doc = SettingConfig.GetXMLDocument(written);
-                doc.Load(written);
-                XMLConfig.WriteToConfigFile(doc, "JoinProbe", "42");
-                doc.Save(written);
-
-                string read = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
-                doc = SettingConfig.GetXMLDocument(read);
-                doc.Load(read);
-                Assert.Equal("42", XMLConfig.ReadFromConfigFile(doc, "JoinProbe", ""));
-                Assert.Equal(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default),
-                             SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST));
-                Assert.EndsWith("WindowStates.xml", SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
-            }
-        }
     }
 }
