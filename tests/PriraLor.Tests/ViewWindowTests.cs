@@ -4,6 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -287,17 +289,54 @@ namespace PriraLor.Tests
             }
         }
 
-        [Fact]
-        public void MapWindowOpensAndNavigates()
+        /// <summary>
+        /// Stands between the map's browser control and Mono's browser engine (a null engine
+        /// here, which drops the address): passes every call on, and keeps the address of each
+        /// navigation.
+        /// </summary>
+        private class NavigationRecorder : RealProxy
         {
-            using (MapWnd wnd = new MapWnd())
+            private readonly object m_Target;
+            private readonly NavigationRecorder m_Owner;
+            public volatile string m_Address;
+
+            public NavigationRecorder(Type iface, object target, NavigationRecorder owner) : base(iface)
             {
-                wnd.Show();
-                wnd.LaunchWebBrowsThread("47.5,8.5");
-                System.Threading.Thread.Sleep(500);
-                Application.DoEvents();
-                Assert.True(wnd.Visible);
-                wnd.Close();
+                m_Target = target;
+                m_Owner = owner ?? this;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                MethodInfo method = (MethodInfo)call.MethodBase;
+                if (method.Name == "Go" && call.ArgCount > 0 && call.Args[0] is string)
+                    m_Owner.m_Address = (string)call.Args[0];
+                object ret = method.Invoke(m_Target, call.Args);
+                if (method.Name == "get_Navigation")
+                    ret = new NavigationRecorder(method.ReturnType, ret, m_Owner).GetTransparentProxy();
+                return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void MapButtonShowsTheReplayedPositionInTheMapWindow()
+        {
+            using (MainForm form = OpenWithView("Scatter Plot"))
+            {
+                Replay(form, ReplayFile(4, 99), 4);
+                // The map window as the program opens it; its browser engine then goes through the recorder.
+                MessageBoxes.Call(form, "LaunchMapWnd");
+                WebBrowser browser = (WebBrowser)Field(Field(form, "mapWnd"), "wBrowsMap");
+                FieldInfo host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.NonPublic | BindingFlags.Instance);
+                NavigationRecorder recorder = new NavigationRecorder(host.FieldType, host.GetValue(browser), null);
+                host.SetValue(browser, recorder.GetTransparentProxy());
+
+                // The scatter plot's Map button hands on the last fix it shows, that of 10:00:03.
+                MessageBoxes.Call(Child<ScatterPlot>(form), "btnMap_Click", null, EventArgs.Empty);
+                Assert.True(ReceiverStandIn.PumpUntil(() => recorder.m_Address != null, 5000));
+                Assert.Equal("http://maps.google.com/maps?q=" + Lat(3).ToString("F6") + "," + Lon(3).ToString("F6"), recorder.m_Address);
+                form.Close();
             }
         }
     }
