@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,50 +15,29 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        internal static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        internal static void SetField(object o, string name, object value)
-        {
-            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-        }
-
-        internal static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        private static string Nmea(string body)
-        {
-            int cs = body.Aggregate(0, (c, ch) => c ^ ch);
-            return "$" + body + "*" + cs.ToString("X2");
-        }
-
         /// <summary>One epoch: GGA (with the fix quality given), GSA, GSV and RMC.</summary>
         private static IEnumerable<string> Epoch(int sec, string fix)
         {
             string utc = "1000" + sec.ToString("00") + ".00";
             string lat = "4500." + sec.ToString("0000"), lon = "00900." + sec.ToString("0000");
-            yield return Nmea("GPGGA," + utc + "," + lat + ",N," + lon + ",E," + fix + ",04,0.9,120.5,M,47.0,M,,");
-            yield return Nmea("GPGSA,A,3,01,03,06,11,,,,,,,,,1.6,0.9,1.3");
-            yield return Nmea("GPGSV,1,1,04,01,45,030,42,03,60,120,40,06,30,200,38,11,20,270,35");
-            yield return Nmea("GPRMC," + utc + ",A," + lat + ",N," + lon + ",E,12.3,87.5,141226,,,A");
+            yield return TestEnv.Nmea("GPGGA," + utc + "," + lat + ",N," + lon + ",E," + fix + ",04,0.9,120.5,M,47.0,M,,");
+            yield return TestEnv.Nmea("GPGSA,A,3,01,03,06,11,,,,,,,,,1.6,0.9,1.3");
+            yield return TestEnv.Nmea("GPGSV,1,1,04,01,45,030,42,03,60,120,40,06,30,200,38,11,20,270,35");
+            yield return TestEnv.Nmea("GPRMC," + utc + ",A," + lat + ",N," + lon + ",E,12.3,87.5,141226,,,A");
         }
 
         /// <summary>Opens Engineering Tools as the menu item does, behind the check, for a log.</summary>
         private static JalvemexEngToolWnd OpenEngTool(MainForm form, string log, List<int> closed)
         {
-            SetField(form, "m_EngConfigRun", true);   // as a successful entry would
+            TestEnv.SetField(form, "m_EngConfigRun", true);   // as a successful entry would
             form.CloseEngFilesEvent = e => closed.Add(e.Param1);   // instead of its message box
-            Call(form, "engineeringToolStripMenuItem_Click", form, EventArgs.Empty);
-            JalvemexEngToolWnd wnd = (JalvemexEngToolWnd)Field(form, "jalvemexEngToolWnd");
-            ((TextBox)Field(wnd, "tbxEngBaseFilePath")).Text = log;
-            ((CheckBox)Field(wnd, "chbEngPosStats")).Checked = true;
-            ((CheckBox)Field(wnd, "chbEngSatsInfo")).Checked = true;
-            ((ComboBox)Field(wnd, "cmbModuleType")).SelectedIndex = 3;   // STMicro
-            ((Button)Field(wnd, "btnStartProcess")).PerformClick();
+            TestEnv.Call(form, "engineeringToolStripMenuItem_Click", form, EventArgs.Empty);
+            JalvemexEngToolWnd wnd = TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd");
+            TestEnv.Field<TextBox>(wnd, "tbxEngBaseFilePath").Text = log;
+            TestEnv.Field<CheckBox>(wnd, "chbEngPosStats").Checked = true;
+            TestEnv.Field<CheckBox>(wnd, "chbEngSatsInfo").Checked = true;
+            TestEnv.Field<ComboBox>(wnd, "cmbModuleType").SelectedIndex = 3;   // STMicro
+            TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
             return wnd;
         }
 
@@ -97,12 +75,12 @@ namespace PriraLor.Tests
                 form.Show();
                 JalvemexEngToolWnd wnd = OpenEngTool(form, log, closed);
                 // The worker waits on the form to size its progress bar, so this abort comes first.
-                ((Button)Field(wnd, "btnStartProcess")).PerformClick();
+                TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
                 Assert.True(ReceiverStandIn.PumpUntil(() => closed.Count > 0, 10000));
                 wnd.Close();
                 Application.DoEvents();
                 Assert.Equal(new[] { 0 }, closed);
-                Assert.Null(Field(form, "jalvemexEngToolWnd"));
+                Assert.Null(TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd"));
                 form.Close();
             }
             Assert.Empty(File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "engbig_PosStats.csv")));
@@ -115,13 +93,13 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                SetField(form, "m_EngConfigRun", true);
-                DataSrc ds = (DataSrc)Field(form, "dataSrc");
+                TestEnv.SetField(form, "m_EngConfigRun", true);
+                DataSrc ds = TestEnv.Field<DataSrc>(form, "dataSrc");
                 // What the menu item does once its file dialog gives the CSV name.
                 ds.fileIo.OpenNavStateRecordFile(csv);
                 NavStatesMonitorWnd wnd = new NavStatesMonitorWnd();
                 wnd.MdiParent = form;
-                SetField(form, "navStatesMonitorWnd", wnd);
+                TestEnv.SetField(form, "navStatesMonitorWnd", wnd);
                 wnd.Show();
                 ds.StartNavTestSvc();
 
@@ -134,7 +112,7 @@ namespace PriraLor.Tests
                     }
                 ds.CloseNavTestSvc();
 
-                DataGridView grid = (DataGridView)Field(wnd, "dgNavStates");
+                DataGridView grid = TestEnv.Field<DataGridView>(wnd, "dgNavStates");
                 Assert.Equal(new[] { "1|1|$GPGGA|100007.00|0", "2|2|$GPGGA|100009.00|1" },
                              grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", new[] { 0, 2, 3, 4, 7 }.Select(c => r.Cells[c].Value))));
                 form.Close();
@@ -153,30 +131,30 @@ namespace PriraLor.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
-                Assert.True((bool)Field(form, "isPaused"));
-                Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
-                Assert.False((bool)Field(form, "isPaused"));
+                TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
+                Assert.True(TestEnv.Field<bool>(form, "isPaused"));
+                TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
+                Assert.False(TestEnv.Field<bool>(form, "isPaused"));
 
                 // Typing without an open entry collects nothing.
-                Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs('E'));
-                Assert.Equal("", Field(form, "m_EEntryPW"));
+                TestEnv.Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs('E'));
+                Assert.Equal("", TestEnv.Field<string>(form, "m_EEntryPW"));
 
                 // An open entry collects up to the password length, then closes without success.
-                SetField(form, "m_EngConfigEntryOn", true);
+                TestEnv.SetField(form, "m_EngConfigEntryOn", true);
                 foreach (char c in "ENGPW")
-                    Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs(c));
-                Assert.Equal("ENGPW", Field(form, "m_EEntryPW"));
-                Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs('1'));
-                Assert.False((bool)Field(form, "m_EngConfigEntryOn"));
-                Assert.False((bool)Field(form, "m_EngConfigRun"));
-                Assert.False(((ToolStripMenuItem)Field(form, "engineeringToolsToolStripMenuItem")).Enabled);
+                    TestEnv.Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs(c));
+                Assert.Equal("ENGPW", TestEnv.Field<string>(form, "m_EEntryPW"));
+                TestEnv.Call(form, "MainForm_KeyPress", form, new KeyPressEventArgs('1'));
+                Assert.False(TestEnv.Field<bool>(form, "m_EngConfigEntryOn"));
+                Assert.False(TestEnv.Field<bool>(form, "m_EngConfigRun"));
+                Assert.False(TestEnv.Field<ToolStripMenuItem>(form, "engineeringToolsToolStripMenuItem").Enabled);
 
                 // The timeout closes an entry that is left open.
-                SetField(form, "m_EngConfigEntryOn", true);
+                TestEnv.SetField(form, "m_EngConfigEntryOn", true);
                 for (int i = 0; i < 17; i++)
-                    Call(form, "OnTimer", Field(form, "TID_SEC_TIMEOUT"), EventArgs.Empty);
-                Assert.False((bool)Field(form, "m_EngConfigEntryOn"));
+                    TestEnv.Call(form, "OnTimer", TestEnv.Field<object>(form, "TID_SEC_TIMEOUT"), EventArgs.Empty);
+                Assert.False(TestEnv.Field<bool>(form, "m_EngConfigEntryOn"));
                 form.Close();
             }
         }
@@ -186,7 +164,7 @@ namespace PriraLor.Tests
         {
             using (MainForm form = new MainForm())
             {
-                DataSrc ds = (DataSrc)Field(form, "dataSrc");
+                DataSrc ds = TestEnv.Field<DataSrc>(form, "dataSrc");
                 string file = Path.Combine(TestEnv.SettingsDir, "dist_PosStats.csv");
                 ds.OpenEngPosStatsRecord(file);
                 ds.PostForEngProcessing("100001", ENG_SRCDATA_TYPE.UTC_TIME);   // header, then the row starts

@@ -14,11 +14,6 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static object Field(object obj, string name)
-        {
-            return obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         /// <summary>70 EPO records of 60 bytes, the first 32 starting at GPS hour 411432.</summary>
         private static string WriteEpoFile()
         {
@@ -46,10 +41,10 @@ namespace PriraLor.Tests
                 DataSrc data = form.dataSrc;
                 Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
                 typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-                FileDLCtrl ctrl = (FileDLCtrl)Field(form, "fileDLCtrl");
-                MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
-                TextBox status = (TextBox)Field(wnd, "tbStatus");
-                TextBox messages = (TextBox)Field(wnd, "tbMessages");
+                FileDLCtrl ctrl = TestEnv.Field<FileDLCtrl>(form, "fileDLCtrl");
+                MTKHostMgrWnd wnd = TestEnv.Field<MTKHostMgrWnd>(form, "mtkHostMgrWnd");
+                TextBox status = TestEnv.Field<TextBox>(wnd, "tbStatus");
+                TextBox messages = TestEnv.Field<TextBox>(wnd, "tbMessages");
 
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(0, rx.PortName, 0, 0)));
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "9600", 0, 0)));
@@ -78,10 +73,10 @@ namespace PriraLor.Tests
                 DataSrc data = form.dataSrc;
                 Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
                 typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-                MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
-                TextBox status = (TextBox)Field(wnd, "tbStatus");
-                TextBox messages = (TextBox)Field(wnd, "tbMessages");
-                ((TextBox)Field(wnd, "tbEpoFile")).Text = WriteEpoFile();
+                MTKHostMgrWnd wnd = TestEnv.Field<MTKHostMgrWnd>(form, "mtkHostMgrWnd");
+                TextBox status = TestEnv.Field<TextBox>(wnd, "tbStatus");
+                TextBox messages = TestEnv.Field<TextBox>(wnd, "tbMessages");
+                TestEnv.Field<TextBox>(wnd, "tbEpoFile").Text = WriteEpoFile();
 
                 // A hot start: the stand-in reports $PMTK010,001, on which the window aids the
                 // receiver with the time and sends it the file's first segment (32 records).

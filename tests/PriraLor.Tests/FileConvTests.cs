@@ -26,12 +26,12 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                MessageBoxes.Call(form, "convertToolStripMenuItem_Click", null, EventArgs.Empty);
-                FileConvWnd wnd = MessageBoxes.Field<FileConvWnd>(form, "fileConvWnd");
-                MessageBoxes.Field<TextBox>(wnd, "tbxSrcFilePath").Text = src;
-                MessageBoxes.Field<TextBox>(wnd, "txbOutputFilePath").Text = outFile;
-                MessageBoxes.Call(wnd, "btnConvert_Click", null, EventArgs.Empty);
-                Assert.Equal("Done", MessageBoxes.Field<Button>(wnd, "btnCancelDone").Text);
+                TestEnv.Call(form, "convertToolStripMenuItem_Click", null, EventArgs.Empty);
+                FileConvWnd wnd = TestEnv.Field<FileConvWnd>(form, "fileConvWnd");
+                TestEnv.Field<TextBox>(wnd, "tbxSrcFilePath").Text = src;
+                TestEnv.Field<TextBox>(wnd, "txbOutputFilePath").Text = outFile;
+                TestEnv.Call(wnd, "btnConvert_Click", null, EventArgs.Empty);
+                Assert.Equal("Done", TestEnv.Field<Button>(wnd, "btnCancelDone").Text);
                 wnd.Close();
                 form.Close();
             }

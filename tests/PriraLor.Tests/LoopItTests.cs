@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,16 +13,6 @@ namespace PriraLor.Tests
         public LoopItTests()
         {
             TestEnv.Init();
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void SetField(object o, string name, object value)
-        {
-            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
         }
 
         private static string[] RunTest(LoopItWnd wnd, DataSrc data, int cycles, int timeoutSec)
@@ -48,11 +37,11 @@ namespace PriraLor.Tests
                 DataSrc data = form.dataSrc;
                 Assert.True(data.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
                 // The module as a product selection leaves it (its command menus are not needed).
-                SetField(form, "m_ModSelOrDetected", true);
-                SetField(form, "m_ModNameSelOrDetected", "SL871");
-                SetField(form, "m_ModuleSelType", MODULE_SEL_TYPE.TYPE_MTK);
-                Field<ToolStripMenuItem>(form, "loopItTestToolStripMenuItem").PerformClick();
-                LoopItWnd wnd = Field<LoopItWnd>(form, "loopItWnd");
+                TestEnv.SetField(form, "m_ModSelOrDetected", true);
+                TestEnv.SetField(form, "m_ModNameSelOrDetected", "SL871");
+                TestEnv.SetField(form, "m_ModuleSelType", MODULE_SEL_TYPE.TYPE_MTK);
+                TestEnv.Field<ToolStripMenuItem>(form, "loopItTestToolStripMenuItem").PerformClick();
+                LoopItWnd wnd = TestEnv.Field<LoopItWnd>(form, "loopItWnd");
                 // As a user does, start once the receiver has its fix.
                 Assert.True(ReceiverStandIn.PumpUntil(() =>
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace PriraLor.Tests
@@ -20,9 +19,9 @@ namespace PriraLor.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
                 {
-                    texts.Add(Field<string>(box, "msgbox_text"));
-                    int button = (int)Field<MessageBoxDefaultButton>(box, "msgbox_default") >> 8;
-                    Field<Button[]>(box, "buttons")[button].PerformClick();
+                    texts.Add(TestEnv.Field<string>(box, "msgbox_text"));
+                    int button = (int)TestEnv.Field<MessageBoxDefaultButton>(box, "msgbox_default") >> 8;
+                    TestEnv.Field<Button[]>(box, "buttons")[button].PerformClick();
                 }
             };
             timer.Start();
@@ -36,18 +35,6 @@ namespace PriraLor.Tests
                 timer.Dispose();
             }
             return texts;
-        }
-
-        /// <summary>Calls a private member of the program, as its own event would.</summary>
-        public static object Call(object target, string name, params object[] args)
-        {
-            MethodInfo m = target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            return m.Invoke(target, args);
-        }
-
-        public static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
         }
     }
 }

@@ -14,19 +14,6 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static string Nmea(string body)
-        {
-            int cs = 0;
-            foreach (char c in body)
-                cs ^= c;
-            return "$" + body + "*" + cs.ToString("X2");
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         /// <summary>
         /// Opens the MO-DR panel as Tools does, the IMU view from its button, and replays the file
         /// one RMC group at a time, as the replay timer does.
@@ -37,13 +24,13 @@ namespace PriraLor.Tests
             File.WriteAllLines(file, lines);
             form.Show();
             typeof(MainForm).GetMethod("LaunchMODRControlWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-            MODRControlWnd panel = Field<MODRControlWnd>(form, "moDRControlWnd");
+            MODRControlWnd panel = TestEnv.Field<MODRControlWnd>(form, "moDRControlWnd");
             panel.Controls.OfType<Button>().First(b => b.Text == "IMU/Gyro Data View").PerformClick();
             form.dataSrc.fileIo.OpenReplayFile(file);
             for (int i = 0; i < lines.Length && Fio._logReplayFileData != null; i++)
                 form.dataSrc.fileIo.ReadLog();
             Application.DoEvents();
-            return Field<MODRImuGyroDataView>(form, "moDRImuGyroDataView");
+            return TestEnv.Field<MODRImuGyroDataView>(form, "moDRImuGyroDataView");
         }
 
         [Fact]
@@ -52,14 +39,14 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 MODRImuGyroDataView view = Replay(form, new[] {
-                    Nmea("GPGGA,103000.00,4527.8520,N,00911.4060,E,1,08,0.9,120.0,M,47.0,M,,"),
-                    Nmea("GPRMC,103000.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A"),
-                    Nmea("PTWSIMURAW,103001.00,9,27,4149555,161,128,596,59,249,1479,1698"),
-                    Nmea("PTWSIMURAW,103001.00,10,26,4150272,160,1000,-500,20,1000,-2000,16393"),
-                    Nmea("PTWSIMU1T,103001.00,45.4642000,9.1901000,120.0,0.50,54.7"),
-                    Nmea("GPRMC,103001.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A") });
+                    TestEnv.Nmea("GPGGA,103000.00,4527.8520,N,00911.4060,E,1,08,0.9,120.0,M,47.0,M,,"),
+                    TestEnv.Nmea("GPRMC,103000.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A"),
+                    TestEnv.Nmea("PTWSIMURAW,103001.00,9,27,4149555,161,128,596,59,249,1479,1698"),
+                    TestEnv.Nmea("PTWSIMURAW,103001.00,10,26,4150272,160,1000,-500,20,1000,-2000,16393"),
+                    TestEnv.Nmea("PTWSIMU1T,103001.00,45.4642000,9.1901000,120.0,0.50,54.7"),
+                    TestEnv.Nmea("GPRMC,103001.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A") });
 
-                DataGridView grid = Field<DataGridView>(view, "dgGyroDataView");
+                DataGridView grid = TestEnv.Field<DataGridView>(view, "dgGyroDataView");
                 Assert.Equal(3, grid.Rows.Count);
                 string[] row = grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray();
                 Assert.Equal(new[] { "103001", "10", "26", "4150272", "160", "1000", "-500", "20", "1000", "-2000", "16393" }, row);
@@ -67,14 +54,14 @@ namespace PriraLor.Tests
                 Assert.Null(grid.Rows[2].Cells[0].Value);
 
                 // Only the sample with count 10 reaches the charts: barometer 4150272 >> 12.
-                var barom = Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_BaromData");
+                var barom = TestEnv.Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_BaromData");
                 Assert.Equal(1013, barom.Points.Last().YValue);
                 Assert.Equal(2, barom.Points.Count);
-                var gyro = Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_GyroSeries");
+                var gyro = TestEnv.Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_GyroSeries");
                 Assert.Equal(8.7, gyro.Points[0].YValue, 5);
 
-                MODRControlWnd panel = Field<MODRControlWnd>(form, "moDRControlWnd");
-                Label[] panes = Field<Label[]>(panel, "m_Imu1TPanes");
+                MODRControlWnd panel = TestEnv.Field<MODRControlWnd>(form, "moDRControlWnd");
+                Label[] panes = TestEnv.Field<Label[]>(panel, "m_Imu1TPanes");
                 Assert.Equal(45.4642.ToString("F6"), panes[1].Text);
                 Assert.Equal(9.1901.ToString("F6"), panes[2].Text);
                 form.Close();
@@ -87,10 +74,10 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 Replay(form, new[] {
-                    Nmea("PTWSIMURAW,103001.00,10,26,4150272,160,1000,-500,20,1000,-2000,16393"),
-                    Nmea("GPRMC,103001.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A"),
-                    Nmea("PTWSIMURAW,103002.00,3,27,4149248"),
-                    Nmea("GPRMC,103002.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A") });
+                    TestEnv.Nmea("PTWSIMURAW,103001.00,10,26,4150272,160,1000,-500,20,1000,-2000,16393"),
+                    TestEnv.Nmea("GPRMC,103001.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A"),
+                    TestEnv.Nmea("PTWSIMURAW,103002.00,3,27,4149248"),
+                    TestEnv.Nmea("GPRMC,103002.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A") });
 
                 DATA_MODRIMURAW raw = DataSrc.m_NMEAJalvemex.GetMODRImuRawData();
                 Assert.Equal(103001.0, raw.dUTC);

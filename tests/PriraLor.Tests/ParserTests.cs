@@ -16,12 +16,6 @@ namespace PriraLor.Tests
             ds.InitDataSrc(false);
         }
 
-        private static string Nmea(string body)
-        {
-            int cs = body.Aggregate(0, (c, ch) => c ^ ch);
-            return "$" + body + "*" + cs.ToString("X2");
-        }
-
         private void Feed(params string[] lines)
         {
             foreach (string line in lines)
@@ -43,12 +37,12 @@ namespace PriraLor.Tests
         {
             string path = Path.Combine(TestEnv.SettingsDir, "replay.txt");
             File.WriteAllLines(path, new[] {
-                Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,"),
+                TestEnv.Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,"),
                 "",
-                Nmea("GPGSA,A,3,04,05,,,,,,,,,,,2.5,1.3,2.1"),
-                Nmea("GPGSV,1,1,02,04,40,083,46,05,17,308,41"),
-                Nmea("GPRMC,101530.00,A,4807.0380,N,01131.0000,E,022.4,084.4,140326,003.1,W"),
-                Nmea("GPGGA,101531.00,4807.0400,S,01131.0100,W,2,08,0.9,546.0,M,46.9,M,,"),
+                TestEnv.Nmea("GPGSA,A,3,04,05,,,,,,,,,,,2.5,1.3,2.1"),
+                TestEnv.Nmea("GPGSV,1,1,02,04,40,083,46,05,17,308,41"),
+                TestEnv.Nmea("GPRMC,101530.00,A,4807.0380,N,01131.0000,E,022.4,084.4,140326,003.1,W"),
+                TestEnv.Nmea("GPGGA,101531.00,4807.0400,S,01131.0100,W,2,08,0.9,546.0,M,46.9,M,,"),
             });
             ds.fileIo.OpenReplayFile(path);
             Assert.False(ds.fileIo.TID_REPLAY_READ.Enabled);
@@ -92,7 +86,7 @@ namespace PriraLor.Tests
         {
             NP_DATA_GGA gga;
             DataSrc.m_NMEAParser32.GetGGAData(out gga);
-            string good = Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,");
+            string good = TestEnv.Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,");
             Feed(good.Substring(0, good.Length - 1) + "0",
                  good.Substring(0, good.Length - 3) + "\r\n",
                  "$GPGGA,1015");
@@ -108,14 +102,14 @@ namespace PriraLor.Tests
         public void MultiPartGSVFillsInOrderAndRejectsAnOrphanPart()
         {
             string[] seq = {
-                Nmea("GPGSV,3,1,09,01,10,100,30,02,20,110,31,03,30,120,32,04,40,130,33"),
-                Nmea("GPGSV,3,2,09,05,50,140,34,06,60,150,,07,70,160,36,08,80,170,37"),
-                Nmea("GPGSV,3,3,09,09,85,180,38,1"),
+                TestEnv.Nmea("GPGSV,3,1,09,01,10,100,30,02,20,110,31,03,30,120,32,04,40,130,33"),
+                TestEnv.Nmea("GPGSV,3,2,09,05,50,140,34,06,60,150,,07,70,160,36,08,80,170,37"),
+                TestEnv.Nmea("GPGSV,3,3,09,09,85,180,38,1"),
             };
             Feed(seq[0], seq[1]);
             Assert.Equal(9, GPGSV().nTotalNumSatsInView);
             Assert.Equal(0, GPGSV().SatInfo[8].nPRN);
-            Feed(seq[2], Nmea("GLGSV,1,1,01,65,10,10,20"));
+            Feed(seq[2], TestEnv.Nmea("GLGSV,1,1,01,65,10,10,20"));
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 0 }, GPGSV().SatInfo.Take(10).Select(s => s.nPRN));
             Assert.Equal(0, GPGSV().SatInfo[5].nSignalQuality);
             Assert.Equal(38, GPGSV().SatInfo[8].nSignalQuality);
@@ -128,7 +122,7 @@ namespace PriraLor.Tests
             uint rx = GPGSV().uRxCount;
             Feed(seq[1]);
             Assert.Equal(rx, GPGSV().uRxCount);
-            Feed(Nmea("GPGSV,1,1,01,20,10,10,25"));
+            Feed(TestEnv.Nmea("GPGSV,1,1,01,20,10,10,25"));
             Assert.Equal(1, GPGSV().nTotalNumSatsInView);
             Assert.Equal(0, GPGSV().SatInfo[1].nPRN);
 
@@ -144,7 +138,7 @@ namespace PriraLor.Tests
             byte[] ack = { 0x04, 0x24, 0x0C, 0x00, 0x02, 0x00, 0x07, 0x01, 0x01, 0, 0x0D, 0x0A };
             for (int i = 2; i < 9; i++)
                 ack[9] ^= ack[i];
-            string gga = Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,");
+            string gga = TestEnv.Nmea("GPGGA,101530.00,4807.0380,N,01131.0000,E,1,08,0.9,545.4,M,46.9,M,,");
             byte[] data = Encoding.ASCII.GetBytes(gga.Substring(0, 30)).Concat(ack).Concat(Encoding.ASCII.GetBytes(gga.Substring(30))).ToArray();
             ds.ReadNMEA(data.Take(8).ToArray(), 8);
             ds.ReadNMEA(data.Skip(8).Take(30).ToArray(), 30);

@@ -13,15 +13,9 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static string Nmea(string body)
-        {
-            int cs = body.Aggregate(0, (c, ch) => c ^ ch);
-            return "$" + body + "*" + cs.ToString("X2");
-        }
-
         private static string[] Boxes(STMDRControlWnd wnd, string field)
         {
-            return ((TextBox[])EngineeringModeTests.Field(wnd, field)).Select(b => b.Text).ToArray();
+            return TestEnv.Field<TextBox[]>(wnd, field).Select(b => b.Text).ToArray();
         }
 
         [Fact]
@@ -30,24 +24,24 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                EngineeringModeTests.Call(form, "LaunchDRControlWnd");
-                STMDRControlWnd panel = (STMDRControlWnd)EngineeringModeTests.Field(form, "stmDRControlWnd");
+                TestEnv.Call(form, "LaunchDRControlWnd");
+                STMDRControlWnd panel = TestEnv.Field<STMDRControlWnd>(form, "stmDRControlWnd");
                 ((Button)panel.Controls.Find("btnGyroView", false)[0]).PerformClick();
-                STMDR3DGyroDataView view = (STMDR3DGyroDataView)EngineeringModeTests.Field(form, "stmDRGyroDataView");
+                STMDR3DGyroDataView view = TestEnv.Field<STMDR3DGyroDataView>(form, "stmDRGyroDataView");
                 Assert.NotNull(view);
 
                 string path = Path.Combine(TestEnv.SettingsDir, "dr_replay.txt");
                 File.WriteAllLines(path, new[] {
-                    Nmea("GPGGA,100000.00,4500.0000,N,00900.0000,E,1,08,0.9,120.5,M,47.0,M,,"),
-                    Nmea("PSTMDRSTATE,1000.0,45.000000,9.000000,120.5,87.5,6.30"),
-                    Nmea("PSTMDRSTEP,1000.0,6.30,0.250"),
-                    Nmea("PSTMDRUPD,1000.0,1,2,3"),
-                    Nmea("PSTM3DGYRO,1000.0,0.010,-0.020,1.500,107,0"),
-                    Nmea("PSTM3DACC,1000.0,0.100,-0.050,9.810"),
-                    Nmea("PSTMDRCAL,1,0,1"),
-                    Nmea("GPRMC,100000.00,A,4500.0000,N,00900.0000,E,12.3,87.5,141226,,,A"),
+                    TestEnv.Nmea("GPGGA,100000.00,4500.0000,N,00900.0000,E,1,08,0.9,120.5,M,47.0,M,,"),
+                    TestEnv.Nmea("PSTMDRSTATE,1000.0,45.000000,9.000000,120.5,87.5,6.30"),
+                    TestEnv.Nmea("PSTMDRSTEP,1000.0,6.30,0.250"),
+                    TestEnv.Nmea("PSTMDRUPD,1000.0,1,2,3"),
+                    TestEnv.Nmea("PSTM3DGYRO,1000.0,0.010,-0.020,1.500,107,0"),
+                    TestEnv.Nmea("PSTM3DACC,1000.0,0.100,-0.050,9.810"),
+                    TestEnv.Nmea("PSTMDRCAL,1,0,1"),
+                    TestEnv.Nmea("GPRMC,100000.00,A,4500.0000,N,00900.0000,E,12.3,87.5,141226,,,A"),
                 });
-                DataSrc ds = (DataSrc)EngineeringModeTests.Field(form, "dataSrc");
+                DataSrc ds = TestEnv.Field<DataSrc>(form, "dataSrc");
                 ds.fileIo.OpenReplayFile(path);
                 for (int i = 0; i < 4; i++)
                     ds.fileIo.ReadLog();
@@ -55,7 +49,7 @@ namespace PriraLor.Tests
                 Assert.Equal(new[] { "1000", "45", "9", "120.5", "87.5", "6.3" }, Boxes(panel, "m_StateBoxes"));
                 Assert.Equal(new[] { "1000", "6.3", "0.25" }, Boxes(panel, "m_StepBoxes"));
                 Assert.Equal(new[] { "1", "0", "1" }, Boxes(panel, "m_CalBoxes"));
-                DataGridView grid = (DataGridView)EngineeringModeTests.Field(view, "dgGyroDataView");
+                DataGridView grid = TestEnv.Field<DataGridView>(view, "dgGyroDataView");
                 Assert.Equal(new[] { "1000", "0.01", "-0.02", "1.5", "107", "0", "0.1", "-0.05", "9.81" },
                              grid.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray());
                 form.Close();
@@ -68,11 +62,11 @@ namespace PriraLor.Tests
             DataSrc ds = new DataSrc(null);
             ds.InitDataSrc(false);
             string[] lines = {
-                Nmea("PSTM3DGYRO,1000.0,0.010,-0.020,1.500,107,0"),
-                Nmea("PSTM3DGYRO,1001.0,0.5,0.6"),                 // too few fields
-                Nmea("PSTM3DGYRO,1002.0,x,0.6,0.7,108,0"),         // not a number
+                TestEnv.Nmea("PSTM3DGYRO,1000.0,0.010,-0.020,1.500,107,0"),
+                TestEnv.Nmea("PSTM3DGYRO,1001.0,0.5,0.6"),                 // too few fields
+                TestEnv.Nmea("PSTM3DGYRO,1002.0,x,0.6,0.7,108,0"),         // not a number
                 "$PSTM3DGYRO,1003.0,0.5,0.6,0.7,109,0*00",          // wrong checksum
-                Nmea("PSTMDRCAL"),                                  // no data at all
+                TestEnv.Nmea("PSTMDRCAL"),                                  // no data at all
             };
             foreach (string line in lines)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.IO.Ports;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,16 +17,6 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static object Call(MainForm form, string method, params object[] args)
-        {
-            return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-        }
-
-        private static T Field<T>(MainForm form, string name)
-        {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         private static NP_DATA_GGA GGA()
         {
             NP_DATA_GGA gga;
@@ -37,7 +26,7 @@ namespace PriraLor.Tests
 
         private static string Status(MainForm form)
         {
-            return Field<ToolStripStatusLabel>(form, "mainWndStatusLabel").Text;
+            return TestEnv.Field<ToolStripStatusLabel>(form, "mainWndStatusLabel").Text;
         }
 
         [Fact]
@@ -55,25 +44,25 @@ namespace PriraLor.Tests
                 Assert.Equal(24.78, GGA().dLatitude, 1);
 
                 // The MTK chipset's Basic Commands file filled the menu; its first item is $PMTK000.
-                Call(form, "LaunchNMEAMonitorWnd");
+                TestEnv.Call(form, "LaunchNMEAMonitorWnd");
                 ds.OpenLogMsgFileRecord(msgLog);
-                ToolStripMenuItem item0 = Field<ToolStripMenuItem>(form, "BasicCmdDescrItem0");
+                ToolStripMenuItem item0 = TestEnv.Field<ToolStripMenuItem>(form, "BasicCmdDescrItem0");
                 Assert.Equal("Test (ack)", item0.Text);
                 item0.PerformClick();
                 Assert.True(ReceiverStandIn.PumpUntil(() => File.ReadAllText(msgLog).Contains("$PMTK001,0,3*30"), 4000));
 
                 // Cold start: the fix drops, and the next fix carries a TTFF of about 2 s.
-                Call(form, "PerformBuiltInTests", 2, true, true);
+                TestEnv.Call(form, "PerformBuiltInTests", 2, true, true);
                 Assert.True(ReceiverStandIn.PumpUntil(() => GGA().nGPSQuality == 0, 3000));
-                Assert.True(ReceiverStandIn.PumpUntil(() => Field<double>(form, "m_NewTTFFTime") > 0, 6000));
-                Assert.InRange(Field<double>(form, "m_NewTTFFTime"), 1.0, 4.0);
+                Assert.True(ReceiverStandIn.PumpUntil(() => TestEnv.Field<double>(form, "m_NewTTFFTime") > 0, 6000));
+                Assert.InRange(TestEnv.Field<double>(form, "m_NewTTFFTime"), 1.0, 4.0);
                 ds.CloseMsgRecordFile();
                 string log = File.ReadAllText(msgLog);
                 Assert.Contains("$PMTK000*32", log);
                 Assert.Contains("$PMTK103*30", log);
                 Assert.Contains("$PMTK001,103,3*32", log);
 
-                Call(form, "disconnectStripMenuItem_Click", null, EventArgs.Empty);
+                TestEnv.Call(form, "disconnectStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.False(ds.IsSerialPortOpen());
                 Assert.EndsWith("Data source disconnected", Status(form));
                 Assert.False(item0.Visible);
@@ -120,7 +109,7 @@ namespace PriraLor.Tests
             {
                 form.Show();
                 Assert.True(form.dataSrc.OpenCommPort(rx.PortName, "19200", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
-                Call(form, "setToNMEAModeToolStripMenuItem_Click", null, EventArgs.Empty);
+                TestEnv.Call(form, "setToNMEAModeToolStripMenuItem_Click", null, EventArgs.Empty);
                 ReceiverStandIn.PumpUntil(() => Status(form).Contains("Connected [" + rx.PortName + ", Baud 38400]"), 20000);
                 Assert.EndsWith("Connected [" + rx.PortName + ", Baud 38400]", Status(form));
                 Assert.Equal("38400", form.dataSrc.CurrBaud);

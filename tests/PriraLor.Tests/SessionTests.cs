@@ -23,24 +23,24 @@ namespace PriraLor.Tests
                 form.Show();
                 try
                 {
-                    MessageBoxes.During(() => MessageBoxes.Call(form, "sessionsToolStripMenuItem_Click", null, EventArgs.Empty));
-                    SessionSelWnd wnd = MessageBoxes.Field<SessionSelWnd>(form, "sessionSelWnd");
-                    MessageBoxes.Field<ComboBox>(wnd, "cbSessionID").Text = "7";
-                    MessageBoxes.Call(wnd, "btnNew_Click", null, EventArgs.Empty);
-                    MessageBoxes.Field<ComboBox>(wnd, "cbSessionDesc").Text = "Bench seven";
-                    ComboBox port = MessageBoxes.Field<ComboBox>(wnd, "cbCOMPort");
+                    MessageBoxes.During(() => TestEnv.Call(form, "sessionsToolStripMenuItem_Click", null, EventArgs.Empty));
+                    SessionSelWnd wnd = TestEnv.Field<SessionSelWnd>(form, "sessionSelWnd");
+                    TestEnv.Field<ComboBox>(wnd, "cbSessionID").Text = "7";
+                    TestEnv.Call(wnd, "btnNew_Click", null, EventArgs.Empty);
+                    TestEnv.Field<ComboBox>(wnd, "cbSessionDesc").Text = "Bench seven";
+                    ComboBox port = TestEnv.Field<ComboBox>(wnd, "cbCOMPort");
                     port.SelectedIndex = port.Items.Add(rx.PortName);
-                    MessageBoxes.Field<ComboBox>(wnd, "cbBaudRate").SelectedIndex = 0;
-                    MessageBoxes.Field<TextBox>(wnd, "tbModuleType").Text = "SL869";
-                    MessageBoxes.During(() => MessageBoxes.Call(wnd, "btnOK_Click", null, EventArgs.Empty));
+                    TestEnv.Field<ComboBox>(wnd, "cbBaudRate").SelectedIndex = 0;
+                    TestEnv.Field<TextBox>(wnd, "tbModuleType").Text = "SL869";
+                    MessageBoxes.During(() => TestEnv.Call(wnd, "btnOK_Click", null, EventArgs.Empty));
 
                     string dir = Path.Combine(TestEnv.SettingsDir, "Session_7");
                     Assert.Equal(7, Directory.GetFiles(dir, "*.xml").Length);
                     Assert.Contains("Bench seven", File.ReadAllText(Path.Combine(dir, "Settings.xml")));
                     Assert.Equal("1", RegiControl.GetRegValueStr("Settings", "Session_7", ""));
-                    Assert.StartsWith("[Session ID: 7] State: Connected [" + rx.PortName, MessageBoxes.Field<ToolStripStatusLabel>(form, "mainWndStatusLabel").Text);
-                    Assert.Equal(MODULE_SEL_TYPE.TYPE_STM, MessageBoxes.Field<MODULE_SEL_TYPE>(form, "m_ModuleSelType"));
-                    Assert.Contains(MessageBoxes.Field<SessionControl>(form, "m_SessControl").m_SessInfoList, s => s.sessIDNum == 7);
+                    Assert.StartsWith("[Session ID: 7] State: Connected [" + rx.PortName, TestEnv.Field<ToolStripStatusLabel>(form, "mainWndStatusLabel").Text);
+                    Assert.Equal(MODULE_SEL_TYPE.TYPE_STM, TestEnv.Field<MODULE_SEL_TYPE>(form, "m_ModuleSelType"));
+                    Assert.Contains(TestEnv.Field<SessionControl>(form, "m_SessControl").m_SessInfoList, s => s.sessIDNum == 7);
                 }
                 finally
                 {
@@ -64,12 +64,12 @@ namespace PriraLor.Tests
                 using (wnd)
                 {
                     int ret = 0;
-                    Assert.Contains("is the default", MessageBoxes.During(() => ret = (int)MessageBoxes.Call(wnd, "DeleteOrResetSession", 0)).Single());
+                    Assert.Contains("is the default", MessageBoxes.During(() => ret = (int)TestEnv.Call(wnd, "DeleteOrResetSession", 0)).Single());
                     Assert.Equal(0, ret);
-                    Assert.Contains("is not found", MessageBoxes.During(() => ret = (int)MessageBoxes.Call(wnd, "DeleteOrResetSession", 19)).Single());
+                    Assert.Contains("is not found", MessageBoxes.During(() => ret = (int)TestEnv.Call(wnd, "DeleteOrResetSession", 19)).Single());
                     Assert.Equal(0, ret);
                     // A session another instance runs keeps its folder; only its flag is reset.
-                    Assert.Contains("running by another instance", MessageBoxes.During(() => ret = (int)MessageBoxes.Call(wnd, "DeleteOrResetSession", 9)).Last());
+                    Assert.Contains("running by another instance", MessageBoxes.During(() => ret = (int)TestEnv.Call(wnd, "DeleteOrResetSession", 9)).Last());
                     Assert.Equal(2, ret);
                     Assert.True(Directory.Exists(busyDir));
                     Assert.Equal("0", RegiControl.GetRegValueStr("Settings", "Session_9", ""));

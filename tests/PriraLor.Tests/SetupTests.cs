@@ -18,14 +18,14 @@ namespace PriraLor.Tests
 
         private static void SetRefPos(MainForm form, string lat, string lon, bool save)
         {
-            MessageBoxes.Call(form, "referencePositionToolStripMenuItem_Click", null, EventArgs.Empty);
-            ReferencePosWnd wnd = MessageBoxes.Field<ReferencePosWnd>(form, "referencePosWnd");
-            MessageBoxes.Field<TextBox>(wnd, "tbReferenceLat").Text = lat;
-            MessageBoxes.Field<TextBox>(wnd, "tbReferenceLon").Text = lon;
-            MessageBoxes.Field<CheckBox>(wnd, "cbRefEnable").Checked = true;
-            MessageBoxes.Field<CheckBox>(wnd, "cbRefAsDefault").Checked = true;
-            MessageBoxes.Field<CheckBox>(wnd, "cbRefSave").Checked = save;
-            MessageBoxes.Call(wnd, "btOK_Click", null, EventArgs.Empty);
+            TestEnv.Call(form, "referencePositionToolStripMenuItem_Click", null, EventArgs.Empty);
+            ReferencePosWnd wnd = TestEnv.Field<ReferencePosWnd>(form, "referencePosWnd");
+            TestEnv.Field<TextBox>(wnd, "tbReferenceLat").Text = lat;
+            TestEnv.Field<TextBox>(wnd, "tbReferenceLon").Text = lon;
+            TestEnv.Field<CheckBox>(wnd, "cbRefEnable").Checked = true;
+            TestEnv.Field<CheckBox>(wnd, "cbRefAsDefault").Checked = true;
+            TestEnv.Field<CheckBox>(wnd, "cbRefSave").Checked = save;
+            TestEnv.Call(wnd, "btOK_Click", null, EventArgs.Empty);
         }
 
         [Fact]
@@ -36,18 +36,18 @@ namespace PriraLor.Tests
                 form.Show();
                 SetRefPos(form, "37.3861000", "-122.0839000", true);
                 SetRefPos(form, "10.5000000", "20.2500000", false);
-                Assert.Equal("10.5000000", MessageBoxes.Field<string>(form, "m_RefLat"));
-                Assert.True(MessageBoxes.Field<bool>(form, "m_RefPosUsed"));
+                Assert.Equal("10.5000000", TestEnv.Field<string>(form, "m_RefLat"));
+                Assert.True(TestEnv.Field<bool>(form, "m_RefPosUsed"));
 
                 Assert.Equal(new[] { "Enter values for Latitude" }, MessageBoxes.During(() => SetRefPos(form, "", "20.2500000", true)));
-                Assert.NotNull(MessageBoxes.Field<ReferencePosWnd>(form, "referencePosWnd"));
+                Assert.NotNull(TestEnv.Field<ReferencePosWnd>(form, "referencePosWnd"));
                 form.Close();
             }
             using (MainForm next = new MainForm())
             {
-                Assert.Equal("37.3861000", MessageBoxes.Field<string>(next, "m_RefLat"));
-                Assert.Equal("-122.0839000", MessageBoxes.Field<string>(next, "m_RefLon"));
-                Assert.True(MessageBoxes.Field<bool>(next, "m_RefAsDef"));
+                Assert.Equal("37.3861000", TestEnv.Field<string>(next, "m_RefLat"));
+                Assert.Equal("-122.0839000", TestEnv.Field<string>(next, "m_RefLon"));
+                Assert.True(TestEnv.Field<bool>(next, "m_RefAsDef"));
             }
             // The other tests' windows start without a default reference.
             string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
@@ -63,24 +63,24 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                MessageBoxes.Call(form, "speSetToolStripMenuItem_Click", null, EventArgs.Empty);
-                SettingsWnd wnd = MessageBoxes.Field<SettingsWnd>(form, "settingsWnd");
-                MessageBoxes.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = false;
-                MessageBoxes.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = true;
+                TestEnv.Call(form, "speSetToolStripMenuItem_Click", null, EventArgs.Empty);
+                SettingsWnd wnd = TestEnv.Field<SettingsWnd>(form, "settingsWnd");
+                TestEnv.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = false;
+                TestEnv.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = true;
                 Assert.True(form.AutoChangeBaudDis);
-                Assert.True(MessageBoxes.Field<bool>(form, "m_DisMtkEASY"));
+                Assert.True(TestEnv.Field<bool>(form, "m_DisMtkEASY"));
                 try
                 {
                     using (MainForm next = new MainForm())
                     {
                         Assert.True(next.AutoChangeBaudDis);
-                        Assert.True(MessageBoxes.Field<bool>(next, "m_DisMtkEASY"));
+                        Assert.True(TestEnv.Field<bool>(next, "m_DisMtkEASY"));
                     }
                 }
                 finally
                 {
-                    MessageBoxes.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = true;
-                    MessageBoxes.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = false;
+                    TestEnv.Field<CheckBox>(wnd, "chbAutoChangeEn").Checked = true;
+                    TestEnv.Field<CheckBox>(wnd, "chbDisMtkEASY").Checked = false;
                     form.Close();
                 }
             }
@@ -96,7 +96,7 @@ namespace PriraLor.Tests
                 using (MainForm form = new MainForm())
                 {
                     form.Show();
-                    MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
+                    TestEnv.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
                     form.Location = new System.Drawing.Point(33, 44);
                     form.Close();
                 }
@@ -104,15 +104,15 @@ namespace PriraLor.Tests
                 {
                     form.Show();
                     Assert.Equal(new System.Drawing.Point(33, 44), form.Location);
-                    Assert.NotNull(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
-                    MessageBoxes.During(() => MessageBoxes.Call(form, "factoryDefaultLayoutToolStripMenuItem_Click", null, EventArgs.Empty));
+                    Assert.NotNull(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    MessageBoxes.During(() => TestEnv.Call(form, "factoryDefaultLayoutToolStripMenuItem_Click", null, EventArgs.Empty));
                     form.Close();
                 }
                 using (MainForm form = new MainForm())
                 {
                     form.Show();
                     Assert.NotEqual(new System.Drawing.Point(33, 44), form.Location);
-                    Assert.Null(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    Assert.Null(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"));
                     form.Close();
                 }
 
@@ -128,7 +128,7 @@ namespace PriraLor.Tests
                 {
                     form.Show();
                     Assert.Equal(new System.Drawing.Point(21, 12), form.Location);
-                    Assert.NotNull(MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd"));
+                    Assert.NotNull(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"));
                     form.Close();
                 }
             }

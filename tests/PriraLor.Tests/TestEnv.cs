@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,6 +34,32 @@ namespace PriraLor.Tests
                 Fio._logReplayFileData.Close();
                 Fio._logReplayFileData = null;
             }
+        }
+
+        /// <summary>Calls a private member of the program, as its own event would.</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            return m.Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        /// <summary>"$body*CS": the sentence with its checksum, without a line end.</summary>
+        public static string Nmea(string body)
+        {
+            int cs = 0;
+            foreach (char c in body)
+                cs ^= c;
+            return "$" + body + "*" + cs.ToString("X2");
         }
     }
 }

@@ -19,20 +19,20 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                MessageBoxes.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
-                UserCommandsWnd wnd = MessageBoxes.Field<UserCommandsWnd>(form, "userCommandsWnd");
-                DataGridView grid = MessageBoxes.Field<DataGridView>(wnd, "dgvUserCmds");
+                TestEnv.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
+                UserCommandsWnd wnd = TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd");
+                DataGridView grid = TestEnv.Field<DataGridView>(wnd, "dgvUserCmds");
                 grid.Rows.Add("Hot start", "$PMTK101");
                 grid.Rows.Add("Warm start", "$PMTK102");
                 grid.Rows.Add("Query firmware", "$PMTK605");
-                MessageBoxes.Call(wnd, "SaveUserCmdsFile", file);
+                TestEnv.Call(wnd, "SaveUserCmdsFile", file);
                 wnd.Close();
 
-                MessageBoxes.Call(form, "XMLUserCmdsParserLoadMenu", file);
-                Assert.Equal("Query firmware", MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem2").Text);
-                Assert.Equal("$PMTK605", MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdNMEAItem2").Text);
-                Assert.True(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem0").Available);
-                Assert.False(MessageBoxes.Field<ToolStripMenuItem>(form, "UserCmdDescrItem3").Available);
+                TestEnv.Call(form, "XMLUserCmdsParserLoadMenu", file);
+                Assert.Equal("Query firmware", TestEnv.Field<ToolStripMenuItem>(form, "UserCmdDescrItem2").Text);
+                Assert.Equal("$PMTK605", TestEnv.Field<ToolStripMenuItem>(form, "UserCmdNMEAItem2").Text);
+                Assert.True(TestEnv.Field<ToolStripMenuItem>(form, "UserCmdDescrItem0").Available);
+                Assert.False(TestEnv.Field<ToolStripMenuItem>(form, "UserCmdDescrItem3").Available);
                 form.Close();
             }
         }
@@ -48,23 +48,23 @@ namespace PriraLor.Tests
             string path = Environment.GetEnvironmentVariable("PATH");
             using (MainForm form = new MainForm())
             {
-                MessageBoxes.Call(form, "aboutMenuItem_Click", null, EventArgs.Empty);
-                AboutPriraLorWnd about = MessageBoxes.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd");
-                Assert.Contains("PriraLor 2.1.4", MessageBoxes.Field<Label>(about, "lbName").Text);
-                MessageBoxes.Call(about, "btOK_Click", null, EventArgs.Empty);
-                Assert.Null(MessageBoxes.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd"));
+                TestEnv.Call(form, "aboutMenuItem_Click", null, EventArgs.Empty);
+                AboutPriraLorWnd about = TestEnv.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd");
+                Assert.Contains("PriraLor 2.1.4", TestEnv.Field<Label>(about, "lbName").Text);
+                TestEnv.Call(about, "btOK_Click", null, EventArgs.Empty);
+                Assert.Null(TestEnv.Field<AboutPriraLorWnd>(form, "aboutJalvemexWnd"));
 
                 try
                 {
                     Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-                    MessageBoxes.Call(form, "LoadUsersManual");
+                    TestEnv.Call(form, "LoadUsersManual");
                     Assert.True(ReceiverStandIn.PumpUntil(() => File.Exists(opened) && new FileInfo(opened).Length > 0, 5000));
                     string manual = File.ReadAllText(opened).Trim();
                     Assert.EndsWith("PriraLor_Users_Manual.html", manual);
                     Assert.Contains("User's Manual", File.ReadAllText(manual));
 
                     Environment.SetEnvironmentVariable("PATH", TestEnv.SettingsDir);
-                    Assert.Contains("No viewer is installed", MessageBoxes.During(() => MessageBoxes.Call(form, "LoadUsersManual"))[0]);
+                    Assert.Contains("No viewer is installed", MessageBoxes.During(() => TestEnv.Call(form, "LoadUsersManual"))[0]);
                 }
                 finally
                 {

@@ -23,14 +23,6 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        static string Nmea(string body)
-        {
-            int c = 0;
-            foreach (char ch in body)
-                c ^= ch;
-            return "$" + body + "*" + c.ToString("X2") + "\r\n";
-        }
-
         static string Dm(double deg, int width)
         {
             int d = (int)deg;
@@ -55,12 +47,12 @@ namespace PriraLor.Tests
                 bool fix = t < noFix;
                 string tm = "1000" + t.ToString("D2") + ".00";
                 string pos = fix ? Dm(Lat(t), 2) + ",N," + Dm(Lon(t), 3) + ",E" : ",,,";
-                sb.Append(Nmea("GPGGA," + tm + "," + pos + (fix ? ",1,06,0.9,420.0,M,47.5,M,," : ",0,00,99.9,,M,,M,,")));
+                sb.Append(TestEnv.Nmea("GPGGA," + tm + "," + pos + (fix ? ",1,06,0.9,420.0,M,47.5,M,," : ",0,00,99.9,,M,,M,,")) + "\r\n");
                 foreach (string s in gsa)
-                    sb.Append(Nmea(fix ? s + ",,,,,,,,,1.6,0.9,1.3" : s.Substring(0, 8) + "1,,,,,,,,,,,,,99.9,99.9,99.9"));
+                    sb.Append(TestEnv.Nmea(fix ? s + ",,,,,,,,,1.6,0.9,1.3" : s.Substring(0, 8) + "1,,,,,,,,,,,,,99.9,99.9,99.9") + "\r\n");
                 foreach (string s in gsv)
-                    sb.Append(Nmea(s));
-                sb.Append(Nmea("GPRMC," + tm + "," + (fix ? "A," : "V,") + pos + ",1.9,45.0,141226,,,A"));
+                    sb.Append(TestEnv.Nmea(s) + "\r\n");
+                sb.Append(TestEnv.Nmea("GPRMC," + tm + "," + (fix ? "A," : "V,") + pos + ",1.9,45.0,141226,,,A") + "\r\n");
             }
             string path = Path.Combine(TestEnv.SettingsDir, "replay" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(path, sb.ToString());
@@ -94,11 +86,6 @@ namespace PriraLor.Tests
             return form.MdiChildren.OfType<T>().Single();
         }
 
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         static string Text(Control c, string name)
         {
             return c.Controls.Find(name, true).Single().Text;
@@ -127,7 +114,7 @@ namespace PriraLor.Tests
             using (MainForm form = OpenWithView("Signal Quality"))
             {
                 Replay(form, ReplayFile(2, 99), 2);
-                List<NP_SAT_INFO>[] sats = (List<NP_SAT_INFO>[])Field(Child<SignalQuality>(form), "m_Sats");
+                List<NP_SAT_INFO>[] sats = TestEnv.Field<List<NP_SAT_INFO>[]>(Child<SignalQuality>(form), "m_Sats");
                 Assert.Equal(new[] { 4, 2, 2, 2 }, sats.Select(s => s.Count).ToArray());
                 Assert.Equal(new[] { 41, 35, 30, 25 }, sats[0].Select(s => s.nSignalQuality).ToArray());
                 Assert.Equal(new[] { 1, 1, 1, 0 }, sats[0].Select(s => s.bUsedInSolution).ToArray());
@@ -142,7 +129,7 @@ namespace PriraLor.Tests
             using (MainForm form = OpenWithView("Azimuth Elevation"))
             {
                 Replay(form, ReplayFile(2, 99), 2);
-                List<CAzimuthElevationWndSatData>[] sats = (List<CAzimuthElevationWndSatData>[])Field(Child<AzimuthElevation>(form), "m_Sats");
+                List<CAzimuthElevationWndSatData>[] sats = TestEnv.Field<List<CAzimuthElevationWndSatData>[]>(Child<AzimuthElevation>(form), "m_Sats");
                 CAzimuthElevationWndSatData glo = sats[1].Single(s => s.m_nPRN == 66);
                 Assert.Equal(270, glo.m_dAzimuth);
                 Assert.Equal(30, glo.m_dElevation);
@@ -159,7 +146,7 @@ namespace PriraLor.Tests
             {
                 Replay(form, ReplayFile(6, 4), 6);
                 DataPlots wnd = Child<DataPlots>(form);
-                List<double[]> samples = (List<double[]>)Field(wnd, "m_Samples");
+                List<double[]> samples = TestEnv.Field<List<double[]>>(wnd, "m_Samples");
                 Assert.Equal(4, samples.Count);
                 // Sample 3: 3e-5 degrees north (3.3 m) and 6e-5 degrees east (4.5 m at 47.5 N).
                 Assert.Equal(3.34, samples[3][2], 1);
@@ -326,14 +313,14 @@ namespace PriraLor.Tests
             {
                 Replay(form, ReplayFile(4, 99), 4);
                 // The map window as the program opens it; its browser engine then goes through the recorder.
-                MessageBoxes.Call(form, "LaunchMapWnd");
-                WebBrowser browser = (WebBrowser)Field(Field(form, "mapWnd"), "wBrowsMap");
+                TestEnv.Call(form, "LaunchMapWnd");
+                WebBrowser browser = TestEnv.Field<WebBrowser>(TestEnv.Field<MapWnd>(form, "mapWnd"), "wBrowsMap");
                 FieldInfo host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.NonPublic | BindingFlags.Instance);
                 NavigationRecorder recorder = new NavigationRecorder(host.FieldType, host.GetValue(browser), null);
                 host.SetValue(browser, recorder.GetTransparentProxy());
 
                 // The scatter plot's Map button hands on the last fix it shows, that of 10:00:03.
-                MessageBoxes.Call(Child<ScatterPlot>(form), "btnMap_Click", null, EventArgs.Empty);
+                TestEnv.Call(Child<ScatterPlot>(form), "btnMap_Click", null, EventArgs.Empty);
                 Assert.True(ReceiverStandIn.PumpUntil(() => recorder.m_Address != null, 5000));
                 Assert.Equal("http://maps.google.com/maps?q=" + Lat(3).ToString("F6") + "," + Lon(3).ToString("F6"), recorder.m_Address);
                 form.Close();
