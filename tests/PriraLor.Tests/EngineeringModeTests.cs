@@ -27,10 +27,9 @@ namespace PriraLor.Tests
         }
 
         /// <summary>Opens Engineering Tools as the menu item does, behind the check, for a log.</summary>
-        private static JalvemexEngToolWnd OpenEngTool(MainForm form, string log, List<int> closed)
+        private static JalvemexEngToolWnd OpenEngTool(MainForm form, string log)
         {
             TestEnv.SetField(form, "m_EngConfigRun", true);   // as a successful entry would
-            form.CloseEngFilesEvent = e => closed.Add(e.Param1);   // instead of its message box
             TestEnv.Call(form, "engineeringToolStripMenuItem_Click", form, EventArgs.Empty);
             JalvemexEngToolWnd wnd = TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd");
             TestEnv.Field<TextBox>(wnd, "tbxEngBaseFilePath").Text = log;
@@ -41,18 +40,23 @@ namespace PriraLor.Tests
             return wnd;
         }
 
+        /// <summary>The program has ended the engineering run (and shown its message box).</summary>
+        private static bool RunEnded(MainForm form)
+        {
+            return TestEnv.Field<string>(form, "m_ReplayStatusStr").StartsWith("[Replay File Closed");
+        }
+
         [Fact]
         public void EngineeringToolsProcessALogIntoPosStatsAndSatsInfo()
         {
             string log = Path.Combine(TestEnv.SettingsDir, "englog.txt");
             File.WriteAllLines(log, Enumerable.Range(0, 4).SelectMany(i => Epoch(i, "1")));
-            List<int> closed = new List<int>();
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                OpenEngTool(form, log, closed);
-                Assert.True(ReceiverStandIn.PumpUntil(() => closed.Count > 0, 10000));
-                Assert.Equal(new[] { 1 }, closed);
+                OpenEngTool(form, log);
+                List<string> boxes = MessageBoxes.During(() => Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000)));
+                Assert.Equal(new[] { "Processing for engineering files complete!" }, boxes);
                 form.Close();
             }
             // A row is written when the next epoch starts: four epochs give three rows.
@@ -69,17 +73,19 @@ namespace PriraLor.Tests
         {
             string log = Path.Combine(TestEnv.SettingsDir, "engbig.txt");
             File.WriteAllLines(log, Enumerable.Range(0, 2000).SelectMany(i => Epoch(i % 60, "1")));
-            List<int> closed = new List<int>();
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                JalvemexEngToolWnd wnd = OpenEngTool(form, log, closed);
-                // The worker waits on the form to size its progress bar, so this abort comes first.
-                TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
-                Assert.True(ReceiverStandIn.PumpUntil(() => closed.Count > 0, 10000));
-                wnd.Close();
-                Application.DoEvents();
-                Assert.Equal(new[] { 0 }, closed);
+                JalvemexEngToolWnd wnd = OpenEngTool(form, log);
+                List<string> boxes = MessageBoxes.During(delegate
+                {
+                    // The worker waits on the form to size its progress bar, so this abort comes first.
+                    TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
+                    Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000));
+                    wnd.Close();
+                    Application.DoEvents();
+                });
+                Assert.Equal(new[] { "Processing for engineering files stopped." }, boxes);
                 Assert.Null(TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd"));
                 form.Close();
             }
@@ -93,15 +99,11 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                TestEnv.SetField(form, "m_EngConfigRun", true);
+                TestEnv.SetField(form, "m_EngConfigRun", true);   // as a successful entry would
                 DataSrc ds = TestEnv.Field<DataSrc>(form, "dataSrc");
-                // What the menu item does once its file dialog gives the CSV name.
-                ds.fileIo.OpenNavStateRecordFile(csv);
-                NavStatesMonitorWnd wnd = new NavStatesMonitorWnd();
-                wnd.MdiParent = form;
-                TestEnv.SetField(form, "navStatesMonitorWnd", wnd);
-                wnd.Show();
-                ds.StartNavTestSvc();
+                // The menu item asks for the log file, opens it and the monitor window.
+                Assert.Empty(MessageBoxes.During(() => TestEnv.Call(form, "navStateTestToolStripMenuItem_Click", form, EventArgs.Empty), csv));
+                NavStatesMonitorWnd wnd = TestEnv.Field<NavStatesMonitorWnd>(form, "navStatesMonitorWnd");
 
                 string[] fixes = { "1", "1", "1", "1", "1", "1", "1", "0", "0", "1" };
                 for (int i = 0; i < fixes.Length; i++)
@@ -110,7 +112,10 @@ namespace PriraLor.Tests
                         byte[] data = Encoding.ASCII.GetBytes(line + "\r\n");
                         ds.ReadNMEA(data, (uint)data.Length);
                     }
-                ds.CloseNavTestSvc();
+                // Clicked again, it asks whether to close the log; Yes closes it.
+                List<string> boxes = MessageBoxes.During(() => TestEnv.Call(form, "navStateTestToolStripMenuItem_Click", form, EventArgs.Empty));
+                Assert.Single(boxes);
+                Assert.StartsWith("Do you want to close the log file", boxes[0]);
 
                 DataGridView grid = TestEnv.Field<DataGridView>(wnd, "dgNavStates");
                 Assert.Equal(new[] { "1|1|$GPGGA|100007.00|0", "2|2|$GPGGA|100009.00|1" },
