@@ -35,11 +35,13 @@ namespace PriraLor
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "About PriraLor";
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (AboutPriraLorWndClosingEvent != null)
-                    AboutPriraLorWndClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(AboutPriraLorWnd_FormClosing);
+        }
+
+        private void AboutPriraLorWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (AboutPriraLorWndClosingEvent != null)
+                AboutPriraLorWndClosingEvent(this, e);
         }
 
         private void btOK_Click(object sender, EventArgs e)

@@ -33,13 +33,20 @@ namespace PriraLor
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
             m_Plot.Paint += new PaintEventHandler(Plot_Paint);
-            m_Plot.Resize += delegate(object sender, EventArgs e) { m_Plot.Invalidate(); };
+            m_Plot.Resize += new EventHandler(Plot_Resize);
             Controls.Add(m_Plot);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (AzimuthElevationClosingEvent != null)
-                    AzimuthElevationClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(AzimuthElevation_FormClosing);
+        }
+
+        private void Plot_Resize(object sender, EventArgs e)
+        {
+            m_Plot.Invalidate();
+        }
+
+        private void AzimuthElevation_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (AzimuthElevationClosingEvent != null)
+                AzimuthElevationClosingEvent(this, e);
         }
 
         public void UpdateAzimuthElevation(out CNMEAParserWin32 nmeaParser)

@@ -59,7 +59,7 @@ namespace PriraLor
             Controls.AddRange(new Control[] { cbCOMPort, cbBaudRate, tbModuleType, btnChangeProd, btnConnect, btnCancel });
             FormClosing += new FormClosingEventHandler(ConnectDlg_FormClosing);
             // Mono leaves a child shown again behind the others; Activate alone does not raise it.
-            VisibleChanged += delegate { if (Visible) BringToFront(); };
+            VisibleChanged += new EventHandler(ConnectDlg_VisibleChanged);
 
             string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
             XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
@@ -150,6 +150,12 @@ namespace PriraLor
         private void btnCancel_Click(object sender, EventArgs e)
         {
             Hide();
+        }
+
+        private void ConnectDlg_VisibleChanged(object sender, EventArgs e)
+        {
+            if (Visible)
+                BringToFront();
         }
 
         private void ConnectDlg_FormClosing(object sender, FormClosingEventArgs e)

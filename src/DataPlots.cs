@@ -35,13 +35,20 @@ namespace PriraLor
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
             m_Plot.Paint += new PaintEventHandler(Plot_Paint);
-            m_Plot.Resize += delegate(object sender, EventArgs e) { m_Plot.Invalidate(); };
+            m_Plot.Resize += new EventHandler(Plot_Resize);
             Controls.Add(m_Plot);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (DataPlotsClosingEvent != null)
-                    DataPlotsClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(DataPlots_FormClosing);
+        }
+
+        private void Plot_Resize(object sender, EventArgs e)
+        {
+            m_Plot.Invalidate();
+        }
+
+        private void DataPlots_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (DataPlotsClosingEvent != null)
+                DataPlotsClosingEvent(this, e);
         }
 
         public void UpdateDataPlots_Vs_Data(out CNMEAParserWin32 nmeaParser)

@@ -76,9 +76,9 @@ namespace PriraLor
             btnStop = NewButton("Stop", 300, 70);
             btnSimPanel = NewButton("Simulator...", 300, 100);
             btnStop.Enabled = false;
-            btnStart.Click += delegate { StartButton(); };
-            btnStop.Click += delegate { StopTheTest(); };
-            btnSimPanel.Click += delegate { OpenSimPanel(); };
+            btnStart.Click += new EventHandler(btnStart_Click);
+            btnStop.Click += new EventHandler(btnStop_Click);
+            btnSimPanel.Click += new EventHandler(btnSimPanel_Click);
 
             lblCycle = AddResult(0, "Cycle:");
             lblLast = AddResult(1, "Last TTFF (s):");
@@ -94,15 +94,32 @@ namespace PriraLor
             LoadSettings();
             testModeCtrl = new TestModeCtrl(this);
 
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                StopTheTest();
-                if (spGenWnd != null)
-                    spGenWnd.Close();
-                SaveSettings();
-                if (LoopItClosingEvent != null)
-                    LoopItClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(LoopItWnd_FormClosing);
+        }
+
+        private void LoopItWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            StopTheTest();
+            if (spGenWnd != null)
+                spGenWnd.Close();
+            SaveSettings();
+            if (LoopItClosingEvent != null)
+                LoopItClosingEvent(this, e);
+        }
+
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            StartButton();
+        }
+
+        private void btnStop_Click(object sender, EventArgs e)
+        {
+            StopTheTest();
+        }
+
+        private void btnSimPanel_Click(object sender, EventArgs e)
+        {
+            OpenSimPanel();
         }
 
         #region Window layout
@@ -349,7 +366,12 @@ namespace PriraLor
 
         internal bool TrkOn
         {
-            get { return Array.Exists(m_TrkInfo, t => t != null && t.SatTrkCount > 0); }
+            get { return Array.Exists(m_TrkInfo, new Predicate<SatTrkInfoEventArgs>(IsTracking)); }
+        }
+
+        private static bool IsTracking(SatTrkInfoEventArgs t)
+        {
+            return t != null && t.SatTrkCount > 0;
         }
 
         /// <summary>
@@ -584,13 +606,18 @@ namespace PriraLor
             {
                 spGenWnd = new SpGenWnd(this);
                 spGenWnd.MdiParent = MdiParent;
-                spGenWnd.SpGenWndClosingEvent += delegate { spGenWnd = null; };
+                spGenWnd.SpGenWndClosingEvent += new SpGenWnd.SpGenWndClosingEventHandler(SpGenWnd_Closing);
                 spGenWnd.Show();
             }
             else
             {
                 spGenWnd.Activate();
             }
+        }
+
+        private void SpGenWnd_Closing(object sender, FormClosingEventArgs e)
+        {
+            spGenWnd = null;
         }
         #endregion
     }

@@ -45,11 +45,7 @@ namespace PriraLor
             Button viewButton = new Button();
             viewButton.Text = "IMU/Gyro Data View";
             viewButton.SetBounds(8, imu1TGroup.Bottom + 10, 150, 26);
-            viewButton.Click += delegate(object sender, EventArgs e)
-            {
-                if (MODRImuGyroViewEvent != null)
-                    MODRImuGyroViewEvent(this, e);
-            };
+            viewButton.Click += new EventHandler(viewButton_Click);
 
             m_PauseBox = new CheckBox();
             m_PauseBox.Appearance = Appearance.Button;
@@ -61,11 +57,19 @@ namespace PriraLor
             Controls.Add(viewButton);
             Controls.Add(m_PauseBox);
 
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (MODRControlClosingEvent != null)
-                    MODRControlClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(MODRControlWnd_FormClosing);
+        }
+
+        private void viewButton_Click(object sender, EventArgs e)
+        {
+            if (MODRImuGyroViewEvent != null)
+                MODRImuGyroViewEvent(this, e);
+        }
+
+        private void MODRControlWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (MODRControlClosingEvent != null)
+                MODRControlClosingEvent(this, e);
         }
 
         /// <summary>

@@ -44,29 +44,19 @@ namespace PriraLor
             theData = data;
             Text = "EPO Host Manager";
             ClientSize = new Size(560, 520);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                SaveSettings();
-                if (MTKHostMgrClosingEvent != null)
-                    MTKHostMgrClosingEvent(this, e);
-            };
-            Activated += delegate(object sender, EventArgs e) { ShowRefPos(); };
+            FormClosing += new FormClosingEventHandler(MTKHostMgrWnd_FormClosing);
+            Activated += new EventHandler(MTKHostMgrWnd_Activated);
 
             GroupBox gbFile = AddGroup("EPO file", 8, 8, 544, 52);
             tbEpoFile = new TextBox();
             tbEpoFile.SetBounds(10, 20, 430, 22);
             gbFile.Controls.Add(tbEpoFile);
-            AddButton(gbFile, "Browse...", 448, 18, 86, delegate
-            {
-                string path = theData.GetMTKEpoFilePath();
-                if (path != null)
-                    tbEpoFile.Text = path;
-            });
+            AddButton(gbFile, "Browse...", 448, 18, 86, new EventHandler(btBrowse_Click));
 
             GroupBox gbUpdate = AddGroup("EPO update", 8, 64, 544, 110);
-            AddButton(gbUpdate, "Tool Update", 10, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdToolUpdateEpo); });
-            AddButton(gbUpdate, "Host Update", 116, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdHostUpdateEpo); });
-            AddButton(gbUpdate, "Abort", 222, 20, 80, delegate { SendCmd(FileDLCtrl.CmdAbortUpdate, null, 0, 0); });
+            AddButton(gbUpdate, "Tool Update", 10, 20, 100, new EventHandler(btToolUpdate_Click));
+            AddButton(gbUpdate, "Host Update", 116, 20, 100, new EventHandler(btHostUpdate_Click));
+            AddButton(gbUpdate, "Abort", 222, 20, 80, new EventHandler(btAbort_Click));
             AddLabel(gbUpdate, "Packet pause (ms)", 312, 24, 110);
             nudPause = new NumericUpDown();
             nudPause.SetBounds(424, 21, 60, 22);
@@ -79,8 +69,8 @@ namespace PriraLor
             lbProto = AddLabel(gbUpdate, "Protocol: NMEA", 350, 84, 184);
 
             GroupBox gbAiding = AddGroup("Aiding", 8, 178, 544, 52);
-            AddButton(gbAiding, "Time Aiding", 10, 18, 100, delegate { TimeAiding(); });
-            AddButton(gbAiding, "Position Aiding", 116, 18, 110, delegate { PosAiding(); });
+            AddButton(gbAiding, "Time Aiding", 10, 18, 100, new EventHandler(btTimeAiding_Click));
+            AddButton(gbAiding, "Position Aiding", 116, 18, 110, new EventHandler(btPosAiding_Click));
             lbRefPos = AddLabel(gbAiding, "", 232, 23, 210);
             AddLabel(gbAiding, "Alt (m)", 444, 23, 44);
             tbAlt = new TextBox();
@@ -88,11 +78,7 @@ namespace PriraLor
             gbAiding.Controls.Add(tbAlt);
 
             GroupBox gbStatus = AddGroup("EPO status", 8, 234, 544, 52);
-            AddButton(gbStatus, "Query Status", 10, 18, 100, delegate
-            {
-                if (PortOpen())
-                    QueryEPOStatus();
-            });
+            AddButton(gbStatus, "Query Status", 10, 18, 100, new EventHandler(btQueryStatus_Click));
             tbStatus = new TextBox();
             tbStatus.ReadOnly = true;
             tbStatus.SetBounds(116, 20, 418, 22);
@@ -105,10 +91,65 @@ namespace PriraLor
             tbMessages.SetBounds(8, 292, 544, 190);
             tbMessages.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(tbMessages);
-            Button btClear = AddButton(this, "Clear", 472, 488, 80, delegate { tbMessages.Clear(); });
+            Button btClear = AddButton(this, "Clear", 472, 488, 80, new EventHandler(btClear_Click));
             btClear.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 
             LoadSettings();
+        }
+
+        private void MTKHostMgrWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            SaveSettings();
+            if (MTKHostMgrClosingEvent != null)
+                MTKHostMgrClosingEvent(this, e);
+        }
+
+        private void MTKHostMgrWnd_Activated(object sender, EventArgs e)
+        {
+            ShowRefPos();
+        }
+
+        private void btBrowse_Click(object sender, EventArgs e)
+        {
+            string path = theData.GetMTKEpoFilePath();
+            if (path != null)
+                tbEpoFile.Text = path;
+        }
+
+        private void btToolUpdate_Click(object sender, EventArgs e)
+        {
+            StartUpdate(FileDLCtrl.CmdToolUpdateEpo);
+        }
+
+        private void btHostUpdate_Click(object sender, EventArgs e)
+        {
+            StartUpdate(FileDLCtrl.CmdHostUpdateEpo);
+        }
+
+        private void btAbort_Click(object sender, EventArgs e)
+        {
+            SendCmd(FileDLCtrl.CmdAbortUpdate, null, 0, 0);
+        }
+
+        private void btTimeAiding_Click(object sender, EventArgs e)
+        {
+            TimeAiding();
+        }
+
+        private void btPosAiding_Click(object sender, EventArgs e)
+        {
+            PosAiding();
+        }
+
+        private void btQueryStatus_Click(object sender, EventArgs e)
+        {
+            if (PortOpen())
+                QueryEPOStatus();
+        }
+
+        private void btClear_Click(object sender, EventArgs e)
+        {
+            tbMessages.Clear();
         }
 
         private GroupBox AddGroup(string text, int x, int y, int w, int h)

@@ -243,7 +243,7 @@ namespace PriraLor
                 moDRControlWnd = new MODRControlWnd();
                 moDRControlWnd.MdiParent = this;
                 moDRControlWnd.MODRControlClosingEvent += new MODRControlWnd.MODRControlClosingEvHandler(CloseForm);
-                moDRControlWnd.MODRImuGyroViewEvent += delegate { LaunchImuGyroDataView(); };
+                moDRControlWnd.MODRImuGyroViewEvent += new MODRControlWnd.MODRImuGyroViewEventHandler(MODRImuGyroViewFeature);
                 moDRControlWnd.Show();
                 WindowOpenStatus[13] = WND_ON;
             }
@@ -251,6 +251,11 @@ namespace PriraLor
             {
                 moDRControlWnd.Activate();
             }
+        }
+
+        private void MODRImuGyroViewFeature(object sender, EventArgs e)
+        {
+            LaunchImuGyroDataView();
         }
 
         private void LaunchImuGyroDataView()
@@ -402,9 +407,14 @@ namespace PriraLor
                     }
                 }
             }
-            Invoke(new MethodInvoker(delegate { MessageBox.Show("No NMEA data was found at any baud rate.", "Auto-baud", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
+            Invoke(new MethodInvoker(ShowNoNmeaBaudMessage));
             if (dataSrc.ReConnectPortNewBaud(startBaud))
                 Invoke(SetAutoDetBaudEvent, new object[] { new IntTypeEventArgs(1, 0) });
+        }
+
+        private void ShowNoNmeaBaudMessage()
+        {
+            MessageBox.Show("No NMEA data was found at any baud rate.", "Auto-baud", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

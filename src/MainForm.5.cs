@@ -89,7 +89,7 @@ namespace PriraLor
                     // dataSrc must already be set, as the original comment notes, or the control
                     // is built around null.
                     this.fileDLCtrl = new FileDLCtrl(dataSrc, this);
-                    this.fileDLCtrl.dllIoHdlr.DllOutputAsciiEvent += delegate(object sender, StringTypeEventArgs arg) { DllOutputAscii(arg); };
+                    this.fileDLCtrl.dllIoHdlr.DllOutputAsciiEvent += new DllIOHandler.DllOutputAsciiEventHandler(DllOutputAsciiFeature);
                 }
 
                 if (mtkHostMgrWnd == null)
@@ -342,6 +342,11 @@ namespace PriraLor
                 Exception exception = exception1;
                 MessageBox.Show("FileConvertWnd Error:\n" + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+        }
+
+        private void DllOutputAsciiFeature(object sender, StringTypeEventArgs arg)
+        {
+            DllOutputAscii(arg);
         }
 
         /// <summary>

@@ -25,11 +25,13 @@ namespace PriraLor
             foreach (string name in new string[] { "Seq#", "PC Time", "Trigger", "NMEA Tag", "UTC Time", "Latitude", "Longitude", "Fix Status" })
                 dgNavStates.Columns.Add(name, name);
             Controls.Add(dgNavStates);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (NavStatesMonitorClosingEvent != null)
-                    NavStatesMonitorClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(NavStatesMonitorWnd_FormClosing);
+        }
+
+        private void NavStatesMonitorWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (NavStatesMonitorClosingEvent != null)
+                NavStatesMonitorClosingEvent(this, e);
         }
 
         /// <summary>

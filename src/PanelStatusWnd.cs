@@ -40,11 +40,13 @@ namespace PriraLor
                 Controls.Add(caption);
                 Controls.Add(m_Values[i]);
             }
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (PanelStatusClosingEvent != null)
-                    PanelStatusClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(PanelStatusWnd_FormClosing);
+        }
+
+        private void PanelStatusWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (PanelStatusClosingEvent != null)
+                PanelStatusClosingEvent(this, e);
         }
 
         public void UpdatePanelStatus(out CNMEAParserWin32 nmeaParser, double ttff, NMEA_GGA_FIXTYPE fixType)

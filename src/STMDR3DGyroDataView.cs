@@ -36,11 +36,13 @@ namespace PriraLor
             Controls.Add(toolStrip);
             m_IsPaused = false;
 
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (STMDRGyroViewClosingEvent != null)
-                    STMDRGyroViewClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(STMDR3DGyroDataView_FormClosing);
+        }
+
+        private void STMDR3DGyroDataView_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (STMDRGyroViewClosingEvent != null)
+                STMDRGyroViewClosingEvent(this, e);
         }
 
         /// <summary>

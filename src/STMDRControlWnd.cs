@@ -31,29 +31,35 @@ namespace PriraLor
             btnGyroView.Text = "Gyro View";
             btnGyroView.Name = "btnGyroView";
             btnGyroView.SetBounds(8, 386, 130, 26);
-            btnGyroView.Click += delegate(object sender, EventArgs e)
-            {
-                if (STMDRGyroViewEvent != null)
-                    STMDRGyroViewEvent(this, new DialogBoxEventArgs("", 0));
-            };
+            btnGyroView.Click += new EventHandler(btnGyroView_Click);
             Controls.Add(btnGyroView);
 
             Button btnClearCal = new Button();
             btnClearCal.Text = "Clear Calibration";
             btnClearCal.Name = "btnClearCal";
             btnClearCal.SetBounds(162, 386, 130, 26);
-            btnClearCal.Click += delegate(object sender, EventArgs e)
-            {
-                if (STMDRClearCalCmdEvent != null)
-                    STMDRClearCalCmdEvent(this, e);
-            };
+            btnClearCal.Click += new EventHandler(btnClearCal_Click);
             Controls.Add(btnClearCal);
 
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (STMDRControlWndClosingEvent != null)
-                    STMDRControlWndClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(STMDRControlWnd_FormClosing);
+        }
+
+        private void btnGyroView_Click(object sender, EventArgs e)
+        {
+            if (STMDRGyroViewEvent != null)
+                STMDRGyroViewEvent(this, new DialogBoxEventArgs("", 0));
+        }
+
+        private void btnClearCal_Click(object sender, EventArgs e)
+        {
+            if (STMDRClearCalCmdEvent != null)
+                STMDRClearCalCmdEvent(this, e);
+        }
+
+        private void STMDRControlWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (STMDRControlWndClosingEvent != null)
+                STMDRControlWndClosingEvent(this, e);
         }
 
         /// <summary>

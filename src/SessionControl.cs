@@ -47,7 +47,12 @@ namespace PriraLor
                 }
             }
             key.Close();
-            m_SessInfoList.Sort(delegate(SessionInfo a, SessionInfo b) { return a.sessIDNum.CompareTo(b.sessIDNum); });
+            m_SessInfoList.Sort(new Comparison<SessionInfo>(CompareSessIDs));
+        }
+
+        private static int CompareSessIDs(SessionInfo a, SessionInfo b)
+        {
+            return a.sessIDNum.CompareTo(b.sessIDNum);
         }
     }
 }

@@ -36,13 +36,20 @@ namespace PriraLor
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
             m_Plot.Paint += new PaintEventHandler(Plot_Paint);
-            m_Plot.Resize += delegate(object sender, EventArgs e) { m_Plot.Invalidate(); };
+            m_Plot.Resize += new EventHandler(Plot_Resize);
             Controls.Add(m_Plot);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (SignalQualityClosingEvent != null)
-                    SignalQualityClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(SignalQuality_FormClosing);
+        }
+
+        private void Plot_Resize(object sender, EventArgs e)
+        {
+            m_Plot.Invalidate();
+        }
+
+        private void SignalQuality_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (SignalQualityClosingEvent != null)
+                SignalQualityClosingEvent(this, e);
         }
 
         public void UpdateSignalQuality(out CNMEAParserWin32 nmeaParser)
@@ -74,6 +81,11 @@ namespace PriraLor
             m_Plot.Invalidate();
         }
 
+        private static bool IsUsedInSolution(NP_SAT_INFO sat)
+        {
+            return sat.bUsedInSolution == 1;
+        }
+
         private void Plot_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
@@ -98,7 +110,7 @@ namespace PriraLor
                 float legendX = area.Left;
                 for (int c = 0; c < m_Sats.Length; c++)
                 {
-                    int used = m_Sats[c].FindAll(s => s.bUsedInSolution == 1).Count;
+                    int used = m_Sats[c].FindAll(new Predicate<NP_SAT_INFO>(IsUsedInSolution)).Count;
                     string legend = m_SrcNames[c] + " " + used + "/" + m_Sats[c].Count;
                     using (SolidBrush brush = new SolidBrush(m_SrcColors[c]))
                         g.DrawString(legend, font, brush, legendX, 4);

@@ -23,11 +23,13 @@ namespace PriraLor
         public UserCommandsWnd()
         {
             InitializeComponent();
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (UserCommandsClosingEvent != null)
-                    UserCommandsClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(UserCommandsWnd_FormClosing);
+        }
+
+        private void UserCommandsWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (UserCommandsClosingEvent != null)
+                UserCommandsClosingEvent(this, e);
         }
 
         private void InitializeComponent()
