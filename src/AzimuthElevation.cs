@@ -90,8 +90,10 @@ namespace PriraLor
             PointF centre = new PointF(m_Plot.ClientSize.Width / 2F, m_Plot.ClientSize.Height / 2F);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             using (Font font = new Font(FontFamily.GenericSansSerif, 7.5F))
-            using (StringFormat centred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+            using (StringFormat centred = new StringFormat())
             {
+                centred.Alignment = StringAlignment.Center;
+                centred.LineAlignment = StringAlignment.Center;
                 // Rings at 0, 30 and 60 degrees of elevation.
                 for (int el = 0; el < 90; el += 30)
                 {

@@ -66,9 +66,15 @@ namespace PriraLor
                 for (int i = 0; i < gsv[c].nTotalNumSatsInView && i < gsv[c].SatInfo.Length; i++)
                 {
                     NP_SAT_INFO sat = gsv[c].SatInfo[i];
-                    if (sat.nPRN != 0)
-                        m_Sats[c].Add(new NP_SAT_INFO { nPRN = sat.nPRN, nElevation = sat.nElevation, nAzimuth = sat.nAzimuth,
-                            nSignalQuality = sat.nSignalQuality, bUsedInSolution = sat.bUsedInSolution });
+                    if (sat.nPRN == 0)
+                        continue;
+                    NP_SAT_INFO copy = new NP_SAT_INFO();
+                    copy.nPRN = sat.nPRN;
+                    copy.nElevation = sat.nElevation;
+                    copy.nAzimuth = sat.nAzimuth;
+                    copy.nSignalQuality = sat.nSignalQuality;
+                    copy.bUsedInSolution = sat.bUsedInSolution;
+                    m_Sats[c].Add(copy);
                 }
             }
             m_Plot.Invalidate();
