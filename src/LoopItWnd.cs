@@ -25,7 +25,7 @@ namespace PriraLor
 
         internal LoopItControl loopItCtrl = new LoopItControl();
         // One instrument, whichever window drives it.
-        internal static readonly GnssSimulator gSim = new GnssSimulator();
+        internal static readonly GnssSimulator m_Sim = new GnssSimulator();
         private DataSrc dataSrc;
         private string m_DefaultPath;
         private SpGenWnd spGenWnd;
@@ -228,14 +228,14 @@ namespace PriraLor
 
             dataSrc.SimSetup(m_ModeNames[(int)nTestModeType] + "; Cycles " + loopItCtrl.m_TotalCount +
                              "; Delay " + loopItCtrl.m_DelaySec + " s; Timeout " + loopItCtrl.m_TimeoutSec +
-                             " s; Simulator " + (gSim.Running ? gSim.Scenario + ", rewind mode " + m_ScenRwMode +
+                             " s; Simulator " + (m_Sim.Running ? m_Sim.Scenario + ", rewind mode " + m_ScenRwMode +
                              ", loss comp " + InputSigLossComp.ToString("+0.0;-0.0") : "not running"));
             if (nTestModeType >= TEST_MODE_TYPE.TMODE_NAV_LOSS)
             {
                 dataSrc.StartNavTestSvc();
                 dataSrc.TurnOnNavTrkMonitor(NAV_TRK_UPDATE_TYPE.UPDATE_IMMEDIATE);
             }
-            if (gSim.Running)
+            if (m_Sim.Running)
             {
                 ResetCurrPwrLevel();
                 SetGSimWithCurrPwrLevel();
@@ -248,7 +248,11 @@ namespace PriraLor
 
             ShowStats();
             lblState.Text = "Started";
-            btnStart.Enabled = cmbTestType.Enabled = numCycles.Enabled = numDelay.Enabled = numTimeout.Enabled = false;
+            btnStart.Enabled = false;
+            cmbTestType.Enabled = false;
+            numCycles.Enabled = false;
+            numDelay.Enabled = false;
+            numTimeout.Enabled = false;
             btnStop.Enabled = true;
         }
 
@@ -267,7 +271,11 @@ namespace PriraLor
 
             lblState.Text = (loopItCtrl.m_CountNumb >= loopItCtrl.m_TotalCount ? "Done: " : "Stopped: ") +
                             loopItCtrl.m_CountNumb + " of " + loopItCtrl.m_TotalCount + " cycles";
-            btnStart.Enabled = cmbTestType.Enabled = numCycles.Enabled = numDelay.Enabled = numTimeout.Enabled = true;
+            btnStart.Enabled = true;
+            cmbTestType.Enabled = true;
+            numCycles.Enabled = true;
+            numDelay.Enabled = true;
+            numTimeout.Enabled = true;
             btnStop.Enabled = false;
         }
 
@@ -280,7 +288,7 @@ namespace PriraLor
             int[] startTypes = { 2, 1, 0, 3, 2, 2, 2 };
             int startType = startTypes[(int)nTestModeType];
             bool rewind = false;
-            if (gSim.Running)
+            if (m_Sim.Running)
             {
                 if (m_ScenRwMode == (int)SIM_SCENREW_MODE.RW_COLD_START)
                     rewind = (startType == 2);
@@ -292,7 +300,7 @@ namespace PriraLor
             }
             if (rewind)
             {
-                gSim.Rewind();
+                m_Sim.Rewind();
                 m_LastRewind = DateTime.Now;
             }
 
@@ -420,15 +428,15 @@ namespace PriraLor
             set
             {
                 m_ScenRwMode = value;
-                gSim.SetRewindMode(value);
+                m_Sim.SetRewindMode(value);
             }
         }
-        public float InputSigLossComp { get; set; }
-        public SIM_SIGSTEP_SIZE SigStepSize { get; set; }
-        public bool AllChnlSigEn { get; set; }
-        public bool GPSSigEn { get; set; }
-        public bool GLOSigEn { get; set; }
-        public bool BDSSigEn { get; set; }
+        public float InputSigLossComp;
+        public SIM_SIGSTEP_SIZE SigStepSize;
+        public bool AllChnlSigEn;
+        public bool GPSSigEn;
+        public bool GLOSigEn;
+        public bool BDSSigEn;
 
         private bool SigEnabled(GNSS_SIM_SIGTYPE sigType)
         {
@@ -450,7 +458,7 @@ namespace PriraLor
             for (int t = (int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS; t <= (int)GNSS_SIM_SIGTYPE.GNSS_SIM_BDS; t++)
             {
                 int src = AllChnlSigEn ? (int)GNSS_SIM_SIGTYPE.GNSS_SIM_ALL : t;
-                bool used = gSim.Running && (AllChnlSigEn || SigEnabled((GNSS_SIM_SIGTYPE)t));
+                bool used = m_Sim.Running && (AllChnlSigEn || SigEnabled((GNSS_SIM_SIGTYPE)t));
                 csv += (t > 1 ? "," : "") + (used ? (m_SigCurr[src] + InputSigLossComp).ToString("+0.0;-0.0") : "");
             }
             return csv;
@@ -458,22 +466,22 @@ namespace PriraLor
 
         public void SetNewSimScen(string scenName)
         {
-            gSim.SelectScenario(scenName);
+            m_Sim.SelectScenario(scenName);
         }
 
         public void StartGSimRun()
         {
-            gSim.Run();
+            m_Sim.Run();
         }
 
         public void StopGSimRun()
         {
-            gSim.Stop();
+            m_Sim.Stop();
         }
 
         public void RewindGSim()
         {
-            gSim.Rewind();
+            m_Sim.Rewind();
             m_LastRewind = DateTime.Now;
         }
 
@@ -497,7 +505,7 @@ namespace PriraLor
 
         private void SendLevel(GNSS_SIM_SIGTYPE sigType, float level)
         {
-            gSim.SetLevel(sigType, level);
+            m_Sim.SetLevel(sigType, level);
             if (spGenWnd == null)
                 return;
             StringTypeEventArgs e = new StringTypeEventArgs(level.ToString("+0.0;-0.0"), 0);
@@ -517,7 +525,7 @@ namespace PriraLor
         internal void MuteSignal(bool mute)
         {
             m_SigMuted = mute;
-            if (gSim.Running == false)
+            if (m_Sim.Running == false)
             {
                 dataSrc.ConfigureSigMute(mute ? "Signal mute: turn the GNSS signal OFF now." : "Signal mute: turn the GNSS signal back ON now.");
             }
@@ -526,7 +534,7 @@ namespace PriraLor
                 for (int t = 0; t < m_SigCurr.Length; t++)
                 {
                     if (SigEnabled((GNSS_SIM_SIGTYPE)t))
-                        gSim.SetLevel((GNSS_SIM_SIGTYPE)t, float.NegativeInfinity);
+                        m_Sim.SetLevel((GNSS_SIM_SIGTYPE)t, float.NegativeInfinity);
                 }
             }
             else
@@ -548,7 +556,7 @@ namespace PriraLor
                 if (m_SigCurr[t] < m_SigStop[t])
                     m_SigCurr[t] = m_SigStart[t];
             }
-            if (gSim.Running)
+            if (m_Sim.Running)
                 SetGSimWithCurrPwrLevel();
         }
 
