@@ -112,7 +112,7 @@ namespace PriraLor
                     userCommandsWnd.Show();
                     // The window is marked open only after Show returns. If construction or Show
                     // throws, this slot keeps its previous value. The array is indexed by the
-                    // window-type enum cast to int and stores WND_STATUS values as chars.
+                    // window-type enum cast to int and stores WND_STATUS values as bytes.
                     WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR] = (byte)WND_STATUS.WND_OPEN;
                 }
                 else

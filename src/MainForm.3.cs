@@ -644,7 +644,7 @@ namespace PriraLor {
             this.CloseEngFilesEvent = new CloseEngFilesDel(this.CloseEngFilesFeature);
             this.ConfigureSigMuteEvent = new ConfigureSigMuteDel(this.ConfigureSigMute);
             // Stores the static parser from DataSrc. UpdateAllWindows passes this field to the
-            // windows by out.
+            // windows by out, and to the scatter plot and the data overview by ref.
             this.m_NMEAParser32 = DataSrc.m_NMEAParser32;
             PriraLorFuncs.InitStartCommands();
             TID_GSV_TIMEOUT = new System.Windows.Forms.Timer();
@@ -708,7 +708,8 @@ namespace PriraLor {
             {
                 switch (e.Param1)
                 {
-                    // Parser updates are passed as out arguments, so each window can replace
+                    // Parser updates are passed as out arguments, and as ref arguments to the
+                    // scatter plot and the data overview, so each window can replace
                     // m_NMEAParser32. Later windows in the same case see that replaced value.
                     case 1:
                     case 8:
