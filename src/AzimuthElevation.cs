@@ -38,13 +38,20 @@ namespace PriraLor
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
             m_Plot.Paint += new PaintEventHandler(Plot_Paint);
-            m_Plot.Resize += delegate(object sender, EventArgs e) { m_Plot.Invalidate(); };
+            m_Plot.Resize += new EventHandler(Plot_Resize);
             Controls.Add(m_Plot);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (AzimuthElevationClosingEvent != null)
-                    AzimuthElevationClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(AzimuthElevation_FormClosing);
+        }
+
+        private void Plot_Resize(object sender, EventArgs e)
+        {
+            m_Plot.Invalidate();
+        }
+
+        private void AzimuthElevation_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (AzimuthElevationClosingEvent != null)
+                AzimuthElevationClosingEvent(this, e);
         }
 
         public void UpdateAzimuthElevation(out CNMEAParserWin32 nmeaParser)
@@ -88,8 +95,10 @@ namespace PriraLor
             PointF centre = new PointF(m_Plot.ClientSize.Width / 2F, m_Plot.ClientSize.Height / 2F);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             using (Font font = new Font(FontFamily.GenericSansSerif, 7.5F))
-            using (StringFormat centred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+            using (StringFormat centred = new StringFormat())
             {
+                centred.Alignment = StringAlignment.Center;
+                centred.LineAlignment = StringAlignment.Center;
                 // Rings at 0, 30 and 60 degrees of elevation.
                 for (int el = 0; el < 90; el += 30)
                 {

@@ -32,7 +32,6 @@ namespace PriraLor
 
         private TextBox tbEpoFile;
         private NumericUpDown nudPause;
-        private CheckBox cbHostAiding;
         private ProgressBar pbEpo;
         private Label lbProto;
         private Label lbRefPos;
@@ -45,29 +44,19 @@ namespace PriraLor
             theData = data;
             Text = "EPO Host Manager";
             ClientSize = new Size(560, 520);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                SaveSettings();
-                if (MTKHostMgrClosingEvent != null)
-                    MTKHostMgrClosingEvent(this, e);
-            };
-            Activated += delegate(object sender, EventArgs e) { ShowRefPos(); };
+            FormClosing += new FormClosingEventHandler(MTKHostMgrWnd_FormClosing);
+            Activated += new EventHandler(MTKHostMgrWnd_Activated);
 
             GroupBox gbFile = AddGroup("EPO file", 8, 8, 544, 52);
             tbEpoFile = new TextBox();
             tbEpoFile.SetBounds(10, 20, 430, 22);
             gbFile.Controls.Add(tbEpoFile);
-            AddButton(gbFile, "Browse...", 448, 18, 86, delegate
-            {
-                string path = theData.GetMTKEpoFilePath();
-                if (path != null)
-                    tbEpoFile.Text = path;
-            });
+            AddButton(gbFile, "Browse...", 448, 18, 86, new EventHandler(btBrowse_Click));
 
             GroupBox gbUpdate = AddGroup("EPO update", 8, 64, 544, 110);
-            AddButton(gbUpdate, "Tool Update", 10, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdToolUpdateEpo); });
-            AddButton(gbUpdate, "Host Update", 116, 20, 100, delegate { StartUpdate(FileDLCtrl.CmdHostUpdateEpo); });
-            AddButton(gbUpdate, "Abort", 222, 20, 80, delegate { SendCmd(FileDLCtrl.CmdAbortUpdate, null, 0, 0); });
+            AddButton(gbUpdate, "Tool Update", 10, 20, 100, new EventHandler(btToolUpdate_Click));
+            AddButton(gbUpdate, "Host Update", 116, 20, 100, new EventHandler(btHostUpdate_Click));
+            AddButton(gbUpdate, "Abort", 222, 20, 80, new EventHandler(btAbort_Click));
             AddLabel(gbUpdate, "Packet pause (ms)", 312, 24, 110);
             nudPause = new NumericUpDown();
             nudPause.SetBounds(424, 21, 60, 22);
@@ -77,15 +66,11 @@ namespace PriraLor
             pbEpo.SetBounds(10, 52, 524, 20);
             pbEpo.Step = 1;
             gbUpdate.Controls.Add(pbEpo);
-            cbHostAiding = new CheckBox();
-            cbHostAiding.Text = "Host update and aiding when the receiver restarts";
-            cbHostAiding.SetBounds(10, 80, 330, 22);
-            gbUpdate.Controls.Add(cbHostAiding);
             lbProto = AddLabel(gbUpdate, "Protocol: NMEA", 350, 84, 184);
 
             GroupBox gbAiding = AddGroup("Aiding", 8, 178, 544, 52);
-            AddButton(gbAiding, "Time Aiding", 10, 18, 100, delegate { TimeAiding(); });
-            AddButton(gbAiding, "Position Aiding", 116, 18, 110, delegate { PosAiding(); });
+            AddButton(gbAiding, "Time Aiding", 10, 18, 100, new EventHandler(btTimeAiding_Click));
+            AddButton(gbAiding, "Position Aiding", 116, 18, 110, new EventHandler(btPosAiding_Click));
             lbRefPos = AddLabel(gbAiding, "", 232, 23, 210);
             AddLabel(gbAiding, "Alt (m)", 444, 23, 44);
             tbAlt = new TextBox();
@@ -93,11 +78,7 @@ namespace PriraLor
             gbAiding.Controls.Add(tbAlt);
 
             GroupBox gbStatus = AddGroup("EPO status", 8, 234, 544, 52);
-            AddButton(gbStatus, "Query Status", 10, 18, 100, delegate
-            {
-                if (PortOpen())
-                    QueryEPOStatus();
-            });
+            AddButton(gbStatus, "Query Status", 10, 18, 100, new EventHandler(btQueryStatus_Click));
             tbStatus = new TextBox();
             tbStatus.ReadOnly = true;
             tbStatus.SetBounds(116, 20, 418, 22);
@@ -110,10 +91,65 @@ namespace PriraLor
             tbMessages.SetBounds(8, 292, 544, 190);
             tbMessages.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(tbMessages);
-            Button btClear = AddButton(this, "Clear", 472, 488, 80, delegate { tbMessages.Clear(); });
+            Button btClear = AddButton(this, "Clear", 472, 488, 80, new EventHandler(btClear_Click));
             btClear.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 
             LoadSettings();
+        }
+
+        private void MTKHostMgrWnd_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            SaveSettings();
+            if (MTKHostMgrClosingEvent != null)
+                MTKHostMgrClosingEvent(this, e);
+        }
+
+        private void MTKHostMgrWnd_Activated(object sender, EventArgs e)
+        {
+            ShowRefPos();
+        }
+
+        private void btBrowse_Click(object sender, EventArgs e)
+        {
+            string path = theData.GetMTKEpoFilePath();
+            if (path != null)
+                tbEpoFile.Text = path;
+        }
+
+        private void btToolUpdate_Click(object sender, EventArgs e)
+        {
+            StartUpdate(FileDLCtrl.CmdToolUpdateEpo);
+        }
+
+        private void btHostUpdate_Click(object sender, EventArgs e)
+        {
+            StartUpdate(FileDLCtrl.CmdHostUpdateEpo);
+        }
+
+        private void btAbort_Click(object sender, EventArgs e)
+        {
+            SendCmd(FileDLCtrl.CmdAbortUpdate, null, 0, 0);
+        }
+
+        private void btTimeAiding_Click(object sender, EventArgs e)
+        {
+            TimeAiding();
+        }
+
+        private void btPosAiding_Click(object sender, EventArgs e)
+        {
+            PosAiding();
+        }
+
+        private void btQueryStatus_Click(object sender, EventArgs e)
+        {
+            if (PortOpen())
+                QueryEPOStatus();
+        }
+
+        private void btClear_Click(object sender, EventArgs e)
+        {
+            tbMessages.Clear();
         }
 
         private GroupBox AddGroup(string text, int x, int y, int w, int h)
@@ -148,21 +184,19 @@ namespace PriraLor
         {
             string xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(xmlFilePath);
-            string file = "", pause = "50", alt = "0", hostAiding = "False";
+            string file = "", pause = "50", alt = "0";
             if (xmlDoc != null)
             {
                 xmlDoc.Load(xmlFilePath);
                 file = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO File", file);
                 pause = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Packet Pause", pause);
                 alt = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Aiding Alt", alt);
-                hostAiding = XMLConfig.ReadFromConfigFile(xmlDoc, "EPO Host Aiding", hostAiding);
                 SettingConfig.CloseXMLDocument(xmlDoc);
             }
             tbEpoFile.Text = file;
             decimal p;
             nudPause.Value = (decimal.TryParse(pause, out p) && p >= 0 && p <= nudPause.Maximum) ? p : 50;
             tbAlt.Text = alt;
-            cbHostAiding.Checked = (hostAiding == "True");
         }
 
         private void SaveSettings()
@@ -175,7 +209,6 @@ namespace PriraLor
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO File", tbEpoFile.Text);
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO Packet Pause", nudPause.Value.ToString());
                 XMLConfig.WriteToConfigFile(xmlDoc, "EPO Aiding Alt", tbAlt.Text);
-                XMLConfig.WriteToConfigFile(xmlDoc, "EPO Host Aiding", cbHostAiding.Checked.ToString());
                 xmlDoc.Save(xmlFilePath);
                 SettingConfig.CloseXMLDocument(xmlDoc);
             }
@@ -311,7 +344,7 @@ namespace PriraLor
         /// </summary>
         public void HostEPOAiding()
         {
-            if (!cbHostAiding.Checked || !theData.IsSerialPortOpen() || !File.Exists(tbEpoFile.Text))
+            if (!theData.IsSerialPortOpen() || !File.Exists(tbEpoFile.Text))
                 return;
             SendCmd(FileDLCtrl.CmdTimeAiding, null, 0, 0);
             string lat, lon;

@@ -644,7 +644,7 @@ namespace PriraLor {
             this.CloseEngFilesEvent = new CloseEngFilesDel(this.CloseEngFilesFeature);
             this.ConfigureSigMuteEvent = new ConfigureSigMuteDel(this.ConfigureSigMute);
             // Stores the static parser from DataSrc. UpdateAllWindows passes this field to the
-            // windows by out.
+            // windows by out, and to the scatter plot and the data overview by ref.
             this.m_NMEAParser32 = DataSrc.m_NMEAParser32;
             PriraLorFuncs.InitStartCommands();
             TID_GSV_TIMEOUT = new System.Windows.Forms.Timer();
@@ -708,7 +708,8 @@ namespace PriraLor {
             {
                 switch (e.Param1)
                 {
-                    // Parser updates are passed as out arguments, so each window can replace
+                    // Parser updates are passed as out arguments, and as ref arguments to the
+                    // scatter plot and the data overview, so each window can replace
                     // m_NMEAParser32. Later windows in the same case see that replaced value.
                     case 1:
                     case 8:
@@ -1013,21 +1014,8 @@ namespace PriraLor {
 
     public enum WindowId
     {
-        WND_PANEL_STATUS = PRIRALOR_WND_TYPES.WND_PANEL_STATUS,
-        WND_NMEA_MONITOR = PRIRALOR_WND_TYPES.WND_NMEA_MONITOR,
-        WND_SIGNAL_QUALITY = PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY,
-        WND_AZIM_ELEV = PRIRALOR_WND_TYPES.WND_AZIM_ELEV,
-        WND_SCATTER_PLOT = PRIRALOR_WND_TYPES.WND_SCATTER_PLOT,
-        WND_DATA_OVERVIEW = PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW,
-        WND_DATA_PLOTS = PRIRALOR_WND_TYPES.WND_DATA_PLOTS,
-        WND_USER_CMD_BAR = PRIRALOR_WND_TYPES.WND_USER_CMD_BAR,
         WND_STM_DR = PRIRALOR_WND_TYPES.WND_STM_DR,
-        WND_STM_GYRO_VIEW = PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW,
-        WND_CUSTOM_MON = PRIRALOR_WND_TYPES.WND_CUSTOM_MON,
-        WND_MTK_HOST_MGR = PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR,
-        WND_MAP = PRIRALOR_WND_TYPES.WND_MAP,
-        WND_MODR_CONTROL = PRIRALOR_WND_TYPES.WND_MODR_CONTROL,
-        WND_MO_IMU_VIEW = PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW
+        WND_CUSTOM_MON = PRIRALOR_WND_TYPES.WND_CUSTOM_MON
     }
 
     public enum WND_STATUS

@@ -41,13 +41,20 @@ namespace PriraLor
             m_Plot.Dock = DockStyle.Fill;
             m_Plot.BackColor = Color.White;
             m_Plot.Paint += new PaintEventHandler(Plot_Paint);
-            m_Plot.Resize += delegate(object sender, EventArgs e) { m_Plot.Invalidate(); };
+            m_Plot.Resize += new EventHandler(Plot_Resize);
             Controls.Add(m_Plot);
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (SignalQualityClosingEvent != null)
-                    SignalQualityClosingEvent(this, e);
-            };
+            FormClosing += new FormClosingEventHandler(SignalQuality_FormClosing);
+        }
+
+        private void Plot_Resize(object sender, EventArgs e)
+        {
+            m_Plot.Invalidate();
+        }
+
+        private void SignalQuality_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (SignalQualityClosingEvent != null)
+                SignalQualityClosingEvent(this, e);
         }
 
         public void UpdateSignalQuality(out CNMEAParserWin32 nmeaParser)
@@ -64,9 +71,15 @@ namespace PriraLor
                 for (int i = 0; i < gsv[c].nTotalNumSatsInView && i < gsv[c].SatInfo.Length; i++)
                 {
                     NP_SAT_INFO sat = gsv[c].SatInfo[i];
-                    if (sat.nPRN != 0)
-                        m_Sats[c].Add(new NP_SAT_INFO { nPRN = sat.nPRN, nElevation = sat.nElevation, nAzimuth = sat.nAzimuth,
-                            nSignalQuality = sat.nSignalQuality, bUsedInSolution = sat.bUsedInSolution });
+                    if (sat.nPRN == 0)
+                        continue;
+                    NP_SAT_INFO copy = new NP_SAT_INFO();
+                    copy.nPRN = sat.nPRN;
+                    copy.nElevation = sat.nElevation;
+                    copy.nAzimuth = sat.nAzimuth;
+                    copy.nSignalQuality = sat.nSignalQuality;
+                    copy.bUsedInSolution = sat.bUsedInSolution;
+                    m_Sats[c].Add(copy);
                 }
             }
             m_Plot.Invalidate();
@@ -77,6 +90,11 @@ namespace PriraLor
             foreach (List<NP_SAT_INFO> sats in m_Sats)
                 sats.Clear();
             m_Plot.Invalidate();
+        }
+
+        private static bool IsUsedInSolution(NP_SAT_INFO sat)
+        {
+            return sat.bUsedInSolution == 1;
         }
 
         private void Plot_Paint(object sender, PaintEventArgs e)
@@ -103,7 +121,7 @@ namespace PriraLor
                 float legendX = area.Left;
                 for (int c = 0; c < m_Sats.Length; c++)
                 {
-                    int used = m_Sats[c].FindAll(s => s.bUsedInSolution == 1).Count;
+                    int used = m_Sats[c].FindAll(new Predicate<NP_SAT_INFO>(IsUsedInSolution)).Count;
                     string legend = m_SrcNames[c] + " " + used + "/" + m_Sats[c].Count;
                     using (SolidBrush brush = new SolidBrush(m_SrcColors[c]))
                         g.DrawString(legend, font, brush, legendX, 4);

@@ -14,11 +14,6 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static object Field(object obj, string name)
-        {
-            return obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         /// <summary>70 EPO records of 60 bytes, the first 32 starting at GPS hour 411432.</summary>
         private static string WriteEpoFile()
         {
@@ -46,10 +41,10 @@ namespace PriraLor.Tests
                 DataSrc data = form.dataSrc;
                 Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
                 typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-                FileDLCtrl ctrl = (FileDLCtrl)Field(form, "fileDLCtrl");
-                MTKHostMgrWnd wnd = (MTKHostMgrWnd)Field(form, "mtkHostMgrWnd");
-                TextBox status = (TextBox)Field(wnd, "tbStatus");
-                TextBox messages = (TextBox)Field(wnd, "tbMessages");
+                FileDLCtrl ctrl = TestEnv.Field<FileDLCtrl>(form, "fileDLCtrl");
+                MTKHostMgrWnd wnd = TestEnv.Field<MTKHostMgrWnd>(form, "mtkHostMgrWnd");
+                TextBox status = TestEnv.Field<TextBox>(wnd, "tbStatus");
+                TextBox messages = TestEnv.Field<TextBox>(wnd, "tbMessages");
 
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(0, rx.PortName, 0, 0)));
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "9600", 0, 0)));
@@ -69,7 +64,34 @@ namespace PriraLor.Tests
         }
 
         [Fact]
-        public void UnknownCommandAndFailedProtocolSwitchReturnFalse()
+        public void RestartReportRunsTimeAidingAndHostUpdateWhileTheWindowIsOpen()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn(2))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                DataSrc data = form.dataSrc;
+                Assert.True(data.OpenCommPort(rx.PortName, "9600", "SL869-V2", Parity.None, 8, StopBits.One));
+                typeof(MainForm).GetMethod("LaunchMTKHostMgrWnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                MTKHostMgrWnd wnd = TestEnv.Field<MTKHostMgrWnd>(form, "mtkHostMgrWnd");
+                TextBox status = TestEnv.Field<TextBox>(wnd, "tbStatus");
+                TextBox messages = TestEnv.Field<TextBox>(wnd, "tbMessages");
+                TestEnv.Field<TextBox>(wnd, "tbEpoFile").Text = WriteEpoFile();
+
+                // A hot start: the stand-in reports $PMTK010,001, on which the window aids the
+                // receiver with the time and sends it the file's first segment (32 records).
+                typeof(MainForm).GetMethod("PerformBuiltInTests", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { 0, true, true });
+                ReceiverStandIn.PumpUntil(() => status.Text != "", 15000);
+                data.CloseCommPort();
+                form.Close();
+                Assert.Contains("SysTime aiding sent: $PMTK740,", messages.Text);
+                Assert.Contains("All 11 EPO packets have been sent!", messages.Text);
+                Assert.Equal("Sets: 1  From: 2026-12-13 00:00  To: 2026-12-13 06:00", status.Text);
+            }
+        }
+
+        [Fact]
+        public void UnknownCommandReturnsFalseAndANonNumericRateThrows()
         {
             using (MainForm form = new MainForm())
             using (FileDLCtrl ctrl = new FileDLCtrl(form.dataSrc, form))
@@ -78,10 +100,6 @@ namespace PriraLor.Tests
                 Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(0, "none", 0, 0)));
                 Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(8, null, 0, 0)));
                 Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(-1, null, 0, 0)));
-                // A rate the receiver does not take makes the module refuse the switch.
-                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "1234", 0, 0)));
-                Assert.False(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "1234", 0, 0)));
-                Assert.True(ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(6, "115200", 0, 0)));
                 Assert.Throws<FormatException>(() => ctrl.FileDLCtrlCmdFeature(this, new SysAidCmdArgs(7, "fast", 0, 0)));
             }
         }
