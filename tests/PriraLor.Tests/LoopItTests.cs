@@ -15,16 +15,40 @@ namespace PriraLor.Tests
             TestEnv.Init();
         }
 
-        private static string[] RunTest(LoopItWnd wnd, DataSrc data, int cycles, int timeoutSec)
+        private static string[] RunTest(LoopItWnd wnd, DataSrc data, TEST_MODE_TYPE mode, int cycles, int timeoutSec)
         {
             string csv = Path.Combine(TestEnv.SettingsDir, "loopit-" + Guid.NewGuid().ToString("N") + ".csv");
-            wnd.numCycles.Value = cycles;
-            wnd.numDelay.Value = 0;
-            wnd.numTimeout.Value = timeoutSec;
+            wnd.cmbTestType.SelectedIndex = (int)mode;
+            // Typed, as a user does.
+            wnd.numCycles.Text = cycles.ToString();
+            wnd.numDelay.Text = "0";
+            wnd.numTimeout.Text = timeoutSec.ToString();
             data.fileIo.OpenTestModeRecordFile(csv);
             wnd.StartTheTest();
             Assert.True(ReceiverStandIn.PumpUntil(() => !wnd.loopItCtrl.m_LoopItInProgress, 40000));
             return File.ReadAllLines(csv);
+        }
+
+        /// <summary>
+        /// Connects to the stand-in as an MTK module, opens LoopIt! from its menu item and, as a
+        /// user does, waits for the receiver's fix.
+        /// </summary>
+        private static LoopItWnd OpenLoopIt(MainForm form, ReceiverStandIn rx)
+        {
+            form.Show();
+            Assert.True(form.dataSrc.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
+            // The module as a product selection leaves it (its command menus are not needed).
+            TestEnv.SetField(form, "m_ModSelOrDetected", true);
+            TestEnv.SetField(form, "m_ModNameSelOrDetected", "SL871");
+            TestEnv.SetField(form, "m_ModuleSelType", MODULE_SEL_TYPE.TYPE_MTK);
+            TestEnv.Field<ToolStripMenuItem>(form, "loopItTestToolStripMenuItem").PerformClick();
+            Assert.True(ReceiverStandIn.PumpUntil(() =>
+            {
+                NP_DATA_GGA gga;
+                DataSrc.m_NMEAParser32.GetGGAData(out gga);
+                return gga.nGPSQuality > 0;
+            }, 10000));
+            return TestEnv.Field<LoopItWnd>(form, "loopItWnd");
         }
 
         [Fact]
@@ -33,24 +57,10 @@ namespace PriraLor.Tests
             using (ReceiverStandIn rx = new ReceiverStandIn(2))
             using (MainForm form = new MainForm())
             {
-                form.Show();
+                LoopItWnd wnd = OpenLoopIt(form, rx);
                 DataSrc data = form.dataSrc;
-                Assert.True(data.OpenCommPort(rx.PortName, "9600", "NON-SPECIFIC", Parity.None, 8, StopBits.One));
-                // The module as a product selection leaves it (its command menus are not needed).
-                TestEnv.SetField(form, "m_ModSelOrDetected", true);
-                TestEnv.SetField(form, "m_ModNameSelOrDetected", "SL871");
-                TestEnv.SetField(form, "m_ModuleSelType", MODULE_SEL_TYPE.TYPE_MTK);
-                TestEnv.Field<ToolStripMenuItem>(form, "loopItTestToolStripMenuItem").PerformClick();
-                LoopItWnd wnd = TestEnv.Field<LoopItWnd>(form, "loopItWnd");
-                // As a user does, start once the receiver has its fix.
-                Assert.True(ReceiverStandIn.PumpUntil(() =>
-                {
-                    NP_DATA_GGA gga;
-                    DataSrc.m_NMEAParser32.GetGGAData(out gga);
-                    return gga.nGPSQuality > 0;
-                }, 10000));
 
-                string[] lines = RunTest(wnd, data, 2, 15);
+                string[] lines = RunTest(wnd, data, TEST_MODE_TYPE.TMODE_COLD_START, 2, 15);
 
                 Assert.StartsWith("Cycle Params: Cold Start; Cycles 2", lines[0]);
                 Assert.Equal("Seq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm", lines[1]);
@@ -77,12 +87,46 @@ namespace PriraLor.Tests
                 LoopItWnd wnd = new LoopItWnd(false, MODULE_SEL_TYPE.TYPE_MTK, data, TestEnv.SettingsDir);
                 wnd.Show();
 
-                string[] lines = RunTest(wnd, data, 1, 1);
+                string[] lines = RunTest(wnd, data, TEST_MODE_TYPE.TMODE_COLD_START, 1, 1);
 
                 Assert.EndsWith(",Cold Start,TIMEOUT,1,,,", lines[2]);
                 Assert.Equal(1u, wnd.loopItCtrl.m_TimeoutCounts);
                 Assert.Equal(0, wnd.loopItCtrl.m_AveTTFFSecond);
+
+                // Typed over again for a second run, which takes the numbers the window shows.
+                lines = RunTest(wnd, data, TEST_MODE_TYPE.TMODE_COLD_START, 2, 1);
+                Assert.StartsWith("Cycle Params: Cold Start; Cycles 2;", lines[0]);
+                Assert.EndsWith(",Cold Start,TIMEOUT,1,,,", lines[3]);
                 wnd.Close();
+            }
+        }
+
+        /// <summary>
+        /// The receiver stand-in cabled to the simulator stand-in: each cycle's muted signal takes
+        /// the receiver's fix, and the cycle ends with the time that took.
+        /// </summary>
+        [Fact]
+        public void NavLossCyclesEndWhenTheMutedSignalTakesTheFix()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn(2, 0, TestEnv.SettingsDir))
+            using (MainForm form = new MainForm())
+            {
+                LoopItWnd wnd = OpenLoopIt(form, rx);
+                wnd.SetNewSimScen("open sky");
+                wnd.StartGSimRun();
+                wnd.AllChnlSigEn = true;
+                wnd.SetSigStartLevel("-130.0", GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
+
+                string[] lines = RunTest(wnd, form.dataSrc, TEST_MODE_TYPE.TMODE_NAV_LOSS, 2, 15);
+
+                wnd.StopGSimRun();
+                Assert.StartsWith("Cycle Params: Nav Loss; Cycles 2", lines[0]);
+                string[][] rows = lines.Skip(2).Take(2).Select(l => l.Split(',')).ToArray();
+                Assert.All(rows, r => Assert.Equal("NAV LOST", r[5]));
+                Assert.All(rows, r => Assert.InRange(double.Parse(r[6], CultureInfo.InvariantCulture), 0.1, 3));
+                // Disconnect also stops the nav-state service that the mode started.
+                TestEnv.Field<ToolStripMenuItem>(form, "disconnectStripMenuItem").PerformClick();
+                form.Close();
             }
         }
 

@@ -73,7 +73,7 @@ namespace PriraLor.Tests
         {
             using (MainForm form = new MainForm())
             {
-                Replay(form, new[] {
+                MODRImuGyroDataView view = Replay(form, new[] {
                     TestEnv.Nmea("PTWSIMURAW,103001.00,10,26,4150272,160,1000,-500,20,1000,-2000,16393"),
                     TestEnv.Nmea("GPRMC,103001.00,A,4527.8520,N,00911.4060,E,0.5,54.7,141226,,,A"),
                     TestEnv.Nmea("PTWSIMURAW,103002.00,3,27,4149248"),
@@ -83,6 +83,8 @@ namespace PriraLor.Tests
                 Assert.Equal(103001.0, raw.dUTC);
                 Assert.Equal(10u, raw.uSensCount);
                 Assert.Equal(16393, raw.iAccZ);
+                // The dropped sentence adds no row: one sample and the grid's new row.
+                Assert.Equal(2, TestEnv.Field<DataGridView>(view, "dgGyroDataView").Rows.Count);
                 form.Close();
             }
         }

@@ -15,12 +15,13 @@ namespace PriraLor.Tests
         public readonly string PortName = Path.Combine(Path.GetTempPath(), "priralor-rx-" + Guid.NewGuid().ToString("N"));
         private readonly Process proc;
 
-        public ReceiverStandIn(double coldTtffSeconds = 12, int baud = 0)
+        public ReceiverStandIn(double coldTtffSeconds = 12, int baud = 0, string simSettingsDir = null)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "receiver.py")))
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            proc = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "receiver.py") + "\" \"" + PortName + "\" --ttff " + coldTtffSeconds + " --baud " + baud)
+            proc = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "receiver.py") + "\" \"" + PortName + "\" --ttff " + coldTtffSeconds + " --baud " + baud +
+                (simSettingsDir == null ? "" : " --sim \"" + simSettingsDir + "\""))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true

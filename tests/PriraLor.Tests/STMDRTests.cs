@@ -38,6 +38,7 @@ namespace PriraLor.Tests
                     TestEnv.Nmea("PSTMDRUPD,1000.0,1,2,3"),
                     TestEnv.Nmea("PSTM3DGYRO,1000.0,0.010,-0.020,1.500,107,0"),
                     TestEnv.Nmea("PSTM3DACC,1000.0,0.100,-0.050,9.810"),
+                    TestEnv.Nmea("PSTM3DGYRO,1001.0,0.5,0.6"),           // dropped: adds no row
                     TestEnv.Nmea("PSTMDRCAL,1,0,1"),
                     TestEnv.Nmea("GPRMC,100000.00,A,4500.0000,N,00900.0000,E,12.3,87.5,141226,,,A"),
                 });

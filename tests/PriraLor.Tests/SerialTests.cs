@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
@@ -113,6 +114,54 @@ namespace PriraLor.Tests
                 ReceiverStandIn.PumpUntil(() => Status(form).Contains("Connected [" + rx.PortName + ", Baud 38400]"), 20000);
                 Assert.EndsWith("Connected [" + rx.PortName + ", Baud 38400]", Status(form));
                 Assert.Equal("38400", form.dataSrc.CurrBaud);
+                form.dataSrc.CloseCommPort();
+                form.Close();
+            }
+        }
+
+        /// <summary>The pixels of a part of a control, as the screen shows them.</summary>
+        private static int[] OnScreen(Control c, Rectangle part)
+        {
+            ReceiverStandIn.PumpUntil(() => false, 300);
+            Rectangle r = c.RectangleToScreen(part);
+            using (Bitmap bmp = new Bitmap(r.Width, r.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                int[] px = new int[r.Width * r.Height];
+                for (int i = 0; i < px.Length; i++)
+                    px[i] = bmp.GetPixel(i % r.Width, i / r.Width).ToArgb();
+                return px;
+            }
+        }
+
+        [Fact]
+        public void ConnectDialogConnectsAndComesBackOnTopOfTheMonitor()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn(2))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.Location = Point.Empty;  // on the screen, whatever placement was saved
+                ToolStripMenuItem commPort = TestEnv.Field<ToolStripMenuItem>(form, "commPortStripMenuItem");
+                commPort.PerformClick();
+                ConnectDlg dlg = TestEnv.Field<ConnectDlg>(form.dataSrc, "connectToGPSWnd");
+                TestEnv.Field<ComboBox>(dlg, "cbCOMPort").Text = rx.PortName;
+                Rectangle labels = new Rectangle(12, 15, 100, 80);
+                int[] shown = OnScreen(dlg, labels);
+                TestEnv.Field<Button>(dlg, "btnConnect").PerformClick();
+                Assert.Contains("Connected [" + rx.PortName, Status(form));
+                Assert.False(dlg.Visible);
+
+                TestEnv.Field<ToolStripMenuItem>(form, "disconnectStripMenuItem").PerformClick();
+                TestEnv.Call(form, "LaunchNMEAMonitorWnd");
+                TestEnv.Field<NMEAMonitorWnd>(form, "nmeaMonitorWnd").Location = dlg.Location;
+                commPort.PerformClick();
+                Assert.Equal(shown, OnScreen(dlg, labels));
+                // The pty is not among the ports listed again, so it is typed again.
+                TestEnv.Field<ComboBox>(dlg, "cbCOMPort").Text = rx.PortName;
+                TestEnv.Field<Button>(dlg, "btnConnect").PerformClick();
+                Assert.Contains("Connected [" + rx.PortName, Status(form));
                 form.dataSrc.CloseCommPort();
                 form.Close();
             }

@@ -124,6 +124,31 @@ namespace PriraLor.Tests
         }
 
         [Fact]
+        public void ViewWindowsComeBackWhereTheyWereLeft()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                ToolStripMenuItem views = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Views");
+                Type[] types = { typeof(PanelStatusWnd), typeof(SignalQuality), typeof(AzimuthElevation), typeof(DataPlots) };
+                string[] items = { "Navigation States", "Signal Quality", "Azimuth Elevation", "Data Charts" };
+                for (int v = 0; v < types.Length; v++)
+                {
+                    ToolStripItem item = views.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == items[v]);
+                    item.PerformClick();
+                    Form wnd = form.MdiChildren.Single(f => f.GetType() == types[v]);
+                    wnd.Bounds = new System.Drawing.Rectangle(37, 41, 333, 222);
+                    wnd.Close();
+                    item.PerformClick();
+                    wnd = form.MdiChildren.Single(f => f.GetType() == types[v]);
+                    Assert.Equal(new System.Drawing.Rectangle(37, 41, 333, 222), wnd.Bounds);
+                    wnd.Close();
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void SkyPlotKeepsAzimuthAndElevation()
         {
             using (MainForm form = OpenWithView("Azimuth Elevation"))
@@ -182,8 +207,10 @@ namespace PriraLor.Tests
             using (MainForm form = OpenWithView("Scatter Plot"))
             {
                 ScatterPlot wnd = Child<ScatterPlot>(form);
+                // An epoch without a fix first, as after a cold start: it is no position.
                 string file = ReplayFile(4, 99);
-                Replay(form, file, 2);
+                File.WriteAllText(file, File.ReadAllText(ReplayFile(1, 0)) + File.ReadAllText(file));
+                Replay(form, file, 3);
                 Assert.Equal("2", Text(wnd, "lblSamples"));
                 // Averaged mode: the first fix is the reference, so the second is 1.1 m north.
                 Assert.Equal(1.11, double.Parse(Text(wnd, "lblDeltaN")), 1);
