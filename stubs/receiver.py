@@ -312,11 +312,10 @@ def main():
             except (BlockingIOError, OSError):
                 pass
         if time.time() >= next_epoch:
-            # A queue that no program reads is dropped, so a program that opens the port later
-            # starts with fresh data.
-            if _pending(slave) > 2048:
-                termios.tcflush(slave, termios.TCIFLUSH)
-            rx.epoch()
+            # While no program reads the queue, nothing is added to it, as a UART's buffer
+            # overruns. (Dropping the queue could take data from under a program's read.)
+            if _pending(slave) <= 2048:
+                rx.epoch()
             next_epoch += 1.0
 
 
