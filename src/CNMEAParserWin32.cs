@@ -1530,6 +1530,7 @@ namespace PriraLor
         public void SetEngProc([MarshalAs(UnmanagedType.U1)] Boolean value)
         {
             m_EngProcOn = value;
+            m_UTCSecLast = 0;
         }
     
 

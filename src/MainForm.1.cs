@@ -293,10 +293,15 @@ namespace PriraLor
             }
         }
 
-        // [Space] is the toolbar's Pause/Continue button.
+        // [Space] is the toolbar's Pause/Continue button, unless a text entry has the focus.
         private void MainForm_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Space)
+            Control focused = ActiveMdiChild ?? (Control)this;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+            {
+                focused = ((ContainerControl)focused).ActiveControl;
+            }
+            if (e.KeyCode == Keys.Space && !(focused is TextBoxBase || focused is ComboBox || focused is DataGridView || focused is UpDownBase))
             {
                 pauseContinueStripButton.PerformClick();
             }

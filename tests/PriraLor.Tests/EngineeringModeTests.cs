@@ -50,15 +50,23 @@ namespace PriraLor.Tests
         public void EngineeringToolsProcessALogIntoPosStatsAndSatsInfo()
         {
             string log = Path.Combine(TestEnv.SettingsDir, "englog.txt");
+            string second = Path.Combine(TestEnv.SettingsDir, "englog2.txt");
             File.WriteAllLines(log, Enumerable.Range(0, 4).SelectMany(i => Epoch(i, "1")));
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                OpenEngTool(form, log);
+                JalvemexEngToolWnd wnd = OpenEngTool(form, log);
                 List<string> boxes = MessageBoxes.During(() => Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000)));
                 Assert.Equal(new[] { "Processing for engineering files complete!" }, boxes);
+                // The button now closes the window; a second log in the same run of the program
+                // starts again from TimeStep 0.
+                TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
+                File.WriteAllLines(second, Enumerable.Range(0, 2).SelectMany(i => Epoch(i, "1")));
+                OpenEngTool(form, second);
+                MessageBoxes.During(() => Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000)));
                 form.Close();
             }
+            Assert.StartsWith("100000,0,", File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "englog2_PosStats.csv"))[1]);
             // A row is written when the next epoch starts: four epochs give three rows.
             string[] pos = File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "englog_PosStats.csv"));
             Assert.Equal(4, pos.Length);
@@ -138,6 +146,15 @@ namespace PriraLor.Tests
                 Application.DoEvents();
                 TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
                 Assert.True(TestEnv.Field<bool>(form, "isPaused"));
+                TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
+                Assert.False(TestEnv.Field<bool>(form, "isPaused"));
+
+                // A space typed into a child window's grid cell only goes into the cell.
+                TestEnv.Call(form, "LaunchUserCmdsWnd");
+                DataGridView grid = TestEnv.Field<DataGridView>(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"), "dgvUserCmds");
+                grid.Focus();
+                grid.BeginEdit(true);
+                Application.DoEvents();
                 TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
                 Assert.False(TestEnv.Field<bool>(form, "isPaused"));
 
