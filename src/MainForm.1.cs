@@ -301,7 +301,12 @@ namespace PriraLor
             {
                 focused = ((ContainerControl)focused).ActiveControl;
             }
-            if (e.KeyCode == Keys.Space && !(focused is TextBoxBase || focused is ComboBox || focused is DataGridView || focused is UpDownBase))
+            // A read-only box or grid cell of a view takes no space, so there Space still pauses.
+            TextBoxBase box = focused as TextBoxBase;
+            DataGridView grid = focused as DataGridView;
+            bool entry = (box != null && !box.ReadOnly) || focused is ComboBox || focused is UpDownBase
+                || (grid != null && grid.CurrentCell != null && !grid.CurrentCell.ReadOnly);
+            if (e.KeyCode == Keys.Space && !entry)
             {
                 pauseContinueStripButton.PerformClick();
             }

@@ -143,6 +143,8 @@ namespace PriraLor.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
+                // The NMEA Monitor's focused command box is read-only, so Space pauses there.
+                TestEnv.Call(form, "LaunchNMEAMonitorWnd");
                 Application.DoEvents();
                 TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
                 Assert.True(TestEnv.Field<bool>(form, "isPaused"));
@@ -153,6 +155,7 @@ namespace PriraLor.Tests
                 TestEnv.Call(form, "LaunchUserCmdsWnd");
                 DataGridView grid = TestEnv.Field<DataGridView>(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"), "dgvUserCmds");
                 grid.Focus();
+                grid.CurrentCell = grid[0, 0];
                 grid.BeginEdit(true);
                 Application.DoEvents();
                 TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
