@@ -170,13 +170,14 @@ namespace PriraLor
                 key.SetValue(m_ParentName + "WplHeight", m_normalHeight);
 
                 // Stops a form closed while minimized from reopening minimized, unless that is
-                // allowed. This check covers the registry path only.
+                // allowed. The XML path below does the same.
                 if (!m_allowSaveMinimized && m_windowState == FormWindowState.Minimized)
                     m_windowState = FormWindowState.Normal;
 
                 key.SetValue(m_ParentName + "WindowState", (int)m_windowState);
 
                 raise_SaveStateEvent(this, key);        
+                key.Close();
             }
             else
             {
@@ -195,6 +196,9 @@ namespace PriraLor
                     XMLConfig.WriteToConfigFile(xmlDoc, m_ParentName + "WplWidth", m_normalWidth.ToString());
                     XMLConfig.WriteToConfigFile(xmlDoc, m_ParentName + "WplHeight", m_normalHeight.ToString());
 
+                    if (!m_allowSaveMinimized && m_windowState == FormWindowState.Minimized)
+                        m_windowState = FormWindowState.Normal;
+
                    int tVal = (int)m_windowState;
                    XMLConfig.WriteToConfigFile(xmlDoc, m_ParentName + "WindowState", tVal.ToString());
 
@@ -205,6 +209,7 @@ namespace PriraLor
                     // HKCU, which is created if it is missing.
                     RegistryKey key = Registry.CurrentUser.CreateSubKey("Dummy");
                     raise_SaveStateEvent(this, key);
+                    key.Close();
                
 
                     SettingConfig.CloseXMLDocument(xmlDoc);
@@ -256,6 +261,7 @@ namespace PriraLor
                     m_parent.WindowState = (FormWindowState)key.GetValue(m_ParentName + "WindowState", (int)m_parent.WindowState);
                     
                     raise_LoadStateEvent(this, key);
+                    key.Close();
                 }
             }
             else
@@ -306,6 +312,7 @@ namespace PriraLor
 
                     key = Registry.CurrentUser.CreateSubKey("Dummy");
                     raise_LoadStateEvent(this, key);
+                    key.Close();
                 }
             }
         }

@@ -98,8 +98,13 @@ namespace PriraLor.Tests
                     form.Show();
                     TestEnv.Call(form, "UserCmdsCreate_Click", null, EventArgs.Empty);
                     form.Location = new System.Drawing.Point(33, 44);
+                    // Closed while minimized (as its Move event records it; Xvfb has no minimize).
+                    TestEnv.SetField(TestEnv.Field<WindowPlacement>(form, "m_RestoreWindow"), "m_windowState", FormWindowState.Minimized);
                     form.Close();
                 }
+                XmlDocument states = new XmlDocument();
+                states.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
+                Assert.Equal("0", XMLConfig.ReadFromConfigFile(states, "MainFormWindowState", ""));
                 using (MainForm form = new MainForm())
                 {
                     form.Show();
