@@ -471,20 +471,22 @@ namespace PriraLor
         /// </summary>
         private void ExtractFile()
         {
+            Stream resFilestream = null;
+            FileStream fs = null;
             try
             {
                 var assembly = Assembly.GetExecutingAssembly();
                 string curPath = Path.GetDirectoryName(assembly.Location);
                 string destPath = Path.Combine(curPath, "ProductsDef.txt");
 
-                Stream resFilestream = assembly.GetManifestResourceStream("ProductsDef.txt");
+                resFilestream = assembly.GetManifestResourceStream("ProductsDef.txt");
                 if ( resFilestream != null )
                 {
                     if (File.Exists(destPath) == false)
                     {
                         // CreateNew throws if the file appears between the exists check and here;
                         // the catch below absorbs that.
-                        FileStream fs = new FileStream(destPath, FileMode.CreateNew);
+                        fs = new FileStream(destPath, FileMode.CreateNew);
                         if (fs != null)
                         {
                             resFilestream.CopyTo(fs);
@@ -498,6 +500,13 @@ namespace PriraLor
             {
                 string errMsg = exp.Message;
                 return;
+            }
+            finally
+            {
+                if (fs != null)
+                    fs.Close();
+                if (resFilestream != null)
+                    resFilestream.Close();
             }
         }
     }

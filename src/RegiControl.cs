@@ -119,6 +119,7 @@ namespace PriraLor
                 else
                 {
                     regKey.SetValue(varName, var, RegistryValueKind.String);
+                    regKey.Close();
                     retVal = true;
                 }
             }
@@ -143,6 +144,7 @@ namespace PriraLor
             {
                 // A value of a non-string type makes this cast throw.
                 retVal = (string)regKey.GetValue(varName, defVal);
+                regKey.Close();
 
                 if (retVal == null)
                     retVal = "";
@@ -162,7 +164,16 @@ namespace PriraLor
                 Environment.Exit(0);
             }
             else
-                regKey.DeleteValue(varName);
+            {
+                try
+                {
+                    regKey.DeleteValue(varName);
+                }
+                finally
+                {
+                    regKey.Close();
+                }
+            }
         }
 
         public static void DeleteKeyTree(string keyName)
@@ -182,6 +193,7 @@ namespace PriraLor
             {
                 // Removes the named subkey and everything under it from the application key.
                 regKey.DeleteSubKeyTree(keyName);
+                regKey.Close();
             }
         }
 
@@ -268,6 +280,11 @@ namespace PriraLor
                 ex = e;
                 MessageBox.Show("Check PowerShell installation status Error: \r\n" + ex.Message);
             }            
+            finally
+            {
+                if (hklmCurVersion != null)
+                    hklmCurVersion.Close();
+            }
             
             if( hklmResult )
             {
@@ -290,6 +307,7 @@ namespace PriraLor
 
             retVal = false;
             Exception ex = null;
+            RegistryKey emuSubkey = null;
 
             try
             {
@@ -299,7 +317,7 @@ namespace PriraLor
                 }
 
                 RegistryKey r = Registry.LocalMachine;
-                RegistryKey emuSubkey = r.OpenSubKey(subKeyName,
+                emuSubkey = r.OpenSubKey(subKeyName,
                 true);
 
                 if (emuSubkey != null)
@@ -328,6 +346,11 @@ namespace PriraLor
             { 
                 ex = e;
                     MessageBox.Show("SetIEEmulation Error: \r\n" + ex.Message);
+            }
+            finally
+            {
+                if (emuSubkey != null)
+                    emuSubkey.Close();
             }
 
             return (retVal);
@@ -401,6 +424,7 @@ namespace PriraLor
                             }
                         }
                     }
+                    emuSubkey.Close();
                 }
             }
             catch( Exception e)

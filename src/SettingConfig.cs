@@ -121,19 +121,25 @@ namespace PriraLor
             string fileName;
             bool retVal = false;
 
-            if (type == 0)
+            try
             {
-                fileName = GetSessionDirNameWithPath() + "\\" + "Settings.xml";
-
-                if (File.Exists(fileName))
+                if (type == 0)
                 {
-                    rdrxml = new XmlTextReader(fileName);
-                    rdrxml.XmlResolver = null;
-                    retVal = ReadValueFromSetting(rdrxml, ref paramData, paramName, numParams);
+                    fileName = GetSessionDirNameWithPath() + "\\" + "Settings.xml";
+
+                    if (File.Exists(fileName))
+                    {
+                        rdrxml = new XmlTextReader(fileName);
+                        rdrxml.XmlResolver = null;
+                        retVal = ReadValueFromSetting(rdrxml, ref paramData, paramName, numParams);
+                    }
                 }
             }
-            if (rdrxml != null)
-                rdrxml.Close();
+            finally
+            {
+                if (rdrxml != null)
+                    rdrxml.Close();
+            }
 
             return retVal;
 

@@ -14,6 +14,18 @@ namespace PriraLor
         }
 
         /// <summary>
+        /// Quotes keyName as an XPath string literal, so a key holding a quote still matches.
+        /// </summary>
+        private static string XPathLiteral(string keyName)
+        {
+            if (keyName.IndexOf('\'') < 0)
+                return "'" + keyName + "'";
+            if (keyName.IndexOf('"') < 0)
+                return "\"" + keyName + "\"";
+            return "concat('" + keyName.Replace("'", "',\"'\",'") + "')";
+        }
+
+        /// <summary>
         /// Removes the first Parameter whose Key child equals keyName; returns false and changes
         /// nothing when no such Parameter exists.
         /// </summary>
@@ -24,9 +36,7 @@ namespace PriraLor
             bool retVal = false;
 
             rootElem = xmlDoc.DocumentElement;
-            // keyName is pasted into the XPath unescaped, so a key holding a single quote breaks
-            // the query.
-            string targetParm = string.Format("descendant::Parameter[Key='{0}']", keyName);
+            string targetParm = string.Format("descendant::Parameter[Key={0}]", XPathLiteral(keyName));
             targetNode = rootElem.SelectSingleNode(targetParm);
             if( targetNode != null )
             {
@@ -50,7 +60,7 @@ namespace PriraLor
             string value = null;
 
             rootElem = xmlDoc.DocumentElement;
-            string targetParm = string.Format("descendant::Parameter[Key='{0}']", keyName);
+            string targetParm = string.Format("descendant::Parameter[Key={0}]", XPathLiteral(keyName));
             targetNode = rootElem.SelectSingleNode(targetParm);
             if( targetNode != null )
                 value = targetNode.LastChild.InnerText;  // *** dependent on sequence
@@ -71,7 +81,7 @@ namespace PriraLor
             string value = null;
 
             rootElem = xmlDoc.DocumentElement;
-            string targetParm = string.Format("descendant::Parameter[Key='{0}']", keyName);
+            string targetParm = string.Format("descendant::Parameter[Key={0}]", XPathLiteral(keyName));
             targetNode = rootElem.SelectSingleNode(targetParm);
             if( targetNode != null )
                 value = targetNode.LastChild.InnerText;     // *** dependent on sequence
@@ -95,7 +105,7 @@ namespace PriraLor
             XmlNode targetNode;
     
             rootElem = xmlDoc.DocumentElement;
-            string targetParm = string.Format("descendant::Parameter[Key='{0}']", keyName);
+            string targetParm = string.Format("descendant::Parameter[Key={0}]", XPathLiteral(keyName));
             targetNode = rootElem.SelectSingleNode(targetParm);
             if( targetNode != null )
             {
