@@ -680,7 +680,7 @@ namespace PriraLor
                 }
 
                 //clear unsued
-                for (i = nCount; i < 48; ++i)
+                for (i = nCount; i < m_dataGSV.SatInfo.Length; ++i)
                 {
                     m_dataGSV.SatInfo[nCount].nAzimuth = 0;
                     m_dataGSV.SatInfo[nCount].nElevation = 0;
@@ -1161,7 +1161,8 @@ namespace PriraLor
 
             m_dataGGA = new NP_DATA_GGA();
             m_dataGSA = new NP_DATA_GSA();
-            m_dataGSV = new NP_DATA_GSV();
+            // The merged list holds the four constellations' lists of up to 48 each.
+            m_dataGSV = new NP_DATA_GSV(4 * 48);
             m_dataGPGSV = new NP_DATA_GSV();
             m_dataGLGSV = new NP_DATA_GSV();
             m_dataGAGSV = new NP_DATA_GSV();
@@ -1230,8 +1231,7 @@ namespace PriraLor
         }
 
         /// <summary>
-        /// Each call updates at most one bound. A value below the current minimum is never also
-        /// tested against the maximum.
+        /// Each value is tested against both bounds, so after a reset the first value sets both.
         /// </summary>
         public void UpdateCnoMinMax(Int32 val)
         {
@@ -1239,7 +1239,7 @@ namespace PriraLor
             {
                 m_SatCnoMin = val;
             }
-            else if (m_SatCnoMax < val)
+            if (m_SatCnoMax < val)
             {
                 m_SatCnoMax = val;
             }

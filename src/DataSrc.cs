@@ -282,9 +282,8 @@ namespace PriraLor
 		}
 
 		/// <summary>
-		/// Marshal.StringToHGlobalAnsi copies the string into unmanaged memory. Nothing in this
-		/// method frees that memory, so each GSV line handled here keeps its copy for the life of
-		/// the process.
+		/// Marshal.StringToHGlobalAnsi copies the string into unmanaged memory for GetSatSrcType,
+		/// which reads it into a string of its own; the copy is freed right after.
 		/// </summary>
 		public unsafe void TrkInfoMonitor(string str, int satTrkCount, int cnoMin, int cnoMax)
 		{
@@ -295,6 +294,7 @@ namespace PriraLor
 				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
 				numPtr1 = (sbyte*)ptr1.ToPointer();
 				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
+				Marshal.FreeHGlobal(ptr1);
 				// A satellite source type of 0 is skipped. A CheckTrkState result of 99 means
 				// there is nothing to post.
 				if (((type1 != 0) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
@@ -922,8 +922,8 @@ namespace PriraLor
 		}
 
 		/// <summary>
-		/// Same unmanaged copy as in TrkInfoMonitor: the buffer is handed to the parser and not
-		/// freed here.
+		/// Same unmanaged copy as in TrkInfoMonitor: the parser copies the bytes it keeps, so the
+		/// buffer is freed once it returns.
 		/// </summary>
 		public unsafe void ReadNMEA(string message, uint len)
 		{
@@ -934,6 +934,7 @@ namespace PriraLor
 				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(message);
 				numPtr1 = (byte*)ptr1.ToPointer();
 				DataSrc.m_NMEAParser32.ProcessNMEA(numPtr1, len, false);
+				Marshal.FreeHGlobal(ptr1);
 			}
 			catch (Exception exception1)
 			{

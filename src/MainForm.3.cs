@@ -959,8 +959,8 @@ namespace PriraLor {
                     this.commPortStripMenuItem.Enabled = true;
                     this.replayFileStripButton.Enabled = true;
                     this.replayFileStripMenuItem.Enabled = true;
-                    this.disconnectFromGPSStripButton.Enabled = true;
-                    this.disconnectStripMenuItem.Enabled = true;
+                    this.disconnectFromGPSStripButton.Enabled = false;
+                    this.disconnectStripMenuItem.Enabled = false;
                 }
             }
             else if (type == DATA_SRC_TYPE.DATA_SRC_REAL_SENSOR)

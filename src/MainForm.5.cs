@@ -31,7 +31,7 @@ namespace PriraLor
 
                 if (tokenKeyWord != null  && tokenKeyWord.Contains("$PMTK010") )
                 {
-                    string strPMTKItem1 = recStrArr[1];
+                    string strPMTKItem1 = (recStrArr.Length > 1) ? recStrArr[1] : null;
 
                     if (strPMTKItem1 != null)
                     {

@@ -160,7 +160,7 @@ namespace PriraLor
                     {
                         if (m_currNMEAVer == NMEA_VER_STD.VER_4_10)
                         {
-                            svidMin = 1; svidMax = 36;
+                            svidMin = 65; svidMax = 99;
                         }
                         else
                         {

@@ -70,9 +70,13 @@ namespace PriraLor
         public NP_SAT_INFO[] SatInfo;
         public uint uRxCount;
 
-        public NP_DATA_GSV()
+        public NP_DATA_GSV() : this(48)
         {
-            SatInfo = new NP_SAT_INFO[48];
+        }
+
+        public NP_DATA_GSV(int nSlots)
+        {
+            SatInfo = new NP_SAT_INFO[nSlots];
             for (int i = 0; i < SatInfo.Length; i++)
             {
                 SatInfo[i] = new NP_SAT_INFO();

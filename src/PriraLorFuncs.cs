@@ -205,7 +205,7 @@ namespace PriraLor
         {
             bool flag = true;
             int res;
-            sbyte ch;
+            char ch;
 
             if (String.IsNullOrEmpty(str))
             {
@@ -218,12 +218,10 @@ namespace PriraLor
 
                 for (res = 0; res < pos; res++)
                 {
-                    // The cast to sbyte wraps characters above 127 to negative values, and the
-                    // cast back to char does not give the original character.
-                    ch = (sbyte)str[res];
+                    ch = str[res];
                     if (res == 0 && (ch == '-' || ch == '+') || res != 0 && ch == '.')
                         continue;
-                    flag = Char.IsDigit((char)ch) && flag;
+                    flag = (ch >= '0') && (ch <= '9') && flag;
                 }
 
                 if (flag == false)

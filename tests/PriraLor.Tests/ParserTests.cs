@@ -130,6 +130,14 @@ namespace PriraLor.Tests
             DataSrc.m_NMEAParser32.GetGSVData(out all);
             Assert.Equal(0, GPGSV().nTotalNumSatsInView);
             Assert.Equal(65, all.SatInfo[0].nPRN);
+
+            // 28 GPS and 24 GLONASS satellites: more than 48 in the merged list
+            System.Func<int, string> sats = p => string.Concat(Enumerable.Range(p, 4).Select(s => "," + s + ",10,10,30"));
+            Assert.Empty(MessageBoxes.During(() => Feed(Enumerable.Range(0, 13).Select(n => TestEnv.Nmea(n < 7
+                ? "GPGSV,7," + (n + 1) + ",28" + sats(1 + n * 4) : "GLGSV,6," + (n - 6) + ",24" + sats(37 + n * 4))).ToArray())));
+            DataSrc.m_NMEAParser32.GetGSVData(out all);
+            Assert.Equal(52, all.nTotalNumSatsInView);
+            Assert.Equal(88, all.SatInfo[51].nPRN);
         }
     
         [Fact]
