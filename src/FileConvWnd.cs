@@ -227,7 +227,7 @@ namespace PriraLor {
             lblConvCount.Text = "";
 
             XmlDocument cfgDoc;
-            StreamReader strmRdr;
+            StreamReader strmRdr = null;
             String convType;
 
             string srcPath = tbxSrcFilePath.Text;
@@ -298,6 +298,9 @@ namespace PriraLor {
                     }
                 }
                 catch (Exception ex) {
+                    if (strmRdr != null) {
+                        strmRdr.Dispose();
+                    }
                     MessageBox.Show("StreamReader Error: \r\n" + this.GetType().FullName + ex.Message);
                 }
             }

@@ -292,6 +292,13 @@ namespace PriraLor
 					if ( strForEOF.Contains(findRMC) == true)
 					{
 						count = count + 1;	// Counting how many Message in string variable.
+						// The GPRMC line held from the last call is sent first, as its own group.
+						if ( isRMC == true )
+						{
+							buffTosnd = lastRMC + "\r\n";
+							tempBufL = buffTosnd.Length;
+							isRMC = false;
+						}
 						// A GPRMC line that arrives after buffered text ends the current group. It
 						// is not added here but kept for the next call.
 						if (tempBufL != 0)

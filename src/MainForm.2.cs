@@ -157,8 +157,11 @@ namespace PriraLor
                 // The && short-circuits, so OpenFile runs only after OK. If the chosen file cannot
                 // be opened for reading, the exception goes to the catch below and the menu is
                 // left unchanged.
-                if (openUserCmdsDlg.ShowDialog() == DialogResult.OK && openUserCmdsDlg.OpenFile() != null)
+                Stream userCmdsStrm = null;
+                if (openUserCmdsDlg.ShowDialog() == DialogResult.OK && (userCmdsStrm = openUserCmdsDlg.OpenFile()) != null)
                 {
+                    // The stream only shows that the file can be read; the parser opens it by name.
+                    userCmdsStrm.Dispose();
                     sUserCmdsFileName = openUserCmdsDlg.FileName;
                     // This folder becomes the dialog's InitialDirectory the next time a file is
                     // loaded.

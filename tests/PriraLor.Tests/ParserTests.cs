@@ -82,6 +82,20 @@ namespace PriraLor.Tests
         }
 
         [Fact]
+        public void ReadFileLogGivesEveryLineOfAnRmcOnlyLog()
+        {
+            string path = Path.Combine(TestEnv.SettingsDir, "rmconly.txt");
+            string[] rmc = {
+                TestEnv.Nmea("GPRMC,101530.00,A,4807.0380,N,01131.0000,E,0.1,84.4,140326,,"),
+                TestEnv.Nmea("GPRMC,101531.00,A,4807.0381,N,01131.0000,E,0.1,84.4,140326,,"),
+                TestEnv.Nmea("GPRMC,101532.00,A,4807.0382,N,01131.0000,E,0.1,84.4,140326,,") };
+            File.WriteAllLines(path, rmc);
+            ds.fileIo.OpenReplayFile(path);
+            Assert.Equal(rmc[0] + "\r\n", ds.fileIo.ReadFileLog());
+            Assert.Equal(rmc[1] + "\r\n" + rmc[2], ds.fileIo.ReadFileLog());
+        }
+
+        [Fact]
         public void SentencesWithABadOrMissingChecksumAreDropped()
         {
             NP_DATA_GGA gga;
