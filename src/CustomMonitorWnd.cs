@@ -321,10 +321,9 @@ namespace PriraLor
             int status = 0;
             try
             {
-                // Strings are immutable and these results are discarded, so the value stays as
-                // passed; matching below uses the text exactly as given, spaces included.
-                lpszString.TrimStart(' ');
-                lpszString.TrimEnd(' ');
+                // Leading and trailing spaces are trimmed, so the entry matches message headers.
+                lpszString = lpszString.TrimStart(' ');
+                lpszString = lpszString.TrimEnd(' ');
 
                 if (cbCustomMsgFilter.Items.Contains(lpszString))
                 {
@@ -462,12 +461,13 @@ namespace PriraLor
             {
                 if (!string.IsNullOrWhiteSpace(this.cbCustomMsgFilter.Text))
                 {
-                    var lpszString = cbCustomMsgFilter.Text;
+                    var lpszString = cbCustomMsgFilter.Text.Trim(' ');
                     AddString(lpszString);
 
                     // Added to the active filter list without the ten-entry cap that LoadHistory
-                    // applies, and duplicates are not checked.
-                    m_customMsgList.Add(lpszString);
+                    // applies; a filter already active is not added twice, so one Remove ends it.
+                    if (!m_customMsgList.Contains(lpszString))
+                        m_customMsgList.Add(lpszString);
                     SaveHistory(1);
                 }
             }
@@ -548,10 +548,9 @@ namespace PriraLor
                 {
                     var lpszString = cbCustomMsgFilter.Text;
 
-                    // The trimmed results are discarded, so the lookups below use the combo text
-                    // exactly as typed, surrounding spaces included.
-                    lpszString.TrimStart(' ');
-                    lpszString.TrimEnd(' ');
+                    // Trimmed as AddString stored it.
+                    lpszString = lpszString.TrimStart(' ');
+                    lpszString = lpszString.TrimEnd(' ');
 
                     if ((m_customMsgList.Count > 0) && m_customMsgList.Contains(lpszString))
                     {

@@ -60,9 +60,6 @@ namespace PriraLor
                 {
                     Boolean isChecked = (1 == Convert.ToInt32(strTemp));
                     chbTimeStamp.Checked = isChecked;
-                    // Disabled here because NMEA logging starts unchecked; the message checkbox
-                    // handler enables it again only while NMEA logging is checked.
-                    chbTimeStamp.Enabled = false;
                 }
 
                 // Both boxes show the saved folder rather than a file name, replacing the defaults
@@ -74,6 +71,9 @@ namespace PriraLor
             // Start stays disabled until one of the two log checkboxes is checked, since there is
             // nothing to open yet.
             btnStart.Enabled = false;
+            // Disabled here, whatever the setting, because NMEA logging starts unchecked; the
+            // message checkbox handler enables it again only while NMEA logging is checked.
+            chbTimeStamp.Enabled = false;
         }
 
         private void chbLogRawData_CheckedChanged(object sender, EventArgs e)

@@ -598,10 +598,8 @@ namespace PriraLor
                     num2 = (modrimuraw.iGyroZ*8.7)*0.001;
                     this.m_GyroSeries.Points.Add(new DataPoint(1.0, (double) ((float) num2)));
                     this.m_AccSeries.Points.Clear();
-                    // Below 30 plotted samples the acceleration scale is 0.061 * 0.001, and after
-                    // that it is ten times larger (0.061 * 0.01); 1000 counts gives 0.061 and then
-                    // 0.61. The counter wraps at 65535 back to 0, so the smaller scale returns
-                    // after wrapping.
+                    // Raw acceleration counts times 0.061 then 0.001, in G, before and after 30
+                    // plotted samples alike; for example 16393 counts is 1 G on the -5 to 5 axis.
                     if (this.m_MeasCount < 30)
                     {
                         num = (modrimuraw.iAccX*0.061)*0.001;
@@ -616,13 +614,13 @@ namespace PriraLor
                     }
                     else
                     {
-                        num = (modrimuraw.iAccX*0.061)*0.01;
+                        num = (modrimuraw.iAccX*0.061)*0.001;
                         num2 = (float) num;
                         this.m_AccSeries.Points.Add(new DataPoint(3.0, num2));
-                        num = (modrimuraw.iAccY*0.061)*0.01;
+                        num = (modrimuraw.iAccY*0.061)*0.001;
                         num2 = (float) num;
                         this.m_AccSeries.Points.Add(new DataPoint(2.0, num2));
-                        num = (modrimuraw.iAccZ*0.061)*0.01;
+                        num = (modrimuraw.iAccZ*0.061)*0.001;
                         num2 = (float) num;
                         this.m_AccSeries.Points.Add(new DataPoint(1.0, num2));
                     }

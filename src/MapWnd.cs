@@ -146,7 +146,8 @@ namespace PriraLor
             // The position text is appended to the query as given, without URL encoding. For
             // example "25.03,121.56" yields maps.google.com/maps?q=25.03,121.56.
             string browMapURL = "http://maps.google.com/maps?q=" + posLLA;
-            wBrowsMap.Navigate(browMapURL); 
+            // The browser control belongs to the UI thread, so the navigation is handed to it.
+            wBrowsMap.BeginInvoke(new Action<string>(wBrowsMap.Navigate), browMapURL); 
         }
 
         private void MapWnd_FormClosing(object sender, FormClosingEventArgs e)

@@ -138,8 +138,8 @@ namespace PriraLor
 
             try
             {
-                // While paused, nothing is written to either panel and null is returned, so
-                // callers that log the result get null for paused traffic.
+                // While paused, nothing is written to either panel; a sent line is still returned
+                // so that callers log it.
                 if (m_IsPaused == false)
                 {
                     if (message != null && message != String.Empty)
@@ -208,6 +208,10 @@ namespace PriraLor
                         this.lbRx.TopIndex = Math.Max(newCount - visibleLineCount, 0);
                         this.lbRx.EndUpdate();
                     }
+                }
+                else if (dir == DATA_DIRECTION.TX)
+                {
+                    strTemp = string.Format("Sent >>>: {0}", message) ;
                 }
                 return strTemp ;
             }
@@ -295,12 +299,12 @@ namespace PriraLor
                     strBuff_3 = XMLConfig.ReadFromConfigFile(xmldoc, "CmdAppendCR", "0");
                     SettingConfig.CloseXMLDocument(xmldoc);
                 }
-                // Any value other than "1" counts as off; a non-numeric value throws and skips the
-                // whole restore, including history.
-                bool raw = Convert.ToInt32(strBuff_2) == 1;
+                // Any value other than "1" counts as off, a non-numeric one too, so the history
+                // below is still loaded.
+                bool raw = int.TryParse(strBuff_2, out nBuff) && nBuff == 1;
                 this.m_RawData = raw;
                 this.cbRawData.Checked = raw;
-                bool cr = Convert.ToInt32(strBuff_3) == 1;
+                bool cr = int.TryParse(strBuff_3, out nBuff) && nBuff == 1;
                 this.m_AppendCR = cr;
                 this.cbAppendCR.Checked = cr;
                 this.UpdateProcessedNMEA();
@@ -400,9 +404,8 @@ namespace PriraLor
 
                         int i = 0;
                         // Reading stops at the first missing or empty key, so a gap in the saved
-                        // numbering hides all later entries. Each loaded item goes through
-                        // AddString, which inserts at the front, so the stored order is reversed
-                        // on load.
+                        // numbering hides all later entries. Each loaded item is appended, so the
+                        // list keeps the stored order, newest first.
                         do
                         {
                             string strKey   = string.Format("{0}{1}" , this.m_sKeyPrefix , i) ;
@@ -414,7 +417,7 @@ namespace PriraLor
                                 break ;
                             }
 
-                            this.AddString(strTemp) ;
+                            this.cbComboSend.Items.Add(strTemp) ;
                         }
                         while (i < this.m_nMaxHistoryItems) ;
 
@@ -444,7 +447,7 @@ namespace PriraLor
 
                                 if (retVal != -1)
                                 {
-                                    object obj = this.cbComboSend.Items[retVal];
+                                    this.cbComboSend.SelectedIndex = retVal;
                                 }
                                 else
                                 {
@@ -698,7 +701,9 @@ namespace PriraLor
 
         private void toolStripMenuItemCopyTx_Click(object sender, EventArgs e)
         {
-            Clipboard.SetText(this.rctbTx.SelectedText);  //to copy the string present within clipboard
+            // The clipboard takes no empty text, so nothing is copied when nothing is selected.
+            if (this.rctbTx.SelectedText.Length > 0)
+                Clipboard.SetText(this.rctbTx.SelectedText);  //to copy the string present within clipboard
         }
 
         /// <summary>

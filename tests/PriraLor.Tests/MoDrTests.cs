@@ -59,6 +59,11 @@ namespace PriraLor.Tests
                 Assert.Equal(2, barom.Points.Count);
                 var gyro = TestEnv.Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_GyroSeries");
                 Assert.Equal(8.7, gyro.Points[0].YValue, 5);
+                // Past 30 chart updates the acceleration keeps its scale: 16393 counts are 1 G.
+                for (int i = 0; i < 30; i++)
+                    view.UpdateMOImuRaw(DataSrc.m_NMEAJalvemex);
+                var acc = TestEnv.Field<System.Windows.Forms.DataVisualization.Charting.Series>(view, "m_AccSeries");
+                Assert.Equal(1.0, acc.Points[2].YValue, 2);
 
                 MODRControlWnd panel = TestEnv.Field<MODRControlWnd>(form, "moDRControlWnd");
                 Label[] panes = TestEnv.Field<Label[]>(panel, "m_Imu1TPanes");

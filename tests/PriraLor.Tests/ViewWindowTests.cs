@@ -261,6 +261,56 @@ namespace PriraLor.Tests
                 ListBox shown = (ListBox)custom.Controls.Find("lbCustomRx", true).Single();
                 Assert.NotEmpty(shown.Items);
                 Assert.All(shown.Items.Cast<object>(), i => Assert.StartsWith("$GPGGA,100001", i.ToString()));
+                // Added a second time, the filter still goes with one Remove.
+                ((Button)custom.Controls.Find("btAdd", true).Single()).PerformClick();
+                ((Button)custom.Controls.Find("btRemove", true).Single()).PerformClick();
+                shown.Items.Clear();
+                form.dataSrc.fileIo.ReadLog();
+                Application.DoEvents();
+                Assert.Empty(shown.Items);
+                form.Close();
+            }
+        }
+
+        static void SetConfig(string key, string value)
+        {
+            string cfg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile);
+            System.Xml.XmlDocument doc = SettingConfig.GetXMLDocument(cfg);
+            doc.Load(cfg);
+            XMLConfig.WriteToConfigFile(doc, key, value);
+            doc.Save(cfg);
+            SettingConfig.CloseXMLDocument(doc);
+        }
+
+        /// <summary>
+        /// With a raw-data setting that is no number, and the view paused, the NMEA monitor still
+        /// sends a typed command and logs it; Copy in the TX box with nothing selected copies nothing.
+        /// </summary>
+        [Fact]
+        public void NmeaMonitorSendsAndLogsATypedCommandWhilePaused()
+        {
+            using (ReceiverStandIn rx = new ReceiverStandIn())
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                SetConfig("CmdRawData", "x");
+                string msgLog = Path.Combine(TestEnv.SettingsDir, "monitor_msg.txt");
+                Assert.True(form.dataSrc.OpenCommPort(rx.PortName, "9600", "SL869-V2", System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One));
+                form.dataSrc.OpenLogMsgFileRecord(msgLog);
+                List<string> boxes = MessageBoxes.During(() =>
+                {
+                    TestEnv.Call(form, "LaunchNMEAMonitorWnd");
+                    NMEAMonitorWnd monitor = Child<NMEAMonitorWnd>(form);
+                    TestEnv.Call(monitor, "toolStripPause_Click", null, EventArgs.Empty);
+                    TestEnv.Field<ComboBox>(monitor, "cbComboSend").Text = "PMTK000";
+                    TestEnv.Call(monitor, "bSend_Click", null, EventArgs.Empty);
+                    TestEnv.Call(monitor, "toolStripMenuItemCopyTx_Click", null, EventArgs.Empty);
+                });
+                form.dataSrc.CloseMsgRecordFile();
+                form.dataSrc.CloseCommPort();
+                SetConfig("CmdRawData", "0");
+                Assert.Empty(boxes);
+                Assert.Contains("Sent >>>: $PMTK000*32", File.ReadAllText(msgLog));
                 form.Close();
             }
         }
@@ -313,6 +363,7 @@ namespace PriraLor.Tests
             private readonly object m_Target;
             private readonly NavigationRecorder m_Owner;
             public volatile string m_Address;
+            public volatile int m_Thread;
 
             public NavigationRecorder(Type iface, object target, NavigationRecorder owner) : base(iface)
             {
@@ -325,7 +376,10 @@ namespace PriraLor.Tests
                 IMethodCallMessage call = (IMethodCallMessage)msg;
                 MethodInfo method = (MethodInfo)call.MethodBase;
                 if (method.Name == "Go" && call.ArgCount > 0 && call.Args[0] is string)
+                {
+                    m_Owner.m_Thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
                     m_Owner.m_Address = (string)call.Args[0];
+                }
                 object ret = method.Invoke(m_Target, call.Args);
                 if (method.Name == "get_Navigation")
                     ret = new NavigationRecorder(method.ReturnType, ret, m_Owner).GetTransparentProxy();
@@ -350,6 +404,8 @@ namespace PriraLor.Tests
                 TestEnv.Call(Child<ScatterPlot>(form), "btnMap_Click", null, EventArgs.Empty);
                 Assert.True(ReceiverStandIn.PumpUntil(() => recorder.m_Address != null, 5000));
                 Assert.Equal("http://maps.google.com/maps?q=" + Lat(3).ToString("F6") + "," + Lon(3).ToString("F6"), recorder.m_Address);
+                // The browser control is driven from the UI thread, where it was made.
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, recorder.m_Thread);
                 form.Close();
             }
         }
