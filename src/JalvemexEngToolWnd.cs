@@ -283,8 +283,10 @@ namespace PriraLor
                             if (filepath != null)
                             {
                                 this.tbxEngBaseFilePath.Text = filepath;
-                                if ((this.chbEngPosStats.Checked == true) ||
-                                    (this.chbEngSatsInfo.Checked == true))
+                                // As in the selection handlers, Start needs a real module too.
+                                if ((this.cmbModuleType.SelectedIndex != 0) &&
+                                    ((this.chbEngPosStats.Checked == true) ||
+                                     (this.chbEngSatsInfo.Checked == true)))
                                 {
                                     this.btnStartProcess.Text = "Start";
                                     this.btnStartProcess.Enabled = true;
@@ -528,11 +530,11 @@ namespace PriraLor
         {
             bool result = true;
             String record;
+            StreamReader file = null;
             try
             {
                 if (this.m_FileName.Length>0)
                 {
-                    StreamReader file;
                     file = new StreamReader(this.m_FileName);
 
                     if (file != null)
@@ -602,11 +604,15 @@ namespace PriraLor
                 // Records are closed here and again in EngProcComplete.
                 result = false;
 
+                this.theData.SetEngProc(false);
+                if (file != null) file.Close();
                 this.theData.CloseEngPosStatsRecord();
                 this.theData.CloseEngSatsInfoRecord();
 
-                // This is shown from the worker thread, not the UI thread.
-                MessageBox.Show("StartEngFileProc Error: \r\n" + this.GetType().FullName + " " + exc.Message);
+                // This is shown from the worker thread, not the UI thread. An abort when the
+                // window closes mid-run is no error.
+                if (!(exc is ThreadAbortException))
+                    MessageBox.Show("StartEngFileProc Error: \r\n" + this.GetType().FullName + " " + exc.Message);
             }
 
             this.EngProcComplete(result);

@@ -331,6 +331,7 @@ namespace PriraLor
 				} 
 
 				// free managed resources
+				TID_MSG_CONT_CHECK.Dispose();
 
 			}
 		} // Dispose()

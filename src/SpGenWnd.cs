@@ -711,8 +711,8 @@ namespace PriraLor
             {
                 UpdateUIControls();
 
-                // Turning All Chan off re-enables only the systems that are checked. Levels are
-                // applied again only if at least one system is on.
+                // Turning All Chan off disables it, then re-enables only the systems that are
+                // checked. Levels are applied again only if at least one system is on.
                 if (chbAllChnlEn.Checked == true)
                 {
                     UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
@@ -720,6 +720,8 @@ namespace PriraLor
                 }
                 else
                 {
+                    loopIt.AllChnlSigEn = false;
+
                     if (chbGPSEn.Checked == true)
                         UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
 

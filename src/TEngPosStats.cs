@@ -96,7 +96,8 @@ namespace PriraLor
                                     cosLat2         = Math.Cos(oldLat_RAD);
                                     cosLat1MlCosLat2 = cosLat1 * cosLat2;
                                     cosLat1MlCosLat2MulCosDlon  = Math.Cos(dlon*3.14159265358979323846 / 180.0f)* cosLat1MlCosLat2 ;
-                                    dTemp           = Math.Acos(Math.Sin(newLat_RAD) * Math.Sin(oldLat_RAD) +  cosLat1MlCosLat2MulCosDlon  ) * 6371000.0f;
+                                    // Rounding can take the cosine of two equal positions above 1.
+                                    dTemp           = Math.Acos(Math.Min(1.0, Math.Sin(newLat_RAD) * Math.Sin(oldLat_RAD) +  cosLat1MlCosLat2MulCosDlon  )) * 6371000.0f;
 
                                     engPosStatsData[30] = dTemp.ToString("F1");
                                 }

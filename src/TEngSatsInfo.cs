@@ -66,15 +66,17 @@ namespace PriraLor
                                     (engSatsInfoData[11].Length > 0))
                                 {
                                     out_str += engSatsInfoData[0];
-                                    for (int i = 1; i < 12; i++)
+                                    int last = 11;
+                                    while (engSatsInfoData[last].Length == 0)
+                                        last--;
+                                    for (int i = 1; i <= last; i++)
                                     {
-                                        // Empty fields are skipped, so a missing fix field shifts
-                                        // later columns left. The padding below keeps the
-                                        // satellite blocks at their full width.
-                                        if ((engSatsInfoData[i] != null) && (engSatsInfoData[i].Length > 0))
-                                        {
-                                            out_str += "," + engSatsInfoData[i];
-                                        }
+                                        // Empty fields are kept, so each value stays under its
+                                        // header column; a satellite list before the last one
+                                        // filled is padded to its block of 29 columns.
+                                        out_str += "," + engSatsInfoData[i];
+                                        if (i >= 8 && i < last)
+                                            out_str += new string(',', Math.Max(0, 29 - engSatsInfoData[i].Split(',').Length));
                                     }
 
                                     m_EngDataCtrl.WriteEngSatsInfoFile(out_str + "\r\n");

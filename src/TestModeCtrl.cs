@@ -131,6 +131,7 @@ namespace PriraLor
 
                 if (m_TModeFSMBW != null)
                 {
+                    m_TModeFSMBW.CancelAsync();
                     m_TModeFSMBW.Dispose(); 
                     this.m_TModeFSMBW = null;
                 }//end of if
@@ -152,12 +153,13 @@ namespace PriraLor
 
         private void tModeBW_DoWork(Object sender, DoWorkEventArgs e)
         {
-
+            // The worker running this loop, which the field may no longer hold once it is cancelled.
+            BackgroundWorker worker = (BackgroundWorker)sender;
 
             // The loop produces ticks only. Cancellation is checked once per 100 ms sleep.
             while (true)
             {
-                if ((m_TModeFSMBW != null) && (m_TModeFSMBW.CancellationPending == true))
+                if (worker.CancellationPending == true)
                 {
                     e.Cancel = true;
                     break;
@@ -166,8 +168,7 @@ namespace PriraLor
                 try
                 {
                     Module1.Sleep(100);
-                    if (m_TModeFSMBW != null)
-                        m_TModeFSMBW.ReportProgress(0);
+                    worker.ReportProgress(0);
                 }
                 catch (Exception ex)
                 {
@@ -217,6 +218,7 @@ namespace PriraLor
                     m_TModeFSMBW.CancelAsync();
                     this.m_TModeFSMBW = null;
                 }//end of if
+                this.TID_TMD_TIMER.Dispose();
             }//end of if disposing == true
         }
 

@@ -59,14 +59,25 @@ namespace PriraLor.Tests
                 List<string> boxes = MessageBoxes.During(() => Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000)));
                 Assert.Equal(new[] { "Processing for engineering files complete!" }, boxes);
                 // The button now closes the window; a second log in the same run of the program
-                // starts again from TimeStep 0.
+                // starts again from TimeStep 0. Its first epoch has no RMC and only GLONASS.
                 TestEnv.Field<Button>(wnd, "btnStartProcess").PerformClick();
-                File.WriteAllLines(second, Enumerable.Range(0, 2).SelectMany(i => Epoch(i, "1")));
+                File.WriteAllLines(second, Epoch(0, "1").Where(l => !l.Contains("RMC") && !l.Contains("GSV"))
+                    .Concat(new[] { TestEnv.Nmea("GLGSV,1,1,02,65,40,030,41,72,30,120,39") }).Concat(Epoch(1, "1")));
+                // A log picked by browsing before a module is chosen does not enable Start.
+                TestEnv.Call(form, "engineeringToolStripMenuItem_Click", form, EventArgs.Empty);
+                wnd = TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd");
+                TestEnv.Field<CheckBox>(wnd, "chbEngPosStats").Checked = true;
+                MessageBoxes.During(() => TestEnv.Field<Button>(wnd, "btnBrowseEngFilePath").PerformClick(), second);
+                Assert.False(TestEnv.Field<Button>(wnd, "btnStartProcess").Enabled);
                 OpenEngTool(form, second);
                 MessageBoxes.During(() => Assert.True(ReceiverStandIn.PumpUntil(() => RunEnded(form), 10000)));
                 form.Close();
             }
             Assert.StartsWith("100000,0,", File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "englog2_PosStats.csv"))[1]);
+            // Missing values keep their columns: GLONASS comes under its own block, after GPS's 29.
+            string[] row = File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "englog2_SatsInfo.csv"))[1].Split(',');
+            Assert.Equal(new[] { "100000", "", "1", "120.5", "" }, new[] { row[0], row[5], row[6], row[7], row[8] });
+            Assert.Equal("GLO,65,41,72,39", string.Join(",", row.Skip(8 + 29)));
             // A row is written when the next epoch starts: four epochs give three rows.
             string[] pos = File.ReadAllLines(Path.Combine(TestEnv.SettingsDir, "englog_PosStats.csv"));
             Assert.Equal(4, pos.Length);
@@ -94,6 +105,11 @@ namespace PriraLor.Tests
                     Application.DoEvents();
                 });
                 Assert.Equal(new[] { "Processing for engineering files stopped." }, boxes);
+                Assert.Null(TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd"));
+
+                // Closed mid-run, the window stops its worker without an error box.
+                wnd = OpenEngTool(form, log);
+                Assert.Empty(MessageBoxes.During(() => wnd.Close()));
                 Assert.Null(TestEnv.Field<JalvemexEngToolWnd>(form, "jalvemexEngToolWnd"));
                 form.Close();
             }

@@ -131,6 +131,22 @@ namespace PriraLor.Tests
         }
 
         [Fact]
+        public void SimulatorPanelsAllChannelBoxUncheckedWithNoSystemLeavesNoSignalOn()
+        {
+            LoopItWnd wnd = new LoopItWnd(false, MODULE_SEL_TYPE.TYPE_MTK, null, TestEnv.SettingsDir);
+            wnd.Show();
+            TestEnv.Call(wnd, "btnSimPanel_Click", wnd, EventArgs.Empty);
+            SpGenWnd panel = TestEnv.Field<SpGenWnd>(wnd, "spGenWnd");
+            foreach (string box in new[] { "chbGPSEn", "chbGLOEn", "chbBDSEn" })
+                TestEnv.Field<CheckBox>(panel, box).Checked = false;
+            CheckBox all = TestEnv.Field<CheckBox>(panel, "chbAllChnlEn");
+            all.Checked = true;
+            all.Checked = false;
+            Assert.False(wnd.AllChnlSigEn);
+            wnd.Close();
+        }
+
+        [Fact]
         public void TheTimerMovesOnlyWaitingStatesAndEachWaitCountsAnew()
         {
             LoopItWnd wnd = new LoopItWnd(false, MODULE_SEL_TYPE.TYPE_MTK, null, TestEnv.SettingsDir);
@@ -156,6 +172,13 @@ namespace PriraLor.Tests
             ctrl.StartTMDTimerInSec(1);
             ReceiverStandIn.PumpUntil(() => false, 600);
             Assert.Equal(TMODE_FSM_STATE.GNSS_ARMED, (TMODE_FSM_STATE)ctrl.GetFSMState());
+
+            // Disposed while its tick worker runs, the controller still ends that worker.
+            ctrl.InitializeTModeFSMWorker();
+            ctrl.StartTModeService();
+            System.ComponentModel.BackgroundWorker worker = TestEnv.Field<System.ComponentModel.BackgroundWorker>(ctrl, "m_TModeFSMBW");
+            ctrl.Dispose();
+            Assert.True(ReceiverStandIn.PumpUntil(() => !worker.IsBusy, 2000));
             wnd.Dispose();
         }
     }
