@@ -144,6 +144,10 @@ namespace PriraLor
 			try
 			{
 				InitializeComponent();
+				m_listPosition = new List<CScatterPlotPosition>();
+				m_listPanel = new List<CScatterPlotPanel>();
+				m_MapInfo = new CVGPSMapInfo();
+				plotImage = new PlotImage();
 				m_NewPlot = true;
 				m_NewData = false;
 				m_TailPosIndx = 0;
@@ -1150,7 +1154,7 @@ namespace PriraLor
 				double tempv=Math.Pow(Math.Cos(lat_deg),2)*Math.Sin(othercoef);
 				UTMNorthing= ((helperi - ((((Math.Sin(othercoef)*0.5+lat_deg)*3.0+tempv)*5.0*0.25+tempvi)*1.674057895E-07)/3.0)* 6397033.78755
 					+x);
-				if(charZone<'M')
+				if(charZone<='M')
 					UTMNorthing+=1E+07;
 				UTMNorthing=(Math.Round(UTMNorthing*100)) * .01;
 
@@ -1274,6 +1278,9 @@ namespace PriraLor
 			m_Lat = lblLatitude.Text;
 			m_Lon = lblLongitude.Text;
 			cbRefPosUsed.Checked = true;
+			// The check box handler unchecks the box when the labels hold no position yet.
+			if (cbRefPosUsed.Checked == false)
+				return;
 			ResetData(0);
 			SetReferencePos(m_Lat, m_Lon, true);
 			SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed

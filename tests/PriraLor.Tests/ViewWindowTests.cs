@@ -300,7 +300,20 @@ namespace PriraLor.Tests
                 Assert.InRange(double.Parse(Text(wnd, "lblCEPError")), 7.42, 7.52);
                 Assert.InRange(double.Parse(Text(wnd, "lblDeltaN")), -10.05, -9.95);
                 Assert.InRange(double.Parse(Text(wnd, "lblDeltaE")), -0.1, 0.1);
+                // A fixed reference just north of 8 S (band M) and a fix 10 m south of it (band L):
+                // both southern, both with the false northing.
+                wnd.SetReferencePos("-7.999955", "8.500000", true);
+                gga.dLatitude = -8.000045;
+                gga.dLongitude = 8.5;
+                gsa.dHDOP = 0.9;
+                gga.bNewGGA = 1;
+                wnd.UpdateScatterPlot(ref parser);
+                Assert.InRange(double.Parse(Text(wnd, "lblDeltaN")), -10.5, -9.5);
             }
+            // The designer's constructor too gives a form that disposes, and one that shows.
+            new ScatterPlot().Dispose();
+            using (ScatterPlot wnd = new ScatterPlot())
+                wnd.Show();
         }
 
         /// <summary>
