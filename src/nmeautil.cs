@@ -148,9 +148,11 @@ namespace PriraLor
             // The 2000x2000 bitmap is centred on (1000, 1000) so a client area up to 2000 pixels
             // across can be shown around the centre.
             plotCenter = new Point(1000, 1000); // not related to actual control's size.
+            DisposeBitmap();
             m_bitMap = new Bitmap(2000, 2000 );
             System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
             graph.Clear(System.Drawing.SystemColors.Info);
+            graph.Dispose();
         }
 
         /// <summary>
@@ -162,6 +164,7 @@ namespace PriraLor
             {
                 System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
                 graph.Clear(System.Drawing.SystemColors.Info);
+                graph.Dispose();
             }
         }
 
@@ -209,6 +212,9 @@ namespace PriraLor
 
             graph.DrawLine(axesPen, leftpoint, rightpoint); // horizontal
             graph.DrawLine(axesPen, topPoint, bottomPoint); // vertical
+            axesPen.Dispose();
+            scatterPlotPen.Dispose();
+            graph.Dispose();
 
         }
 
@@ -225,6 +231,7 @@ namespace PriraLor
 
             System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
             graph.FillRectangle(brDot, imagerect);
+            graph.Dispose();
 
         }
 
@@ -236,6 +243,7 @@ namespace PriraLor
             System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
             graph.DrawEllipse(pen, plotCenter.X - radius, plotCenter.Y - radius, 2 * radius, 2 * radius);
             graph.DrawString(label, clientRect.Font, System.Drawing.Brushes.Gray, plotCenter.X + radius * 0.71F, plotCenter.Y - radius * 0.71F - clientRect.Font.Height);
+            graph.Dispose();
         }
 
         public void ShowImage(System.Drawing.Graphics clientGraphics, System.Drawing.Rectangle clientRect, double marginPercentage)
