@@ -480,19 +480,18 @@ namespace PriraLor
                 tempStr = new string('\0', 60);
                 for (x = 0; x < sessCount; ++x)
                 {
-                    // Sessions with an empty description get no row in either combo box. When this
-                    // happens, combo box positions no longer match list positions.
+                    // A session with an empty description still gets its row in both combo boxes,
+                    // so combo box positions always match list positions.
                     tempStr = m_SessTitleList.ToArray()[x];
-                    if (string.IsNullOrEmpty(tempStr) != result)
-                    {
-                        cbSessionDesc.Items.Add(tempStr);
+                    if (string.IsNullOrEmpty(tempStr) == result)
+                        tempStr = "";
+                    cbSessionDesc.Items.Add(tempStr);
 
-                        tempStr = m_SessIDList.ToArray()[x];
-                        cbSessionID.Items.Add(tempStr);
+                    tempStr = m_SessIDList.ToArray()[x];
+                    cbSessionID.Items.Add(tempStr);
 
-                        if (m_SessCtrl.m_SessInfoList[x].val == 1)
-                            cbSessionIDInUse.Items.Add(tempStr);
-                    }
+                    if (m_SessCtrl.m_SessInfoList[x].val == 1)
+                        cbSessionIDInUse.Items.Add(tempStr);
                 }
 
                 if (sessCount > 1)
@@ -578,6 +577,8 @@ namespace PriraLor
 
         private void SessionSelWnd_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // An ID the validation refused does not keep the dialog from closing.
+            e.Cancel = false;
             this.raise_SessionSelClosingEvent(this, e);
         }
 
@@ -630,19 +631,22 @@ namespace PriraLor
 
         private void cbSessionID_Validating(object sender, CancelEventArgs e)
         {
+            int sessID;
             if (PriraLorFuncs.IsDigitOnly(cbSessionID.Text) != 1)
             {
                 MessageBox.Show("Enter digit value only for the input", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 cbSessionID.Focus();
+                e.Cancel = true;
                 return;
             }
-            else if (Convert.ToInt32(cbSessionID.Text) >= 21)
+            else if (int.TryParse(cbSessionID.Text, out sessID) == false || sessID >= 21)
             {
                 int val = 20;
                 MessageBox.Show("Input number out of range (" + val.ToString() + ")",
                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 cbSessionID.Focus();
+                e.Cancel = true;
                 return;
             }
         }
