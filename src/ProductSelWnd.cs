@@ -257,7 +257,8 @@ namespace PriraLor
                             prodChsInfo item = new prodChsInfo();
                             item.prodType = parts[0];
                             item.chsType = parts[1];
-                            parts[2].Trim();
+                            this.prodChsNameList.Add(parts[2].Trim());
+                            this.prodChsInfoList.Add(item);
                         }
                     }
                     reader.Close();
