@@ -88,7 +88,9 @@ namespace PriraLor
                     // The pauses give the module time between steps; shortening them changes
                     // timing the module sees.
                     PriraLor.Module1.Sleep(1000);
-                    if (ReConnectPortNewBaud() == Result)
+                    // The reconnect resets the parser that the form's timers read, so it runs on
+                    // the form's thread too.
+                    if ((bool)theForm.Invoke(new Func<bool>(ReConnectPortNewBaud)) == Result)
                     {
                         PriraLor.Module1.Sleep(200);
                         theForm.Invoke(((MainForm)theForm).ClearEpoStatusDispEvent, null);
