@@ -59,15 +59,13 @@ namespace PriraLor
         /// </summary>
         public unsafe void OutputBinForDll(byte* data, int size)
         {
-            bool Result = true;
-            byte[] managed_array = new byte[size];
-            IntPtr unmanaged_array = new IntPtr(data);
-            Marshal.Copy(unmanaged_array, managed_array, 0, size);
+            byte[] bytes = new byte[size];
+            Marshal.Copy(new IntPtr(data), bytes, 0, size);
             try
             {
                 if (theData != null)
                 {
-                    theData.WriteSerialPortBin(managed_array, size);
+                    theData.WriteSerialPortBin(bytes, size);
                 }
 
                 // BeginInvoke queues the progress step without waiting, so sending is not held up
@@ -76,25 +74,23 @@ namespace PriraLor
 
                 // When bytes 4 and 5 are 0xFD and 0x00, the transfer is treated as finished: the
                 // protocol is switched, the port is reconnected and the status is queried again.
-                if ((managed_array[4] == (byte)0xFD) && (managed_array[5] == (byte)0x00))
+                if ((bytes[4] == 0xFD) && (bytes[5] == 0x00))
                 {
-                    int fwIndex = (int)0x02;
-                    IntTypeEventArgs e = new IntTypeEventArgs((int)fwIndex, (int)0x0);
-                    object[] args = { e };
+                    IntTypeEventArgs e = new IntTypeEventArgs(2, 0);
                     // Invoke blocks until the form has applied the protocol change, so the sleep
                     // and reconnect that follow run after it.
-                    theForm.Invoke(((MainForm)theForm).SetFileDLProtoEvent, args);
+                    theForm.Invoke(((MainForm)theForm).SetFileDLProtoEvent, new object[] { e });
 
                     // The pauses give the module time between steps; shortening them changes
                     // timing the module sees.
-                    PriraLor.Module1.Sleep(1000);
+                    Module1.Sleep(1000);
                     // The reconnect resets the parser that the form's timers read, so it runs on
                     // the form's thread too.
-                    if ((bool)theForm.Invoke(new Func<bool>(ReConnectPortNewBaud)) == Result)
+                    if ((bool)theForm.Invoke(new Func<bool>(ReConnectPortNewBaud)))
                     {
-                        PriraLor.Module1.Sleep(200);
+                        Module1.Sleep(200);
                         theForm.Invoke(((MainForm)theForm).ClearEpoStatusDispEvent, null);
-                        PriraLor.Module1.Sleep(200);
+                        Module1.Sleep(200);
                         QueryEPOStatus();
                     }
                 }
@@ -103,17 +99,10 @@ namespace PriraLor
             {
                 MessageBox.Show("OutputBinForDll Error: \r\n" + GetType().FullName + " " + ex.Message);
             }
-
-            return;
         }
 
-        /// <summary>
-        /// Marshals the result as a one-byte boolean for native callers.
-        /// </summary>
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool ReConnectPortNewBaud()
         {
-            bool Result = true;
             string message = null;
             bool retval = false;
 
@@ -123,8 +112,8 @@ namespace PriraLor
                 {
                     // InitBaud is used both as the index for the baud command string and as the
                     // rate to reconnect at.
-                    uint trialBaudIndex = Convert.ToUInt32(theData.InitBaud);
-                    message = theData.GetMTKBaudString(trialBaudIndex);
+                    uint baudIndex = Convert.ToUInt32(theData.InitBaud);
+                    message = theData.GetMTKBaudString(baudIndex);
                     // A null command string skips the write, but the reconnect is still attempted.
                     if (message != null)
                     {
@@ -133,8 +122,8 @@ namespace PriraLor
 
                     // Pause after the baud command so it can leave the port before the port is
                     // reopened.
-                    PriraLor.Module1.Sleep(100);
-                    if (theData.ReConnectPortNewBaud(theData.InitBaud) == Result)
+                    Module1.Sleep(100);
+                    if (theData.ReConnectPortNewBaud(theData.InitBaud))
                     {
                         retval = true;
                     }
@@ -168,8 +157,6 @@ namespace PriraLor
             {
                 MessageBox.Show("QueryEPOStatus Error: \r\n" + GetType().FullName + " " + ex.Message);
             }
-
-            return;
         }
 
         public DllIOHandler(Form form, DataSrc src)
@@ -178,13 +165,13 @@ namespace PriraLor
             theData = src;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
         }
         public void Dispose()
         {
             Dispose(true);
-            System.GC.SuppressFinalize(this);
+            GC.SuppressFinalize(this);
         }
     }
 }
