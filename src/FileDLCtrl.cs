@@ -78,11 +78,10 @@ namespace PriraLor
                     break;
                 case CmdHostUpdateEpo:
                     {
-                        int param = e.Param1;
                         // Param1 is passed through unchanged as the single numeric argument for
                         // host-side EPO update.
                         IntPtr fileName = Marshal.StringToHGlobalAnsi(e.StrParam);
-                        Module1.EPOMod_HostUpdateEPO((sbyte*)fileName.ToPointer(), param);
+                        Module1.EPOMod_HostUpdateEPO((sbyte*)fileName.ToPointer(), e.Param1);
                         Marshal.FreeHGlobal(fileName);
                     }
                     break;
