@@ -61,7 +61,7 @@ namespace PriraLor
         /// </summary>
         public MODRImuGyroDataView()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.InitializeComponent();
@@ -73,25 +73,21 @@ namespace PriraLor
                 this.dgGyroDataView.Rows.Add();
                 // The same DataPoint instance is added to all four series.
                 DataPoint pt = new DataPoint(0.0, 0.0);
-                Series series = this.chBarom.Series[0];
-                this.m_BaromData = series;
-                series.Points.Add(pt);
-                Series series2 = this.chMemsT.Series[0];
-                this.m_MemsSensTData = series2;
-                series2.Points.Add(pt);
-                Series series3 = this.chGyroValues.Series[0];
-                this.m_GyroSeries = series3;
-                series3.Points.Add(pt);
-                Series series4 = this.chAccValues.Series[0];
-                this.m_AccSeries = series4;
-                series4.Points.Add(pt);
+                this.m_BaromData = this.chBarom.Series[0];
+                this.m_BaromData.Points.Add(pt);
+                this.m_MemsSensTData = this.chMemsT.Series[0];
+                this.m_MemsSensTData.Points.Add(pt);
+                this.m_GyroSeries = this.chGyroValues.Series[0];
+                this.m_GyroSeries.Points.Add(pt);
+                this.m_AccSeries = this.chAccValues.Series[0];
+                this.m_AccSeries.Points.Add(pt);
                 this.m_MeasCount = 0;
                 this.m_IsPaused = false;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -113,16 +109,15 @@ namespace PriraLor
 
         private void _Dispose()
         {
-            IContainer components = this.components;
-            if (components != null)
+            if (this.components != null)
             {
-                components.Dispose();
+                this.components.Dispose();
             }
         }
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(MODRImuGyroDataView));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(MODRImuGyroDataView));
             this.toolStrip1 = new ToolStrip();
             this.toolStripPause = new ToolStripButton();
             this.dgGyroDataView = new DataGridView();
@@ -155,7 +150,7 @@ namespace PriraLor
             this.toolStrip1.TabIndex = 0;
             this.toolStrip1.Text = "toolStrip1";
             this.toolStripPause.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.toolStripPause.Image = (Image) manager.GetObject("toolStripPause.Image");
+            this.toolStripPause.Image = (Image) resources.GetObject("toolStripPause.Image");
             this.toolStripPause.ImageTransparentColor = Color.Magenta;
             this.toolStripPause.Name = "toolStripPause";
             this.toolStripPause.Size = new Size(0x17, 0x16);
@@ -295,27 +290,27 @@ namespace PriraLor
             this.chBarom.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.chBarom.BorderlineColor = Color.Black;
             this.chBarom.BorderlineDashStyle = ChartDashStyle.Solid;
-            ChartArea item = new ChartArea();
-            item.AxisX.IsLabelAutoFit = false;
-            item.AxisX.LabelStyle.Font = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            item.AxisX.MajorGrid.Interval = 0.0;
-            item.AxisX.TextOrientation = TextOrientation.Horizontal;
-            item.AxisX.TitleFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            item.AxisX2.TitleFont = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            item.AxisY.Interval = 1000.0;
-            item.AxisY.IsLabelAutoFit = false;
-            item.AxisY.LabelStyle.Font = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            item.AxisY.MajorGrid.Interval = 0.0;
-            item.AxisY.MajorTickMark.Interval = 0.0;
-            item.AxisY.Maximum = 5000.0;
-            item.AxisY.Minimum = -5000.0;
-            item.AxisY.Title = "Barometer (hPa)";
-            item.AxisY.TitleFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            item.AxisY2.Maximum = 80.0;
-            item.AxisY2.Minimum = -40.0;
-            item.BackColor = Color.White;
-            item.Name = "Barom";
-            this.chBarom.ChartAreas.Add(item);
+            ChartArea area1 = new ChartArea();
+            area1.AxisX.IsLabelAutoFit = false;
+            area1.AxisX.LabelStyle.Font = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            area1.AxisX.MajorGrid.Interval = 0.0;
+            area1.AxisX.TextOrientation = TextOrientation.Horizontal;
+            area1.AxisX.TitleFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            area1.AxisX2.TitleFont = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            area1.AxisY.Interval = 1000.0;
+            area1.AxisY.IsLabelAutoFit = false;
+            area1.AxisY.LabelStyle.Font = new Font("Microsoft Sans Serif", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            area1.AxisY.MajorGrid.Interval = 0.0;
+            area1.AxisY.MajorTickMark.Interval = 0.0;
+            area1.AxisY.Maximum = 5000.0;
+            area1.AxisY.Minimum = -5000.0;
+            area1.AxisY.Title = "Barometer (hPa)";
+            area1.AxisY.TitleFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            area1.AxisY2.Maximum = 80.0;
+            area1.AxisY2.Minimum = -40.0;
+            area1.BackColor = Color.White;
+            area1.Name = "Barom";
+            this.chBarom.ChartAreas.Add(area1);
             Legend legend = new Legend();
             legend.Enabled = false;
             legend.Name = "Legend1";
@@ -432,12 +427,12 @@ namespace PriraLor
             this.chAccValues.BorderlineColor = Color.Black;
             this.chAccValues.BorderlineDashStyle = ChartDashStyle.Solid;
             ChartArea area4 = new ChartArea();
-            CustomLabel label3 = new CustomLabel();
-            label3.ForeColor = SystemColors.ActiveCaptionText;
-            label3.FromPosition = 0.5;
-            label3.Text = "(G)";
-            label3.ToPosition = 0.5;
-            area4.AxisX.CustomLabels.Add(label3);
+            CustomLabel accUnitLabel = new CustomLabel();
+            accUnitLabel.ForeColor = SystemColors.ActiveCaptionText;
+            accUnitLabel.FromPosition = 0.5;
+            accUnitLabel.Text = "(G)";
+            accUnitLabel.ToPosition = 0.5;
+            area4.AxisX.CustomLabels.Add(accUnitLabel);
             CustomLabel accZLabel = new CustomLabel();
             accZLabel.ForeColor = SystemColors.ActiveCaptionText;
             accZLabel.FromPosition = 0.5;
@@ -498,7 +493,7 @@ namespace PriraLor
             base.Controls.Add(this.chBarom);
             base.Controls.Add(this.dgGyroDataView);
             base.Controls.Add(this.toolStrip1);
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MaximumSize = new Size(700, 0x26f);
             base.MinimumSize = new Size(460, 450);
             base.Name = "MODRImuGyroDataView";
@@ -523,8 +518,6 @@ namespace PriraLor
         {
             if (!this.m_IsPaused)
             {
-                double num;
-                double num2;
                 DATA_MODRIMURAW modrimuraw = moNmea.GetMODRImuRawData();
                 string utcText = modrimuraw.dUTC.ToString();
                 string baroTempText = modrimuraw.iBarSenTemp.ToString();
@@ -573,57 +566,29 @@ namespace PriraLor
                     }
                     // The barometer value is truncated to an unsigned integer and shifted right by
                     // 12 bits, i.e. divided by 4096; for example 409600 plots as 100.
-                    int num6 = (int) (((uint) modrimuraw.dBarom) >> 12);
                     // X is the running plot counter rather than time; the series are X-indexed, so
                     // points are spaced evenly even after the counter wraps at 65535.
-                    DataPoint baromPoint = new DataPoint((uint) this.m_MeasCount, (double) num6);
-                    this.m_BaromData.Points.Add(baromPoint);
+                    this.m_BaromData.Points.Add(new DataPoint(this.m_MeasCount, ((uint) modrimuraw.dBarom) >> 12));
                     // Integer division by 16 plus an offset of 25; for example a raw 160 plots as
                     // 35, and -8 plots as 25 because the division truncates toward zero.
-                    num6 = (modrimuraw.iMemsSensTemp/16) + 0x19;
-                    DataPoint tempPoint = new DataPoint((uint) this.m_MeasCount, (double) num6);
-                    this.m_MemsSensTData.Points.Add(tempPoint);
+                    this.m_MemsSensTData.Points.Add(new DataPoint(this.m_MeasCount, (modrimuraw.iMemsSensTemp/16) + 25));
                     this.m_MeasCount = (ushort) (this.m_MeasCount + 1);
                     // The gyro bar chart shows only the latest sample, so its three bars are
                     // replaced on every update instead of appended.
                     this.m_GyroSeries.Points.Clear();
-                    // Raw gyro counts times 8.7 then 0.001; for example 1000 counts becomes 8.7,
-                    // which fits the chart's -10 to 10 axis.
-                    num2 = (modrimuraw.iGyroX*8.7)*0.001;
+                    // Raw gyro counts times 8.7 then 0.001, rounded to float; for example 1000 counts
+                    // becomes 8.7, which fits the chart's -10 to 10 axis.
                     // X positions 3, 2 and 1 fall under the custom axis labels Gyro_X, Gyro_Y and
                     // Gyro_Z; changing them moves the bars off their labels.
-                    this.m_GyroSeries.Points.Add(new DataPoint(3.0, (double) ((float) num2)));
-                    num2 = (modrimuraw.iGyroY*8.7)*0.001;
-                    this.m_GyroSeries.Points.Add(new DataPoint(2.0, (double) ((float) num2)));
-                    num2 = (modrimuraw.iGyroZ*8.7)*0.001;
-                    this.m_GyroSeries.Points.Add(new DataPoint(1.0, (double) ((float) num2)));
+                    this.m_GyroSeries.Points.Add(new DataPoint(3.0, (float) ((modrimuraw.iGyroX*8.7)*0.001)));
+                    this.m_GyroSeries.Points.Add(new DataPoint(2.0, (float) ((modrimuraw.iGyroY*8.7)*0.001)));
+                    this.m_GyroSeries.Points.Add(new DataPoint(1.0, (float) ((modrimuraw.iGyroZ*8.7)*0.001)));
                     this.m_AccSeries.Points.Clear();
-                    // Raw acceleration counts times 0.061 then 0.001, in G, before and after 30
-                    // plotted samples alike; for example 16393 counts is 1 G on the -5 to 5 axis.
-                    if (this.m_MeasCount < 30)
-                    {
-                        num = (modrimuraw.iAccX*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(3.0, num2));
-                        num = (modrimuraw.iAccY*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(2.0, num2));
-                        num = (modrimuraw.iAccZ*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(1.0, num2));
-                    }
-                    else
-                    {
-                        num = (modrimuraw.iAccX*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(3.0, num2));
-                        num = (modrimuraw.iAccY*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(2.0, num2));
-                        num = (modrimuraw.iAccZ*0.061)*0.001;
-                        num2 = (float) num;
-                        this.m_AccSeries.Points.Add(new DataPoint(1.0, num2));
-                    }
+                    // Raw acceleration counts times 0.061 then 0.001, in G, rounded to float; for
+                    // example 16393 counts is 1 G on the -5 to 5 axis.
+                    this.m_AccSeries.Points.Add(new DataPoint(3.0, (float) ((modrimuraw.iAccX*0.061)*0.001)));
+                    this.m_AccSeries.Points.Add(new DataPoint(2.0, (float) ((modrimuraw.iAccY*0.061)*0.001)));
+                    this.m_AccSeries.Points.Add(new DataPoint(1.0, (float) ((modrimuraw.iAccZ*0.061)*0.001)));
                 }
             }
         }
@@ -673,10 +638,8 @@ namespace PriraLor
         /// </summary>
         private void toolStripPause_Click(object sender, EventArgs e)
         {
-            bool flag = !this.m_IsPaused;
-            this.m_IsPaused = flag;
-            flag = this.m_IsPaused;
-            this.toolStripPause.Checked = flag;
+            this.m_IsPaused = !this.m_IsPaused;
+            this.toolStripPause.Checked = this.m_IsPaused;
         }
     }
 }
