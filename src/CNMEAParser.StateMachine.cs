@@ -170,12 +170,12 @@ namespace PriraLor
             }
             m_CurrProto = COMPORT_PROTOCOL.PROTOCOL_BINARY;
             int msgId = m_MsgBuf[4] | (m_MsgBuf[5] << 8);
-            if ((msgId == 2) && (pktLen >= 12) && (mxd != null))
+            if ((msgId == 2) && (pktLen >= 12) && (dataSrc != null))
             {
                 m_MTKIO.EpoAcq.msgId = msgId;
                 m_MTKIO.EpoAcq.epoSeq = m_MsgBuf[6] | (m_MsgBuf[7] << 8);
                 m_MTKIO.EpoAcq.result = m_MsgBuf[8];
-                mxd.ImportMessage((int)MODULE_SEL_TYPE.TYPE_MTK, msgId);
+                dataSrc.ImportMessage((int)MODULE_SEL_TYPE.TYPE_MTK, msgId);
             }
         }
 
@@ -207,13 +207,13 @@ namespace PriraLor
             m_dwCommandCount++;
             m_CurrProto = COMPORT_PROTOCOL.PROTOCOL_NMEA;
 
-            if (mxd != null)
+            if (dataSrc != null)
             {
-                mxd.WriteRcTBoxRx(strPkt, strPkt.Length);
-                mxd.WriteRcTBoxCustom(strPkt, strPkt.Length);
-                if ((mxd.fileIo != null) && mxd.fileIo.IsMsgRecordFileOpened())
+                dataSrc.WriteRcTBoxRx(strPkt, strPkt.Length);
+                dataSrc.WriteRcTBoxCustom(strPkt, strPkt.Length);
+                if ((dataSrc.fileIo != null) && dataSrc.fileIo.IsMsgRecordFileOpened())
                 {
-                    mxd.fileIo.WriteMsgRecordLog((m_LogTimestamp ? PriraLorFuncs.GetPCTimestamp() + "," : "") + strPkt + "\r\n");
+                    dataSrc.fileIo.WriteMsgRecordLog((m_LogTimestamp ? PriraLorFuncs.GetPCTimestamp() + "," : "") + strPkt + "\r\n");
                 }
             }
 
@@ -230,12 +230,12 @@ namespace PriraLor
                 m_RMCDtValid = dtValid;
 
             // The RMC field count tells the NMEA version; the form learns it once per source
-            if (isRMC && (m_NmeaVer == NMEA_VER_STD.VER_NONE) && (mxd != null) && (mxd.theForm != null))
+            if (isRMC && (m_NmeaVer == NMEA_VER_STD.VER_NONE) && (dataSrc != null) && (dataSrc.theForm != null))
             {
                 NMEA_VER_STD ver = NMEAVerCompl.GetNMEAVer(strCmd, strData);
                 if (ver != NMEA_VER_STD.VER_NONE)
                 {
-                    mxd.SetNMEAVersion(ver);
+                    dataSrc.SetNMEAVersion(ver);
                     m_NmeaVer = ver;
                 }
             }

@@ -22,7 +22,7 @@ namespace PriraLor
         private byte[] m_pData;             //  NMEA data (such as latitude and longitude)
         private byte[] m_pPktData;          // stored full command+ checksum data 
         public uint m_dwCommandCount;		// standard NMEA (not SiRF binary) message counter
-        protected DataSrc mxd;
+        protected DataSrc dataSrc;
 
         private TTFFData ttffData;
         private DateTime m_TtffStartTime;
@@ -59,7 +59,7 @@ namespace PriraLor
             m_pPktData = new byte[272];       // store full cmd+chksum
             Reset();
 
-            mxd = data;
+            dataSrc = data;
             ttffData = new TTFFData();
             m_MTKIO = new MTKIO();
             m_LogTimestamp = false;
@@ -164,7 +164,7 @@ namespace PriraLor
                 currTtff += 100; //TTFF time correction 100 ms
                 ttffData.StartTimeUpdated = false;
 
-                mxd.SetPosFixTTFF(fixType, currTtff);
+                dataSrc.SetPosFixTTFF(fixType, currTtff);
             }
 
         }
