@@ -309,10 +309,10 @@ namespace PriraLor
             Int32 SatStrongestSignalGLO = 0;
             Int32 SatStrongestSignalGAL = 0;
             Int32 SatStrongestSignalBDS = 0;
-            Int32 BDSStrongestSignalFix = 99;
-            Int32 GALStrongestSignalFix = 99;
-            Int32 GLOStrongestSignalFix = 99;
-            Int32 GPSStrongestSignalFix = 99;
+            Int32 BDSWeakestSignal = 99;
+            Int32 GALWeakestSignal = 99;
+            Int32 GLOWeakestSignal = 99;
+            Int32 GPSWeakestSignal = 99;
             Int32 aiLen;
             Int32 nsatsipGPS = 0;
             Int32 nsatsipGLO = 0;
@@ -322,9 +322,9 @@ namespace PriraLor
             Int32 SignalValQ;
 
             float fAvg;
-            float fSatStrongestSignalGLO;
-            float fSatStrongestSignalGAL;
-            float fSatStrongestSignalBDS;
+            float fAvgGLO;
+            float fAvgGAL;
+            float fAvgBDS;
 
             NMEA_RETCODE retCode = NMEA_RETCODE.MSG_ERRPOR;
 
@@ -417,7 +417,7 @@ namespace PriraLor
                 // 99 starts above any expected signal value, so the first non-zero value becomes
                 // the minimum. If no satellite has a signal, 99 stays, but nothing is posted
                 // unless a satellite is used.
-                GPSStrongestSignalFix = 99;
+                GPSWeakestSignal = 99;
                 aiLen = 0;
                 SignalValQ = 0;
                 for (i = 0; i < m_dataGPGSV.nTotalNumSatsInView; ++i)
@@ -452,9 +452,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GPSStrongestSignalFix)
+                            if (SignalValQ < GPSWeakestSignal)
                             {
-                                GPSStrongestSignalFix = SignalValQ;
+                                GPSWeakestSignal = SignalValQ;
                             }
                         }
                         // Only a value of exactly 1 counts as used in the solution.
@@ -478,7 +478,7 @@ namespace PriraLor
 
                 //copy GLONASS sats
                 SatStrongestSignalGLO = 0;
-                GLOStrongestSignalFix = 99;
+                GLOWeakestSignal = 99;
                 aiLen = 0;
                 for (i = 0; i < m_dataGLGSV.nTotalNumSatsInView; ++i)
                 {
@@ -504,9 +504,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GLOStrongestSignalFix)
+                            if (SignalValQ < GLOWeakestSignal)
                             {
-                                GLOStrongestSignalFix = SignalValQ;
+                                GLOWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -519,16 +519,16 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalGLO = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgGLO = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalGLO = 0;
+                    fAvgGLO = 0;
                 }
 
                 //copy GALILEO sats
                 SatStrongestSignalGAL = 0;
-                GALStrongestSignalFix = 99;
+                GALWeakestSignal = 99;
                 aiLen = 0;
                 for (i = 0; i < m_dataGAGSV.nTotalNumSatsInView; ++i)
                 {
@@ -554,9 +554,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GALStrongestSignalFix)
+                            if (SignalValQ < GALWeakestSignal)
                             {
-                                GALStrongestSignalFix = SignalValQ;
+                                GALWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -568,16 +568,16 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalGAL = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgGAL = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalGAL = 0;
+                    fAvgGAL = 0;
                 }
 
                 //copy BeiDou sats
                 SatStrongestSignalBDS = 0;
-                BDSStrongestSignalFix = 99;
+                BDSWeakestSignal = 99;
                 aiLen = 0;
                 for (i = 0; i < m_dataBDGSV.nTotalNumSatsInView; ++i)
                 {
@@ -603,9 +603,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < BDSStrongestSignalFix)
+                            if (SignalValQ < BDSWeakestSignal)
                             {
-                                BDSStrongestSignalFix = SignalValQ;
+                                BDSWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -617,11 +617,11 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalBDS = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgBDS = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalBDS = 0;
+                    fAvgBDS = 0;
                 }
 
 
@@ -637,7 +637,7 @@ namespace PriraLor
                                 EngPush.Used = nsatsipGPS;
                                 EngPush.CNoMax = SatStrongestSignal;
                                 EngPush.CNoAvr = fAvg;
-                                EngPush.CNoMin = GPSStrongestSignalFix;
+                                EngPush.CNoMin = GPSWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GPSUSE);
                             }
                             break;
@@ -647,8 +647,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipGLO;
                                 EngPush.CNoMax = SatStrongestSignalGLO;
-                                EngPush.CNoAvr = fSatStrongestSignalGLO;
-                                EngPush.CNoMin = GLOStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgGLO;
+                                EngPush.CNoMin = GLOWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GLOUSE);
                             }
                             break;
@@ -658,8 +658,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipGAL;
                                 EngPush.CNoMax = SatStrongestSignalGAL;
-                                EngPush.CNoAvr = fSatStrongestSignalGAL;
-                                EngPush.CNoMin = GALStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgGAL;
+                                EngPush.CNoMin = GALWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GALUSE);
                             }
                             break;
@@ -669,8 +669,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipBDS;
                                 EngPush.CNoMax = SatStrongestSignalBDS;
-                                EngPush.CNoAvr = fSatStrongestSignalBDS;
-                                EngPush.CNoMin = BDSStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgBDS;
+                                EngPush.CNoMin = BDSWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_BDSUSE);
                             }
                             break;
@@ -723,10 +723,10 @@ namespace PriraLor
                 Int32 SatStrongestSignalGLO = 0;
                 Int32 SatStrongestSignalGAL = 0;
                 Int32 SatStrongestSignalBDS = 0;
-                Int32 BDSStrongestSignalFix = 99;
-                Int32 GALStrongestSignalFix = 99;
-                Int32 GLOStrongestSignalFix = 99;
-                Int32 GPSStrongestSignalFix = 99;
+                Int32 BDSWeakestSignal = 99;
+                Int32 GALWeakestSignal = 99;
+                Int32 GLOWeakestSignal = 99;
+                Int32 GPSWeakestSignal = 99;
                 Int32 aiLen;
                 SatsUseInfo EngPush = new SatsUseInfo();
 
@@ -741,10 +741,10 @@ namespace PriraLor
                 nCount = 0;
                 SatStrongestSignal = 0;
 
-                GPSStrongestSignalFix = 99;
+                GPSWeakestSignal = 99;
                 aiLen = 0;
                 Int32 SignalValQ = 0;
-                float fAvg, fSatStrongestSignalGLO;
+                float fAvg, fAvgGLO;
                 for (i = 0; i < m_dataGPGSV.nTotalNumSatsInView; ++i)
                 {
                     m_dataGSV.SatInfo[nCount].bUsedInSolution = m_dataGPGSV.SatInfo[i].bUsedInSolution;
@@ -770,9 +770,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GPSStrongestSignalFix)
+                            if (SignalValQ < GPSWeakestSignal)
                             {
-                                GPSStrongestSignalFix = SignalValQ;
+                                GPSWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -793,9 +793,9 @@ namespace PriraLor
 
                 //copy GLONASS sats
                 SatStrongestSignalGLO = 0;
-                GLOStrongestSignalFix = 99;
+                GLOWeakestSignal = 99;
                 aiLen = 0;
-                float fSatStrongestSignalGAL, fSatStrongestSignalBDS;
+                float fAvgGAL, fAvgBDS;
                 for (i = 0; i < m_dataGLGSV.nTotalNumSatsInView; ++i)
                 {
                     m_dataGSV.SatInfo[nCount].bUsedInSolution = m_dataGLGSV.SatInfo[i].bUsedInSolution;
@@ -820,9 +820,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GLOStrongestSignalFix)
+                            if (SignalValQ < GLOWeakestSignal)
                             {
-                                GLOStrongestSignalFix = SignalValQ;
+                                GLOWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -834,16 +834,16 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalGLO = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgGLO = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalGLO = 0;
+                    fAvgGLO = 0;
                 }
 
                 //copy GALILEO sats
                 SatStrongestSignalGAL = 0;
-                GALStrongestSignalFix = 99;
+                GALWeakestSignal = 99;
                 aiLen = 0;
                 for (i = 0; i < m_dataGAGSV.nTotalNumSatsInView; ++i)
                 {
@@ -869,9 +869,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < GALStrongestSignalFix)
+                            if (SignalValQ < GALWeakestSignal)
                             {
-                                GALStrongestSignalFix = SignalValQ;
+                                GALWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -883,16 +883,16 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalGAL = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgGAL = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalGAL = 0;
+                    fAvgGAL = 0;
                 }
 
                 //copy BeiDou sats
                 SatStrongestSignalBDS = 0;
-                BDSStrongestSignalFix = 99;
+                BDSWeakestSignal = 99;
                 aiLen = 0;
                 for (i = 0; i < m_dataBDGSV.nTotalNumSatsInView; ++i)
                 {
@@ -918,9 +918,9 @@ namespace PriraLor
                                 arrCnoVal[aiLen] = SignalValQ;
                                 aiLen += 1;
                             }
-                            if (SignalValQ < BDSStrongestSignalFix)
+                            if (SignalValQ < BDSWeakestSignal)
                             {
-                                BDSStrongestSignalFix = SignalValQ;
+                                BDSWeakestSignal = SignalValQ;
                             }
                         }
                         if (tmpSatInfo.bUsedInSolution == 1)
@@ -932,11 +932,11 @@ namespace PriraLor
 
                 if (aiLen > 0)
                 {
-                    fSatStrongestSignalBDS = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
+                    fAvgBDS = PriraLorFuncs.GetAverageVal(arrCnoVal, aiLen);
                 }
                 else
                 {
-                    fSatStrongestSignalBDS = 0;
+                    fAvgBDS = 0;
                 }
 
                 if (m_EngProcOn == true)
@@ -949,7 +949,7 @@ namespace PriraLor
                                 EngPush.Used = nsatsipGPS;
                                 EngPush.CNoMax = SatStrongestSignal;
                                 EngPush.CNoAvr = fAvg;
-                                EngPush.CNoMin = GPSStrongestSignalFix;
+                                EngPush.CNoMin = GPSWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GPSUSE);
                             }
                             break;
@@ -959,8 +959,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipGLO;
                                 EngPush.CNoMax = SatStrongestSignalGLO;
-                                EngPush.CNoAvr = fSatStrongestSignalGLO;
-                                EngPush.CNoMin = GLOStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgGLO;
+                                EngPush.CNoMin = GLOWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GLOUSE);
                             }
                             break;
@@ -970,8 +970,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipGAL;
                                 EngPush.CNoMax = SatStrongestSignalGAL;
-                                EngPush.CNoAvr = fSatStrongestSignalGAL;
-                                EngPush.CNoMin = GALStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgGAL;
+                                EngPush.CNoMin = GALWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_GALUSE);
                             }
                             break;
@@ -981,8 +981,8 @@ namespace PriraLor
                             {
                                 EngPush.Used = nsatsipBDS;
                                 EngPush.CNoMax = SatStrongestSignalBDS;
-                                EngPush.CNoAvr = fSatStrongestSignalBDS;
-                                EngPush.CNoMin = BDSStrongestSignalFix;
+                                EngPush.CNoAvr = fAvgBDS;
+                                EngPush.CNoMin = BDSWeakestSignal;
                                 theData.PostForEngProcessing(EngPush, ENG_SRCDATA_TYPE.SATS_BDSUSE);
                             }
                             break;
