@@ -187,10 +187,9 @@ namespace PriraLor
 		/// </summary>
 		public void AutoSwitchPortBaudrate(string strCmd)
 		{
-			bool flag1 = true;
 			try
 			{
-				if ((((MainForm)this.theForm).AutoChangeBaudDis == flag1))
+				if (((MainForm)this.theForm).AutoChangeBaudDis)
 				{
 					return;
 				}
@@ -251,7 +250,6 @@ namespace PriraLor
 		/// </summary>
 		public void NavStateProcessing(string str)
 		{
-			bool flag1 = true;
 			if ((this.navStateTestCtrl != null))
 			{
 				if (str == "")
@@ -261,7 +259,7 @@ namespace PriraLor
 				else if (str.Contains("GGA"))
 				{
 					NavStateType stateType1 = this.navStateTestCtrl.UpdateAndCheckState(str);
-					if (((this.navStateTestCtrl.Ready == flag1) && (stateType1 != 0)))
+					if (this.navStateTestCtrl.Ready && (stateType1 != NavStateType.STATUS_NOCHANGE))
 					{
 						this.PostAndLogNavStateTestData((int)stateType1);
 						if ((stateType1 == NavStateType.STATUS_NAV_RESUME))
@@ -287,8 +285,7 @@ namespace PriraLor
 		/// </summary>
 		public unsafe void TrkInfoMonitor(string str, int satTrkCount, int cnoMin, int cnoMax)
 		{
-			bool flag1 = true;
-			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GSV")))
+			if (this.NavTrackMonitorOn && str.Contains("GSV"))
 			{
 				sbyte* numPtr1;
 				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
@@ -308,8 +305,7 @@ namespace PriraLor
 
 		public void NavInfoMonitor(string str)
 		{
-			bool flag1 = true;
-			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GGA")))
+			if (this.NavTrackMonitorOn && str.Contains("GGA"))
 			{
 				int num1 = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
 				// 99 from CheckNavState means there is nothing to post, so the form is not
@@ -477,8 +473,7 @@ namespace PriraLor
 
 		public void EngFilesClose(bool result)
 		{
-			bool flag1 = true;
-			IntTypeEventArgs args1 = new IntTypeEventArgs((result == flag1) ? 1 : 0, 0);
+			IntTypeEventArgs args1 = new IntTypeEventArgs(result ? 1 : 0, 0);
 			MainForm form1 = (MainForm)this.theForm;
 			form1.Invoke(form1.CloseEngFilesEvent, new object[] { args1 });
 		}
@@ -702,7 +697,6 @@ namespace PriraLor
 		/// </summary>
 		public bool OpenCommPort(string portName, string baudRate, string modType, Parity parity, int numBit, StopBits stopBits)
 		{
-			bool tmpRet = true;
 			bool flag1 = false;
 			if ((this.serialIO != null))
 			{
@@ -719,9 +713,9 @@ namespace PriraLor
 				this.ResetNMEAParserData();
 			}
 			this.serialIO = new SerialIO(this);
-			if (((this.serialIO != null) && (this.serialIO.OpenComPort(portName, baudRate, parity, numBit, stopBits) == tmpRet)))
+			if ((this.serialIO != null) && this.serialIO.OpenComPort(portName, baudRate, parity, numBit, stopBits))
 			{
-				if ((this.serialIO.StartSerialTimer() == tmpRet))
+				if (this.serialIO.StartSerialTimer())
 				{
 					if ((this.currPortCfg != null))
 					{
@@ -842,10 +836,9 @@ namespace PriraLor
 		/// </summary>
 		public void WriteSerialPortText(string str, bool armTime)
 		{
-			bool flag1 = true;
 			if ((this.serialIO != null))
 			{
-				if (((DataSrc.m_NMEAParser32 != null) && (armTime == flag1)))
+				if ((DataSrc.m_NMEAParser32 != null) && armTime)
 				{
 					DataSrc.m_NMEAParser32.SetTTFFPending();
 				}
@@ -859,7 +852,6 @@ namespace PriraLor
 		/// </summary>
 		public void LogCmdToFiles(string str)
 		{
-			bool flag1 = true;
 			if ((str != null))
 			{
 				if (this.fileIo.IsRawDataRecordFileOpened())
@@ -869,7 +861,7 @@ namespace PriraLor
 				if (this.fileIo.IsMsgRecordFileOpened())
 				{
 					string text1;
-					if ((this.m_LogTimestamp == flag1))
+					if (this.m_LogTimestamp)
 					{
 						text1 = PriraLorFuncs.GetPCTimestamp() + ",";
 					}
@@ -927,7 +919,6 @@ namespace PriraLor
 		/// </summary>
 		public unsafe void ReadNMEA(string message, uint len)
 		{
-			Exception exception2 = null;
 			try
 			{
 				byte* numPtr1;
@@ -938,22 +929,19 @@ namespace PriraLor
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 		}
 
 		public void ReadNMEA(byte[] message, uint len)
 		{
-			Exception exception2 = null;
 			try
 			{
 				DataSrc.m_NMEAParser32.PumpProtocol(message, len);
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 		}
 
@@ -963,8 +951,7 @@ namespace PriraLor
 		/// </summary>
 		public void OpenLogMsgFileRecord(string filePath)
 		{
-			bool flag1 = this.m_LogTimestamp;
-			DataSrc.m_NMEAParser32.SetUseTimestamp(flag1);
+			DataSrc.m_NMEAParser32.SetUseTimestamp(this.m_LogTimestamp);
 			if ((this.fileIo != null))
 			{
 				this.fileIo.OpenMsgRecordFile(filePath);
@@ -1147,12 +1134,11 @@ namespace PriraLor
 		/// </summary>
 		public bool CloseNavTestSvc()
 		{
-			bool flag2 = true;
 			bool flag1 = false;
 			if ((this.navStateTestCtrl != null))
 			{
 				this.navStateTestCtrl.StopNavStateSvc();
-				if (((this.fileIo != null) && (this.fileIo.IsNavStateRecordFileOpened() == flag2)))
+				if ((this.fileIo != null) && this.fileIo.IsNavStateRecordFileOpened())
 				{
 					string text1 = PriraLorFuncs.GetSystemTimeStr();
 					string text2 = "Log file closed at:  " + text1 + "\n";
@@ -1166,9 +1152,8 @@ namespace PriraLor
 
 		public bool CloseTestModeLogFile()
 		{
-			bool flag2 = true;
 			bool flag1 = false;
-			if (((this.fileIo != null) && (this.fileIo.IsTestModeRecordFileOpened() == flag2)))
+			if ((this.fileIo != null) && this.fileIo.IsTestModeRecordFileOpened())
 			{
 				string text1 = PriraLorFuncs.GetSystemTimeStr();
 				string text2 = "Log file closed at:  " + text1 + "\n";
@@ -1202,7 +1187,6 @@ namespace PriraLor
 			string text2;
 			Stream stream1;
 			string text3;
-			Exception exception2 = null;
 			text3 = null;
 			try
 			{
@@ -1247,8 +1231,7 @@ namespace PriraLor
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 			return text3;
 		}
@@ -1370,7 +1353,6 @@ namespace PriraLor
 		/// </summary>
 		public bool ReConnectPortNewBaud(string baud)
 		{
-			bool tmpRet = true;
 			bool flag1 = false;
 			if ((this.currPortCfg != null))
 			{
@@ -1397,9 +1379,9 @@ namespace PriraLor
 				if ((this.serialIO != null))
 				{
 					CurrPortCfg cfg1 = this.currPortCfg;
-					if ((this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits) == tmpRet))
+					if (this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits))
 					{
-						if ((this.serialIO.StartSerialTimer() == tmpRet))
+						if (this.serialIO.StartSerialTimer())
 						{
 							this.currPortCfg.baud = baud;
 							flag1 = true;
@@ -1416,12 +1398,11 @@ namespace PriraLor
 
 		public string ChangePCPortBaudrate(string sCommand)
 		{
-			bool flag1 = true;
 			string text1 = null;
 			if ((sCommand != null))
 			{
 				text1 = this.CheckAndGetBaudStrPerModule(sCommand);
-				if (((text1 != null) && (this.ReConnectPortNewBaud(text1) != flag1)))
+				if ((text1 != null) && !this.ReConnectPortNewBaud(text1))
 				{
 					MessageBox.Show("ChangePCPortBaudrate Error!\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
