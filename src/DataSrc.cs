@@ -292,9 +292,9 @@ namespace PriraLor
 				numPtr1 = (sbyte*)ptr1.ToPointer();
 				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
 				Marshal.FreeHGlobal(ptr1);
-				// A satellite source type of 0 is skipped. A CheckTrkState result of 99 means
+				// A sentence of no known constellation is skipped. A CheckTrkState result of 99 means
 				// there is nothing to post.
-				if (((type1 != 0) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
+				if (((type1 != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
 				{
 					SatTrkInfoEventArgs args1 = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
 					MainForm form1 = (MainForm)this.theForm;
@@ -1094,9 +1094,9 @@ namespace PriraLor
 							}
 							text1 = this.testModeFileDialog.FileName;
 							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
-							// The folder of the chosen file is saved as DefaultUserPath in config
-							// file 0, so the next dialog starts there.
-							string text3 = SettingConfig.GetConfigFileNameWithPath(0);
+							// The folder of the chosen file is saved as DefaultUserPath in the
+							// settings file, so the next dialog starts there.
+							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
 							if ((document1 != null))
 							{
@@ -1209,7 +1209,7 @@ namespace PriraLor
 							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
 							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-							text2 = SettingConfig.GetConfigFileNameWithPath(0);
+							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
 							if ((document1 != null))
 							{
