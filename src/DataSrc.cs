@@ -1398,16 +1398,16 @@ namespace PriraLor
 
 		public string ChangePCPortBaudrate(string sCommand)
 		{
-			string text1 = null;
+			string strBaud = null;
 			if ((sCommand != null))
 			{
-				text1 = this.CheckAndGetBaudStrPerModule(sCommand);
-				if ((text1 != null) && !this.ReConnectPortNewBaud(text1))
+				strBaud = this.CheckAndGetBaudStrPerModule(sCommand);
+				if ((strBaud != null) && !this.ReConnectPortNewBaud(strBaud))
 				{
 					MessageBox.Show("ChangePCPortBaudrate Error!\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			return text1;
+			return strBaud;
 		}
 
 		/// <summary>
@@ -1419,24 +1419,24 @@ namespace PriraLor
 		/// </summary>
 		public string CheckAndGetBaudStrPerModule(string sCommand)
 		{
-			string text1 = null;
+			string strBaud = null;
 			if ((sCommand == null))
 			{
-				return text1;
+				return strBaud;
 			}
 			if (((sCommand != null) && sCommand.Contains("$PMTK251")))
 			{
-				int num1 = sCommand.IndexOf(',');
-				if ((num1 > -1))
+				int comma = sCommand.IndexOf(',');
+				if ((comma > -1))
 				{
 					// Example: "$PMTK251,115200*1F" leaves "115200*1F" here, and "115200" is kept.
-					string text2 = sCommand.Substring((num1 + 1), (sCommand.Length - num1 - 1));
-					int num2 = text2.IndexOf('*');
-					if ((num2 > -1))
+					string afterComma = sCommand.Substring((comma + 1), (sCommand.Length - comma - 1));
+					int star = afterComma.IndexOf('*');
+					if ((star > -1))
 					{
-						string text3 = text2.Substring(0, num2);
-						uint num3 = Convert.ToUInt32(text3);
-						switch (num3)
+						string strRate = afterComma.Substring(0, star);
+						uint rate = Convert.ToUInt32(strRate);
+						switch (rate)
 						{
 							case 9600:
 							case 19200:
@@ -1445,7 +1445,7 @@ namespace PriraLor
 							case 115200:
 							case 230400:
 							{
-								text1 = text3;
+								strBaud = strRate;
 								break;
 							}
 						}
@@ -1454,21 +1454,21 @@ namespace PriraLor
 			}
 			else if (sCommand.Contains("$PSRF100"))
 			{
-				int num4 = sCommand.IndexOf(',');
-				if ((num4 > -1))
+				int comma = sCommand.IndexOf(',');
+				if ((comma > -1))
 				{
-					int num5 = sCommand.IndexOf(',', (num4 + 1));
-					if ((num5 > -1))
+					int comma2 = sCommand.IndexOf(',', (comma + 1));
+					if ((comma2 > -1))
 					{
 						// Example: "$PSRF100,1,38400,8,1,0*3C" gives "38400" between the second
 						// and third commas.
-						string text4 = sCommand.Substring((num5 + 1), (sCommand.Length - num5 - 1));
-						int num6 = text4.IndexOf(',');
-						if ((num6 > -1))
+						string afterComma2 = sCommand.Substring((comma2 + 1), (sCommand.Length - comma2 - 1));
+						int comma3 = afterComma2.IndexOf(',');
+						if ((comma3 > -1))
 						{
-							string text5 = text4.Substring(0, num6);
-							uint num7 = Convert.ToUInt32(text5);
-							switch (num7)
+							string strRate = afterComma2.Substring(0, comma3);
+							uint rate = Convert.ToUInt32(strRate);
+							switch (rate)
 							{
 								case 4800:
 								case 9600:
@@ -1478,7 +1478,7 @@ namespace PriraLor
 								case 115200:
 								case 230400:
 								{
-									text1 = text5;
+									strBaud = strRate;
 									break;
 								}
 							}
@@ -1488,48 +1488,48 @@ namespace PriraLor
 			}
 			else if (sCommand.Contains("$PSTMSETPAR"))
 			{
-				int num8 = sCommand.IndexOf(',');
-				if (((num8 > -1) && sCommand.Substring((num8 + 2), 3).Equals("102")))
+				int comma = sCommand.IndexOf(',');
+				if (((comma > -1) && sCommand.Substring((comma + 2), 3).Equals("102")))
 				{
-					string text6 = sCommand.Substring((num8 + 1), (sCommand.Length - num8 - 1));
-					int num9 = text6.IndexOf(',');
-					if ((num9 > -1))
+					string afterComma = sCommand.Substring((comma + 1), (sCommand.Length - comma - 1));
+					int comma2 = afterComma.IndexOf(',');
+					if ((comma2 > -1))
 					{
 						// Only the first character of the field after "102," is read. For example
 						// "$PSTMSETPAR,1102,A*xx" maps to 115200.
-						string text7 = text6.Substring((num9 + 1), 1);
-						if (text7.Equals("4"))
+						string code = afterComma.Substring((comma2 + 1), 1);
+						if (code.Equals("4"))
 						{
-							text1 = "4800";
+							strBaud = "4800";
 						}
-						else if (text7.Equals("5"))
+						else if (code.Equals("5"))
 						{
-							text1 = "9600";
+							strBaud = "9600";
 						}
-						else if (text7.Equals("6"))
+						else if (code.Equals("6"))
 						{
-							text1 = "14400";
+							strBaud = "14400";
 						}
-						else if (text7.Equals("7"))
+						else if (code.Equals("7"))
 						{
-							text1 = "19200";
+							strBaud = "19200";
 						}
-						else if (text7.Equals("8"))
+						else if (code.Equals("8"))
 						{
-							text1 = "38400";
+							strBaud = "38400";
 						}
-						else if (text7.Equals("9"))
+						else if (code.Equals("9"))
 						{
-							text1 = "57600";
+							strBaud = "57600";
 						}
-						else if (text7.Equals("A"))
+						else if (code.Equals("A"))
 						{
-							text1 = "115200";
+							strBaud = "115200";
 						}
 					}
 				}
 			}
-			return text1;
+			return strBaud;
 		}
 
 		/// <summary>
@@ -1538,36 +1538,36 @@ namespace PriraLor
 		/// </summary>
 		public string GetMTKBaudString(uint baud)
 		{
-			string text1 = null;
+			string strCmd = null;
 			if ((baud == 38400))
 			{
-				text1 = "$PMTK251,38400*27";
+				strCmd = "$PMTK251,38400*27";
 			}
 			else if ((baud == 4800))
 			{
-				text1 = "$PMTK251,4800*14";
+				strCmd = "$PMTK251,4800*14";
 			}
 			else if ((baud == 9600))
 			{
-				text1 = "$PMTK251,9600*17";
+				strCmd = "$PMTK251,9600*17";
 			}
 			else if ((baud == 19200))
 			{
-				text1 = "$PMTK251,19200*22";
+				strCmd = "$PMTK251,19200*22";
 			}
 			else if ((baud == 57600))
 			{
-				text1 = "$PMTK251,57600*2C";
+				strCmd = "$PMTK251,57600*2C";
 			}
 			else if ((baud == 115200))
 			{
-				text1 = "$PMTK251,115200*1F";
+				strCmd = "$PMTK251,115200*1F";
 			}
 			else if ((baud == 230400))
 			{
-				text1 = "$PMTK251,230400*1D";
+				strCmd = "$PMTK251,230400*1D";
 			}
-			return text1;
+			return strCmd;
 		}
 
 		public void SimSetup(string sSetup)
