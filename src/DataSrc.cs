@@ -195,34 +195,34 @@ namespace PriraLor
 				}
 				if (strCmd.Contains("$PSTMSETPAR"))
 				{
-					int num2 = strCmd.IndexOf(',');
+					int comma = strCmd.IndexOf(',');
 					// The three characters just after ", " must read 102 for this branch. A
 					// command with fewer than three characters after the comma throws here, and
 					// the outer catch reports it.
-					if (((num2 > -1) && strCmd.Substring((num2 + 2), 3).Equals("102")))
+					if (((comma > -1) && strCmd.Substring((comma + 2), 3).Equals("102")))
 					{
 						// For this command the module is told to save its parameters and then
 						// reset. Each step is sent, echoed to the monitor and logged, with a 100
 						// ms pause before each write.
 						Thread.Sleep(100);
 						this.WriteSerialPortText("$PSTMSAVEPAR*58\n", false);
-						string text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSAVEPAR*58\n");
-						this.LogCmdToFiles(text1);
+						string posted = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSAVEPAR*58\n");
+						this.LogCmdToFiles(posted);
 						Thread.Sleep(100);
 						this.WriteSerialPortText("$PSTMSRR*49\n", false);
-						text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSRR*49\n");
-						this.LogCmdToFiles(text1);
+						posted = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSRR*49\n");
+						this.LogCmdToFiles(posted);
 					}
 				}
 				// The module gets 300 ms to act on the command before the PC port is closed and
 				// reopened at the new rate.
 				Thread.Sleep(300);
-				string text2 = this.ChangePCPortBaudrate(strCmd);
-				if ((text2 != null))
+				string newBaud = this.ChangePCPortBaudrate(strCmd);
+				if ((newBaud != null))
 				{
 					// The display is refreshed only when a supported rate was parsed out of the
 					// command. Unsupported rates leave the port and the display as they were.
-					this.SetBaudrateDisp(text2);
+					this.SetBaudrateDisp(newBaud);
 				}
 			}
 			catch (Exception exception1)
@@ -1577,8 +1577,8 @@ namespace PriraLor
 
 		public void SetChipsetVendor(string sModule)
 		{
-			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(sModule);
-			DataSrc.m_NMEAParser32.SetChipsetVendorInParser(module_sel_type1);
+			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(sModule);
+			DataSrc.m_NMEAParser32.SetChipsetVendorInParser(vendor);
 		}
 
 		public string[] GetModuleList()
@@ -1623,12 +1623,12 @@ namespace PriraLor
 		public string GetChipsetVendorFileKey(string str)
 		{
 			string text1 = null;
-			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(str);
-			if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_SIRF))
+			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(str);
+			if ((vendor != MODULE_SEL_TYPE.TYPE_SIRF))
 			{
-				if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_STM))
+				if ((vendor != MODULE_SEL_TYPE.TYPE_STM))
 				{
-					if ((module_sel_type1 == MODULE_SEL_TYPE.TYPE_MTK))
+					if ((vendor == MODULE_SEL_TYPE.TYPE_MTK))
 					{
 						text1 = "SL869-V2";
 					}
