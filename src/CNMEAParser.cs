@@ -138,8 +138,7 @@ namespace PriraLor
         /// </summary>
         public void SetAutoDetCount([MarshalAs(UnmanagedType.U1)] bool flag)
         {   
-           int temp = (flag == true) ? 0 : 50;
-            m_AutoDetCount = temp;
+            m_AutoDetCount = flag ? 0 : 50;
         }
 
         // for TTFF
@@ -147,8 +146,7 @@ namespace PriraLor
         {
             ttffData.ClearTTFFData();
             ttffData.TTFFPending = true;
-            DateTime Timer = DateTime.Now;
-            m_TtffStartTime = Timer;
+            m_TtffStartTime = DateTime.Now;
         }
         /// <summary>
         /// Reports nothing if the fix time is not after the start. Otherwise it passes elapsed

@@ -581,11 +581,11 @@ namespace PriraLor
                 aiLen = 0;
                 for (i = 0; i < m_dataBDGSV.nTotalNumSatsInView; ++i)
                 {
-                    m_dataGSV.SatInfo[nCount].bUsedInSolution = (int)m_dataBDGSV.SatInfo[i].bUsedInSolution;
-                    m_dataGSV.SatInfo[nCount].nAzimuth = (int)m_dataBDGSV.SatInfo[i].nAzimuth;
-                    m_dataGSV.SatInfo[nCount].nElevation = (int)m_dataBDGSV.SatInfo[i].nElevation;
-                    m_dataGSV.SatInfo[nCount].nPRN = (int)m_dataBDGSV.SatInfo[i].nPRN;
-                    m_dataGSV.SatInfo[nCount].nSignalQuality = (int)m_dataBDGSV.SatInfo[i].nSignalQuality;
+                    m_dataGSV.SatInfo[nCount].bUsedInSolution = m_dataBDGSV.SatInfo[i].bUsedInSolution;
+                    m_dataGSV.SatInfo[nCount].nAzimuth = m_dataBDGSV.SatInfo[i].nAzimuth;
+                    m_dataGSV.SatInfo[nCount].nElevation = m_dataBDGSV.SatInfo[i].nElevation;
+                    m_dataGSV.SatInfo[nCount].nPRN = m_dataBDGSV.SatInfo[i].nPRN;
+                    m_dataGSV.SatInfo[nCount].nSignalQuality = m_dataBDGSV.SatInfo[i].nSignalQuality;
                     nCount += 1;
 
                     NP_SAT_INFO tmpSatInfo = m_dataBDGSV.SatInfo[i];
@@ -896,11 +896,11 @@ namespace PriraLor
                 aiLen = 0;
                 for (i = 0; i < m_dataBDGSV.nTotalNumSatsInView; ++i)
                 {
-                    m_dataGSV.SatInfo[nCount].bUsedInSolution = (int)m_dataBDGSV.SatInfo[i].bUsedInSolution;
-                    m_dataGSV.SatInfo[nCount].nAzimuth = (int)m_dataBDGSV.SatInfo[i].nAzimuth;
-                    m_dataGSV.SatInfo[nCount].nElevation = (int)m_dataBDGSV.SatInfo[i].nElevation;
-                    m_dataGSV.SatInfo[nCount].nPRN = (int)m_dataBDGSV.SatInfo[i].nPRN;
-                    m_dataGSV.SatInfo[nCount].nSignalQuality = (int)m_dataBDGSV.SatInfo[i].nSignalQuality;
+                    m_dataGSV.SatInfo[nCount].bUsedInSolution = m_dataBDGSV.SatInfo[i].bUsedInSolution;
+                    m_dataGSV.SatInfo[nCount].nAzimuth = m_dataBDGSV.SatInfo[i].nAzimuth;
+                    m_dataGSV.SatInfo[nCount].nElevation = m_dataBDGSV.SatInfo[i].nElevation;
+                    m_dataGSV.SatInfo[nCount].nPRN = m_dataBDGSV.SatInfo[i].nPRN;
+                    m_dataGSV.SatInfo[nCount].nSignalQuality = m_dataBDGSV.SatInfo[i].nSignalQuality;
                     nCount += 1;
 
                     NP_SAT_INFO tmpSatInfo = m_dataBDGSV.SatInfo[i];
