@@ -107,12 +107,10 @@ namespace PriraLor
 		/// </summary>
 		public void RewindReplayFile()
 		{
-			bool cond_fle = true;
-
 			if (TID_REPLAY_READ != null)
 			{
 				TID_REPLAY_READ.Stop();
-				if (IsReplayFileOpened() == cond_fle)
+				if (IsReplayFileOpened())
 				{
 					_logReplayFileData.BaseStream.Position = 0;
 				 	_logReplayFileData.DiscardBufferedData();
@@ -187,7 +185,6 @@ namespace PriraLor
 		/// </summary>
 		public void ReadLog()
 		{
-			bool cond_any = true;
 			uint dataLen = 0;
 			bool fle_open = true;
 			int EOF_flag = 1;
@@ -201,7 +198,7 @@ namespace PriraLor
 				dataLen = 0;
 				// The loop also stops once the reader is closed, because CloseReplayFile sets it
 				// to null.
-				while (fle_open == cond_any && (_logReplayFileData != null))
+				while (fle_open && (_logReplayFileData != null))
 				{
 					 strForEOF = _logReplayFileData.ReadLine();
 					m_strRead = strForEOF;
@@ -251,7 +248,6 @@ namespace PriraLor
 		/// </summary>
 		public string ReadFileLog()
 		{
-			bool cond_check = true;
 			uint dataLen = 0;
 			bool fle_open = true;
 			string buffTosnd = null;
