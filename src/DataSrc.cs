@@ -187,43 +187,42 @@ namespace PriraLor
 		/// </summary>
 		public void AutoSwitchPortBaudrate(string strCmd)
 		{
-			bool flag1 = true;
 			try
 			{
-				if ((((MainForm)this.theForm).AutoChangeBaudDis == flag1))
+				if (((MainForm)this.theForm).AutoChangeBaudDis)
 				{
 					return;
 				}
 				if (strCmd.Contains("$PSTMSETPAR"))
 				{
-					int num2 = strCmd.IndexOf(',');
+					int comma = strCmd.IndexOf(',');
 					// The three characters just after ", " must read 102 for this branch. A
 					// command with fewer than three characters after the comma throws here, and
 					// the outer catch reports it.
-					if (((num2 > -1) && strCmd.Substring((num2 + 2), 3).Equals("102")))
+					if (((comma > -1) && strCmd.Substring((comma + 2), 3).Equals("102")))
 					{
 						// For this command the module is told to save its parameters and then
 						// reset. Each step is sent, echoed to the monitor and logged, with a 100
 						// ms pause before each write.
 						Thread.Sleep(100);
 						this.WriteSerialPortText("$PSTMSAVEPAR*58\n", false);
-						string text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSAVEPAR*58\n");
-						this.LogCmdToFiles(text1);
+						string posted = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSAVEPAR*58\n");
+						this.LogCmdToFiles(posted);
 						Thread.Sleep(100);
 						this.WriteSerialPortText("$PSTMSRR*49\n", false);
-						text1 = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSRR*49\n");
-						this.LogCmdToFiles(text1);
+						posted = ((MainForm)this.theForm).PostStrToNMEAMonit("$PSTMSRR*49\n");
+						this.LogCmdToFiles(posted);
 					}
 				}
 				// The module gets 300 ms to act on the command before the PC port is closed and
 				// reopened at the new rate.
 				Thread.Sleep(300);
-				string text2 = this.ChangePCPortBaudrate(strCmd);
-				if ((text2 != null))
+				string newBaud = this.ChangePCPortBaudrate(strCmd);
+				if ((newBaud != null))
 				{
 					// The display is refreshed only when a supported rate was parsed out of the
 					// command. Unsupported rates leave the port and the display as they were.
-					this.SetBaudrateDisp(text2);
+					this.SetBaudrateDisp(newBaud);
 				}
 			}
 			catch (Exception exception1)
@@ -251,7 +250,6 @@ namespace PriraLor
 		/// </summary>
 		public void NavStateProcessing(string str)
 		{
-			bool flag1 = true;
 			if ((this.navStateTestCtrl != null))
 			{
 				if (str == "")
@@ -261,7 +259,7 @@ namespace PriraLor
 				else if (str.Contains("GGA"))
 				{
 					NavStateType stateType1 = this.navStateTestCtrl.UpdateAndCheckState(str);
-					if (((this.navStateTestCtrl.Ready == flag1) && (stateType1 != 0)))
+					if (this.navStateTestCtrl.Ready && (stateType1 != NavStateType.STATUS_NOCHANGE))
 					{
 						this.PostAndLogNavStateTestData((int)stateType1);
 						if ((stateType1 == NavStateType.STATUS_NAV_RESUME))
@@ -287,17 +285,16 @@ namespace PriraLor
 		/// </summary>
 		public unsafe void TrkInfoMonitor(string str, int satTrkCount, int cnoMin, int cnoMax)
 		{
-			bool flag1 = true;
-			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GSV")))
+			if (this.NavTrackMonitorOn && str.Contains("GSV"))
 			{
 				sbyte* numPtr1;
 				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
 				numPtr1 = (sbyte*)ptr1.ToPointer();
 				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
 				Marshal.FreeHGlobal(ptr1);
-				// A satellite source type of 0 is skipped. A CheckTrkState result of 99 means
+				// A sentence of no known constellation is skipped. A CheckTrkState result of 99 means
 				// there is nothing to post.
-				if (((type1 != 0) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
+				if (((type1 != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
 				{
 					SatTrkInfoEventArgs args1 = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
 					MainForm form1 = (MainForm)this.theForm;
@@ -308,8 +305,7 @@ namespace PriraLor
 
 		public void NavInfoMonitor(string str)
 		{
-			bool flag1 = true;
-			if (((this.NavTrackMonitorOn == flag1) && str.Contains("GGA")))
+			if (this.NavTrackMonitorOn && str.Contains("GGA"))
 			{
 				int num1 = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
 				// 99 from CheckNavState means there is nothing to post, so the form is not
@@ -477,8 +473,7 @@ namespace PriraLor
 
 		public void EngFilesClose(bool result)
 		{
-			bool flag1 = true;
-			IntTypeEventArgs args1 = new IntTypeEventArgs((result == flag1) ? 1 : 0, 0);
+			IntTypeEventArgs args1 = new IntTypeEventArgs(result ? 1 : 0, 0);
 			MainForm form1 = (MainForm)this.theForm;
 			form1.Invoke(form1.CloseEngFilesEvent, new object[] { args1 });
 		}
@@ -702,7 +697,6 @@ namespace PriraLor
 		/// </summary>
 		public bool OpenCommPort(string portName, string baudRate, string modType, Parity parity, int numBit, StopBits stopBits)
 		{
-			bool tmpRet = true;
 			bool flag1 = false;
 			if ((this.serialIO != null))
 			{
@@ -719,9 +713,9 @@ namespace PriraLor
 				this.ResetNMEAParserData();
 			}
 			this.serialIO = new SerialIO(this);
-			if (((this.serialIO != null) && (this.serialIO.OpenComPort(portName, baudRate, parity, numBit, stopBits) == tmpRet)))
+			if ((this.serialIO != null) && this.serialIO.OpenComPort(portName, baudRate, parity, numBit, stopBits))
 			{
-				if ((this.serialIO.StartSerialTimer() == tmpRet))
+				if (this.serialIO.StartSerialTimer())
 				{
 					if ((this.currPortCfg != null))
 					{
@@ -842,10 +836,9 @@ namespace PriraLor
 		/// </summary>
 		public void WriteSerialPortText(string str, bool armTime)
 		{
-			bool flag1 = true;
 			if ((this.serialIO != null))
 			{
-				if (((DataSrc.m_NMEAParser32 != null) && (armTime == flag1)))
+				if ((DataSrc.m_NMEAParser32 != null) && armTime)
 				{
 					DataSrc.m_NMEAParser32.SetTTFFPending();
 				}
@@ -859,7 +852,6 @@ namespace PriraLor
 		/// </summary>
 		public void LogCmdToFiles(string str)
 		{
-			bool flag1 = true;
 			if ((str != null))
 			{
 				if (this.fileIo.IsRawDataRecordFileOpened())
@@ -869,7 +861,7 @@ namespace PriraLor
 				if (this.fileIo.IsMsgRecordFileOpened())
 				{
 					string text1;
-					if ((this.m_LogTimestamp == flag1))
+					if (this.m_LogTimestamp)
 					{
 						text1 = PriraLorFuncs.GetPCTimestamp() + ",";
 					}
@@ -927,7 +919,6 @@ namespace PriraLor
 		/// </summary>
 		public unsafe void ReadNMEA(string message, uint len)
 		{
-			Exception exception2 = null;
 			try
 			{
 				byte* numPtr1;
@@ -938,22 +929,19 @@ namespace PriraLor
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 		}
 
 		public void ReadNMEA(byte[] message, uint len)
 		{
-			Exception exception2 = null;
 			try
 			{
 				DataSrc.m_NMEAParser32.PumpProtocol(message, len);
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 		}
 
@@ -963,8 +951,7 @@ namespace PriraLor
 		/// </summary>
 		public void OpenLogMsgFileRecord(string filePath)
 		{
-			bool flag1 = this.m_LogTimestamp;
-			DataSrc.m_NMEAParser32.SetUseTimestamp(flag1);
+			DataSrc.m_NMEAParser32.SetUseTimestamp(this.m_LogTimestamp);
 			if ((this.fileIo != null))
 			{
 				this.fileIo.OpenMsgRecordFile(filePath);
@@ -1107,9 +1094,9 @@ namespace PriraLor
 							}
 							text1 = this.testModeFileDialog.FileName;
 							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
-							// The folder of the chosen file is saved as DefaultUserPath in config
-							// file 0, so the next dialog starts there.
-							string text3 = SettingConfig.GetConfigFileNameWithPath(0);
+							// The folder of the chosen file is saved as DefaultUserPath in the
+							// settings file, so the next dialog starts there.
+							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
 							if ((document1 != null))
 							{
@@ -1147,12 +1134,11 @@ namespace PriraLor
 		/// </summary>
 		public bool CloseNavTestSvc()
 		{
-			bool flag2 = true;
 			bool flag1 = false;
 			if ((this.navStateTestCtrl != null))
 			{
 				this.navStateTestCtrl.StopNavStateSvc();
-				if (((this.fileIo != null) && (this.fileIo.IsNavStateRecordFileOpened() == flag2)))
+				if ((this.fileIo != null) && this.fileIo.IsNavStateRecordFileOpened())
 				{
 					string text1 = PriraLorFuncs.GetSystemTimeStr();
 					string text2 = "Log file closed at:  " + text1 + "\n";
@@ -1166,9 +1152,8 @@ namespace PriraLor
 
 		public bool CloseTestModeLogFile()
 		{
-			bool flag2 = true;
 			bool flag1 = false;
-			if (((this.fileIo != null) && (this.fileIo.IsTestModeRecordFileOpened() == flag2)))
+			if ((this.fileIo != null) && this.fileIo.IsTestModeRecordFileOpened())
 			{
 				string text1 = PriraLorFuncs.GetSystemTimeStr();
 				string text2 = "Log file closed at:  " + text1 + "\n";
@@ -1202,7 +1187,6 @@ namespace PriraLor
 			string text2;
 			Stream stream1;
 			string text3;
-			Exception exception2 = null;
 			text3 = null;
 			try
 			{
@@ -1225,7 +1209,7 @@ namespace PriraLor
 							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
 							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-							text2 = SettingConfig.GetConfigFileNameWithPath(0);
+							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
 							if ((document1 != null))
 							{
@@ -1247,8 +1231,7 @@ namespace PriraLor
 			}
 			catch (Exception exception1)
 			{
-				exception2 = exception1;
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception2.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
 			}
 			return text3;
 		}
@@ -1370,7 +1353,6 @@ namespace PriraLor
 		/// </summary>
 		public bool ReConnectPortNewBaud(string baud)
 		{
-			bool tmpRet = true;
 			bool flag1 = false;
 			if ((this.currPortCfg != null))
 			{
@@ -1397,9 +1379,9 @@ namespace PriraLor
 				if ((this.serialIO != null))
 				{
 					CurrPortCfg cfg1 = this.currPortCfg;
-					if ((this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits) == tmpRet))
+					if (this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits))
 					{
-						if ((this.serialIO.StartSerialTimer() == tmpRet))
+						if (this.serialIO.StartSerialTimer())
 						{
 							this.currPortCfg.baud = baud;
 							flag1 = true;
@@ -1416,17 +1398,16 @@ namespace PriraLor
 
 		public string ChangePCPortBaudrate(string sCommand)
 		{
-			bool flag1 = true;
-			string text1 = null;
+			string strBaud = null;
 			if ((sCommand != null))
 			{
-				text1 = this.CheckAndGetBaudStrPerModule(sCommand);
-				if (((text1 != null) && (this.ReConnectPortNewBaud(text1) != flag1)))
+				strBaud = this.CheckAndGetBaudStrPerModule(sCommand);
+				if ((strBaud != null) && !this.ReConnectPortNewBaud(strBaud))
 				{
 					MessageBox.Show("ChangePCPortBaudrate Error!\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			return text1;
+			return strBaud;
 		}
 
 		/// <summary>
@@ -1438,24 +1419,24 @@ namespace PriraLor
 		/// </summary>
 		public string CheckAndGetBaudStrPerModule(string sCommand)
 		{
-			string text1 = null;
+			string strBaud = null;
 			if ((sCommand == null))
 			{
-				return text1;
+				return strBaud;
 			}
 			if (((sCommand != null) && sCommand.Contains("$PMTK251")))
 			{
-				int num1 = sCommand.IndexOf(',');
-				if ((num1 > -1))
+				int comma = sCommand.IndexOf(',');
+				if ((comma > -1))
 				{
 					// Example: "$PMTK251,115200*1F" leaves "115200*1F" here, and "115200" is kept.
-					string text2 = sCommand.Substring((num1 + 1), (sCommand.Length - num1 - 1));
-					int num2 = text2.IndexOf('*');
-					if ((num2 > -1))
+					string afterComma = sCommand.Substring((comma + 1), (sCommand.Length - comma - 1));
+					int star = afterComma.IndexOf('*');
+					if ((star > -1))
 					{
-						string text3 = text2.Substring(0, num2);
-						uint num3 = Convert.ToUInt32(text3);
-						switch (num3)
+						string strRate = afterComma.Substring(0, star);
+						uint rate = Convert.ToUInt32(strRate);
+						switch (rate)
 						{
 							case 9600:
 							case 19200:
@@ -1464,7 +1445,7 @@ namespace PriraLor
 							case 115200:
 							case 230400:
 							{
-								text1 = text3;
+								strBaud = strRate;
 								break;
 							}
 						}
@@ -1473,21 +1454,21 @@ namespace PriraLor
 			}
 			else if (sCommand.Contains("$PSRF100"))
 			{
-				int num4 = sCommand.IndexOf(',');
-				if ((num4 > -1))
+				int comma = sCommand.IndexOf(',');
+				if ((comma > -1))
 				{
-					int num5 = sCommand.IndexOf(',', (num4 + 1));
-					if ((num5 > -1))
+					int comma2 = sCommand.IndexOf(',', (comma + 1));
+					if ((comma2 > -1))
 					{
 						// Example: "$PSRF100,1,38400,8,1,0*3C" gives "38400" between the second
 						// and third commas.
-						string text4 = sCommand.Substring((num5 + 1), (sCommand.Length - num5 - 1));
-						int num6 = text4.IndexOf(',');
-						if ((num6 > -1))
+						string afterComma2 = sCommand.Substring((comma2 + 1), (sCommand.Length - comma2 - 1));
+						int comma3 = afterComma2.IndexOf(',');
+						if ((comma3 > -1))
 						{
-							string text5 = text4.Substring(0, num6);
-							uint num7 = Convert.ToUInt32(text5);
-							switch (num7)
+							string strRate = afterComma2.Substring(0, comma3);
+							uint rate = Convert.ToUInt32(strRate);
+							switch (rate)
 							{
 								case 4800:
 								case 9600:
@@ -1497,7 +1478,7 @@ namespace PriraLor
 								case 115200:
 								case 230400:
 								{
-									text1 = text5;
+									strBaud = strRate;
 									break;
 								}
 							}
@@ -1507,48 +1488,48 @@ namespace PriraLor
 			}
 			else if (sCommand.Contains("$PSTMSETPAR"))
 			{
-				int num8 = sCommand.IndexOf(',');
-				if (((num8 > -1) && sCommand.Substring((num8 + 2), 3).Equals("102")))
+				int comma = sCommand.IndexOf(',');
+				if (((comma > -1) && sCommand.Substring((comma + 2), 3).Equals("102")))
 				{
-					string text6 = sCommand.Substring((num8 + 1), (sCommand.Length - num8 - 1));
-					int num9 = text6.IndexOf(',');
-					if ((num9 > -1))
+					string afterComma = sCommand.Substring((comma + 1), (sCommand.Length - comma - 1));
+					int comma2 = afterComma.IndexOf(',');
+					if ((comma2 > -1))
 					{
 						// Only the first character of the field after "102," is read. For example
 						// "$PSTMSETPAR,1102,A*xx" maps to 115200.
-						string text7 = text6.Substring((num9 + 1), 1);
-						if (text7.Equals("4"))
+						string code = afterComma.Substring((comma2 + 1), 1);
+						if (code.Equals("4"))
 						{
-							text1 = "4800";
+							strBaud = "4800";
 						}
-						else if (text7.Equals("5"))
+						else if (code.Equals("5"))
 						{
-							text1 = "9600";
+							strBaud = "9600";
 						}
-						else if (text7.Equals("6"))
+						else if (code.Equals("6"))
 						{
-							text1 = "14400";
+							strBaud = "14400";
 						}
-						else if (text7.Equals("7"))
+						else if (code.Equals("7"))
 						{
-							text1 = "19200";
+							strBaud = "19200";
 						}
-						else if (text7.Equals("8"))
+						else if (code.Equals("8"))
 						{
-							text1 = "38400";
+							strBaud = "38400";
 						}
-						else if (text7.Equals("9"))
+						else if (code.Equals("9"))
 						{
-							text1 = "57600";
+							strBaud = "57600";
 						}
-						else if (text7.Equals("A"))
+						else if (code.Equals("A"))
 						{
-							text1 = "115200";
+							strBaud = "115200";
 						}
 					}
 				}
 			}
-			return text1;
+			return strBaud;
 		}
 
 		/// <summary>
@@ -1557,36 +1538,36 @@ namespace PriraLor
 		/// </summary>
 		public string GetMTKBaudString(uint baud)
 		{
-			string text1 = null;
+			string strCmd = null;
 			if ((baud == 38400))
 			{
-				text1 = "$PMTK251,38400*27";
+				strCmd = "$PMTK251,38400*27";
 			}
 			else if ((baud == 4800))
 			{
-				text1 = "$PMTK251,4800*14";
+				strCmd = "$PMTK251,4800*14";
 			}
 			else if ((baud == 9600))
 			{
-				text1 = "$PMTK251,9600*17";
+				strCmd = "$PMTK251,9600*17";
 			}
 			else if ((baud == 19200))
 			{
-				text1 = "$PMTK251,19200*22";
+				strCmd = "$PMTK251,19200*22";
 			}
 			else if ((baud == 57600))
 			{
-				text1 = "$PMTK251,57600*2C";
+				strCmd = "$PMTK251,57600*2C";
 			}
 			else if ((baud == 115200))
 			{
-				text1 = "$PMTK251,115200*1F";
+				strCmd = "$PMTK251,115200*1F";
 			}
 			else if ((baud == 230400))
 			{
-				text1 = "$PMTK251,230400*1D";
+				strCmd = "$PMTK251,230400*1D";
 			}
-			return text1;
+			return strCmd;
 		}
 
 		public void SimSetup(string sSetup)
@@ -1596,8 +1577,8 @@ namespace PriraLor
 
 		public void SetChipsetVendor(string sModule)
 		{
-			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(sModule);
-			DataSrc.m_NMEAParser32.SetChipsetVendorInParser(module_sel_type1);
+			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(sModule);
+			DataSrc.m_NMEAParser32.SetChipsetVendorInParser(vendor);
 		}
 
 		public string[] GetModuleList()
@@ -1642,12 +1623,12 @@ namespace PriraLor
 		public string GetChipsetVendorFileKey(string str)
 		{
 			string text1 = null;
-			MODULE_SEL_TYPE module_sel_type1 = this.prodCtrl.GetChipsetVendor(str);
-			if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_SIRF))
+			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(str);
+			if ((vendor != MODULE_SEL_TYPE.TYPE_SIRF))
 			{
-				if ((module_sel_type1 != MODULE_SEL_TYPE.TYPE_STM))
+				if ((vendor != MODULE_SEL_TYPE.TYPE_STM))
 				{
-					if ((module_sel_type1 == MODULE_SEL_TYPE.TYPE_MTK))
+					if ((vendor == MODULE_SEL_TYPE.TYPE_MTK))
 					{
 						text1 = "SL869-V2";
 					}
