@@ -43,14 +43,13 @@ namespace PriraLor
         private bool m_RawData ;
         private bool m_AppendCR ;
 
-        [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_NMEAMonitorClosingEvent(object value0, System.Windows.Forms.FormClosingEventArgs value1) {
+        protected void raise_NMEAMonitorClosingEvent(object sender, System.Windows.Forms.FormClosingEventArgs e) {
             NMEAMonitorWnd.NMEAMonitorClosingEvHandler handler;
             handler = this.m_ClosingHandlers;
 
             if ((handler != null))
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         /// <summary>
@@ -161,12 +160,12 @@ namespace PriraLor
                             this.WriteRcTBoxTx(message, backColor) ;
                         }
 
-                        bool bFlag              = false ;
+                        bool isCompleteLine     = false ;
                         // Only complete lines are echoed into the TX box for received data, with a
                         // newline added; partial RX fragments reach only the list.
-                        if (NativeHelper.IsCompleteLine(message))
+                        if (NmeaSentence.IsCompleteLine(message))
                         {
-                            bFlag = true ;
+                            isCompleteLine = true ;
 
                             if (dir == DATA_DIRECTION.RX)
                             {
@@ -180,7 +179,7 @@ namespace PriraLor
                         {
                             strTemp = string.Format("Sent >>>: {0}", message) ;
                         }
-                        else if (bFlag == true)
+                        else if (isCompleteLine == true)
                         {
                             strTemp = string.Format("Recv <<<: {0}", message) ;
                         }
@@ -192,9 +191,9 @@ namespace PriraLor
                         this.lbRx.BeginUpdate();
                         int lineCount = this.lbRx.Items.Count;
                         this.m_RxLbLineCount = lineCount;
-                        // The list is capped at 0xe10 items: once full, the oldest line is dropped
+                        // The list is capped at 3600 items: once full, the oldest line is dropped
                         // before each new one is added, so the count never grows past that limit.
-                        if (lineCount >= 0xe10)
+                        if (lineCount >= 3600)
                         {
                             this.lbRx.Items.RemoveAt(0);
                             this.m_RxLbLineCount--;
@@ -203,9 +202,8 @@ namespace PriraLor
                         // area; with fewer lines than fit, it stays at 0.
                         int visibleLineCount = this.lbRx.Height / this.lbRx.ItemHeight;
                         this.lbRx.Items.Add(strTemp);
-                        int newCount = this.m_RxLbLineCount + 1;
-                        this.m_RxLbLineCount = newCount;
-                        this.lbRx.TopIndex = Math.Max(newCount - visibleLineCount, 0);
+                        this.m_RxLbLineCount++;
+                        this.lbRx.TopIndex = Math.Max(this.m_RxLbLineCount - visibleLineCount, 0);
                         this.lbRx.EndUpdate();
                     }
                 }
@@ -240,9 +238,7 @@ namespace PriraLor
                     this.rctbTx.ScrollToCaret() ;
                 }
 
-                Color col               = Color.Yellow ;
-
-                return this.WriteRcTBoxRx(message, col, DATA_DIRECTION.TX) ;
+                return this.WriteRcTBoxRx(message, Color.Yellow, DATA_DIRECTION.TX) ;
             }
             catch (Exception ex)
             {
@@ -264,11 +260,11 @@ namespace PriraLor
             {
                 this.rctbTx.SelectionColor  = col ;
                 this.rctbTx.AppendText(message) ;
-                // Like the RX list, the box keeps at most 0xe10 lines. Past that the older half is
+                // Like the RX list, the box keeps at most 3600 lines. Past that the older half is
                 // dropped at once: Mono redoes the whole box on each removal.
-                if (this.rctbTx.GetLineFromCharIndex(this.rctbTx.TextLength) > 0xe10)
+                if (this.rctbTx.GetLineFromCharIndex(this.rctbTx.TextLength) > 3600)
                 {
-                    this.rctbTx.Select(0, this.rctbTx.GetFirstCharIndexFromLine(0xe10 / 2)) ;
+                    this.rctbTx.Select(0, this.rctbTx.GetFirstCharIndexFromLine(3600 / 2)) ;
                     this.rctbTx.SelectedText = "" ;
                     this.rctbTx.Select(this.rctbTx.TextLength, 0) ;
                 }
@@ -288,23 +284,22 @@ namespace PriraLor
 
                 string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
                 XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
-                string strBuff = "0" ;
-                string strBuff_2 = strBuff;
-                string strBuff_3 = strBuff;
+                string strRawData = "0" ;
+                string strAppendCR = "0" ;
                 int nBuff = 0;
                 if (xmldoc != null)
                 {
                     xmldoc.Load(strConfigFileName);
-                    strBuff_2 = XMLConfig.ReadFromConfigFile(xmldoc, "CmdRawData", "0");
-                    strBuff_3 = XMLConfig.ReadFromConfigFile(xmldoc, "CmdAppendCR", "0");
+                    strRawData = XMLConfig.ReadFromConfigFile(xmldoc, "CmdRawData", "0");
+                    strAppendCR = XMLConfig.ReadFromConfigFile(xmldoc, "CmdAppendCR", "0");
                     SettingConfig.CloseXMLDocument(xmldoc);
                 }
                 // Any value other than "1" counts as off, a non-numeric one too, so the history
                 // below is still loaded.
-                bool raw = int.TryParse(strBuff_2, out nBuff) && nBuff == 1;
+                bool raw = int.TryParse(strRawData, out nBuff) && nBuff == 1;
                 this.m_RawData = raw;
                 this.cbRawData.Checked = raw;
-                bool cr = int.TryParse(strBuff_3, out nBuff) && nBuff == 1;
+                bool cr = int.TryParse(strAppendCR, out nBuff) && nBuff == 1;
                 this.m_AppendCR = cr;
                 this.cbAppendCR.Checked = cr;
                 this.UpdateProcessedNMEA();
@@ -494,8 +489,7 @@ namespace PriraLor
                         do
                         {
                             string key = string.Format("{0}{1}" , this.m_sKeyPrefix , index) ;
-                            object objTemp = this.cbComboSend.Items[index];
-                            string strValue = objTemp.ToString();
+                            string strValue = this.cbComboSend.Items[index].ToString();
 
                             XMLConfig.WriteToConfigFile(xmlDoc, key, strValue);
                         }
@@ -607,8 +601,7 @@ namespace PriraLor
                     }
                     else
                     {
-                        string outStr = "";
-                        outStr = this.cbComboSend.Text;
+                        string outStr = this.cbComboSend.Text;
 
                         byte checksum = 0;
 
@@ -749,8 +742,7 @@ namespace PriraLor
         {
             int num = this.cbRawData.Checked ? 1 : 0;
             // Raw mode changes how tbCmdSend is built, so it is refreshed at once.
-            bool raw = num == 1;
-            this.m_RawData = raw;
+            this.m_RawData = num == 1;
             this.UpdateProcessedNMEA() ;
 
             this.Refresh() ;
@@ -760,9 +752,8 @@ namespace PriraLor
             if (xmldoc != null)
             {
                 xmldoc.Load(strConfigFileName);
-                int nBuff = num;
                 // Written as "1" or "0" to match how the load reads it.
-                XMLConfig.WriteToConfigFile(xmldoc, "CmdRawData", nBuff.ToString());
+                XMLConfig.WriteToConfigFile(xmldoc, "CmdRawData", num.ToString());
                 xmldoc.Save(strConfigFileName) ;
                 SettingConfig.CloseXMLDocument(xmldoc);
             }
@@ -771,16 +762,14 @@ namespace PriraLor
         private void cbAppendCR_CheckStateChanged(object sender, EventArgs e)
         {
             int num = this.cbAppendCR.Checked ? 1 : 0;
-            bool cr = num == 1;
-            this.m_AppendCR = cr;
+            this.m_AppendCR = num == 1;
 
             string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
             XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
             if (xmldoc != null)
             {
                 xmldoc.Load(strConfigFileName);
-                int nBuff = num;
-                XMLConfig.WriteToConfigFile(xmldoc, "CmdAppendCR", nBuff.ToString());
+                XMLConfig.WriteToConfigFile(xmldoc, "CmdAppendCR", num.ToString());
                 xmldoc.Save(strConfigFileName) ;
                 SettingConfig.CloseXMLDocument(xmldoc);
             }
@@ -796,10 +785,8 @@ namespace PriraLor
         private void toolStripPause_Click(object sender, EventArgs e)
         {
             // Toggles pause; the button's checked state mirrors it.
-            bool pause = !this.m_IsPaused ;
-            this.m_IsPaused = pause;
-            bool ischecked = pause ? true : false;
-            this.toolStripPause.Checked = ischecked;
+            this.m_IsPaused = !this.m_IsPaused ;
+            this.toolStripPause.Checked = this.m_IsPaused;
         }
 
         public void ReleaseViewPause()
@@ -809,9 +796,7 @@ namespace PriraLor
         }
         private string PostRcTBoxTxRxHandler(StringTypeEventArgs e)
         {
-            string msg = e.StrStr ;
-            string res = this.PostRcTBoxTxRx(msg) ;
-            return res;
+            return this.PostRcTBoxTxRx(e.StrStr) ;
         }
     }
 
@@ -823,7 +808,7 @@ namespace PriraLor
         DATA_RX = RX
     }
 
-    public static class NativeHelper
+    public static class NmeaSentence
     {
         /// <summary>
         /// A complete line is a whole sentence: it starts with '$' and ends with "*hh".
