@@ -13,10 +13,10 @@ namespace PriraLor
     {
         public delegate void CustomMonitorClosingEvHandler(object sender, FormClosingEventArgs e);
         public event CustomMonitorClosingEvHandler CustomMonitorClosingEvent;
-        protected void raise_CustomMonitorClosingEvent(object value0, FormClosingEventArgs value1)
+        protected void raise_CustomMonitorClosingEvent(object sender, FormClosingEventArgs e)
         {
             if (CustomMonitorClosingEvent != null)
-                CustomMonitorClosingEvent(value0, value1);
+                CustomMonitorClosingEvent(sender, e);
         }
         protected string m_sSection;
         protected string m_sKeyPrefix;
@@ -333,7 +333,7 @@ namespace PriraLor
 
                 // Inserting at index 0 puts the newest entry on top; the earlier removal keeps one
                 // copy, so the IndexOf check below only fires if a duplicate survived.
-                cbCustomMsgFilter.Items.Insert(0, (object)lpszString);
+                cbCustomMsgFilter.Items.Insert(0, lpszString);
                 var n = cbCustomMsgFilter.Items.IndexOf(lpszString);
                 if (n != -1 && n != 0)
                 {
@@ -405,11 +405,10 @@ namespace PriraLor
                     }
 
 
-                    // Keys from nEntries up to 99 are removed so entries dropped from the list do
-                    // not reappear on the next load; the 100 here is written out, not taken from
-                    // m_nMaxHistoryItems.
+                    // Keys from nEntries up to m_nMaxHistoryItems - 1 are removed so entries
+                    // dropped from the list do not reappear on the next load.
                     var j = nEntries;
-                    if (nEntries < 100)
+                    if (nEntries < m_nMaxHistoryItems)
                     {
 
                         do
@@ -417,7 +416,7 @@ namespace PriraLor
                             var sTemp = string.Format("{0}{1}", m_sKeyPrefix, j);
                             XMLConfig.RemoveFromHistFile(xmlDocument, sTemp);
 
-                        } while (++j < 100);
+                        } while (++j < m_nMaxHistoryItems);
                     }
 
                     // Only option 1, used by Add, stores the current selection; Remove passes 0.
@@ -496,14 +495,14 @@ namespace PriraLor
 
                     // Messages without a comma are never shown; the header is the text before the
                     // first comma and must match a filter exactly, case included.
-                    int Index = message.IndexOf(',');
-                    string msgIndex = null;
+                    int commaIndex = message.IndexOf(',');
+                    string msgHeader = null;
 
-                    if (Index > -1)
+                    if (commaIndex > -1)
                     {
-                        msgIndex = message.Substring(0, Index); // message before the first comma
+                        msgHeader = message.Substring(0, commaIndex); // message before the first comma
 
-                        if (m_customMsgList.Count > 0 && m_customMsgList.Contains(msgIndex))
+                        if (m_customMsgList.Count > 0 && m_customMsgList.Contains(msgHeader))
                         {
                             // BeginUpdate and EndUpdate enclose the remove, add and scroll so they
                             // are painted once.
@@ -575,9 +574,8 @@ namespace PriraLor
                         i++;
                     }
 
-                    int status = 0;
                     if (cbCustomMsgFilter.Items.Count > 0)
-                        cbCustomMsgFilter.SelectedIndex = status;
+                        cbCustomMsgFilter.SelectedIndex = 0;
                     else
                         cbCustomMsgFilter.Items.Clear();
 
@@ -637,12 +635,9 @@ namespace PriraLor
 
         private void toolStripPause_Click(object sender, EventArgs e)
         {
-            // Toggles the pause state; the byte round trip gives the same result as a plain
-            // negation.
-            bool tmpColorSW = !m_IsPaused ? true : false;
-            var tryParse = System.Convert.ToByte(tmpColorSW);
-            m_IsPaused = System.Convert.ToBoolean(tryParse);
-            toolStripPause.Checked = tryParse == (byte)1;
+            // Toggles the pause state; the button's checked state mirrors it.
+            m_IsPaused = !m_IsPaused;
+            toolStripPause.Checked = m_IsPaused;
 
 
         }
