@@ -75,8 +75,8 @@ namespace PriraLor
             {
                 m_AvgCount++;
                 m_AvgLatitude += (m_sppCurrent.m_dLatitude - m_AvgLatitude) / m_AvgCount;
-                m_AvgLontitude += (m_sppCurrent.m_dLongitude - m_AvgLontitude) / m_AvgCount;
-                SetAvgPosition(m_AvgLatitude, m_AvgLontitude, 0, 0);
+                m_AvgLongitude += (m_sppCurrent.m_dLongitude - m_AvgLongitude) / m_AvgCount;
+                SetAvgPosition(m_AvgLatitude, m_AvgLongitude, 0, 0);
                 double deltaE = east - m_dUtmRefEasting;
                 double deltaN = north - m_dUtmRefNorthing;
                 m_AvgSqrdDeltaX += (deltaE * deltaE - m_AvgSqrdDeltaX) / m_AvgCount;

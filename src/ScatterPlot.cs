@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 
 namespace PriraLor
@@ -43,7 +42,7 @@ namespace PriraLor
 		protected double m_AvgSqrdDeltaY;
 		protected int m_AvgCount;
 		protected double m_AvgLatitude;
-		protected double m_AvgLontitude;
+		protected double m_AvgLongitude;
 		private GroupBox groupBox1;
 		private Label label7;
 		private Label label6;
@@ -95,14 +94,14 @@ namespace PriraLor
 		private bool m_NewData; 
 
 		//************************************************************//
-		public ScatterPlot(CNMEAParserWin32 nmeaparser, String lat, String lon, [MarshalAs(UnmanagedType.U1)] bool useRefPos)
+		public ScatterPlot(CNMEAParserWin32 nmeaparser, String lat, String lon, bool useRefPos)
 		{
 			try
 			{
 				InitializeComponent();
 				m_RestoreWindow = new WindowPlacement();
 				this.m_RestoreWindow.ParentName = "ScatterPlot";
-				this.m_RestoreWindow.Parent = (Form)this;
+				this.m_RestoreWindow.Parent = this;
 				m_RestoreWindow.SettingPath = RegiControl.GetSettingFullPath();
 				m_listPosition = new List<CScatterPlotPosition>();
 				m_listPanel = new List<CScatterPlotPanel>();
@@ -128,7 +127,7 @@ namespace PriraLor
 				m_AvgSqrdDeltaY = 0.0;
 				m_AvgCount = 0;
 				m_AvgLatitude = 0.0;
-				m_AvgLontitude = 0.0;
+				m_AvgLongitude = 0.0;
 			}
 			catch (Exception)
 			{
@@ -161,15 +160,13 @@ namespace PriraLor
 
 		private void DisposeComponent()
         {
-			System.ComponentModel.IContainer componentContainer = components;
-			if (componentContainer != null)
-				componentContainer.Dispose();
+			if (components != null)
+				components.Dispose();
 
 			//release memory
-			PlotImage PLOT = this.plotImage;
-			if (PLOT != null)
+			if (this.plotImage != null)
 			{
-				((IDisposable)PLOT).Dispose();
+				this.plotImage.Dispose();
 				this.plotImage = null;
 			}
 			m_listPosition.Clear();
@@ -690,19 +687,19 @@ namespace PriraLor
 			lblSamples.Text = "";
 			lblAvgCount.Text = "";
 			// ResetData calls UpdateMaxMin while m_dScaleM is still unset; the box is recomputed
-			// at 693 once the scale is 100 metres.
+			// below once the scale is 100 metres.
 			ResetData(0);
-			btnMap.Visible = (m_EngRun == true) ? true : false;
+			btnMap.Visible = m_EngRun;
 			m_dScaleM = 100;
 			UpdateMaxMin(m_posReferencePosition); 
 			if (m_RefAsDef == true)
 			{
 				SetReferencePos(m_Lat, m_Lon, true);
-				SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
+				SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
 			}
 			else
 			{
-				SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 0); // averaged position (auto update)
+				SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 0); // averaged position (auto update)
 			}
 			// The threshold is in the same hundredths scale as nHDOP, so 300 corresponds to an
 			// HDOP of 3.00.
@@ -861,7 +858,7 @@ namespace PriraLor
 			m_AvgSqrdDeltaY = 0.0;
 			m_AvgCount = 0;
 			m_AvgLatitude = 0.0;
-			m_AvgLontitude = 0;
+			m_AvgLongitude = 0;
 			m_posAverage.m_lAltitude = 0;
 			m_posAverage.m_lLatitude = 0;
 			m_posAverage.m_lLongitude = 0;
@@ -908,20 +905,20 @@ namespace PriraLor
 			CScatterPlotPosition c;
 			CScatterPlotPosition Position;
 			CGPSPositionLLA tmpPos;
-			int nLatitude, nLontitude, nAltitude, nHDOP, nVDOP;
+			int nLatitude, nLongitude, nAltitude, nHDOP, nVDOP;
 			// Positions are kept as fixed-point integers: degrees times 1e6, DOP times 100,
 			// altitude times 1000. For example, 45.1234567° becomes 45123456, and the cast
 			// truncates toward zero. Degrees up to ±180 give at most ±180000000, which fits in an
 			// int.
 			nLatitude = (int)(dLat * 1000000);
-			nLontitude = (int)(dLon * 1000000);
+			nLongitude = (int)(dLon * 1000000);
 			nHDOP = (int)(dHDOP * 100);
 			nVDOP = (int)(dVDOP * 100);
 			nAltitude = (int)(dAlt * 1000);
 
 
 			c = new CScatterPlotPosition(nLatitude,
-												nLontitude,
+												nLongitude,
 												nAltitude,
 												nHDOP,
 												nVDOP);
@@ -934,7 +931,7 @@ namespace PriraLor
 			switch (m_nReferencePositionMode)
 			{
 				case SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED:
-					// m_bCenterNextPos is raised by SetReferecePositionMode. In averaged mode the
+					// m_bCenterNextPos is raised by SetReferencePositionMode. In averaged mode the
 					// first fix after a mode change becomes the plot centre and the 2DRMS
 					// reference, and the old centre is kept in m_posPrevPosition.
 					if (1 == m_bCenterNextPos)
@@ -956,11 +953,10 @@ namespace PriraLor
 					if (1 == m_bCenterNextPos)
 					{
 						m_bCenterNextPos = 0;
-						CScatterPlotPosition temp = m_posAverage;
-						m_posReferencePosition = temp;
-						CGPSPositionLLA tmp22=CGPSPositionLLA.GetPositionLLA(temp);
-						m_expPosFor2DRMS = tmp22;
-						SetRefPosUTM(tmp22.m_dLongitude, tmp22.m_dLatitude);
+						m_posReferencePosition = m_posAverage;
+						tmpPos = CGPSPositionLLA.GetPositionLLA(m_posAverage);
+						m_expPosFor2DRMS = tmpPos;
+						SetRefPosUTM(tmpPos.m_dLongitude, tmpPos.m_dLatitude);
 						UpdateMaxMin(m_posReferencePosition);
 					}
 					break;
@@ -970,9 +966,8 @@ namespace PriraLor
 					if (1 == m_bCenterNextPos)
 					{
 						m_bCenterNextPos = 0;
-						CScatterPlotPosition temp2 = m_posUserReferencePosition;
-						m_posReferencePosition = temp2;
-						tmpPos = CGPSPositionLLA.GetPositionLLA(temp2);
+						m_posReferencePosition = m_posUserReferencePosition;
+						tmpPos = CGPSPositionLLA.GetPositionLLA(m_posUserReferencePosition);
 						m_expPosFor2DRMS = tmpPos;
 						SetRefPosUTM(tmpPos.m_dLongitude, tmpPos. m_dLatitude);
 						UpdateMaxMin(m_posReferencePosition);
@@ -987,7 +982,7 @@ namespace PriraLor
 				m_listPosition.RemoveAt(0);			
 			}
 			Position = new CScatterPlotPosition(nLatitude,
-												nLontitude,
+												nLongitude,
 												nAltitude,
 												nHDOP,
 												nVDOP);
@@ -1023,7 +1018,7 @@ namespace PriraLor
 			// Only latitude and longitude are stored; altitude and DOP of the average are zero.
 			m_posAverage = new CScatterPlotPosition((int)(dLatitude * 1000000), (int)(dLongitude * 1000000), 0, 0, 0);
 		}
-		private void SetReferecePositionMode(SPW_REF_POS_MODE nMode, int bRedraw)
+		private void SetReferencePositionMode(SPW_REF_POS_MODE nMode, int bRedraw)
 		{ // mode can be: fixed point(user specified) or a moving averaged point
 			m_nReferencePositionMode = nMode;
 			// The next Add recentres according to the new mode.
@@ -1164,13 +1159,11 @@ namespace PriraLor
 		}
 		public void UpdateScatterPlot(ref CNMEAParserWin32 nmeaparser)
 		{
-			NP_DATA_GGA GGA =null;
-			NP_DATA_GSA GSA = null;
+			NP_DATA_GGA GGA;
+			NP_DATA_GSA GSA;
 			try
 			{
-				GGA = new NP_DATA_GGA();
-				nmeaparser.GetGGAData(out GGA); //getggadata
-				GSA = new NP_DATA_GSA();
+				nmeaparser.GetGGAData(out GGA);
 				nmeaparser.GetGSAData(out GSA);
 				// SetNewGGA(0) clears the new-sentence flag, so a later refresh without a new GGA
 				// does not add the same fix twice.
@@ -1198,10 +1191,10 @@ namespace PriraLor
 		{
 			ResetData(0);
 			// Clearing always returns to averaged mode and unchecks the fixed reference.
-			SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 1);
+			SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 1);
 			cbRefPosUsed.Checked = false;
 		}
-		public void SetReferencePos(String lat, String lon, [MarshalAs(UnmanagedType.U1)] bool set)
+		public void SetReferencePos(String lat, String lon, bool set)
 		{
 			lblRefLat.Text = lat;
 			lblRefLon.Text = lon;
@@ -1219,10 +1212,7 @@ namespace PriraLor
 					m_posUserReferencePosition.m_lLatitude = (int)(Convert.ToDouble(lat) * 1000000);
 					m_posUserReferencePosition.m_lLongitude = (int)(Convert.ToDouble(lon) * 1000000);
 					SetRefPosition(m_posUserReferencePosition);
-					double _dblUTMLongitude;
-					double RefLat = Convert.ToDouble(lat);
-					_dblUTMLongitude = Convert.ToDouble(lon);
-					SetRefPosUTM(_dblUTMLongitude, RefLat);
+					SetRefPosUTM(Convert.ToDouble(lon), Convert.ToDouble(lat));
 					if (set == true)
 					{
 						this.Refresh();
@@ -1246,7 +1236,7 @@ namespace PriraLor
 					if (PriraLorFuncs.IsDigitOnly(m_Lat) == 1 && PriraLorFuncs.IsDigitOnly(m_Lon) == 1)
 					{
 						SetReferencePos(m_Lat, m_Lon, m_RefAsDef);
-						SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
+						SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
 					}
 					else
 					{
@@ -1258,7 +1248,7 @@ namespace PriraLor
 				}
 				else
 				{
-					SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 0); // averaged position (auto update)
+					SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_AVERAGED, 0); // averaged position (auto update)
 				}
 				m_NewPlot = true;
 				Refresh();
@@ -1283,7 +1273,7 @@ namespace PriraLor
 				return;
 			ResetData(0);
 			SetReferencePos(m_Lat, m_Lon, true);
-			SetReferecePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
+			SetReferencePositionMode(SPW_REF_POS_MODE.SPW_REF_POS_FIXED, 0); // reference position fixed
 			m_NewPlot = true;
 			Refresh();
 			// Listeners receive the label texts as shown, which may be the empty strings set by
@@ -1302,8 +1292,7 @@ namespace PriraLor
 			if (LaunchMapwithInitEvent != null)
 				LaunchMapwithInitEvent(this, args);
 		}
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		  bool bDisposing)
+		protected override void Dispose(bool bDisposing)
 		{
 			if (bDisposing)
 			{
