@@ -59,33 +59,26 @@ namespace PriraLor
         /// </summary>
         public void UpdateDataOverview(ref CNMEAParserWin32 nmeaparser)
         {
-            NP_DATA_GGA objgga = null;
-            NP_DATA_RMC objrmc = null;
-            NP_DATA_GSA objgsa = null;
-            NP_DATA_GSV objgps = null;
-            NP_DATA_GSV objglass = null;
-            NP_DATA_GSV objgalileo = null;
-            NP_DATA_GSV objbeidou = null;
+            NP_DATA_GGA objgga;
+            NP_DATA_RMC objrmc;
+            NP_DATA_GSA objgsa;
+            NP_DATA_GSV objgps;
+            NP_DATA_GSV objglonass;
+            NP_DATA_GSV objgalileo;
+            NP_DATA_GSV objbeidou;
             NP_SAT_INFO sSat;
 
             string strDate, strUTCTime, strAltitude, strGeoidSep, strCourse, strSpeed, strPDOP, strHDOP, strVDOP,
-                   strFixMode, strDataValid, strLatitude, strLongitude, strSVUsedInFix, strSVUsedInSol;
-            int nPosition, nTotalUsed, nGPSUsed=0, nGalileoUsed=0, nGlassUsed=0, nBeidouUsed=0, nRow;
+                   strFixMode, strDataValid, strLatitude, strLongitude, strSVInUse, strSVInView;
+            int nPosition, nTotalUsed, nGPSUsed=0, nGalileoUsed=0, nGlonassUsed=0, nBeidouUsed=0, nRow;
             try
             {
-                objgga = new NP_DATA_GGA();
                 nmeaparser.GetGGAData(out objgga);
-                objrmc = new NP_DATA_RMC();
                 nmeaparser.GetGPRMCData(out objrmc);
-                objgsa = new NP_DATA_GSA();
                 nmeaparser.GetGSAData(out objgsa);
-                objgps = new NP_DATA_GSV();
                 nmeaparser.GetGPGSVData(out objgps);
-                objglass = new NP_DATA_GSV();
-                nmeaparser.GetGLGSVData(out objglass);
-                objgalileo = new NP_DATA_GSV();
+                nmeaparser.GetGLGSVData(out objglonass);
                 nmeaparser.GetGAGSVData(out objgalileo);
-                objbeidou = new NP_DATA_GSV();
                 nmeaparser.GetBDGSVData(out objbeidou);
 
 
@@ -106,7 +99,7 @@ namespace PriraLor
                 if (objrmc.fixCheck != 0)
                 {
                     nGPSUsed = 0;
-                    nGlassUsed = 0;
+                    nGlonassUsed = 0;
                     nGalileoUsed = 0;
                     nBeidouUsed = 0;
                 }
@@ -123,12 +116,12 @@ namespace PriraLor
                         }
                     }
 
-                    for (nPosition = 0; nPosition < objglass.nTotalNumSatsInView; nPosition++)
+                    for (nPosition = 0; nPosition < objglonass.nTotalNumSatsInView; nPosition++)
                     {
-                        sSat = objglass.SatInfo[nPosition];
+                        sSat = objglonass.SatInfo[nPosition];
                         if ((sSat.bUsedInSolution == 1) && (sSat.nPRN != 0))
                         {
-                            nGlassUsed = nGlassUsed + 1;
+                            nGlonassUsed = nGlonassUsed + 1;
                         }
                     }
 
@@ -152,13 +145,12 @@ namespace PriraLor
                 }
                 // The in-use total is summed across GPS, GLONASS, Galileo and BeiDou; it goes to
                 // the SVInUse column. nTotalUsed is then reused to hold the in-view total, which
-                // goes to the SVInView column, so the string names are the reverse of the columns
-                // they fill.
-                nTotalUsed = nBeidouUsed + nGalileoUsed + nGlassUsed + nGPSUsed;
-                strSVUsedInFix = nTotalUsed.ToString("D");
+                // goes to the SVInView column.
+                nTotalUsed = nBeidouUsed + nGalileoUsed + nGlonassUsed + nGPSUsed;
+                strSVInUse = nTotalUsed.ToString("D");
 
-                nTotalUsed = objgps.nTotalNumSatsInView + objgalileo.nTotalNumSatsInView + objglass.nTotalNumSatsInView + objbeidou.nTotalNumSatsInView;
-                strSVUsedInSol = nTotalUsed.ToString();
+                nTotalUsed = objgps.nTotalNumSatsInView + objgalileo.nTotalNumSatsInView + objglonass.nTotalNumSatsInView + objbeidou.nTotalNumSatsInView;
+                strSVInView = nTotalUsed.ToString();
 
                 // Seven decimals are kept for latitude and longitude. For example, 48.1234567 is
                 // shown in full.
@@ -211,8 +203,8 @@ namespace PriraLor
                     this.dgDataOverview.Rows[nRow - 1].Cells[PDOPColumn.Index].Value = strPDOP;
                     this.dgDataOverview.Rows[nRow - 1].Cells[HDOPColumn.Index].Value = strHDOP;
                     this.dgDataOverview.Rows[nRow - 1].Cells[VDOPColumn.Index].Value = strVDOP;
-                    this.dgDataOverview.Rows[nRow - 1].Cells[SVSInViewColumn.Index].Value = strSVUsedInSol;
-                    this.dgDataOverview.Rows[nRow - 1].Cells[SVSInUseColumn.Index].Value = strSVUsedInFix;
+                    this.dgDataOverview.Rows[nRow - 1].Cells[SVSInViewColumn.Index].Value = strSVInView;
+                    this.dgDataOverview.Rows[nRow - 1].Cells[SVSInUseColumn.Index].Value = strSVInUse;
                     this.dgDataOverview.Rows[nRow - 1].Cells[CourseColumn.Index].Value = strCourse;
                     this.dgDataOverview.Rows[nRow - 1].Cells[SpeedColumn.Index].Value = strSpeed;
                     this.dgDataOverview.Rows[nRow - 1].Cells[ModeColumn.Index].Value = strFixMode;
