@@ -37,29 +37,28 @@ namespace PriraLor
         {
             string strXmlPath;
             string strTemp;
-            XmlDocument XmlConfig;
+            XmlDocument xmlDoc;
 
             strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
-            XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
+            xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
-            if (XmlConfig != null)
+            if (xmlDoc != null)
             {
-                XmlConfig.Load(strXmlPath);
-                m_DefaultUserPath = XMLConfig.ReadFromConfigFile(XmlConfig, "DefaultUserPath", @"C:\");
-                strTemp = XMLConfig.ReadFromConfigFile(XmlConfig, "AddTimeStamps", "0");
+                xmlDoc.Load(strXmlPath);
+                m_DefaultUserPath = XMLConfig.ReadFromConfigFile(xmlDoc, "DefaultUserPath", @"C:\");
+                strTemp = XMLConfig.ReadFromConfigFile(xmlDoc, "AddTimeStamps", "0");
 
                 // The config document is closed before the values read from it are applied to the
                 // controls, so everything needed later must already be copied into locals or
                 // fields.
-                SettingConfig.CloseXMLDocument(XmlConfig);
+                SettingConfig.CloseXMLDocument(xmlDoc);
 
                 // Only an all-digit value is converted, so a malformed setting leaves the checkbox
                 // in its designer state instead of throwing from Convert.ToInt32. Any digit string
                 // other than "1", such as "0" or "2", unchecks it.
                 if (PriraLorFuncs.IsDigitOnly(strTemp) == 1)
                 {
-                    Boolean isChecked = (1 == Convert.ToInt32(strTemp));
-                    chbTimeStamp.Checked = isChecked;
+                    chbTimeStamp.Checked = (1 == Convert.ToInt32(strTemp));
                 }
 
                 // Both boxes show the saved folder rather than a file name, replacing the defaults
@@ -80,9 +79,7 @@ namespace PriraLor
         {
             string strTempPath;
 
-            Boolean isChecked = (Boolean)chbLogRawData.Checked;
-
-            if (isChecked == true)
+            if (chbLogRawData.Checked == true)
             {
                 string strTemp = tbxRawDataFilePath.Text;
                 strTempPath = GetRawDataFilePath(strTemp);
@@ -125,18 +122,16 @@ namespace PriraLor
             }
 
 
-            Boolean isChkd = (Boolean)chbLogMsgs.Checked;
             // Timestamps apply only to NMEA messages, so the option follows the message checkbox
             // even when the raw data box is the one that changed.
-            chbTimeStamp.Enabled = isChkd;
+            chbTimeStamp.Enabled = chbLogMsgs.Checked;
         }
 
         private void chbLogMsgs_CheckedChanged(object sender, EventArgs e)
         {
             string strTempPath;
 
-            Boolean isChecked = (Boolean)chbLogMsgs.Checked;          
-            if (isChecked == true)
+            if (chbLogMsgs.Checked == true)
             {
                 string strTemp = tbxMessgeFilePath.Text;
                 strTempPath = GetMsgFilePath(strTemp);
@@ -169,8 +164,7 @@ namespace PriraLor
                 btnStart.BackColor = SystemColors.Control;
             }
 
-            Boolean isChkd = (Boolean)chbLogMsgs.Checked;
-            chbTimeStamp.Enabled = isChkd;
+            chbTimeStamp.Enabled = chbLogMsgs.Checked;
 
         }
 
@@ -195,16 +189,16 @@ namespace PriraLor
             theData.LogTimestamp = isChecked;
 
             string strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
-            XmlDocument XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
+            XmlDocument xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
-            if (XmlConfig != null)
+            if (xmlDoc != null)
             {
-                XmlConfig.Load(strXmlPath);
+                xmlDoc.Load(strXmlPath);
                 // Only the timestamp choice is persisted here; the default folder is saved when a
                 // path is chosen.
-                XMLConfig.WriteToConfigFile(XmlConfig, "AddTimeStamps", strAddTimeStamps);
-                XmlConfig.Save(strXmlPath);
-                SettingConfig.CloseXMLDocument(XmlConfig);
+                XMLConfig.WriteToConfigFile(xmlDoc, "AddTimeStamps", strAddTimeStamps);
+                xmlDoc.Save(strXmlPath);
+                SettingConfig.CloseXMLDocument(xmlDoc);
             }
 
             if (chbLogRawData.Checked == true)
@@ -249,13 +243,12 @@ namespace PriraLor
         /// </summary>
         private string GetRawDataFilePath(string strPath)
         {
-            XmlDocument XmlConfig;
+            XmlDocument xmlDoc;
             string strRawDataFilePath = null;
 
-            DataSrc d = theData;
-            if (d != null)
+            if (theData != null)
             {
-                strRawDataFilePath = d.GetRawFilePath(strPath);
+                strRawDataFilePath = theData.GetRawFilePath(strPath);
 
                 if (strRawDataFilePath != null)
                 {
@@ -263,14 +256,14 @@ namespace PriraLor
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strRawDataFilePath);
                     strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
-                    XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
+                    xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
-                    if (XmlConfig != null)
+                    if (xmlDoc != null)
                     {
-                        XmlConfig.Load(strXmlPath);
-                        XMLConfig.WriteToConfigFile(XmlConfig, "DefaultUserPath", m_DefaultUserPath);
-                        XmlConfig.Save(strXmlPath);
-                        SettingConfig.CloseXMLDocument(XmlConfig);
+                        xmlDoc.Load(strXmlPath);
+                        XMLConfig.WriteToConfigFile(xmlDoc, "DefaultUserPath", m_DefaultUserPath);
+                        xmlDoc.Save(strXmlPath);
+                        SettingConfig.CloseXMLDocument(xmlDoc);
                     }
                 }
             }
@@ -285,12 +278,11 @@ namespace PriraLor
         private string GetMsgFilePath(string strPath)
         {
             string strMsgFilePath = null;
-            XmlDocument XmlConfig;
+            XmlDocument xmlDoc;
 
-            DataSrc d = theData;
-            if (d != null)
+            if (theData != null)
             {
-                strMsgFilePath = d.GetLogFilePath(strPath);
+                strMsgFilePath = theData.GetLogFilePath(strPath);
 
                 if (strMsgFilePath != null)
                 {
@@ -298,14 +290,14 @@ namespace PriraLor
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strMsgFilePath);
                     strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
-                    XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
+                    xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
-                    if (XmlConfig != null)
+                    if (xmlDoc != null)
                     {
-                        XmlConfig.Load(strXmlPath);
-                        XMLConfig.WriteToConfigFile(XmlConfig, "DefaultUserPath", m_DefaultUserPath);
-                        XmlConfig.Save(strXmlPath);
-                        SettingConfig.CloseXMLDocument(XmlConfig);
+                        xmlDoc.Load(strXmlPath);
+                        XMLConfig.WriteToConfigFile(xmlDoc, "DefaultUserPath", m_DefaultUserPath);
+                        xmlDoc.Save(strXmlPath);
+                        SettingConfig.CloseXMLDocument(xmlDoc);
                     }
                 }
             }
