@@ -32,7 +32,7 @@ namespace PriraLor
         private System.Windows.Forms.Button btCancel;
         private System.ComponentModel.Container components = null;
 
-        protected void raise_ReferencePosClosingEvent(object value0, FormClosingEventArgs value1)
+        protected void raise_ReferencePosClosingEvent(object sender, FormClosingEventArgs e)
         {
             ReferencePosClosingEvHandler handler;
 
@@ -41,18 +41,18 @@ namespace PriraLor
             handler = this.ReferencePosClosingEvent;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
-        protected void raise_ReferencePosOKEvent(object value0, ReferencePosEventArgs value1)
+        protected void raise_ReferencePosOKEvent(object sender, ReferencePosEventArgs e)
         {
             ReferencePosOKEventHandler handler;
 
             handler = this.ReferencePosOKEvent;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -90,7 +90,7 @@ namespace PriraLor
                 {
                     this.tbReferenceLat.Text = refLat;
                     this.tbReferenceLon.Text = refLon;
-                    this.cbRefAsDefault.Checked = Convert.ToBoolean(refAsDefault);
+                    this.cbRefAsDefault.Checked = refAsDefault;
                 }
             }
         }
@@ -332,9 +332,8 @@ namespace PriraLor
                         XMLConfig.WriteToConfigFile(confDoc, "RefLat", RefLat);
                         XMLConfig.WriteToConfigFile(confDoc, "RefLon", RefLon);
 
-                        Boolean refAsDefautl = refPosAsDefault;
                         // Boolean.ToString gives "True" or "False".
-                        XMLConfig.WriteToConfigFile(confDoc, "RefAsDefault", refAsDefautl.ToString());
+                        XMLConfig.WriteToConfigFile(confDoc, "RefAsDefault", refPosAsDefault.ToString());
 
                         confDoc.Save(fileNameWithPath);
                         SettingConfig.CloseXMLDocument(confDoc);
