@@ -87,7 +87,7 @@ namespace PriraLor
             posLLA.m_dLongitude = plotPos.m_lLongitude / 1000000.0;
             // The raw altitude is scaled by 1e-6 and then by 1000, so the net factor is 1/1000. A
             // raw 123456 gives 123.456.
-            posLLA.m_dAltitude = ((double)plotPos.m_lAltitude)/1000000.0*1000;
+            posLLA.m_dAltitude = plotPos.m_lAltitude/1000000.0*1000;
             // The DOP values are fixed-point in hundredths. A raw 125 gives 1.25.
             posLLA.m_dHDOP = plotPos.m_lHDOP / 100.0;
             posLLA.m_dVDOP = plotPos.m_lVDOP / 100.0;
@@ -227,7 +227,7 @@ namespace PriraLor
             // The 5x5 dot is shifted by -2 so it is centred on the point. Coordinates are relative
             // to the top-left of a client-sized window centred on plotCenter. With a 400-wide
             // client, coordX 0 maps to bitmap X 1000-200-2 = 798.
-            imagerect = new Rectangle((int)coordX - clientWidth / 2 + plotCenter.X - 2, (int)coordY - clientHeight / 2 + plotCenter.Y - 2, 5, 5);
+            imagerect = new Rectangle(coordX - clientWidth / 2 + plotCenter.X - 2, coordY - clientHeight / 2 + plotCenter.Y - 2, 5, 5);
 
             System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(m_bitMap);
             graph.FillRectangle(brDot, imagerect);
@@ -253,14 +253,14 @@ namespace PriraLor
             Size margin = new Size((int)(clientRect.Width * marginPercentage), (int)(clientRect.Height * marginPercentage));
 
             Rectangle displayRect= new Rectangle(
-					(int)(margin.Width/2), (int)(margin.Height/2),
+					margin.Width/2, margin.Height/2,
 					clientRect.Width - margin.Width, clientRect.Height - margin.Height );
 
             // The source rectangle is the display-sized region centred on plotCenter, so DrawImage
             // copies pixels 1:1 without scaling. With a 400x300 client and a 0.1 margin, this is
             // 360x270 starting at (820, 865).
             Rectangle sizeRect = new Rectangle(
-                (int)(plotCenter.X - displayRect.Width / 2), (int)(plotCenter.Y - displayRect.Height / 2),
+                plotCenter.X - displayRect.Width / 2, plotCenter.Y - displayRect.Height / 2,
                 displayRect.Width, displayRect.Height);
 
             clientGraphics.DrawImage(m_bitMap,displayRect,sizeRect, GraphicsUnit.Pixel );
