@@ -39,10 +39,8 @@ namespace PriraLor
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsEngPosStatsFileOpened()
 		{
-			var fio = default(Fio);
-			var result = default(bool);
-			result = false;
-			fio = fileIo;
+			Fio fio = fileIo;
+			bool result = false;
 			if (fio != null)
 			{
 				result = fio.IsEngPosStatsFileOpened();
@@ -56,8 +54,7 @@ namespace PriraLor
 		/// </summary>
 		public void WriteEngPosStatsFile(string line)
 		{
-			var fio = default(Fio);
-			fio = fileIo;
+			Fio fio = fileIo;
 			if (fio != null)
 			{
 				fio.WriteEngPosStatsLog(line);
@@ -67,10 +64,8 @@ namespace PriraLor
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsEngSatsInfoFileOpened()
 		{
-			var fio = default(Fio);
-			var result = default(bool);
-			result = false;
-			fio = fileIo;
+			Fio fio = fileIo;
+			bool result = false;
 			if (fio != null)
 			{
 				result = fio.IsEngSatsInfoFileOpened();
@@ -81,8 +76,7 @@ namespace PriraLor
 
 		public void WriteEngSatsInfoFile(string line)
 		{
-			var fio = default(Fio);
-			fio = fileIo;
+			Fio fio = fileIo;
 			if (fio != null)
 			{
 				fio.WriteEngSatsInfoLog(line);
@@ -90,37 +84,34 @@ namespace PriraLor
 		}
 
 		/// <summary>
-		/// Dispatches on the integer value of type, so the case numbers must match
-		/// ENG_SRCDATA_TYPE. Null pData and unlisted values are ignored. Any cast or parse failure
+		/// Dispatches on type. Null pData and unlisted values are ignored. Any cast or parse failure
 		/// is caught and shown in a message box rather than thrown to the caller.
 		/// </summary>
 		public void EngDataProc(object pData, ENG_SRCDATA_TYPE type)
 		{
-			var sinfo = default(string);
-			var dval = 0.0;
-			var gstp = 0.0;
-			var pts = default(string);
-			var inv = 0;
+			string sinfo;
+			double dval;
+			string pts;
 
 			try
 			{
 				if (pData != null)
 				{
-					switch ((int)(type))
+					switch (type)
 					{
-					case 1:
+					case ENG_SRCDATA_TYPE.GGA_DATA:
 						GGAPopulate(pData);
 						break;
 
-					case 2:
+					case ENG_SRCDATA_TYPE.RMC_DATA:
 						RMCPopulate(pData);
 						break;
 
-					case 3:
+					case ENG_SRCDATA_TYPE.GSA_DATA:
 						GSAPopulate(pData);
 						break;
 
-					case 4:
+					case ENG_SRCDATA_TYPE.UTC_TIME:
 						dval = Convert.ToDouble((string)pData);
 						pts = dval.ToString("F0");
 						// UTC is the only value attached with false, unlike every other field.
@@ -128,72 +119,62 @@ namespace PriraLor
 						m_TEngSatsInfo.AttachToEngSatsInfo(pts, ENG_SATSINFO_TYPE.ESI_UTC, false);
 						break;
 
-					case 5:
+					case ENG_SRCDATA_TYPE.UTC_STEP:
 						// pData must be a boxed int; a boxed long or short makes this unboxing
 						// cast throw.
-						gstp = (int)(pData);
-						inv = Convert.ToInt32(gstp);
-                        pts = inv.ToString();
+						pts = ((int)pData).ToString();
 						m_TEngPosStats.AttachToEngPosStats(pts, ENG_POSSTATS_TYPE.EPS_UTCSTEP, true);
 						break;
 
-					case 6:
-						gstp = (int)(pData);
-						inv = Convert.ToInt32(gstp);
-                        pts = inv.ToString();
+					case ENG_SRCDATA_TYPE.SATS_GPSINVW:
+						pts = ((int)pData).ToString();
 						m_TEngPosStats.AttachToEngPosStats(pts, ENG_POSSTATS_TYPE.EPS_GPINVW, true);
 						break;
 
-					case 8:
-						gstp = (int)(pData);
-						inv = Convert.ToInt32(gstp);
-                        pts = inv.ToString();
+					case ENG_SRCDATA_TYPE.SATS_GLOINVW:
+						pts = ((int)pData).ToString();
 						m_TEngPosStats.AttachToEngPosStats(pts, ENG_POSSTATS_TYPE.EPS_GLINVW, true);
 						break;
 
-					case 10:
-						gstp = (int)(pData);
-						inv = Convert.ToInt32(gstp);
-                        pts = inv.ToString();
+					case ENG_SRCDATA_TYPE.SATS_GALINVW:
+						pts = ((int)pData).ToString();
 						m_TEngPosStats.AttachToEngPosStats(pts, ENG_POSSTATS_TYPE.EPS_GAINVW, true);
 						break;
 
-					case 12:
-						gstp = (int)(pData);
-						inv = Convert.ToInt32(gstp);
-                        pts = inv.ToString();
+					case ENG_SRCDATA_TYPE.SATS_BDSINVW:
+						pts = ((int)pData).ToString();
 						m_TEngPosStats.AttachToEngPosStats(pts, ENG_POSSTATS_TYPE.EPS_BDINVW, true);
 						break;
 
 					// The per-constellation usage codes are passed on with their type, so
 					// SatsUsePopulate can tell the systems apart.
-					case 7:
-					case 9:
-					case 11:
-					case 13:
+					case ENG_SRCDATA_TYPE.SATS_GPSUSE:
+					case ENG_SRCDATA_TYPE.SATS_GLOUSE:
+					case ENG_SRCDATA_TYPE.SATS_GALUSE:
+					case ENG_SRCDATA_TYPE.SATS_BDSUSE:
 						SatsUsePopulate(pData, type);
 						break;
 
-					case 14:
+					case ENG_SRCDATA_TYPE.IMU1T_DATA:
 						IMU1TPopulate(pData);
 						break;
 
-					case 15:
+					case ENG_SRCDATA_TYPE.SATS_GPSINFO:
 						sinfo = (string)pData;
 						m_TEngSatsInfo.AttachToEngSatsInfo(sinfo, ENG_SATSINFO_TYPE.ESI_SATS_GPS, true);
 						break;
 
-					case 16:
+					case ENG_SRCDATA_TYPE.SATS_GLOINFO:
 						sinfo = (string)pData;
 						m_TEngSatsInfo.AttachToEngSatsInfo(sinfo, ENG_SATSINFO_TYPE.ESI_SATS_GLONASS, true);
 						break;
 
-					case 17:
+					case ENG_SRCDATA_TYPE.SATS_GALINFO:
 						sinfo = (string)pData;
 						m_TEngSatsInfo.AttachToEngSatsInfo(sinfo, ENG_SATSINFO_TYPE.ESI_SATS_GALILEO, true);
 						break;
 
-					case 18:
+					case ENG_SRCDATA_TYPE.SATS_BDSINFO:
 						sinfo = (string)pData;
 						m_TEngSatsInfo.AttachToEngSatsInfo(sinfo, ENG_SATSINFO_TYPE.ESI_SATS_BEIDOU, true);
 						break;
@@ -214,21 +195,17 @@ namespace PriraLor
 		private void GGAPopulate(object pData)
 		{
 			var tgga = (NP_DATA_GGA)pData;
-			var stat = default(string);
-			var sinfo = default(string);
-			var alt = 0.0;
-			int qual = 0;
+			string stat;
+			string sinfo;
 
 			if (tgga != null)
 			{
-				qual = tgga.nGPSQuality;
-				stat = qual.ToString();
+				stat = tgga.nGPSQuality.ToString();
                 
 				m_TEngPosStats.AttachToEngPosStats(stat, ENG_POSSTATS_TYPE.EPS_GGAGPSQUAL, true);
 				m_TEngSatsInfo.AttachToEngSatsInfo(stat, ENG_SATSINFO_TYPE.ESI_GGAGPSQUAL, true);
-				alt = tgga.dAltitudeMSL;
 				// One decimal place, so 45.27 is written as "45.3".
-				sinfo = alt.ToString("F1");
+				sinfo = tgga.dAltitudeMSL.ToString("F1");
 				m_TEngSatsInfo.AttachToEngSatsInfo(sinfo, ENG_SATSINFO_TYPE.ESI_ALT_HAE, true);
 			}
 		}
@@ -236,15 +213,11 @@ namespace PriraLor
 		private void RMCPopulate(object pData)
 		{
 			var trmc = (NP_DATA_RMC)pData;
-			var lat = default(string);
-			var lon = default(string);
-			var spd = default(string);
-			var crs = default(string);
-			var statV = default(string);
-			double altl = 0;
-			double long1 = 0;
-			double grsp = 0;
-			double crsf = 0;
+			string lat;
+			string lon;
+			string spd;
+			string crs;
+			string statV;
 			int status = 0;
 
 			if (trmc != null)
@@ -256,21 +229,17 @@ namespace PriraLor
                 statV = status.ToString();
 				m_TEngPosStats.AttachToEngPosStats(statV, ENG_POSSTATS_TYPE.EPS_RMCVAL, true);
 				m_TEngSatsInfo.AttachToEngSatsInfo(statV, ENG_SATSINFO_TYPE.ESI_RMCVAL, true);
-				altl = trmc.dLatitude;
 				// Eight decimal places keeps the positional detail, e.g. 24.123456789 becomes
 				// "24.12345679".
-				lat = altl.ToString("F8");
+				lat = trmc.dLatitude.ToString("F8");
 				m_TEngPosStats.AttachToEngPosStats(lat, ENG_POSSTATS_TYPE.EPS_RMCLAT, true);
 				m_TEngSatsInfo.AttachToEngSatsInfo(lat, ENG_SATSINFO_TYPE.ESI_RMCLAT, true);
-				long1 = trmc.dLongitude;
-				lon = long1.ToString("F8");
+				lon = trmc.dLongitude.ToString("F8");
 				m_TEngPosStats.AttachToEngPosStats(lon, ENG_POSSTATS_TYPE.EPS_RMCLON, true);
 				m_TEngSatsInfo.AttachToEngSatsInfo(lon, ENG_SATSINFO_TYPE.ESI_RMCLON, true);
-				grsp = trmc.dGroundSpeed;
-				spd = grsp.ToString("F3");
+				spd = trmc.dGroundSpeed.ToString("F3");
 				m_TEngSatsInfo.AttachToEngSatsInfo(spd, ENG_SATSINFO_TYPE.ESI_SPEED, true);
-				crsf = trmc.dCourse;
-				crs = crsf.ToString("F3");
+				crs = trmc.dCourse.ToString("F3");
 				m_TEngSatsInfo.AttachToEngSatsInfo(crs, ENG_SATSINFO_TYPE.ESI_COURSE, true);
 			}
 		}
@@ -278,9 +247,9 @@ namespace PriraLor
 		private void GSAPopulate(object pData)
 		{
 			var tgsa = (NP_DATA_GSA)pData;
-			var spod = default(string);
-			var shdr = default(string);
-			var sver = default(string);
+			string spod;
+			string shdr;
+			string sver;
 
 			if (tgsa != null)
 			{
@@ -296,98 +265,72 @@ namespace PriraLor
 		}
 
 		/// <summary>
-		/// The switch uses the same integer codes as EngDataProc. Only 7, 9, 11 and 13 reach here;
-		/// the other cases do nothing.
+		/// Only the four usage types reach here; the in-view cases do nothing.
 		/// </summary>
 		private void SatsUsePopulate(object pData, ENG_SRCDATA_TYPE type)
 		{
 			var tgs = (SatsUseInfo)pData;
-			int used = 0;
-			int cnox = 0;
-			float cnop = 0;
-			int cnon = 0;
-			int usedgl = 0;
-			var sused = default(string);
-			var scnx = default(string);
-			var scnp = default(string);
-			var scnn = default(string);
-			int usedgps = 0;
-			int usedga = 0;
+			string sused;
+			string scnx;
+			string scnp;
+			string scnn;
 
 			if (tgs != null)
 			{
-				switch ((int)(type))
+				switch (type)
 				{
-				case 7:
-					used = tgs.Used;
-					sused = Convert.ToString(used);
+				case ENG_SRCDATA_TYPE.SATS_GPSUSE:
+					sused = Convert.ToString(tgs.Used);
 					m_TEngPosStats.AttachToEngPosStats(sused, ENG_POSSTATS_TYPE.EPS_GPUSED, true);
-					cnox = tgs.CNoMax;
-					scnx = Convert.ToString(cnox);
+					scnx = Convert.ToString(tgs.CNoMax);
 					m_TEngPosStats.AttachToEngPosStats(scnx, ENG_POSSTATS_TYPE.EPS_GPCNMAX, true);
-					cnop = tgs.CNoAvr;
 					// The average C/N0 is a float shown with one decimal, while max and min are
 					// integers.
-					scnp = cnop.ToString("F1");
+					scnp = tgs.CNoAvr.ToString("F1");
 					m_TEngPosStats.AttachToEngPosStats(scnp, ENG_POSSTATS_TYPE.EPS_GPCNAVG, true);
-					cnon = tgs.CNoMin;
-					scnn = Convert.ToString(cnon);
+					scnn = Convert.ToString(tgs.CNoMin);
 					m_TEngPosStats.AttachToEngPosStats(scnn, ENG_POSSTATS_TYPE.EPS_GPCNMIN, true);
 					break;
 
-				case 8:
+				case ENG_SRCDATA_TYPE.SATS_GLOINVW:
 					break;
 
-				case 9:
-					usedgl = tgs.Used;
-					sused = Convert.ToString(usedgl);
+				case ENG_SRCDATA_TYPE.SATS_GLOUSE:
+					sused = Convert.ToString(tgs.Used);
 					m_TEngPosStats.AttachToEngPosStats(sused, ENG_POSSTATS_TYPE.EPS_GLUSED, true);
-					cnox = tgs.CNoMax;
-					scnx = Convert.ToString(cnox);
+					scnx = Convert.ToString(tgs.CNoMax);
 					m_TEngPosStats.AttachToEngPosStats(scnx, ENG_POSSTATS_TYPE.EPS_GLCNMAX, true);
-					cnop = tgs.CNoAvr;
-					scnp = cnop.ToString("F1");
+					scnp = tgs.CNoAvr.ToString("F1");
 					m_TEngPosStats.AttachToEngPosStats(scnp, ENG_POSSTATS_TYPE.EPS_GLCNAVG, true);
-					cnon = tgs.CNoMin;
-					scnn = Convert.ToString(cnon);
+					scnn = Convert.ToString(tgs.CNoMin);
 					m_TEngPosStats.AttachToEngPosStats(scnn, ENG_POSSTATS_TYPE.EPS_GLCNMIN, true);
 					break;
 
-				case 10:
+				case ENG_SRCDATA_TYPE.SATS_GALINVW:
 					break;
 
-				// Although the local is named usedgps, this code writes the EPS_GA fields.
-				case 11:
-					usedgps = tgs.Used;
-					sused = Convert.ToString(usedgps);
+				case ENG_SRCDATA_TYPE.SATS_GALUSE:
+					sused = Convert.ToString(tgs.Used);
 					m_TEngPosStats.AttachToEngPosStats(sused, ENG_POSSTATS_TYPE.EPS_GAUSED, true);
-					cnox = tgs.CNoMax;
-					scnx = Convert.ToString(cnox);
+					scnx = Convert.ToString(tgs.CNoMax);
 					m_TEngPosStats.AttachToEngPosStats(scnx, ENG_POSSTATS_TYPE.EPS_GACNMAX, true);
-					cnop = tgs.CNoAvr;
-					scnp = cnop.ToString("F1");
+					scnp = tgs.CNoAvr.ToString("F1");
 					m_TEngPosStats.AttachToEngPosStats(scnp, ENG_POSSTATS_TYPE.EPS_GACNAVG, true);
-					cnon = tgs.CNoMin;
-					scnn = Convert.ToString(cnon);
+					scnn = Convert.ToString(tgs.CNoMin);
 					m_TEngPosStats.AttachToEngPosStats(scnn, ENG_POSSTATS_TYPE.EPS_GACNMIN, true);
 					break;
 
-				case 12:
+				case ENG_SRCDATA_TYPE.SATS_BDSINVW:
 					break;
 
-				// Although the local is named usedga, this code writes the EPS_BD fields.
-				case 13:
-					usedga = tgs.Used;
-					sused = Convert.ToString(usedga);
+				case ENG_SRCDATA_TYPE.SATS_BDSUSE:
+					sused = Convert.ToString(tgs.Used);
 					m_TEngPosStats.AttachToEngPosStats(sused, ENG_POSSTATS_TYPE.EPS_BDUSED, true);
-					cnox = tgs.CNoMax;
-					scnx = Convert.ToString(cnox);
+					scnx = Convert.ToString(tgs.CNoMax);
 					m_TEngPosStats.AttachToEngPosStats(scnx, ENG_POSSTATS_TYPE.EPS_BDCNMAX, true);
-					cnop = tgs.CNoAvr;
-					scnp = cnop.ToString("F1");
+					scnp = tgs.CNoAvr.ToString("F1");
 					m_TEngPosStats.AttachToEngPosStats(scnp, ENG_POSSTATS_TYPE.EPS_BDCNAVG, true);
-					cnon = tgs.CNoMin;
-					scnn = Convert.ToString(cnon);
+					scnn = Convert.ToString(tgs.CNoMin);
 					m_TEngPosStats.AttachToEngPosStats(scnn, ENG_POSSTATS_TYPE.EPS_BDCNMIN, true);
 					break;
 				}
@@ -397,8 +340,8 @@ namespace PriraLor
 		private void IMU1TPopulate(object pData)
 		{
 			var tIMU1T = (DATA_MODRIMU1T)pData;
-			var lat = default(string);
-			var lon = default(string);
+			string lat;
+			string lon;
 
 			if (tIMU1T != null)
 			{
