@@ -74,32 +74,30 @@ namespace PriraLor
                                 if (allSet)
                                 {
                                     double dlat, dlon, cosLat1, cosLat2, cosLat1MlCosLat2, cosLat1MlCosLat2MulCosDlon;
-                                    double dTemp;
-                                    double oldLat, oldLon, newLat_RAD, oldLat_RAD, Distance_M;
-                                    // The variable names do not match the contents: index 24/25
-                                    // hold the first pair and 26/27 the second. dlat is field 26
-                                    // minus field 24 and dlon is field 27 minus field 25, both in
+                                    double distance;
+                                    double imuLat, imuLon, rmcLat, rmcLon, rmcLatRad, imuLatRad;
+                                    // dlat and dlon are the RMC position less the IMU one, in
                                     // degrees.
-                                    oldLat = Convert.ToDouble(engPosStatsData[24]);
-                                    newLat_RAD = Convert.ToDouble(engPosStatsData[26]);
-                                    oldLon = Convert.ToDouble(engPosStatsData[25]);
-                                    oldLat_RAD = Convert.ToDouble(engPosStatsData[27]);
-                                    dlat = newLat_RAD - oldLat;
+                                    imuLat = Convert.ToDouble(engPosStatsData[24]);
+                                    rmcLat = Convert.ToDouble(engPosStatsData[26]);
+                                    imuLon = Convert.ToDouble(engPosStatsData[25]);
+                                    rmcLon = Convert.ToDouble(engPosStatsData[27]);
+                                    dlat = rmcLat - imuLat;
                                     engPosStatsData[28] = dlat.ToString();
-                                    dlon = oldLat_RAD - oldLon;
+                                    dlon = rmcLon - imuLon;
                                     engPosStatsData[29] = dlon.ToString();
 
                                     // Calc Distance
-                                    oldLat_RAD      = oldLat *3.14159265358979323846 / 180.0f;
-                                    newLat_RAD      = newLat_RAD *3.14159265358979323846 / 180.0f;
-                                    cosLat1         = Math.Cos(newLat_RAD);
-                                    cosLat2         = Math.Cos(oldLat_RAD);
+                                    imuLatRad       = imuLat * Math.PI / 180.0f;
+                                    rmcLatRad       = rmcLat * Math.PI / 180.0f;
+                                    cosLat1         = Math.Cos(rmcLatRad);
+                                    cosLat2         = Math.Cos(imuLatRad);
                                     cosLat1MlCosLat2 = cosLat1 * cosLat2;
-                                    cosLat1MlCosLat2MulCosDlon  = Math.Cos(dlon*3.14159265358979323846 / 180.0f)* cosLat1MlCosLat2 ;
+                                    cosLat1MlCosLat2MulCosDlon  = Math.Cos(dlon * Math.PI / 180.0f)* cosLat1MlCosLat2 ;
                                     // Rounding can take the cosine of two equal positions above 1.
-                                    dTemp           = Math.Acos(Math.Min(1.0, Math.Sin(newLat_RAD) * Math.Sin(oldLat_RAD) +  cosLat1MlCosLat2MulCosDlon  )) * 6371000.0f;
+                                    distance        = Math.Acos(Math.Min(1.0, Math.Sin(rmcLatRad) * Math.Sin(imuLatRad) +  cosLat1MlCosLat2MulCosDlon  )) * 6371000.0f;
 
-                                    engPosStatsData[30] = dTemp.ToString("F1");
+                                    engPosStatsData[30] = distance.ToString("F1");
                                 }
 
                                 out_str += engPosStatsData[0];
@@ -144,13 +142,11 @@ namespace PriraLor
 
         public TEngPosStats(TEngDataCtrl ctrl)
         {
-            int num;
             m_EngDataCtrl = ctrl;
-            string[] s_arr = new string[34];
-            engPosStatsData = s_arr;
-            for (num = 0; num < 34; num++)
+            engPosStatsData = new string[34];
+            for (int num = 0; num < 34; num++)
             {
-                s_arr[num] = "";
+                engPosStatsData[num] = "";
             }
             m_EngPosStatsStart = false;
         }

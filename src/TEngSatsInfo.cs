@@ -111,8 +111,8 @@ namespace PriraLor
                                 {
                                     if (message.Length >= 3)
                                     {
-                                        String FileName = message.Substring(0, 3);
-                                        if (FileName == "GLO" || FileName == "GAL" || FileName == "BDS")
+                                        String satType = message.Substring(0, 3);
+                                        if (satType == "GLO" || satType == "GAL" || satType == "BDS")
                                         {
                                             // Index counts the satellite lists before this one.
                                             // The loop walks back to the nearest earlier list that
@@ -231,13 +231,11 @@ namespace PriraLor
       
         public TEngSatsInfo(TEngDataCtrl ctrl)
         {
-            int num;
             m_EngDataCtrl = ctrl;
-            string[] s_arr = new string[12];
-            engSatsInfoData = s_arr;
-            for (num = 0; num < 12; num++)
+            engSatsInfoData = new string[12];
+            for (int num = 0; num < 12; num++)
             {
-                s_arr[num] = "";
+                engSatsInfoData[num] = "";
             }
             m_EngSatsInfoStart = false;
         }
