@@ -380,23 +380,23 @@ namespace PriraLor
                     if (string.IsNullOrWhiteSpace(file) == false)
                     {
                         len = file.Length;
-                        int lastdotIdx = file.LastIndexOf('\\');
+                        int lastSlashIdx = file.LastIndexOf('\\');
                         // A path ending in a backslash names a folder, not a log file.
-                        if (lastdotIdx > -1 && (len - 1) == lastdotIdx)
+                        if (lastSlashIdx > -1 && (len - 1) == lastSlashIdx)
                         {
                             MessageBox.Show("No log file name is entered.", "Error",
                                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
                         }
 
-                        int idx = file.LastIndexOf('.');
+                        int lastDotIdx = file.LastIndexOf('.');
                         String filebase;
                         // The extension is stripped only if the last dot comes after the last
                         // backslash. "C:\logs\run.txt" gives "C:\logs\run_PosStats.csv", while for
                         // "C:\logs.v1\run" the whole path is kept as the base.
-                        if (idx > -1 && lastdotIdx < idx)
+                        if (lastDotIdx > -1 && lastSlashIdx < lastDotIdx)
                         {
-                            filebase = file.Substring(0, idx);
+                            filebase = file.Substring(0, lastDotIdx);
                         }
                         else
                         {
@@ -419,25 +419,26 @@ namespace PriraLor
                         // The list position is shifted by one to skip the placeholder. Each entry
                         // maps to the name passed to GetChipsetVendor, so the mapping must change
                         // whenever the Items list order changes.
+                        String moduleName;
                         switch (cmbModuleType.SelectedIndex - 1)   //index 0 is "Select"
                         {
                             case 0:
-                                filebase = "JF2";
+                                moduleName = "JF2";
                                 break;
                             case 1:
-                                filebase = "SL869-V2";
+                                moduleName = "SL869-V2";
                                 break;
                             case 2:
-                                filebase = "SL869";
+                                moduleName = "SL869";
                                 break;
                             case 3:
-                                filebase = "TYPE1";
+                                moduleName = "TYPE1";
                                 break;
                             default:
                                 return;
                         }
 
-                        MODULE_SEL_TYPE chipsetVendor = this.theData.GetChipsetVendor(filebase);
+                        MODULE_SEL_TYPE chipsetVendor = this.theData.GetChipsetVendor(moduleName);
                         DataSrc.m_NMEAParser32.SetChipsetVendorInParser(chipsetVendor);
 
                         this.btnStartProcess.Text = "Abort";
@@ -474,15 +475,14 @@ namespace PriraLor
             // itself, so records are closed here.
             if (m_AbortRun == true && this.m_OpMode == OP_MODE.OP_RUN) EngProcComplete(false);
             // EngStartup is saved as 1 when "End eng mode" is unchecked and 0 when it is checked.
-            int _v2 = (!this.chbCloseEngConfig.Checked)
+            int engStartup = (!this.chbCloseEngConfig.Checked)
                 ? 1
                 : 0;
             XmlDocument cfgDoc;
             if ((cfgDoc = SettingConfig.GetXMLDocument(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP))) != null)
             {
                 cfgDoc.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP));
-                int _v3 = _v2;
-                XMLConfig.WriteToConfigFile(cfgDoc, "EngStartup", _v3.ToString());
+                XMLConfig.WriteToConfigFile(cfgDoc, "EngStartup", engStartup.ToString());
                 cfgDoc.Save(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP));
                 SettingConfig.CloseXMLDocument(cfgDoc);
             }
@@ -570,10 +570,10 @@ namespace PriraLor
                                     if (record.Contains("RMC"))
                                     {
                                         i++;
-                                        // This is i mod 10, so the bar steps once per 10 RMC
-                                        // lines. With Step = 10 and Maximum = RMC count, 250 lines
-                                        // give 25 steps of 10, which fills the bar.
-                                        if ((i - ((i / 10) * 10)) == 0)
+                                        // The bar steps once per 10 RMC lines. With Step = 10 and
+                                        // Maximum = RMC count, 250 lines give 25 steps of 10,
+                                        // which fills the bar.
+                                        if ((i % 10) == 0)
                                         {
                                             this.Invoke(this.UpdateEngProcEvent);
                                         }
@@ -594,7 +594,7 @@ namespace PriraLor
                         if (file != null)
                         {
                             file.Close();
-                            if (file != null) file.Dispose();
+                            file.Dispose();
                         }
                     }
                 }//if (this.m_FileName.Length>0)
