@@ -82,16 +82,14 @@ namespace PriraLor
                 m_SimRewInfoList.Add(simRwInfo);
             }
 
-            // ~0 is -1. The combo gets index 0 ("NONE") when it has items, and no selection (-1)
-            // when it is empty.
+            // The combo gets index 0 ("NONE") when it has items, and no selection (-1) when it is
+            // empty.
             int retInt = 0;
 
             if (cmbScenRewMode.Items.Count <= 0)
-                retInt = ~retInt;
+                retInt = -1;
 
-            int bIndex = retInt;
-
-            cmbScenRewMode.SelectedIndex = bIndex;
+            cmbScenRewMode.SelectedIndex = retInt;
         }
 
         protected override void Dispose(bool disposing)
@@ -176,13 +174,13 @@ namespace PriraLor
                     // range in need of adding a new entry
                     if (int.TryParse(sSimRewMode, out key) && (key >= 10 && key <= 1440))
                     {
-                        cmbScenRewMode.Items.RemoveAt(6); //Cut last element 'enter Minutes'
+                        cmbScenRewMode.Items.RemoveAt((int)SIM_SCENREW_MODE.RW_MINUTES); //Cut last element 'enter Minutes'
 
                         //Add the configured minutes...
                         cmbScenRewMode.Items.Add(sSimRewMode);
 
                         //...and make it current
-                        cmbScenRewMode.SelectedIndex = 6;
+                        cmbScenRewMode.SelectedIndex = (int)SIM_SCENREW_MODE.RW_MINUTES;
                         break;
                     }
                 }
@@ -191,11 +189,9 @@ namespace PriraLor
                 {
                     retInt = 0;
                     if (cmbScenRewMode.Items.Count <= 0)
-                        retInt = ~retInt;
+                        retInt = -1;
 
-                    int bIndex = retInt;
-
-                    cmbScenRewMode.SelectedIndex = bIndex;
+                    cmbScenRewMode.SelectedIndex = retInt;
                 }
 
                 // Update Input value for mode in use
@@ -311,20 +307,20 @@ namespace PriraLor
             if (chbAllChnlEn.Checked == true)
             {
                 // All channel set to ON
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
                 // The stop level comes before the start level in this call and in
                 // SetStartStopSigLevels.
                 SetSpGenParams(slAllChlStop, slAllChlStart, GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
             }
             else
             {
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
                 SetSpGenParams(sGpsStop, sGpsStart, GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
 
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
                 SetSpGenParams(sGloStop, sGloStart, GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
 
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
                 SetSpGenParams(sBdsStop, sBdsStart, GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
             }
 
@@ -452,25 +448,25 @@ namespace PriraLor
         /// ALL clears every per-system flag. A single system clears only the all-channel flag and
         /// leaves the other systems as they are.
         /// </summary>
-        private void UpdateSpGenEnable(int sigType)
+        private void UpdateSpGenEnable(GNSS_SIM_SIGTYPE sigType)
         {
             if (loopIt != null)
             {
                 switch (sigType)
                 {
-                    case (int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS:
+                    case GNSS_SIM_SIGTYPE.GNSS_SIM_GPS:
                         loopIt.GPSSigEn = chbGPSEn.Checked;
                         loopIt.AllChnlSigEn = false;
                         break;
-                    case (int)GNSS_SIM_SIGTYPE.GNSS_SIM_GLO:
+                    case GNSS_SIM_SIGTYPE.GNSS_SIM_GLO:
                         loopIt.GLOSigEn = chbGLOEn.Checked;
                         loopIt.AllChnlSigEn = false;
                         break;
-                    case (int)GNSS_SIM_SIGTYPE.GNSS_SIM_BDS:
+                    case GNSS_SIM_SIGTYPE.GNSS_SIM_BDS:
                         loopIt.BDSSigEn = chbBDSEn.Checked;
                         loopIt.AllChnlSigEn = false;
                         break;
-                    case (int)GNSS_SIM_SIGTYPE.GNSS_SIM_ALL:
+                    case GNSS_SIM_SIGTYPE.GNSS_SIM_ALL:
                         loopIt.AllChnlSigEn = true;
                         loopIt.GPSSigEn = false;
                         loopIt.GLOSigEn = false;
@@ -544,7 +540,7 @@ namespace PriraLor
                     string sSimRewMode = "";
 
                     // Tag matching for builtin mode
-                    if (idx >= 0 && idx != 6)
+                    if (idx >= 0 && idx != (int)SIM_SCENREW_MODE.RW_MINUTES)
                         sSimRewMode = m_SimRewInfoList[idx].modeTag;
                     else
                     {
@@ -575,8 +571,8 @@ namespace PriraLor
 
                 if (!String.IsNullOrWhiteSpace(cmbInputSigLoss.Text))
                 {
-                    string m_sInputSigLoss = cmbInputSigLoss.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "InputSigLossComp", m_sInputSigLoss);
+                    string sInputSigLoss = cmbInputSigLoss.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "InputSigLossComp", sInputSigLoss);
                 }
 
                 if (radMinus05.Checked == true)
@@ -584,72 +580,72 @@ namespace PriraLor
                 else
                     XMLConfig.WriteToConfigFile(xmlDoc, "StepSize", "1.0");
 
-                string m_sAllChlEn = "0";
+                string sAllChlEn = "0";
                 if (chbAllChnlEn.Checked == true)
-                    m_sAllChlEn = "1";
-                XMLConfig.WriteToConfigFile(xmlDoc, "AllChEn", m_sAllChlEn);
+                    sAllChlEn = "1";
+                XMLConfig.WriteToConfigFile(xmlDoc, "AllChEn", sAllChlEn);
 
-                string m_sGPSEn = "0";
+                string sGPSEn = "0";
                 if (chbGPSEn.Checked == true)
-                    m_sGPSEn = "1";
-                XMLConfig.WriteToConfigFile(xmlDoc, "GPSEn", m_sGPSEn);
+                    sGPSEn = "1";
+                XMLConfig.WriteToConfigFile(xmlDoc, "GPSEn", sGPSEn);
 
-                string m_sGLOEn = "0";
+                string sGLOEn = "0";
                 if (chbGLOEn.Checked == true)
-                    m_sGLOEn = "1";
-                XMLConfig.WriteToConfigFile(xmlDoc, "GLOEn", m_sGLOEn);
+                    sGLOEn = "1";
+                XMLConfig.WriteToConfigFile(xmlDoc, "GLOEn", sGLOEn);
 
-                string m_sBDSEn = "0";
+                string sBDSEn = "0";
                 if (chbBDSEn.Checked == true)
-                    m_sBDSEn = "1";
-                XMLConfig.WriteToConfigFile(xmlDoc, "BDSEn", m_sBDSEn);
+                    sBDSEn = "1";
+                XMLConfig.WriteToConfigFile(xmlDoc, "BDSEn", sBDSEn);
 
                 if (!String.IsNullOrWhiteSpace(cmbAllChlLevStart.Text))
                 {
-                    String m_sAllChlStart = cmbAllChlLevStart.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "AllChlLevStart", m_sAllChlStart);
+                    String sAllChlStart = cmbAllChlLevStart.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "AllChlLevStart", sAllChlStart);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbAllChlLevStop.Text))
                 {
-                    String m_sAllChlStop = cmbAllChlLevStop.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "AllChlLevStop", m_sAllChlStop);
+                    String sAllChlStop = cmbAllChlLevStop.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "AllChlLevStop", sAllChlStop);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbGpsLevStart.Text))
                 {
-                    String m_sGpsStart = cmbGpsLevStart.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "GPSLevStart", m_sGpsStart);
+                    String sGpsStart = cmbGpsLevStart.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "GPSLevStart", sGpsStart);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbGpsLevStop.Text))
                 {
-                    String m_sGpsStop = cmbGpsLevStop.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "GPSLevStop", m_sGpsStop);
+                    String sGpsStop = cmbGpsLevStop.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "GPSLevStop", sGpsStop);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbGloLevStart.Text))
                 {
-                    String m_sGloStart = cmbGloLevStart.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "GLOLevStart", m_sGloStart);
+                    String sGloStart = cmbGloLevStart.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "GLOLevStart", sGloStart);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbGloLevStop.Text))
                 {
-                    String m_sGloStop = cmbGloLevStop.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "GLOLevStop", m_sGloStop);
+                    String sGloStop = cmbGloLevStop.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "GLOLevStop", sGloStop);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbBdsLevStart.Text))
                 {
-                    String m_sBdsStart = cmbBdsLevStart.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "BDSLevStart", m_sBdsStart);
+                    String sBdsStart = cmbBdsLevStart.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "BDSLevStart", sBdsStart);
                 }
 
                 if (!String.IsNullOrWhiteSpace(cmbBdsLevStop.Text))
                 {
-                    String m_sBdsStop = cmbBdsLevStop.Text;
-                    XMLConfig.WriteToConfigFile(xmlDoc, "BDSLevStop", m_sBdsStop);
+                    String sBdsStop = cmbBdsLevStop.Text;
+                    XMLConfig.WriteToConfigFile(xmlDoc, "BDSLevStop", sBdsStop);
                 }
                 // The document is saved before the closing event is raised, so a listener that
                 // reads the config sees the new values.
@@ -715,7 +711,7 @@ namespace PriraLor
                 // checked. Levels are applied again only if at least one system is on.
                 if (chbAllChnlEn.Checked == true)
                 {
-                    UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
+                    UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_ALL);
                     loopIt.SetGSimWithCurrPwrLevel();
                 }
                 else
@@ -723,13 +719,13 @@ namespace PriraLor
                     loopIt.AllChnlSigEn = false;
 
                     if (chbGPSEn.Checked == true)
-                        UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
+                        UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
 
                     if (chbGLOEn.Checked == true)
-                        UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
+                        UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
 
                     if (chbBDSEn.Checked == true)
-                        UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
+                        UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
 
                     if (chbGPSEn.Checked == true ||
                         chbGLOEn.Checked == true ||
@@ -748,7 +744,7 @@ namespace PriraLor
             if (SpGenWndOpen == true)
             {
                 UpdateUIControls();
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GPS);
             }
         }
 
@@ -757,7 +753,7 @@ namespace PriraLor
             if (SpGenWndOpen == true)
             {
                 UpdateUIControls();
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_GLO);
             }
         }
 
@@ -766,7 +762,7 @@ namespace PriraLor
             if (SpGenWndOpen == true)
             {
                 UpdateUIControls();
-                UpdateSpGenEnable((int)GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
+                UpdateSpGenEnable(GNSS_SIM_SIGTYPE.GNSS_SIM_BDS);
             }
         }
 
