@@ -18,7 +18,7 @@ namespace PriraLor
 		private int m_PreambleCount;		 // For Delay of being ready
 		private bool m_Ready;
 		private int m_SeqNum;
-		private bool m_ContTrue;
+		private bool m_MsgContinuous;
 		private bool m_NavState;
 
 		// Previous states shared by all instances, kept between calls ..
@@ -38,7 +38,6 @@ namespace PriraLor
 		// as the Message is received .. NavState is updated ..
 		public NavStateType UpdateAndCheckState(string newMsg)
 		{
-			bool truFlg = true;
 			NavStateType r = NavStateType.STATUS_NOCHANGE;		// Nothing special !
 			bool curNavState, prevNavState;
 
@@ -60,24 +59,24 @@ namespace PriraLor
 					// Determine what action to generate based on Resume/Off ..
 
 
-						if ( m_ContTrue == false )			 // First Msg after a Timeout ..
+						if ( m_MsgContinuous == false )			 // First Msg after a Timeout ..
 						{
 							r = NavStateType.STATUS_MSG_RESUME;		// Status Continued..
 						}
 						else			//  was continous !
 						{
 							prevNavState = m_NavState;
-							if ( prevNavState == false && curNavState == truFlg )
+							if ( prevNavState == false && curNavState == true )
 							{
 								r = NavStateType.STATUS_NAV_RESUME;
 							}
-							else if ( prevNavState == truFlg && curNavState == false )
+							else if ( prevNavState == true && curNavState == false )
 							{
 								r = NavStateType.STATUS_NAV_OFF;
 							}
 						}
 					// Reset vars
-					m_ContTrue = true;			// Msg Continous ... 
+					m_MsgContinuous = true;			// Msg Continous ... 
 					// Stored after comparing, so the next message is compared with this one.
 					m_NavState = curNavState;	// For futher Updates ..
 
@@ -104,11 +103,11 @@ namespace PriraLor
 			r = eGpsFix_NoChange;		// Default is no change !!
 
 			eGpsFix = System.Convert.ToInt32(PriraLorFuncs.GetStrFieldByDelimCount (newMsg, 6, ","));
-			if ( updateMode == 2 )
+			if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_IMMEDIATE )
 			{
 				r = eGpsFix;
 			}
-			else if ( updateMode == 1 )
+			else if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_TRANSITION )
 			{
 				if ( eGpsFix != mcs_GPS_Session_PrevState )
 				{
@@ -134,11 +133,11 @@ namespace PriraLor
 
 			if ( satSrc == SAT_SRC_TYPE.SRC_GPS )				// Assume Existing Case before Jalvemex04
 			{
-				if ( updateMode == 2 )		// Immediate notification of Sat Tracking Count ..
+				if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_IMMEDIATE )		// Immediate notification of Sat Tracking Count ..
 				{
 					r = satTrkCount;
 				}
-				else if ( updateMode == 1 )		// Transition based  : Zero to Non-Zero
+				else if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_TRANSITION )		// Transition based  : Zero to Non-Zero
 				{
 					if ( satTrkCount != GPS_NUM_BEFORE_CHANGE )
 					{
@@ -150,11 +149,11 @@ namespace PriraLor
 			}
 			else if ( satSrc == SAT_SRC_TYPE.SRC_GLONASS )
 			{
-				if ( updateMode == 2 )		// Immediate notification of Sat Tracking Count ..
+				if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_IMMEDIATE )		// Immediate notification of Sat Tracking Count ..
 				{
 					r = satTrkCount;
 				}
-				else if ( updateMode == 1 )		// Transition based  : Zero to Non-Zero
+				else if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_TRANSITION )		// Transition based  : Zero to Non-Zero
 				{
 					if ( satTrkCount != GLONASS_NUM_BEFORE_CHANGE )
 					{
@@ -165,11 +164,11 @@ namespace PriraLor
 				GLONASS_NUM_BEFORE_CHANGE = satTrkCount;
 			} else if ( satSrc == SAT_SRC_TYPE.SRC_BDS )
 			{
-				if ( updateMode == 2 )		// Immediate notification of Sat Tracking Count ..
+				if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_IMMEDIATE )		// Immediate notification of Sat Tracking Count ..
 				{
 					r = satTrkCount;
 				}
-				else if ( updateMode == 1 )		// Transition based  : Zero to Non-Zero
+				else if ( updateMode == (int)NAV_TRK_UPDATE_TYPE.UPDATE_TRANSITION )		// Transition based  : Zero to Non-Zero
 				{
 					if ( satTrkCount != BDS_NUM_BEFORE_CHANGE )
 					{
@@ -228,19 +227,15 @@ namespace PriraLor
 		{    
 			try
 			{
-				System.Windows.Forms.Timer timer = TID_MSG_CONT_CHECK;
-				if ( ReferenceEquals(myObject,timer) )
+				if ( ReferenceEquals(myObject,TID_MSG_CONT_CHECK) )
 				{
-					timer.Stop();
+					TID_MSG_CONT_CHECK.Stop();
 					// The next message will therefore be reported as STATUS_MSG_RESUME.
-					m_ContTrue = false;		// Msg Discontinous .. Timeout
+					m_MsgContinuous = false;		// Msg Discontinous .. Timeout
 
 							// For System Testing : Pass message to DataSrc to notify FixState Changed ..
-					DataSrc tmp;
-
-					tmp = theData;
-						if ( tmp != null )
-						tmp.MsgContTimeout();			// Added as a part of System Testing ...
+						if ( theData != null )
+						theData.MsgContTimeout();			// Added as a part of System Testing ...
 
 				}
 			}
@@ -290,7 +285,7 @@ namespace PriraLor
 			m_Ready = false;
 			m_PreambleCount = 0;
 			m_SeqNum = 0;
-			m_ContTrue = false;
+			m_MsgContinuous = false;
 			m_NavState = false;
 
 
@@ -307,9 +302,7 @@ namespace PriraLor
 		{
 			get 
 			{
-				bool trFlg = true;
-
-				if (m_Ready != trFlg )				// Not ready as of yet ..	== false
+				if (m_Ready == false )				// Not ready as of yet ..
 				{
 					m_PreambleCount = m_PreambleCount + 1;
 					m_Ready = m_PreambleCount > 5;
