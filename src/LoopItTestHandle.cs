@@ -16,8 +16,8 @@ namespace PriraLor
         private double m_NavSec;
         private double m_TrkSec;
 
-        public LoopItTestHandle(LoopItWnd ipIt)
-            : base(ipIt)
+        public LoopItTestHandle(LoopItWnd loopIt)
+            : base(loopIt)
         {
         }
 

@@ -28,10 +28,10 @@ namespace PriraLor
             return (int)this.CurrTModeState;
         }
 
-        public TestHandleCtrl(LoopItWnd ipIt)
+        public TestHandleCtrl(LoopItWnd loopIt)
         {
-            this.theLoopIt = ipIt;
-            // ipIt must be non-null. Its testModeCtrl and nTestModeType are read once here and
+            this.theLoopIt = loopIt;
+            // loopIt must be non-null. Its testModeCtrl and nTestModeType are read once here and
             // later changes on the window are not picked up.
             this.theTestModeCtrl = this.theLoopIt.testModeCtrl;
             this.m_TestModeType = this.theLoopIt.nTestModeType;

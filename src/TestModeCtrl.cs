@@ -42,8 +42,7 @@ namespace PriraLor
         /// </summary>
         private void TMDTimeout()
         {
-            TestHandleCtrl handle;
-            handle = this.theTestModeHandle;
+            TestHandleCtrl handle = this.theTestModeHandle;
 
             if( handle.GetFSMState() == (int)TMODE_FSM_STATE.READ_MEASPOS_RESP)
             {
@@ -127,8 +126,6 @@ namespace PriraLor
         {
             try
             {
-                BackgroundWorker newBgWorker;
-
                 if (m_TModeFSMBW != null)
                 {
                     m_TModeFSMBW.CancelAsync();
@@ -136,8 +133,7 @@ namespace PriraLor
                     this.m_TModeFSMBW = null;
                 }//end of if
  
-                newBgWorker = new BackgroundWorker();
-                m_TModeFSMBW = newBgWorker;
+                m_TModeFSMBW = new BackgroundWorker();
                 this.m_TModeFSMBW.WorkerReportsProgress = true;
                 this.m_TModeFSMBW.WorkerSupportsCancellation = true;
 
