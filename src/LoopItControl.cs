@@ -43,14 +43,14 @@ namespace PriraLor
         }
 
 
-        protected void raise_LoopItTestReportEvent(object value0, LoopItReportEventArgs value1)
+        protected void OnLoopItTestReport(object sender, LoopItReportEventArgs e)
         {
             LoopItControl.LoopItTestReportEventHandler handler;
 
             handler = this.LoopItTestReportEvent;
             if (handler != null)
             {
-                handler(value0, value1); return;
+                handler(sender, e); return;
             }
         }
 
