@@ -274,7 +274,7 @@ namespace PriraLor {
                     {
                         // Slot numbers here must match the switch in LoadState. For example, 1 is
                         // the NMEA monitor and 0 is the panel status window.
-                        WindowOpenStatus[1] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_NMEA_MONITOR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(PanelStatusWnd))
@@ -282,7 +282,7 @@ namespace PriraLor {
                     panelStatusWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[0] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(SignalQuality))
@@ -290,7 +290,7 @@ namespace PriraLor {
                     signalQualityWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[2] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(AzimuthElevation))
@@ -298,7 +298,7 @@ namespace PriraLor {
                     azimuthElevation = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[3] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_AZIM_ELEV] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(ScatterPlot))
@@ -306,7 +306,7 @@ namespace PriraLor {
                     scatterPlot = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[4] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(AboutPriraLorWnd))
@@ -320,7 +320,7 @@ namespace PriraLor {
                     userCommandsWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[7] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(DataOverviewWnd))
@@ -328,7 +328,7 @@ namespace PriraLor {
                     dataOverviewWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[5] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(DataPlots))
@@ -336,7 +336,7 @@ namespace PriraLor {
                     dataPlots = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[6] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(STMDRControlWnd))
@@ -344,7 +344,7 @@ namespace PriraLor {
                     stmDRControlWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[8] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_STM_DR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(CustomMonitorWnd))
@@ -352,7 +352,7 @@ namespace PriraLor {
                     customMonitorWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[10] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_CUSTOM_MON] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(ProductSelWnd))
@@ -375,7 +375,7 @@ namespace PriraLor {
                     mtkHostMgrWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[11] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(NavStatesMonitorWnd))
@@ -387,7 +387,7 @@ namespace PriraLor {
                     stmDRGyroDataView = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[9] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(SessionSelWnd))
@@ -411,7 +411,7 @@ namespace PriraLor {
                     mapWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[12] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MAP] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(MODRControlWnd))
@@ -419,7 +419,7 @@ namespace PriraLor {
                     moDRControlWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[13] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MODR_CONTROL] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(MODRImuGyroDataView))
@@ -427,7 +427,7 @@ namespace PriraLor {
                     moDRImuGyroDataView = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[14] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(JalvemexEngToolWnd))
@@ -488,74 +488,74 @@ namespace PriraLor {
             }
             while (index < 15)
             {
-                WindowOpenStatus[index] = 0x30;
+                WindowOpenStatus[index] = (byte)WND_STATUS.WND_CLOSED;
                 index++;
             }
             // Each slot whose byte is exactly 0x31 opens its window. Any other byte, including the
             // zero-byte default, leaves that window closed.
             for (int num4 = 0; num4 < 15; num4++)
             {
-                if (WindowOpenStatus[num4] == 0x31)
+                if (WindowOpenStatus[num4] == WND_ON)
                 {
                     switch (num4)
                     {
-                        case 0:
+                        case (int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS:
                             LaunchPanelStatusWnd();
                             break;
 
-                        case 1:
+                        case (int)PRIRALOR_WND_TYPES.WND_NMEA_MONITOR:
                             LaunchNMEAMonitorWnd();
                             break;
 
-                        case 2:
+                        case (int)PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY:
                             LaunchSignalQualityWnd();
                             break;
 
-                        case 3:
+                        case (int)PRIRALOR_WND_TYPES.WND_AZIM_ELEV:
                             LaunchAzimuthElevationWnd();
                             break;
 
-                        case 4:
+                        case (int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT:
                             LaunchScatterPlotWnd();
                             break;
 
-                        case 5:
+                        case (int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW:
                             LaunchDataOvervieWnd();
                             break;
 
-                        case 6:
+                        case (int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS:
                             LaunchDataChartsWnd();
                             break;
 
-                        case 7:
+                        case (int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR:
                             LaunchUserCmdsWnd();
                             break;
 
-                        case 8:
+                        case (int)PRIRALOR_WND_TYPES.WND_STM_DR:
                             LaunchDRControlWnd();
                             break;
 
-                        case 9:
+                        case (int)PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW:
                             LaunchGyroDataView();
                             break;
 
-                        case 10:
+                        case (int)PRIRALOR_WND_TYPES.WND_CUSTOM_MON:
                             LaunchCustomMonitorWnd();
                             break;
 
-                        case 11:
+                        case (int)PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR:
                             LaunchMTKHostMgrWnd();
                             break;
 
-                        case 12:
+                        case (int)PRIRALOR_WND_TYPES.WND_MAP:
                             LaunchMapWnd();
                             break;
 
-                        case 13:
+                        case (int)PRIRALOR_WND_TYPES.WND_MODR_CONTROL:
                             LaunchMODRControlWnd();
                             break;
 
-                        case 14:
+                        case (int)PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW:
                             this.LaunchImuGyroDataView();
                             break;
                     }

@@ -101,7 +101,7 @@ namespace PriraLor
                     mtkHostMgr.FileDLCtrlCmdEvent += new MTKHostMgrWnd.FileDLCtrlCmdEventHandler(fileDLCtrl.FileDLCtrlCmdFeature);
                     mtkHostMgr.MTKHostMgrCmdEvent += new MTKHostMgrWnd.MTKHostMgrCmdEventHandler(MTKHostMgrCmdFeature);
                     mtkHostMgr.Show();
-                    WindowOpenStatus[11] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR] = WND_ON;
                 }
                 else
                 {
@@ -149,7 +149,7 @@ namespace PriraLor
                 stmDRGyroView.MdiParent = this;
                 stmDRGyroView.STMDRGyroViewClosingEvent += new STMDR3DGyroDataView.STMDRGyroViewClosingEventHandler(CloseForm);
                 stmDRGyroView.Show();
-                WindowOpenStatus[9] = 49;
+                WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW] = WND_ON;
             }
             else
             {
@@ -620,7 +620,7 @@ namespace PriraLor
                     mapW.MdiParent = this;
                     mapWnd.MapWndClosingEvent += new MapWnd.MapWndClosingEvHandler(CloseForm);
                     mapWnd.Show();
-                    WindowOpenStatus[12] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MAP] = WND_ON;
                 }
                 else
                 {

@@ -245,7 +245,7 @@ namespace PriraLor
                 moDRControlWnd.MODRControlClosingEvent += new MODRControlWnd.MODRControlClosingEvHandler(CloseForm);
                 moDRControlWnd.MODRImuGyroViewEvent += new MODRControlWnd.MODRImuGyroViewEventHandler(MODRImuGyroViewFeature);
                 moDRControlWnd.Show();
-                WindowOpenStatus[13] = WND_ON;
+                WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MODR_CONTROL] = WND_ON;
             }
             else
             {
@@ -266,7 +266,7 @@ namespace PriraLor
                 moDRImuGyroDataView.MdiParent = this;
                 moDRImuGyroDataView.MODRImuGyroViewClosingEvent += new MODRImuGyroDataView.MODRImuGyroViewClosingEventHandler(CloseForm);
                 moDRImuGyroDataView.Show();
-                WindowOpenStatus[14] = WND_ON;
+                WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW] = WND_ON;
             }
             else
             {

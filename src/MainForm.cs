@@ -673,9 +673,7 @@ namespace PriraLor
                     nmeaMonitorWnd.NMEAMonitorClosingEvent += new PriraLor.NMEAMonitorWnd.NMEAMonitorClosingEvHandler(CloseForm);
                     nmeaMonitorWnd.CopyMsgToCustomFilterEvent = new PriraLor.NMEAMonitorWnd.CopyMsgToCustomFilterHandler(CopyMsgToCustomFilter);
                     nmeaMonitorWnd.Show();
-                    // A value of 49 in a WindowOpenStatus slot marks that view as open. Slot 1 is
-                    // the NMEA monitor, and the other launchers use slots 0, 2, 3 and 4.
-                    WindowOpenStatus[1] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_NMEA_MONITOR] = WND_ON;
                     var bkColor = nmeaMonitorWnd.BackColor;
                     m_NmeaMonWndBackColor = bkColor;
 
@@ -711,7 +709,7 @@ namespace PriraLor
                     panelStatusWnd.PanelStatusClosingEvent += new PriraLor.PanelStatusWnd.PanelStatusClosingEvHandler(CloseForm);
                     panelStatusWnd.Show();
 
-                    WindowOpenStatus[0] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS] = WND_ON;
                 }
                 else
                 {
@@ -740,7 +738,7 @@ namespace PriraLor
                     signalQualityWnd.MdiParent = this;
                     signalQualityWnd.SignalQualityClosingEvent += new PriraLor.SignalQuality.SignalQualityClosingEvHandler(CloseForm);
                     signalQualityWnd.Show();
-                    WindowOpenStatus[2] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY] = WND_ON;
 
                     // Provide this to create a pipeline to run other software in the SignalQuality Window.
                     signalQualityWnd.ClearGSVSatInfoDataEvent = new SignalQuality.ClearGSVSatInfoEventHandler(m_NMEAParser32.ClearGSVSatInfoData);
@@ -776,7 +774,7 @@ namespace PriraLor
                     azimuthElevation.MdiParent = this;
                     azimuthElevation.AzimuthElevationClosingEvent += new PriraLor.AzimuthElevation.AzimuthElevationClosingEvHandler(CloseForm);
                     azimuthElevation.Show();
-                    WindowOpenStatus[3] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_AZIM_ELEV] = WND_ON;
                 }
                 else
                 {
@@ -942,7 +940,7 @@ namespace PriraLor
                     scatterPlot.SetCurrPosAsRefEvent += new PriraLor.ScatterPlot.SetCurrPosAsRefEvHandler(SeCurrPosAsReference);
                     scatterPlot.LaunchMapwithInitEvent += new PriraLor.ScatterPlot.LaunchMapwithInitHandler(LaunchMapwithInitPos);
                     scatterPlot.Show();
-                    WindowOpenStatus[4] = 49;
+                    WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT] = WND_ON;
                 }
                 else
                 {
