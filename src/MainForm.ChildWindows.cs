@@ -694,17 +694,16 @@ namespace PriraLor {
         /// </summary>
         public void UpdateAllWindows(IntTypeEventArgs e)
         {
-            bool @is = true;
-            PanelStatusWnd wnd = panelStatusWnd;
+            PanelStatusWnd panelStatus = panelStatusWnd;
             // The open state of each window is read once at the start. A window opened during this
             // call is not updated until the next message.
-            bool @do = wnd != null;
-            bool flag3 = (signalQualityWnd != null);
-            bool flag = (azimuthElevation != null);
-            bool flag5 = (scatterPlot != null);
-            bool flag2 = (dataOverviewWnd != null);
-            bool flag6 = (dataPlots != null);
-            if (isPaused != @is)
+            bool panelStatusOpen = panelStatus != null;
+            bool signalQualityOpen = (signalQualityWnd != null);
+            bool azimElevOpen = (azimuthElevation != null);
+            bool scatterPlotOpen = (scatterPlot != null);
+            bool dataOverviewOpen = (dataOverviewWnd != null);
+            bool dataPlotsOpen = (dataPlots != null);
+            if (!isPaused)
             {
                 switch (e.Param1)
                 {
@@ -713,13 +712,13 @@ namespace PriraLor {
                     // m_NMEAParser32. Later windows in the same case see that replaced value.
                     case 1:
                     case 8:
-                        if(@do==true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag5 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (scatterPlotOpen)
                             scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
-                        if (flag6 == true)
+                        if (dataPlotsOpen)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
 
@@ -728,15 +727,15 @@ namespace PriraLor {
                     case 10:
                     case 11:
                     case 12:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag3 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (signalQualityOpen)
                             signalQualityWnd.UpdateSignalQuality(out m_NMEAParser32);
-                        if (flag5 == true)
+                        if (scatterPlotOpen)
                             scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
-                        if (flag6 == true)
+                        if (dataPlotsOpen)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
 
@@ -746,20 +745,20 @@ namespace PriraLor {
                     case 14:
                     case 15:
                     case 16:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag3 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (signalQualityOpen)
                             signalQualityWnd.UpdateSignalQuality(out m_NMEAParser32);
-                        if (flag == true)
+                        if (azimElevOpen)
                             azimuthElevation.UpdateAzimuthElevation(out m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     case 5:
                     case 18:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag2 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     // These codes, and the range from 26 to 99, are known but refresh no window
@@ -915,21 +914,17 @@ namespace PriraLor {
         /// </summary>
         public void WriteRcTBoxRx(StringTypeEventArgs e)
         {
-            bool @do = true;
-            if ((isPaused != @do) && (nmeaMonitorWnd != null))
+            if (!isPaused && (nmeaMonitorWnd != null))
             {
-                Color black = Color.Blue;
-                nmeaMonitorWnd.WriteRcTBoxRx(e.StrStr, black, DATA_DIRECTION.DATA_RX);
+                nmeaMonitorWnd.WriteRcTBoxRx(e.StrStr, Color.Blue, DATA_DIRECTION.DATA_RX);
             }
         }
 
         public void WriteRcTBoxCustom(StringTypeEventArgs e)
         {
-            bool @do = true;
-            if ((isPaused != @do) && (customMonitorWnd != null))
+            if (!isPaused && (customMonitorWnd != null))
             {
-                Color black = Color.Blue;
-                customMonitorWnd.WriteRcTBoxCustom(e.StrStr, black);
+                customMonitorWnd.WriteRcTBoxCustom(e.StrStr, Color.Blue);
             }
         }
 
