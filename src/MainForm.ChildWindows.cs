@@ -453,35 +453,34 @@ namespace PriraLor {
         /// </summary>
         private void LoadState(object sender, RegistryKey key)
         {
-            bool @do = true;
             // This default is used when the registry value is missing. It is all zero bytes, so no
             // slot reads as '1' and no window is launched.
             byte[] buffer = new byte[50];
-            if (SettingConfig.UseRegistry == @do)
+            if (SettingConfig.UseRegistry)
             {
                 buffer = (byte[]) key.GetValue("WndOpenStates", buffer);
             }
             else
             {
                 string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
-                XmlDocument eventArgs = SettingConfig.GetXMLDocument(configFileName);
-                if (eventArgs != null)
+                XmlDocument doc = SettingConfig.GetXMLDocument(configFileName);
+                if (doc != null)
                 {
-                    eventArgs.Load(configFileName);
+                    doc.Load(configFileName);
                     // The XML store keeps the flags as a text string such as "110000000000000". It
                     // is turned back into bytes so both stores fill the buffer the same way.
-                    string valueRead = XMLConfig.ReadFromConfigFile(eventArgs, "WndOpenStates");
+                    string valueRead = XMLConfig.ReadFromConfigFile(doc, "WndOpenStates");
                     buffer = Encoding.UTF8.GetBytes(valueRead);
-                    SettingConfig.CloseXMLDocument(eventArgs);
+                    SettingConfig.CloseXMLDocument(doc);
                 }
             }
             // Only the first 15 bytes are used. A shorter stored value has its missing slots set
             // to '0' below, so that window stays closed. Longer values are cut off. For example, a
             // 12-byte value restores slots 0 to 11 and clears slots 12 to 14.
             int length = buffer.Length;
-            int num2 = (length < 15) ? length : 15;
+            int stored = (length < 15) ? length : 15;
             int index = 0;
-            while (index < num2)
+            while (index < stored)
             {
                 WindowOpenStatus[index] = buffer[index];
                 index++;
@@ -493,11 +492,11 @@ namespace PriraLor {
             }
             // Each slot whose byte is exactly 0x31 opens its window. Any other byte, including the
             // zero-byte default, leaves that window closed.
-            for (int num4 = 0; num4 < 15; num4++)
+            for (int slot = 0; slot < 15; slot++)
             {
-                if (WindowOpenStatus[num4] == WND_ON)
+                if (WindowOpenStatus[slot] == WND_ON)
                 {
-                    switch (num4)
+                    switch (slot)
                     {
                         case (int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS:
                             LaunchPanelStatusWnd();
@@ -564,8 +563,8 @@ namespace PriraLor {
             // Whatever store the flags were read from, later settings go to the XML file once it
             // exists or can be created. So SaveState, which only writes XML, is read back on the
             // next start.
-            string str2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
-            if ((System.IO.File.Exists(str2) == @do) || this.CreateXMLFileNew(str2))
+            string settingFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            if (System.IO.File.Exists(settingFile) || this.CreateXMLFileNew(settingFile))
             {
                 SettingConfig.UseRegistry = false;
             }
@@ -581,13 +580,13 @@ namespace PriraLor {
             RegiControl.SetSessionIDBusy(RegiControl.m_SessionID, false);
             // The bytes are 0x30 and 0x31, so UTF-8 turns them into the readable characters '0'
             // and '1'. LoadState turns that text back into the same bytes.
-            string text1 = Encoding.UTF8.GetString(WindowOpenStatus);
+            string openStates = Encoding.UTF8.GetString(WindowOpenStatus);
             string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {
                 document.Load(configFileName);
-                XMLConfig.WriteToConfigFile(document, "WndOpenStates", text1);
+                XMLConfig.WriteToConfigFile(document, "WndOpenStates", openStates);
                 document.Save(configFileName);
                 SettingConfig.CloseXMLDocument(document);
             }
