@@ -132,9 +132,9 @@ namespace PriraLor {
                     LogDataConfigWnd wnd = new LogDataConfigWnd(dataSrc);
                     logDataConfigWnd = wnd;
                     wnd.MdiParent = this;
-                    logDataConfigWnd.LogDataCfgWndClosingEvent = (LogDataConfigWnd.LogDataCfgWndClosingEventHandler) Delegate.Combine(logDataConfigWnd.LogDataCfgWndClosingEvent, new LogDataConfigWnd.LogDataCfgWndClosingEventHandler(this.CloseForm));
-                    logDataConfigWnd.OpenRawDataFileEvent = (LogDataConfigWnd.OpenRawDataFileEventHandler) Delegate.Combine(logDataConfigWnd.OpenRawDataFileEvent, new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeatrure));
-                    logDataConfigWnd.OpenMsgFileEvent = (LogDataConfigWnd.OpenMsgFileEventHandler) Delegate.Combine(logDataConfigWnd.OpenMsgFileEvent, new LogDataConfigWnd.OpenMsgFileEventHandler(this.OpenMsgFileFeature));
+                    logDataConfigWnd.LogDataCfgWndClosingEvent += new LogDataConfigWnd.LogDataCfgWndClosingEventHandler(this.CloseForm);
+                    logDataConfigWnd.OpenRawDataFileEvent += new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeatrure);
+                    logDataConfigWnd.OpenMsgFileEvent += new LogDataConfigWnd.OpenMsgFileEventHandler(this.OpenMsgFileFeature);
                     logDataConfigWnd.Show();
                 }
                 else
@@ -230,7 +230,6 @@ namespace PriraLor {
         private void LaunchProductSelWnd(int callerId)
         {
             ProductSelWnd wnd;
-            Exception exc = null;
             try
             {
                 if (productSelWnd == null)
@@ -247,9 +246,8 @@ namespace PriraLor {
                     productSelWnd.Activate();
                 }
             }
-            catch (Exception exc2)
+            catch (Exception exc)
             {
-                exc = exc2;
                 MessageBox.Show("Product Selection Error:\n" + exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
