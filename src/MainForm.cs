@@ -101,8 +101,6 @@ namespace PriraLor
         #region UI File Menu Functions
         private void LoadReceiverCmdsFeature(DialogBoxEventArgs e)
         {
-            bool retVal = true;
-
             // Any time we get a selection off the menu we have to StopTheLoop if it is anything but the engiFiles
             // If anything gets loaded from the menu this cancels the Engineering Generated Commands
             // View the generated Commands if done can not be cancelled
@@ -130,7 +128,7 @@ namespace PriraLor
                 // The module name and type are recorded only when the menu load succeeds. A null
                 // chipset key leaves the previous selection state untouched but still re-enables
                 // the user menu below.
-                if ((XMLBasicCmdsParserLoadMenu(e)) == retVal)
+                if (XMLBasicCmdsParserLoadMenu(e))
                 {
                     // When this routine is processed we can't trust the call back not tp have occured already
                     // So we have a double call back problems since the Detect Query is sent in motion
@@ -188,7 +186,6 @@ namespace PriraLor
         {
             string sModType = null;
             DialogBoxEventArgs productSelectedEv = null;
-            Exception exMod = null;
 
             sModType = (e.ModuleType);
 
@@ -239,8 +236,7 @@ namespace PriraLor
             }
             catch (System.Exception exc)
             {
-                exMod = exc;
-                MessageBox.Show("Start Error:\n" + exMod.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Start Error:\n" + exc.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
             // The TTFF state is reset even when the start above threw, so a failed connect does
@@ -576,7 +572,6 @@ namespace PriraLor
         #region Start,Stop,Pause/Continue
         private void stopLogFileFeature()
         {
-            bool retVal = true;
             try
             {
                 DataSrc ds = dataSrc;
@@ -602,7 +597,7 @@ namespace PriraLor
                         m_LogRawDataStatusStr = "[Log Comport Data Closed: " + m_LogRawDataFileName + "]";
                         fileCtrl = true;
                     }
-                    else if (fileCtrl != retVal)
+                    else if (!fileCtrl)
                     {
                         return;
                     }
@@ -661,8 +656,6 @@ namespace PriraLor
 
         private void LaunchNMEAMonitorWnd()
         {
-            bool retVal = true;
-
             try
             {
                 if (nmeaMonitorWnd == null)
@@ -678,7 +671,7 @@ namespace PriraLor
                     m_NmeaMonWndBackColor = bkColor;
 
                     // This puts the Module Type into the Window when it is first created
-                    if (m_ModSelOrDetected == retVal)
+                    if (m_ModSelOrDetected)
                     {
                         SetModuleTypeReady(m_ModNameSelOrDetected);
 
@@ -829,11 +822,11 @@ namespace PriraLor
 
         private void UpdateGSVTimeout()
         {
-            NP_DATA_GSV ngd, nlg, nag;
+            NP_DATA_GSV gaGsv, glGsv, gpGsv;
             NP_DATA_RMC nrmc = null;
-            nag = null;
-            nlg = null;
-            ngd = null;
+            gpGsv = null;
+            glGsv = null;
+            gaGsv = null;
 
             try
             {
@@ -844,17 +837,17 @@ namespace PriraLor
                 // satellite lists are not cleared.
                 if (m_uOldRMCRxCount != nrmc.uRxCount)
                 {
-                    nag = new NP_DATA_GSV();
-                    nlg = new NP_DATA_GSV();
-                    ngd = new NP_DATA_GSV();
+                    gpGsv = new NP_DATA_GSV();
+                    glGsv = new NP_DATA_GSV();
+                    gaGsv = new NP_DATA_GSV();
 
-                    m_NMEAParser32.GetGPGSVData(out nag);
-                    m_NMEAParser32.GetGLGSVData(out nlg);
-                    m_NMEAParser32.GetGAGSVData(out ngd);
+                    m_NMEAParser32.GetGPGSVData(out gpGsv);
+                    m_NMEAParser32.GetGLGSVData(out glGsv);
+                    m_NMEAParser32.GetGAGSVData(out gaGsv);
 
                     uint timeoutCnt;
                     IntTypeEventArgs intArgs;
-                    if (m_uOldGLGSVRxCount == nlg.uRxCount)
+                    if (m_uOldGLGSVRxCount == glGsv.uRxCount)
                     {
                         m_uGLGSVRxTimeout += 1;
                         // A constellation is cleared after five RMC-bearing ticks with no new GSV
@@ -874,11 +867,11 @@ namespace PriraLor
                     {
                         m_uGLGSVRxTimeout = 0;
                     }
-                    m_uOldGLGSVRxCount = nlg.uRxCount;
+                    m_uOldGLGSVRxCount = glGsv.uRxCount;
 
-                    if (m_uOldGAGSVRxCount == ngd.uRxCount)
+                    if (m_uOldGAGSVRxCount == gaGsv.uRxCount)
                     {
-                        timeoutCnt = m_uGAGSVRxTimeout + (uint)1;
+                        timeoutCnt = m_uGAGSVRxTimeout + 1;
                         m_uGAGSVRxTimeout = timeoutCnt;
                         if (timeoutCnt >= 5)
                         {
@@ -894,11 +887,11 @@ namespace PriraLor
                     {
                         m_uGAGSVRxTimeout = 0;
                     }
-                    m_uOldGAGSVRxCount = ngd.uRxCount;
+                    m_uOldGAGSVRxCount = gaGsv.uRxCount;
 
-                    if (m_uOldGPGSVRxCount == nag.uRxCount)
+                    if (m_uOldGPGSVRxCount == gpGsv.uRxCount)
                     {
-                        timeoutCnt = m_uGPGSVRxTimeout + (uint)1;
+                        timeoutCnt = m_uGPGSVRxTimeout + 1;
                         m_uGPGSVRxTimeout = timeoutCnt;
                         if (timeoutCnt >= 5)
                         {
@@ -914,7 +907,7 @@ namespace PriraLor
                     {
                         m_uGPGSVRxTimeout = 0;
                     }
-                    m_uOldGPGSVRxCount = nag.uRxCount;
+                    m_uOldGPGSVRxCount = gpGsv.uRxCount;
                 }
 
                 // The RMC count is stored on every tick, including ticks where no new RMC arrived,
@@ -1018,7 +1011,6 @@ namespace PriraLor
 
         private void PerformBuiltInTests(int startType, bool updateHist, bool armTime )
         {
-            bool retVal = true;
             try
             {
                 // We handle this call to fail here instead of the callers so we don't duplicate code in multiple areas
@@ -1039,7 +1031,7 @@ namespace PriraLor
                         string tString = BuildCmdAndSend(sString, armTime);
 
                         // We can only do this in real time as the Replay data has the responses in it already
-                        if (updateHist == retVal)
+                        if (updateHist)
                         {
                             if ((tString != null) && (nmeaMonitorWnd != null))
                             {
