@@ -232,12 +232,9 @@ namespace PriraLor
 
 		private void loopItTestToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			// The name of this constant does not match what it is compared with. The comparison
-			// only requires that a module was selected or detected.
-			const bool Loop_Nav_State_Test_On = true;
 			try
 			{
-                if (m_ModSelOrDetected == Loop_Nav_State_Test_On)
+                if (m_ModSelOrDetected)
                 {
                     String fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST);
 
@@ -284,9 +281,7 @@ namespace PriraLor
 		/// </summary>
 		private void SetPosFixTTFF(IntTypeEventArgs e)
 		{
-            double dTTFF_in_Sec;
-            dTTFF_in_Sec = e.Param1 / 1000.0;
-            m_NewTTFFTime = dTTFF_in_Sec;
+            m_NewTTFFTime = e.Param1 / 1000.0;
             m_FixType = (NMEA_GGA_FIXTYPE)e.Param2;
             if (loopItWnd != null)
 			{
@@ -316,9 +311,7 @@ namespace PriraLor
                 doc.Load(sName);
                 refLat = XMLConfig.ReadFromConfigFile(doc, "RefLat", "");
                 refLon = XMLConfig.ReadFromConfigFile(doc, "RefLon", "");
-                bool bAsDef;
-                if (XMLConfig.ReadFromConfigFile(doc, "RefAsDefault", "0") == "True") bAsDef = true; else bAsDef = false;
-                asDef = bAsDef;
+                asDef = XMLConfig.ReadFromConfigFile(doc, "RefAsDefault", "0") == "True";
                 SettingConfig.CloseXMLDocument(doc);
                 rtn = true;
             }
@@ -517,7 +510,7 @@ namespace PriraLor
                                 // The previous window is disposed rather than reused, so its
                                 // states from the last log are not carried over.
                                 NavStatesMonitorWnd nsw = navStatesMonitorWnd;
-                                ((IDisposable)nsw).Dispose();
+                                nsw.Dispose();
                                 navStatesMonitorWnd = null;
                             }
 
@@ -538,7 +531,6 @@ namespace PriraLor
 
                             var navWnd = navStatesMonitorWnd;
                             navWnd.NavStatesMonitorClosingEvent += new NavStatesMonitorWnd.NavStatesMonitorClosingEvHandler(this.CloseForm);
-                            navWnd = navStatesMonitorWnd;
 
                             navWnd.Show();
                             navStateTestToolStripMenuItem.Checked = true;
@@ -615,11 +607,10 @@ namespace PriraLor
                     sessWnd = new SessionSelWnd(dataSrc, m_SessControl, RegiControl.m_SessionID);
                     sessionSelWnd = sessWnd;
                     sessWnd.MdiParent = this;
-                    var dummy = sessionSelWnd;
-                    dummy.SessionSelClosingEvent += new SessionSelWnd.SessionSelClosingEventHandler(this.CloseForm);
-                    dummy.SessionSelRunEvent += new SessionSelWnd.SessionSelRunEventHandler(this.SessionSelRunFeature);
-                    dummy.SelProductEvent += new SessionSelWnd.SelProductEvHandler(this.SessSelectProduct);
-                    dummy.Show();
+                    sessWnd.SessionSelClosingEvent += new SessionSelWnd.SessionSelClosingEventHandler(this.CloseForm);
+                    sessWnd.SessionSelRunEvent += new SessionSelWnd.SessionSelRunEventHandler(this.SessionSelRunFeature);
+                    sessWnd.SelProductEvent += new SessionSelWnd.SelProductEvHandler(this.SessSelectProduct);
+                    sessWnd.Show();
                 }
                 else
                 {
@@ -641,7 +632,7 @@ namespace PriraLor
         {
 			int sessionId;
 			string portName, baudRate;
-			bool knewBuiltSession = false;
+			bool newSessionDir = false;
 
             m_ModSelOrDetected = true;
             m_ModNameSelOrDetected = e.ModuleType;
@@ -672,7 +663,7 @@ namespace PriraLor
                 {
                     // The "Last ..." keys are written only for a directory that did not exist
                     // before. Overwriting an existing session keeps its previous last-used values.
-                    knewBuiltSession = true;
+                    newSessionDir = true;
                 }
             }
 
@@ -701,7 +692,7 @@ namespace PriraLor
                             XMLConfig.WriteToConfigFile(doc, "Comm Port", portName);
                             XMLConfig.WriteToConfigFile(doc, "Baud", baudRate);
                             XMLConfig.WriteToConfigFile(doc, "JalvemexModule", e.ModuleType);
-                            if (knewBuiltSession == true)
+                            if (newSessionDir)
                             {
                                 XMLConfig.WriteToConfigFile(doc, "Last Comm Port", portName);
                                 XMLConfig.WriteToConfigFile(doc, "Last Baud", baudRate);
@@ -979,11 +970,10 @@ namespace PriraLor
         /// </summary>
         private void KeepSystemAwake([MarshalAs(UnmanagedType.U1)] bool set)
         {
-            const bool fKepSysAwake = true;
             SystemSleepCtrl sysSleep = new SystemSleepCtrl();
             if (sysSleep != null)
             {
-                if (set == fKepSysAwake)
+                if (set)
                 {
                     sysSleep.KeepSystemAwake();
                 }
@@ -1032,7 +1022,7 @@ namespace PriraLor
                 // Only the one-time download and the command codes above the auto-download
                 // setting, up to the configuration code, are forwarded to the module. Every other
                 // EPO command type is dropped here without a message.
-                string cmdHex = GetHostCmdPerModule((int)e.Param1, MODULE_SEL_TYPE.TYPE_MTK);
+                string cmdHex = GetHostCmdPerModule(e.Param1, MODULE_SEL_TYPE.TYPE_MTK);
                 BuildSendLogCommand(cmdHex);
             }
         }
@@ -1063,7 +1053,7 @@ namespace PriraLor
 
         public void PassThruProcessing(string str)
         {
-            var EPOMTK = mtkHostMgrWnd;
+            var hostMgrWnd = mtkHostMgrWnd;
             System.String[] sSltAry;
             char[] delimiter = new Char[] { ',' };
             sSltAry = str.Split(delimiter);
@@ -1072,9 +1062,9 @@ namespace PriraLor
             // window.
             if ((sSltAry != null) && sSltAry[0].Contains("PMTK"))
             {
-                if (EPOMTK != null)
+                if (hostMgrWnd != null)
                 {
-                    if (EPOMTK.IsDisposed == false)
+                    if (hostMgrWnd.IsDisposed == false)
                     {
                         // The window can still be referenced after it has closed, so IsDisposed is
                         // checked before it is updated.
