@@ -18,7 +18,6 @@ namespace PriraLor
         /// </summary>
         public void ParsePropNMEAMessage(string str)
         {
-            bool DISABLE_MTK_EASY = true;
             // Split never returns null and always returns at least one element, so the first field
             // is always present.
             string[] recStrArr = str.Split(new char[] { ',' });
@@ -55,9 +54,8 @@ namespace PriraLor
                             // as well as null.
                             if (tmpMTKHostMgrWnd != null && tmpMTKHostMgrWnd.IsDisposed == false)
                             {
-                                // DISABLE_MTK_EASY is always true, so this runs only when the
-                                // settings window has set m_DisMtkEASY to true.
-                                if (this.m_DisMtkEASY == DISABLE_MTK_EASY)
+                                // This runs only when the settings window has set m_DisMtkEASY.
+                                if (this.m_DisMtkEASY)
                                 {
                                     // The disable command is sent before the aiding starts, so it
                                     // reaches the module ahead of the aiding data.
@@ -117,11 +115,10 @@ namespace PriraLor
                     CreateXMLFileNew(xmlFilePath);
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
                 // Any failure, including during window creation, is shown to the user and is not
                 // rethrown.
-                Exception exception = exception1;
                 MessageBox.Show("LaunchMTKHostMgrWnd Error:\n" + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
@@ -288,7 +285,6 @@ namespace PriraLor
         /// </summary>
         private void BuildSendLogCommand(string str)
         {
-            object[] userStructArrLevelTwo;
 
             if (str != null)
             {
@@ -296,14 +292,12 @@ namespace PriraLor
 
                 if ((commandStrCtSumAdded != null) && (nmeaMonitorWnd != null))
                 {
-                    string myProtocol;
                     StringTypeEventArgs myStrObj = new StringTypeEventArgs(commandStrCtSumAdded, commandStrCtSumAdded.Length);
-                    userStructArrLevelTwo = new object[] { myStrObj };
                     NMEAMonitorWnd tmpNmeaMonitorWnd = nmeaMonitorWnd;
                     // Invoke runs the handler on the monitor window's UI thread and waits for it
                     // to finish. The string it returns is what gets written to the log files.
-                    myProtocol = (string)tmpNmeaMonitorWnd.Invoke(tmpNmeaMonitorWnd.PostRcTBoxTxRxEvent, userStructArrLevelTwo);
-                    dataSrc.LogCmdToFiles(myProtocol);
+                    string loggedText = (string)tmpNmeaMonitorWnd.Invoke(tmpNmeaMonitorWnd.PostRcTBoxTxRxEvent, new object[] { myStrObj });
+                    dataSrc.LogCmdToFiles(loggedText);
                 }
 
                 // This runs even when the send returned null, so view plots are cleared for any
@@ -337,9 +331,8 @@ namespace PriraLor
                 }
 
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 MessageBox.Show("FileConvertWnd Error:\n" + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
@@ -376,9 +369,8 @@ namespace PriraLor
                 }
 
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 
                 MessageBox.Show("DllOutputAscii Error: \r\n" + this.GetType().FullName + " " + exception.Message);
             }
@@ -389,8 +381,6 @@ namespace PriraLor
         /// </summary>
         private void DllOutputDbg(StringTypeEventArgs e)
         {
-            bool INSERT_TIMESTAMP = true;
-
             string myStr = e.StrStr;
             MTKHostMgrWnd tmpMTKHostMgrWnd;
             string outputStr;
@@ -402,14 +392,13 @@ namespace PriraLor
                 tmpMTKHostMgrWnd = this.mtkHostMgrWnd;
                 if (tmpMTKHostMgrWnd != null && tmpMTKHostMgrWnd.IsDisposed == false)
                 {
-                    // INSERT_TIMESTAMP is always true, so each comparison is simply a Contains
-                    // test. Only these milestone messages get a PC timestamp prefix and a trailing
+                    // Only these milestone messages get a PC timestamp prefix and a trailing
                     // newline; all other text is passed on unchanged.
-                    if (myStr.Contains("Open EPO file:") == INSERT_TIMESTAMP ||
-                        myStr.Contains("SysTime aiding sent:") == INSERT_TIMESTAMP ||
-                        myStr.Contains("RefPos aiding sent:") == INSERT_TIMESTAMP ||
-                        myStr.Contains("Send the current packet 0") == INSERT_TIMESTAMP ||
-                        myStr.Contains(" been sent!") == INSERT_TIMESTAMP)
+                    if (myStr.Contains("Open EPO file:") ||
+                        myStr.Contains("SysTime aiding sent:") ||
+                        myStr.Contains("RefPos aiding sent:") ||
+                        myStr.Contains("Send the current packet 0") ||
+                        myStr.Contains(" been sent!"))
                     {
                         pcTimestamp = PriraLorFuncs.GetPCTimestamp();
                         outputStr = "[" + pcTimestamp + "] " + myStr + "\n";
@@ -423,9 +412,8 @@ namespace PriraLor
                 }
 
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 
                 MessageBox.Show("DllOutputDbg Error: \r\n" + this.GetType().FullName + " " + exception.Message);
             }
@@ -628,9 +616,8 @@ namespace PriraLor
                 }
 
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 MessageBox.Show("LunchMapWnd error:\n" + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
@@ -665,7 +652,6 @@ namespace PriraLor
         private void DisableMTKEasy()
         {
             String cmdDisMtkEasy = "$PMTK869,1,0";
-            object[] userStructArrLevelTwo;
 
             if (cmdDisMtkEasy != null)
             {
@@ -673,12 +659,10 @@ namespace PriraLor
 
                 if ((commandStrCtSumAdded != null) && (nmeaMonitorWnd != null))
                 {
-                    string myProtocol;
                     StringTypeEventArgs myStrObj = new StringTypeEventArgs(commandStrCtSumAdded, commandStrCtSumAdded.Length);
-                    userStructArrLevelTwo = new object[] { myStrObj };
                     NMEAMonitorWnd tmpNmeaMonitorWnd = nmeaMonitorWnd;
-                    myProtocol = (string)tmpNmeaMonitorWnd.Invoke(tmpNmeaMonitorWnd.PostRcTBoxTxRxEvent, userStructArrLevelTwo);
-                    dataSrc.LogCmdToFiles(myProtocol);
+                    string loggedText = (string)tmpNmeaMonitorWnd.Invoke(tmpNmeaMonitorWnd.PostRcTBoxTxRxEvent, new object[] { myStrObj });
+                    dataSrc.LogCmdToFiles(loggedText);
                 }
             }
         }
@@ -968,9 +952,8 @@ namespace PriraLor
                 }
 
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 MessageBox.Show("settingsWnd Error:\n" + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
@@ -1052,9 +1035,8 @@ namespace PriraLor
                 // processing thread starts from a clean view.
                 this.jalvemexEngToolWnd.StartEngProcThread(strEngFileName);
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 MessageBox.Show("OpenEngFilesEventFeature Error: \r\n" + this.GetType().FullName + exception.Message);
             }
         }
