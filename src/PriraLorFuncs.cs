@@ -204,7 +204,7 @@ namespace PriraLor
         public static int IsDigitOnly(String str)
         {
             bool flag = true;
-            int res;
+            int i;
             char ch;
 
             if (String.IsNullOrEmpty(str))
@@ -214,20 +214,15 @@ namespace PriraLor
             else
             {
                 flag = true;
-                int pos = str.Length;
+                int len = str.Length;
 
-                for (res = 0; res < pos; res++)
+                for (i = 0; i < len; i++)
                 {
-                    ch = str[res];
-                    if (res == 0 && (ch == '-' || ch == '+') || res != 0 && ch == '.')
+                    ch = str[i];
+                    if (i == 0 && (ch == '-' || ch == '+') || i != 0 && ch == '.')
                         continue;
                     flag = (ch >= '0') && (ch <= '9') && flag;
                 }
-
-                if (flag == false)
-                    flag = false;
-                else
-                    flag = true;
               
             }
 
@@ -250,10 +245,7 @@ namespace PriraLor
         /// </summary>
         public static string GetSystemTimeStr()
         {
-            string timestr = new string('\0', 50);
             string sect;
-            string sh;
-            string smin;
             DateTime dtt = DateTime.Now;
 
             int sec = dtt.Second;
@@ -277,7 +269,7 @@ namespace PriraLor
         /// </summary>
         public static string GetStrFieldByDelimCount(string str, int cnt, string delim)
         {
-            string tmpstr = new string('\0', 50);
+            string tmpstr;
             string[] parsStr;
             char[] Ch = delim.ToCharArray();
 
@@ -298,7 +290,6 @@ namespace PriraLor
             int pos;                   //...lastBackSlashPosition
             // Returned unchanged when the name has no backslash.
             string location = @"C:\";
-            string filename = fullName;
 
             try
             {
@@ -417,12 +408,12 @@ namespace PriraLor
         /// </summary>
         public static ushort NTOS(ushort n)
         {
-            return (ushort)((((ushort)(((uint)(n << 8)) & 0xff00))) | (((uint)n >> 8)));
+            return (ushort)(((n << 8) & 0xff00) | (n >> 8));
         }
 
         public static ushort STON(ushort n)
         {
-            return ((ushort)((((ushort)(((uint)(n << 8)) & 0xff00))) | ((uint)n >> 8)));
+            return (ushort)(((n << 8) & 0xff00) | (n >> 8));
         }
 
         /// <summary>
