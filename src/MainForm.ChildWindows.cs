@@ -133,7 +133,7 @@ namespace PriraLor {
                     logDataConfigWnd = wnd;
                     wnd.MdiParent = this;
                     logDataConfigWnd.LogDataCfgWndClosingEvent += new LogDataConfigWnd.LogDataCfgWndClosingEventHandler(this.CloseForm);
-                    logDataConfigWnd.OpenRawDataFileEvent += new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeatrure);
+                    logDataConfigWnd.OpenRawDataFileEvent += new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeature);
                     logDataConfigWnd.OpenMsgFileEvent += new LogDataConfigWnd.OpenMsgFileEventHandler(this.OpenMsgFileFeature);
                     logDataConfigWnd.Show();
                 }
@@ -517,7 +517,7 @@ namespace PriraLor {
                             break;
 
                         case (int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW:
-                            LaunchDataOvervieWnd();
+                            LaunchDataOverviewWnd();
                             break;
 
                         case (int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS:

@@ -1110,7 +1110,7 @@ namespace PriraLor
         /// Opens the data overview as an MDI child, reusing the existing window while the field is
         /// non-null.
         /// </summary>
-        private void LaunchDataOvervieWnd()
+        private void LaunchDataOverviewWnd()
         {
             try
             {
@@ -1137,7 +1137,7 @@ namespace PriraLor
         }
         private void DataOverviewMenuItem_Click(object sender, System.EventArgs e)
         {
-            LaunchDataOvervieWnd();
+            LaunchDataOverviewWnd();
         }
 
         /// <summary>

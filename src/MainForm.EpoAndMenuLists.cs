@@ -181,7 +181,7 @@ namespace PriraLor
         /// The chosen file name is always stored, but the file is opened and the UI updated only
         /// when dataSrc exists.
         /// </summary>
-        private void OpenRawDataFileFeatrure(object sender, StringTypeEventArgs e)
+        private void OpenRawDataFileFeature(object sender, StringTypeEventArgs e)
         {
             Fio tmpFio;
             DataSrc tmpDataSrc;

@@ -403,7 +403,7 @@ namespace PriraLor
             }
         }
 
-        private void SetMNMEAMonTitleState(string str)
+        private void SetNMEAMonTitleState(string str)
         {
             if (nmeaMonitorWnd != null)
             {
@@ -483,7 +483,7 @@ namespace PriraLor
             this.Text = m_AppTitleStr + sModSelect + sStatus + sReplay + sLogMsg + sRaw;
         }
 
-        private void SeCurrPosAsReference(object sender, ReferencePosEventArgs e)
+        private void SetCurrPosAsReference(object sender, ReferencePosEventArgs e)
         {
             LaunchReferencePositionWnd(e.Lat, e.Lon);
         } 

@@ -91,7 +91,7 @@ namespace PriraLor
                     // Per ER 204 these really should be named like the module
                     string sMod = "[Module: " + modType + "/" + moduleType + "]";
                     m_ModSelectStr = sMod;
-                    SetMNMEAMonTitleState(sMod);
+                    SetNMEAMonTitleState(sMod);
                     UpdateMainFormTitle();
 
                 }
@@ -930,7 +930,7 @@ namespace PriraLor
                     scatterPlot = splotWnd;
                     scatterPlot.MdiParent = this;
                     scatterPlot.ScatterPlotClosingEvent += new PriraLor.ScatterPlot.ScatterPlotClosingEvHandler(CloseForm);
-                    scatterPlot.SetCurrPosAsRefEvent += new PriraLor.ScatterPlot.SetCurrPosAsRefEvHandler(SeCurrPosAsReference);
+                    scatterPlot.SetCurrPosAsRefEvent += new PriraLor.ScatterPlot.SetCurrPosAsRefEvHandler(SetCurrPosAsReference);
                     scatterPlot.LaunchMapwithInitEvent += new PriraLor.ScatterPlot.LaunchMapwithInitHandler(LaunchMapwithInitPos);
                     scatterPlot.Show();
                     WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT] = WND_ON;
