@@ -132,9 +132,9 @@ namespace PriraLor {
                     LogDataConfigWnd wnd = new LogDataConfigWnd(dataSrc);
                     logDataConfigWnd = wnd;
                     wnd.MdiParent = this;
-                    logDataConfigWnd.LogDataCfgWndClosingEvent = (LogDataConfigWnd.LogDataCfgWndClosingEventHandler) Delegate.Combine(logDataConfigWnd.LogDataCfgWndClosingEvent, new LogDataConfigWnd.LogDataCfgWndClosingEventHandler(this.CloseForm));
-                    logDataConfigWnd.OpenRawDataFileEvent = (LogDataConfigWnd.OpenRawDataFileEventHandler) Delegate.Combine(logDataConfigWnd.OpenRawDataFileEvent, new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeatrure));
-                    logDataConfigWnd.OpenMsgFileEvent = (LogDataConfigWnd.OpenMsgFileEventHandler) Delegate.Combine(logDataConfigWnd.OpenMsgFileEvent, new LogDataConfigWnd.OpenMsgFileEventHandler(this.OpenMsgFileFeature));
+                    logDataConfigWnd.LogDataCfgWndClosingEvent += new LogDataConfigWnd.LogDataCfgWndClosingEventHandler(this.CloseForm);
+                    logDataConfigWnd.OpenRawDataFileEvent += new LogDataConfigWnd.OpenRawDataFileEventHandler(this.OpenRawDataFileFeature);
+                    logDataConfigWnd.OpenMsgFileEvent += new LogDataConfigWnd.OpenMsgFileEventHandler(this.OpenMsgFileFeature);
                     logDataConfigWnd.Show();
                 }
                 else
@@ -230,7 +230,6 @@ namespace PriraLor {
         private void LaunchProductSelWnd(int callerId)
         {
             ProductSelWnd wnd;
-            Exception exc = null;
             try
             {
                 if (productSelWnd == null)
@@ -247,9 +246,8 @@ namespace PriraLor {
                     productSelWnd.Activate();
                 }
             }
-            catch (Exception exc2)
+            catch (Exception exc)
             {
-                exc = exc2;
                 MessageBox.Show("Product Selection Error:\n" + exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
@@ -274,7 +272,7 @@ namespace PriraLor {
                     {
                         // Slot numbers here must match the switch in LoadState. For example, 1 is
                         // the NMEA monitor and 0 is the panel status window.
-                        WindowOpenStatus[1] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_NMEA_MONITOR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(PanelStatusWnd))
@@ -282,7 +280,7 @@ namespace PriraLor {
                     panelStatusWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[0] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(SignalQuality))
@@ -290,7 +288,7 @@ namespace PriraLor {
                     signalQualityWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[2] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(AzimuthElevation))
@@ -298,7 +296,7 @@ namespace PriraLor {
                     azimuthElevation = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[3] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_AZIM_ELEV] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(ScatterPlot))
@@ -306,7 +304,7 @@ namespace PriraLor {
                     scatterPlot = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[4] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(AboutPriraLorWnd))
@@ -320,7 +318,7 @@ namespace PriraLor {
                     userCommandsWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[7] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(DataOverviewWnd))
@@ -328,7 +326,7 @@ namespace PriraLor {
                     dataOverviewWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[5] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(DataPlots))
@@ -336,7 +334,7 @@ namespace PriraLor {
                     dataPlots = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[6] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(STMDRControlWnd))
@@ -344,7 +342,7 @@ namespace PriraLor {
                     stmDRControlWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[8] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_STM_DR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(CustomMonitorWnd))
@@ -352,7 +350,7 @@ namespace PriraLor {
                     customMonitorWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[10] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_CUSTOM_MON] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(ProductSelWnd))
@@ -375,7 +373,7 @@ namespace PriraLor {
                     mtkHostMgrWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[11] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(NavStatesMonitorWnd))
@@ -387,7 +385,7 @@ namespace PriraLor {
                     stmDRGyroDataView = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[9] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(SessionSelWnd))
@@ -411,7 +409,7 @@ namespace PriraLor {
                     mapWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[12] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MAP] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(MODRControlWnd))
@@ -419,7 +417,7 @@ namespace PriraLor {
                     moDRControlWnd = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[13] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MODR_CONTROL] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(MODRImuGyroDataView))
@@ -427,7 +425,7 @@ namespace PriraLor {
                     moDRImuGyroDataView = null;
                     if (e.CloseReason == CloseReason.UserClosing)
                     {
-                        WindowOpenStatus[14] = 0x30;
+                        WindowOpenStatus[(int)PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW] = (byte)WND_STATUS.WND_CLOSED;
                     }
                 }
                 else if (type == typeof(JalvemexEngToolWnd))
@@ -453,109 +451,108 @@ namespace PriraLor {
         /// </summary>
         private void LoadState(object sender, RegistryKey key)
         {
-            bool @do = true;
             // This default is used when the registry value is missing. It is all zero bytes, so no
             // slot reads as '1' and no window is launched.
             byte[] buffer = new byte[50];
-            if (SettingConfig.UseRegistry == @do)
+            if (SettingConfig.UseRegistry)
             {
                 buffer = (byte[]) key.GetValue("WndOpenStates", buffer);
             }
             else
             {
                 string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
-                XmlDocument eventArgs = SettingConfig.GetXMLDocument(configFileName);
-                if (eventArgs != null)
+                XmlDocument doc = SettingConfig.GetXMLDocument(configFileName);
+                if (doc != null)
                 {
-                    eventArgs.Load(configFileName);
+                    doc.Load(configFileName);
                     // The XML store keeps the flags as a text string such as "110000000000000". It
                     // is turned back into bytes so both stores fill the buffer the same way.
-                    string valueRead = XMLConfig.ReadFromConfigFile(eventArgs, "WndOpenStates");
+                    string valueRead = XMLConfig.ReadFromConfigFile(doc, "WndOpenStates");
                     buffer = Encoding.UTF8.GetBytes(valueRead);
-                    SettingConfig.CloseXMLDocument(eventArgs);
+                    SettingConfig.CloseXMLDocument(doc);
                 }
             }
             // Only the first 15 bytes are used. A shorter stored value has its missing slots set
             // to '0' below, so that window stays closed. Longer values are cut off. For example, a
             // 12-byte value restores slots 0 to 11 and clears slots 12 to 14.
             int length = buffer.Length;
-            int num2 = (length < 15) ? length : 15;
+            int stored = (length < 15) ? length : 15;
             int index = 0;
-            while (index < num2)
+            while (index < stored)
             {
                 WindowOpenStatus[index] = buffer[index];
                 index++;
             }
             while (index < 15)
             {
-                WindowOpenStatus[index] = 0x30;
+                WindowOpenStatus[index] = (byte)WND_STATUS.WND_CLOSED;
                 index++;
             }
             // Each slot whose byte is exactly 0x31 opens its window. Any other byte, including the
             // zero-byte default, leaves that window closed.
-            for (int num4 = 0; num4 < 15; num4++)
+            for (int slot = 0; slot < 15; slot++)
             {
-                if (WindowOpenStatus[num4] == 0x31)
+                if (WindowOpenStatus[slot] == WND_ON)
                 {
-                    switch (num4)
+                    switch (slot)
                     {
-                        case 0:
+                        case (int)PRIRALOR_WND_TYPES.WND_PANEL_STATUS:
                             LaunchPanelStatusWnd();
                             break;
 
-                        case 1:
+                        case (int)PRIRALOR_WND_TYPES.WND_NMEA_MONITOR:
                             LaunchNMEAMonitorWnd();
                             break;
 
-                        case 2:
+                        case (int)PRIRALOR_WND_TYPES.WND_SIGNAL_QUALITY:
                             LaunchSignalQualityWnd();
                             break;
 
-                        case 3:
+                        case (int)PRIRALOR_WND_TYPES.WND_AZIM_ELEV:
                             LaunchAzimuthElevationWnd();
                             break;
 
-                        case 4:
+                        case (int)PRIRALOR_WND_TYPES.WND_SCATTER_PLOT:
                             LaunchScatterPlotWnd();
                             break;
 
-                        case 5:
-                            LaunchDataOvervieWnd();
+                        case (int)PRIRALOR_WND_TYPES.WND_DATA_OVERVIEW:
+                            LaunchDataOverviewWnd();
                             break;
 
-                        case 6:
+                        case (int)PRIRALOR_WND_TYPES.WND_DATA_PLOTS:
                             LaunchDataChartsWnd();
                             break;
 
-                        case 7:
+                        case (int)PRIRALOR_WND_TYPES.WND_USER_CMD_BAR:
                             LaunchUserCmdsWnd();
                             break;
 
-                        case 8:
+                        case (int)PRIRALOR_WND_TYPES.WND_STM_DR:
                             LaunchDRControlWnd();
                             break;
 
-                        case 9:
+                        case (int)PRIRALOR_WND_TYPES.WND_STM_GYRO_VIEW:
                             LaunchGyroDataView();
                             break;
 
-                        case 10:
+                        case (int)PRIRALOR_WND_TYPES.WND_CUSTOM_MON:
                             LaunchCustomMonitorWnd();
                             break;
 
-                        case 11:
+                        case (int)PRIRALOR_WND_TYPES.WND_MTK_HOST_MGR:
                             LaunchMTKHostMgrWnd();
                             break;
 
-                        case 12:
+                        case (int)PRIRALOR_WND_TYPES.WND_MAP:
                             LaunchMapWnd();
                             break;
 
-                        case 13:
+                        case (int)PRIRALOR_WND_TYPES.WND_MODR_CONTROL:
                             LaunchMODRControlWnd();
                             break;
 
-                        case 14:
+                        case (int)PRIRALOR_WND_TYPES.WND_MO_IMU_VIEW:
                             this.LaunchImuGyroDataView();
                             break;
                     }
@@ -564,8 +561,8 @@ namespace PriraLor {
             // Whatever store the flags were read from, later settings go to the XML file once it
             // exists or can be created. So SaveState, which only writes XML, is read back on the
             // next start.
-            string str2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
-            if ((System.IO.File.Exists(str2) == @do) || this.CreateXMLFileNew(str2))
+            string settingFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            if (System.IO.File.Exists(settingFile) || this.CreateXMLFileNew(settingFile))
             {
                 SettingConfig.UseRegistry = false;
             }
@@ -581,13 +578,13 @@ namespace PriraLor {
             RegiControl.SetSessionIDBusy(RegiControl.m_SessionID, false);
             // The bytes are 0x30 and 0x31, so UTF-8 turns them into the readable characters '0'
             // and '1'. LoadState turns that text back into the same bytes.
-            string text1 = Encoding.UTF8.GetString(WindowOpenStatus);
+            string openStates = Encoding.UTF8.GetString(WindowOpenStatus);
             string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {
                 document.Load(configFileName);
-                XMLConfig.WriteToConfigFile(document, "WndOpenStates", text1);
+                XMLConfig.WriteToConfigFile(document, "WndOpenStates", openStates);
                 document.Save(configFileName);
                 SettingConfig.CloseXMLDocument(document);
             }
@@ -694,17 +691,16 @@ namespace PriraLor {
         /// </summary>
         public void UpdateAllWindows(IntTypeEventArgs e)
         {
-            bool @is = true;
-            PanelStatusWnd wnd = panelStatusWnd;
+            PanelStatusWnd panelStatus = panelStatusWnd;
             // The open state of each window is read once at the start. A window opened during this
             // call is not updated until the next message.
-            bool @do = wnd != null;
-            bool flag3 = (signalQualityWnd != null);
-            bool flag = (azimuthElevation != null);
-            bool flag5 = (scatterPlot != null);
-            bool flag2 = (dataOverviewWnd != null);
-            bool flag6 = (dataPlots != null);
-            if (isPaused != @is)
+            bool panelStatusOpen = panelStatus != null;
+            bool signalQualityOpen = (signalQualityWnd != null);
+            bool azimElevOpen = (azimuthElevation != null);
+            bool scatterPlotOpen = (scatterPlot != null);
+            bool dataOverviewOpen = (dataOverviewWnd != null);
+            bool dataPlotsOpen = (dataPlots != null);
+            if (!isPaused)
             {
                 switch (e.Param1)
                 {
@@ -713,13 +709,13 @@ namespace PriraLor {
                     // m_NMEAParser32. Later windows in the same case see that replaced value.
                     case 1:
                     case 8:
-                        if(@do==true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag5 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (scatterPlotOpen)
                             scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
-                        if (flag6 == true)
+                        if (dataPlotsOpen)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
 
@@ -728,15 +724,15 @@ namespace PriraLor {
                     case 10:
                     case 11:
                     case 12:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag3 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (signalQualityOpen)
                             signalQualityWnd.UpdateSignalQuality(out m_NMEAParser32);
-                        if (flag5 == true)
+                        if (scatterPlotOpen)
                             scatterPlot.UpdateScatterPlot(ref m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
-                        if (flag6 == true)
+                        if (dataPlotsOpen)
                             dataPlots.UpdateDataPlots_Vs_Data(out m_NMEAParser32);
                         break;
 
@@ -746,20 +742,20 @@ namespace PriraLor {
                     case 14:
                     case 15:
                     case 16:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag3 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (signalQualityOpen)
                             signalQualityWnd.UpdateSignalQuality(out m_NMEAParser32);
-                        if (flag == true)
+                        if (azimElevOpen)
                             azimuthElevation.UpdateAzimuthElevation(out m_NMEAParser32);
-                        if (flag2 == true)
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     case 5:
                     case 18:
-                        if (@do == true)
-                            wnd.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
-                        if (flag2 == true)
+                        if (panelStatusOpen)
+                            panelStatus.UpdatePanelStatus(out m_NMEAParser32, m_NewTTFFTime, m_FixType);
+                        if (dataOverviewOpen)
                             dataOverviewWnd.UpdateDataOverview(ref m_NMEAParser32);
                         break;
                     // These codes, and the range from 26 to 99, are known but refresh no window
@@ -915,21 +911,17 @@ namespace PriraLor {
         /// </summary>
         public void WriteRcTBoxRx(StringTypeEventArgs e)
         {
-            bool @do = true;
-            if ((isPaused != @do) && (nmeaMonitorWnd != null))
+            if (!isPaused && (nmeaMonitorWnd != null))
             {
-                Color black = Color.Blue;
-                nmeaMonitorWnd.WriteRcTBoxRx(e.StrStr, black, DATA_DIRECTION.DATA_RX);
+                nmeaMonitorWnd.WriteRcTBoxRx(e.StrStr, Color.Blue, DATA_DIRECTION.DATA_RX);
             }
         }
 
         public void WriteRcTBoxCustom(StringTypeEventArgs e)
         {
-            bool @do = true;
-            if ((isPaused != @do) && (customMonitorWnd != null))
+            if (!isPaused && (customMonitorWnd != null))
             {
-                Color black = Color.Blue;
-                customMonitorWnd.WriteRcTBoxCustom(e.StrStr, black);
+                customMonitorWnd.WriteRcTBoxCustom(e.StrStr, Color.Blue);
             }
         }
 
