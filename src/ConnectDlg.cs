@@ -59,7 +59,7 @@ namespace PriraLor
             Controls.AddRange(new Control[] { cbCOMPort, cbBaudRate, tbModuleType, btnChangeProd, btnConnect, btnCancel });
             FormClosing += new FormClosingEventHandler(ConnectDlg_FormClosing);
 
-            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
             string lastBaud = "9600";
             if (doc != null)
@@ -126,7 +126,7 @@ namespace PriraLor
             theData.SetDataSrcInitBaud(baud);
             if (theData.OpenCommPort(port, baud, module, Parity.None, 8, StopBits.One))
             {
-                string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
                 if (doc != null)
                 {

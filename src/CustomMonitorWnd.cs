@@ -244,7 +244,7 @@ namespace PriraLor
                 // A null section or prefix skips loading and returns an empty string.
                 if ((null != lpszSection) && (null != lpszKeyPrefix) && ("\0" != lpszSection))
                 {
-                    var strFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLCUSTOMMSG);
+                    var strFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Cst_Msg_Filter);
 
 
                     string sTemp = null;
@@ -366,7 +366,7 @@ namespace PriraLor
 
         public void SaveHistory(int option)
         {
-            var strFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLCUSTOMMSG);
+            var strFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Cst_Msg_Filter);
 
             XmlDocument xmlDocument = SettingConfig.GetXMLDocument(strFilePath);
 

@@ -249,7 +249,7 @@ namespace PriraLor {
                 // The folder of the source file is stored as the default user path for later
                 // browsing.
                 srcDir = PriraLorFuncs.ExtractPathFromName(srcPath);
-                cfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SETTING);
+                cfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 cfgDoc = SettingConfig.GetXMLDocument(cfgFilePath);
 
                 // The settings are saved before either file is opened. The chosen paths and type
@@ -682,7 +682,7 @@ namespace PriraLor {
             string savedOutFilePath = null;
             int cmbIdx;
 
-            cfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SETTING);
+            cfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             cfgDoc = SettingConfig.GetXMLDocument(cfgFilePath);
             if (cfgDoc != null) {
                 cfgDoc.Load(cfgFilePath);

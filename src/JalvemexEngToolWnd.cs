@@ -244,7 +244,7 @@ namespace PriraLor
             XmlDocument cfgDoc;
             // read startup setting from config
             //----------------------------------
-            String cfgFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP);
+            String cfgFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             // Settings are read only when the startup config document can be obtained; otherwise
             // the "C:\" default stays and the path box is left as the designer set it.
             if ((cfgDoc = SettingConfig.GetXMLDocument(cfgFile)) != null)
@@ -478,12 +478,12 @@ namespace PriraLor
                 ? 1
                 : 0;
             XmlDocument cfgDoc;
-            if ((cfgDoc = SettingConfig.GetXMLDocument(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP))) != null)
+            if ((cfgDoc = SettingConfig.GetXMLDocument(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings))) != null)
             {
-                cfgDoc.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP));
+                cfgDoc.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings));
                 int _v3 = _v2;
                 XMLConfig.WriteToConfigFile(cfgDoc, "EngStartup", _v3.ToString());
-                cfgDoc.Save(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XMLFTYPE_STARTUP));
+                cfgDoc.Save(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings));
                 SettingConfig.CloseXMLDocument(cfgDoc);
             }
 

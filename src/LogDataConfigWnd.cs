@@ -39,7 +39,7 @@ namespace PriraLor
             string strTemp;
             XmlDocument XmlConfig;
 
-            strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+            strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
 
             if (XmlConfig != null)
@@ -194,7 +194,7 @@ namespace PriraLor
             // files opened below already see it.
             theData.LogTimestamp = isChecked;
 
-            string strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+            string strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
 
             if (XmlConfig != null)
@@ -262,7 +262,7 @@ namespace PriraLor
                     string strXmlPath;
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strRawDataFilePath);
-                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
 
                     if (XmlConfig != null)
@@ -297,7 +297,7 @@ namespace PriraLor
                     string strXmlPath;
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strMsgFilePath);
-                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     XmlConfig = SettingConfig.GetXMLDocument(strXmlPath);
 
                     if (XmlConfig != null)

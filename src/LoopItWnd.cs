@@ -180,7 +180,7 @@ namespace PriraLor
         #region Settings (SigGen file)
         private void LoadSettings()
         {
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             int type = 0, cycles = 10, delay = 5, timeout = 120;
             if (xmlDoc != null)
@@ -200,7 +200,7 @@ namespace PriraLor
 
         private void SaveSettings()
         {
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             if (xmlDoc != null)
             {

@@ -175,7 +175,7 @@ namespace PriraLor
             m_SessControl = new SessionControl();
             // As when a session is run: a session with WindowStates.xml keeps its layout there,
             // one without it in the registry.
-            SettingConfig.UseRegistry = !File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
+            SettingConfig.UseRegistry = !File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States));
             ApplyDefaultStartup();
 
             InitializeBasicCmdList();
@@ -342,7 +342,7 @@ namespace PriraLor
         /// </summary>
         private void ApplyDefaultStartup()
         {
-            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument doc = SettingConfig.GetXMLDocument(fileName);
             if (doc == null)
                 return;
@@ -352,7 +352,7 @@ namespace PriraLor
                 XMLConfig.WriteToConfigFile(doc, "DefaultStartup", "0");
                 XMLConfig.WriteToConfigFile(doc, "WndOpenStates", "");
                 doc.Save(fileName);
-                string fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
+                string fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States);
                 if (File.Exists(fReg))
                 {
                     File.Delete(fReg);

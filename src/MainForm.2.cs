@@ -173,7 +173,7 @@ namespace PriraLor
 
                     // The new folder is saved before the menu is rebuilt, so it persists even if
                     // the chosen file later fails to parse.
-                    settingConfigFileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.USER_COMMANDS);
+                    settingConfigFileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     settingConfigXMLDoc = SettingConfig.GetXMLDocument(settingConfigFileNameWithPath);
                     // When no settings document is returned, the write is skipped and the folder
                     // is kept only in memory for this session.

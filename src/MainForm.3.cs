@@ -463,7 +463,7 @@ namespace PriraLor {
             }
             else
             {
-                string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+                string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument eventArgs = SettingConfig.GetXMLDocument(configFileName);
                 if (eventArgs != null)
                 {
@@ -564,7 +564,7 @@ namespace PriraLor {
             // Whatever store the flags were read from, later settings go to the XML file once it
             // exists or can be created. So SaveState, which only writes XML, is read back on the
             // next start.
-            string str2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            string str2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             if ((System.IO.File.Exists(str2) == @do) || this.CreateXMLFileNew(str2))
             {
                 SettingConfig.UseRegistry = false;
@@ -582,7 +582,7 @@ namespace PriraLor {
             // The bytes are 0x30 and 0x31, so UTF-8 turns them into the readable characters '0'
             // and '1'. LoadState turns that text back into the same bytes.
             string text1 = Encoding.UTF8.GetString(WindowOpenStatus);
-            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {
@@ -660,7 +660,7 @@ namespace PriraLor {
             this.m_ModSelOrDetected = false;
             LoadRefPosDefaults(out m_RefLat, out m_RefLon, out m_RefAsDef);
             // The special settings that SettingsWnd stored, read as it reads them.
-            string userFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+            string userFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument userDoc = SettingConfig.GetXMLDocument(userFile);
             if (userDoc != null)
             {
@@ -897,7 +897,7 @@ namespace PriraLor {
         public void SetAutoModuleDet(DialogBoxEventArgs e)
         {
             string param2 = e.StrStr;
-            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_CONFIG_FILE);
+            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {

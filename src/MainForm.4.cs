@@ -57,7 +57,7 @@ namespace PriraLor
                         // The folder of the chosen file is saved as the default, so the next file
                         // dialog opens there.
                         m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(m_ReplayFileName);
-                        string sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                        string sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                         XmlDocument doc = SettingConfig.GetXMLDocument(sName);
                         if (doc != null)
                         {
@@ -239,7 +239,7 @@ namespace PriraLor
 			{
                 if (m_ModSelOrDetected == Loop_Nav_State_Test_On)
                 {
-                    String fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST);
+                    String fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
 
                     // LoopItWnd reads its own XML file, so an empty one is created first for
                     // sessions made before that file existed.
@@ -309,7 +309,7 @@ namespace PriraLor
 			refLon = null;
 			asDef = false;
 
-			sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+			sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             doc = SettingConfig.GetXMLDocument(sName);
             if (doc != null)
             {
@@ -354,7 +354,7 @@ namespace PriraLor
             MessageBox.Show("The windows default playcement will take effect on re-launch the program.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             XmlDocument doc;
             String sName;
-            sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             doc = SettingConfig.GetXMLDocument(sName);
             if (doc != null)
             {
@@ -522,7 +522,7 @@ namespace PriraLor
                             }
 
                             m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(m_NavTestFileName);
-                            String sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                            String sName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                             XmlDocument doc = SettingConfig.GetXMLDocument(sName);
                             if (doc != null)
                             {
@@ -693,7 +693,7 @@ namespace PriraLor
                         string fileName;
 
                         XmlDocument doc;
-                        fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                        fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                         doc = SettingConfig.GetXMLDocument(fileName);
                         if (doc != null)
                         {
@@ -712,7 +712,7 @@ namespace PriraLor
                         }
                         // When a registry-settings file exists in the session, settings are read
                         // from that file instead of the registry.
-                        if (File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG)) == true)
+                        if (File.Exists(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States)) == true)
                         {
                             SettingConfig.UseRegistry = false;
                         }
@@ -730,7 +730,7 @@ namespace PriraLor
             {
                 string fileName;
                 XmlDocument doc;
-                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 doc = SettingConfig.GetXMLDocument(fileName);
                 if (doc != null)
                 {
@@ -750,7 +750,7 @@ namespace PriraLor
             // the session that is now current. They fall back to C:\ when the keys are absent.
             string defFile;
             XmlDocument fdoc;
-            defFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            defFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             fdoc = SettingConfig.GetXMLDocument(defFile);
             if (fdoc != null)
             {
@@ -816,7 +816,7 @@ namespace PriraLor
             try
             {
 
-                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 doc = SettingConfig.GetXMLDocument(fileName);
                 if (((doc != null) && (e != null)))
                 {
@@ -863,7 +863,7 @@ namespace PriraLor
             try
             {
                 const string sDefSessDesc = "Add description ...";
-                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+                fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 doc = SettingConfig.GetXMLDocument(fileName);
                 if (doc != null)
                 {
@@ -910,13 +910,13 @@ namespace PriraLor
             {
                 string fConfig, fReg, fPlots, fCmds, fDataDump, fTags, fLoopIt;
 
-                fConfig = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
-                fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
-                fPlots = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_PLOTS);
-                fCmds = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_CMDS);
-                fDataDump = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_DATADUMP);
-                fTags = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_TAGS);
-                fLoopIt = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_LOOPIT_TEST);
+                fConfig = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+                fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States);
+                fPlots = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
+                fCmds = SettingConfig.GetConfigFileNameWithPath(XMLFileType.User_Cmd);
+                fDataDump = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Cst_Msg_Filter);
+                fTags = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
+                fLoopIt = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
                 // The && chain stops at the first false, but CreateXMLFileNew never returns false,
                 // so in practice all seven files are attempted.
                 if (

@@ -111,7 +111,7 @@ namespace PriraLor
 
                 // This runs on every launch, whether the window was created or reused. It ensures
                 // the firmware-download XML file exists.
-                xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_FILE_FWDNLD);
+                xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
                 if (File.Exists(xmlFilePath) == false)
                 {
                     CreateXMLFileNew(xmlFilePath);
@@ -485,7 +485,7 @@ namespace PriraLor
             }
             else
             {
-                xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_FILE_CONFIG);
+                xmlFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 xmlDoc = SettingConfig.GetXMLDocument(xmlFilePath);
                 if (xmlDoc != null)
                 {

@@ -148,7 +148,7 @@ namespace PriraLor
                 }
 
                 // TestSettingConfig Stuff for Config File
-                string configFileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.CONFIG_FILE);
+                string configFileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument xmlConfigDoc = SettingConfig.GetXMLDocument(configFileNameWithPath);
                 // GetXMLDocument returns null when the config cannot be opened. In that case the
                 // default paths keep their earlier values.

@@ -286,7 +286,7 @@ namespace PriraLor
             {
                 this.LayoutMdi(System.Windows.Forms.MdiLayout.Cascade);
 
-                string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+                string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
                 XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
                 string strBuff = "0" ;
                 string strBuff_2 = strBuff;
@@ -389,7 +389,7 @@ namespace PriraLor
                 {
                     string strTemp;
 
-                    string strHistoryFile   = SettingConfig.GetConfigFileNameWithPath(XMLFileType.HistoryFile);
+                    string strHistoryFile   = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
                     XmlDocument xmlDoc      = SettingConfig.GetXMLDocument(strHistoryFile);
 
                     if (xmlDoc != null)
@@ -468,7 +468,7 @@ namespace PriraLor
 
         public void SaveHistory(int bAddCurrentItemToHistory)
         {
-            string strAutoCompHistoryFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.HistoryFile);
+            string strAutoCompHistoryFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
             
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(strAutoCompHistoryFile) ;
             if (xmlDoc != null)
@@ -755,7 +755,7 @@ namespace PriraLor
 
             this.Refresh() ;
 
-            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
             XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
             if (xmldoc != null)
             {
@@ -774,7 +774,7 @@ namespace PriraLor
             bool cr = num == 1;
             this.m_AppendCR = cr;
 
-            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
             XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
             if (xmldoc != null)
             {

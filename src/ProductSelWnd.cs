@@ -416,7 +416,7 @@ namespace PriraLor
             {
                 this.InitChipsetList();
 
-                string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Viewer_Config_File);
+                string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 doc = SettingConfig.GetXMLDocument(fileName);
 
                 if (doc != null)
@@ -627,7 +627,7 @@ namespace PriraLor
 
                         XmlDocument doc = null;
 
-                        string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Viewer_Config_File);
+                        string fileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
 
                         // open the ini file 
                         doc = SettingConfig.GetXMLDocument(fileName);

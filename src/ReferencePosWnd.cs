@@ -322,7 +322,7 @@ namespace PriraLor
                     System.Xml.XmlDocument confDoc;
                     String fileNameWithPath;
  
-                    fileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.CONFIG_XML);
+                    fileNameWithPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     confDoc = SettingConfig.GetXMLDocument(fileNameWithPath);
 
                     if (confDoc != null)

@@ -236,8 +236,7 @@ namespace PriraLor
     }
 
     /// <summary>
-    /// The seven files of a session. Callers use several names for the same file; those are
-    /// aliases of the names that GetConfigFileNameWithPath handles.
+    /// The seven files of a session, as GetConfigFileNameWithPath names them.
     /// </summary>
     public enum XMLFileType
     {
@@ -247,30 +246,6 @@ namespace PriraLor
         Cst_Msg_Filter,
         User_Cmd,
         MTKConfig,
-        SigGen,
-
-        XML_MAIN = Settings,
-        CONFIG_FILE = Settings,
-        TYPE_CONFIG_FILE = Settings,
-        TYPE_SETTING_FILE = Settings,
-        Viewer_Config_File = Settings,
-        XML_FILE_CONFIG = Settings,
-        CONFIG_XML = Settings,
-        SETTING = Settings,
-        XMLFTYPE_STARTUP = Settings,
-        GENERAL_CONFIG = Settings,
-        USER_COMMANDS = Settings,
-        XML_USER = Settings,
-        ConfigFile = Settings,
-        XML_REG = Window_States,
-        HistoryFile = TL1_History,
-        XMLCUSTOMMSG = Cst_Msg_Filter,
-        XML_CMDS = User_Cmd,
-        XML_FILE_FWDNLD = MTKConfig,
-        Default = SigGen,
-        XML_LOOPIT_TEST = SigGen,
-        XML_PLOTS = TL1_History,
-        XML_DATADUMP = Cst_Msg_Filter,
-        XML_TAGS = MTKConfig
+        SigGen
     }
 }

@@ -49,7 +49,7 @@ namespace PriraLor
             bool bAutoChangeBaudDis;
             bool bDisMtkEASY;
 
-            string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+            string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             xmlDoc = SettingConfig.GetXMLDocument(filePath);
             if (xmlDoc != null)
             {
@@ -194,7 +194,7 @@ namespace PriraLor
                 else
                     flagUnchecked = "0";
 
-                string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+                string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument xmlDoc = SettingConfig.GetXMLDocument(filePath);
                 if (xmlDoc != null)
                 {
@@ -242,7 +242,7 @@ namespace PriraLor
                 else
                     flagUnchecked = "0";
 
-                string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+                string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument xmlDoc = SettingConfig.GetXMLDocument(filePath);
                 if (xmlDoc != null)
                 {

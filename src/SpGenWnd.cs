@@ -110,7 +110,7 @@ namespace PriraLor
             string slAllChlStart, slAllChlStop, sGpsStart, sGpsStop;
             string sGloStart, sGloStop, sBdsStart, sBdsStop;
 
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             if (xmlDoc != null)
             {
@@ -524,7 +524,7 @@ namespace PriraLor
             UpdateGloPwrEvent -= new UpdateGloPwrEventHandler(UpdateGloPwrDbm);
             UpdateBdsPwrEvent -= new UpdateBdsPwrEventHandler(UpdateBdsPwrDbm);
 
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             if (xmlDoc != null)
             {
@@ -1000,7 +1000,7 @@ namespace PriraLor
                 if (!String.IsNullOrWhiteSpace(cFilePath))
                 {
                     cmbScenSel.Text = cFilePath;
-                    string sCfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+                    string sCfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
                     XmlDocument xmlDoc = SettingConfig.GetXMLDocument(sCfgFilePath);
                     if (xmlDoc != null)
                     {

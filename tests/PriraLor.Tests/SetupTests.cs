@@ -50,7 +50,7 @@ namespace PriraLor.Tests
                 Assert.True(TestEnv.Field<bool>(next, "m_RefAsDef"));
             }
             // The other tests' windows start without a default reference.
-            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             System.Xml.XmlDocument doc = SettingConfig.GetXMLDocument(settings);
             doc.Load(settings);
             XMLConfig.WriteToConfigFile(doc, "RefAsDefault", "False");
@@ -89,8 +89,8 @@ namespace PriraLor.Tests
         [Fact]
         public void LayoutComesBackFromWindowStatesXmlOrTheRegistryAndDefaultDropsIt()
         {
-            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
-            string windowStates = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG);
+            string settings = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+            string windowStates = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States);
             try
             {
                 using (MainForm form = new MainForm())
@@ -103,7 +103,7 @@ namespace PriraLor.Tests
                     form.Close();
                 }
                 XmlDocument states = new XmlDocument();
-                states.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_REG));
+                states.Load(SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States));
                 Assert.Equal("0", XMLConfig.ReadFromConfigFile(states, "MainFormWindowState", ""));
                 using (MainForm form = new MainForm())
                 {

@@ -274,7 +274,7 @@ namespace PriraLor.Tests
 
         static void SetConfig(string key, string value)
         {
-            string cfg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile);
+            string cfg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             System.Xml.XmlDocument doc = SettingConfig.GetXMLDocument(cfg);
             doc.Load(cfg);
             XMLConfig.WriteToConfigFile(doc, key, value);
