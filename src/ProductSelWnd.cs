@@ -33,7 +33,6 @@ namespace PriraLor
         private System.Windows.Forms.Label lbModuleType;
         private string m_ModuleType;
         private string m_InitialModule;
-        private ValueType setASutoDet;
         public bool StatusOK;
         private List<prodChsInfo> prodChsInfoList;
         private List<string> prodChsNameList;
@@ -227,8 +226,6 @@ namespace PriraLor
 
         public ProductSelWnd(int callerId, Form form)
         {
-            // Comparisons against flag (true) are equivalent to testing the bool directly.
-            bool flag = true;
             bool constructed = false;
             try
             {
@@ -252,7 +249,7 @@ namespace PriraLor
                         parts = line.Split(separator);
                         // Only lines with exactly three non-empty comma-separated fields are
                         // taken. For example "A,B,C" passes, while "A,,C" or "A,B,C,D" is skipped.
-                        if (parts.Length == 3 && string.IsNullOrEmpty(parts[0]) != flag && string.IsNullOrEmpty(parts[1]) != flag && string.IsNullOrEmpty(parts[2]) != flag)
+                        if (parts.Length == 3 && !string.IsNullOrEmpty(parts[0]) && !string.IsNullOrEmpty(parts[1]) && !string.IsNullOrEmpty(parts[2]))
                         {
                             prodChsInfo item = new prodChsInfo();
                             item.prodType = parts[0];
@@ -407,7 +404,6 @@ namespace PriraLor
        
         private void ProductSelWnd_Load(object sender, EventArgs e)
         {
-            bool flag = true;
             XmlDocument doc = null;
             string jalvemexMod = null;
             // Without a data source the lists stay empty and nothing is preselected, but the
@@ -432,7 +428,7 @@ namespace PriraLor
 
                 // SetModuleType returns true even when the module is not in the list (it falls
                 // back to index 0). The chipset lookup then runs with the saved name anyway.
-                if (this.SetModuleType(jalvemexMod) == flag)
+                if (this.SetModuleType(jalvemexMod))
                 {
                     this.SetChipSetAndModuleType(this.m_InitialModule);
                 }
@@ -479,7 +475,7 @@ namespace PriraLor
 
         private void btOK_Click(object sender, EventArgs e)
         {
-            RunProdSelectioOK();
+            RunProdSelectionOK();
         }
 
         private void btCancel_Click(object sender, EventArgs e)
@@ -489,11 +485,9 @@ namespace PriraLor
 
         private void cbModuleType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool refm_autoData = true;
-
             // This guard keeps the cross-updates between the two combos and the list from running
             // during Load.
-            if (m_WndOpen == refm_autoData)
+            if (m_WndOpen)
             {
                 if (cbModuleType.Items.Count > 0)
                 {
@@ -516,9 +510,7 @@ namespace PriraLor
 
         private void cbChipsetType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool flag = true;
-
-            if (m_WndOpen == flag)
+            if (m_WndOpen)
             {
                 if (cbChipsetType.Items.Count > 0)
                 {
@@ -575,15 +567,13 @@ namespace PriraLor
         {
             // A double-click applies the clicked module and then confirms as if OK were pressed.
             RunChipModuleSelection();
-            RunProdSelectioOK();
+            RunProdSelectionOK();
         }
 
         
         private void RunChipModuleSelection()
         {
-            bool flag = true;
-
-            if (m_WndOpen == flag)
+            if (m_WndOpen)
             {
                 if (this.lbChipsetModList.SelectedIndices.Count > 0)
                 {
@@ -598,7 +588,7 @@ namespace PriraLor
             }
 
         }
-        private void RunProdSelectioOK()
+        private void RunProdSelectionOK()
         {
             // -1 occurs after choosing a chipset with several modules and not picking one from the
             // list.
