@@ -200,8 +200,7 @@ namespace PriraLor
                         if (sChs == prodChsInfoList[n].chsType)
                         {
                             // Add next name to the names array
-                            string mod = prodChsInfoList[n].prodType;
-                            modList.Add(mod);
+                            modList.Add(prodChsInfoList[n].prodType);
                         }
                     }
                 }
@@ -335,8 +334,7 @@ namespace PriraLor
         {
             string key = null;
 
-            MODULE_SEL_TYPE chsSelet = this.GetChipsetVendor(sMod);
-            switch (chsSelet)
+            switch (this.GetChipsetVendor(sMod))
             {
                 case MODULE_SEL_TYPE.TYPE_SIRF:
                     key = "JF2";
@@ -441,10 +439,10 @@ namespace PriraLor
                     break;
 
                 case CHIPSET_VENDOR.CHS_STM:
-                    string stTestl1hs = "Teseo 2";
-                    string stTestRhs  = "Teseo 3";
-                    if ((String.Compare(stTestl1hs, 0, sChip, 0, stTestl1hs.Length, true) == 0) ||
-                        (String.Compare(stTestRhs, 0, sChip, 0, stTestRhs.Length, true) == 0))
+                    string stTestLhsStm = "Teseo 2";
+                    string stTestRhsStm = "Teseo 3";
+                    if ((String.Compare(stTestLhsStm, 0, sChip, 0, stTestLhsStm.Length, true) == 0) ||
+                        (String.Compare(stTestRhsStm, 0, sChip, 0, stTestRhsStm.Length, true) == 0))
                     {
                         retval = true;
                     }
@@ -496,9 +494,8 @@ namespace PriraLor
                     resFilestream.Close();
                 }
             }
-            catch (Exception exp)
+            catch (Exception)
             {
-                string errMsg = exp.Message;
                 return;
             }
             finally
