@@ -10,7 +10,7 @@ namespace PriraLor
     public class SessionInfo
     {
         public int sessIDNum;
-        public int val;
+        public int inUse;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ namespace PriraLor
                 {
                     SessionInfo info = new SessionInfo();
                     info.sessIDNum = id;
-                    info.val = (Convert.ToString(key.GetValue(name)) == "1") ? 1 : 0;
+                    info.inUse = (Convert.ToString(key.GetValue(name)) == "1") ? 1 : 0;
                     m_SessInfoList.Add(info);
                 }
             }

@@ -17,7 +17,6 @@ namespace PriraLor
 
         public SessionSelWnd(DataSrc _dataSrc, SessionControl _sessCtrl, int _sessId)
         {
-            bool result = true;
             bool completed = false;
             try
             {
@@ -32,7 +31,7 @@ namespace PriraLor
 
                 // The stored session is preselected only when initialisation succeeded and its ID
                 // is present in cbSessionID.
-                if (this.Initialiazation() == result)
+                if (this.Initialization())
                 {
                     int indx;
                     string sessIDStr;
@@ -81,9 +80,8 @@ namespace PriraLor
             }
         }
 
-        private bool Initialiazation()
+        private bool Initialization()
         {
-            bool result = true;
             bool flag = false;
             try
             {
@@ -91,8 +89,7 @@ namespace PriraLor
                 cbSessionIDInUse.Items.Clear();
                 cbSessionDesc.Items.Clear();
                 cbCOMPort.Items.Clear();
-                SessionControl tSsessCtlproj = m_SessCtrl;
-                if ((tSsessCtlproj != null) && (tSsessCtlproj.m_SessInfoList.Count > 0))
+                if ((m_SessCtrl != null) && (m_SessCtrl.m_SessInfoList.Count > 0))
                 {
                     m_SessCount = m_SessCtrl.m_SessInfoList.Count;
                     m_SessIDList = new List<string>();
@@ -101,7 +98,7 @@ namespace PriraLor
                     m_SessBaudList = new List<string>();
                     m_SessModuleList = new List<string>();
 
-                    string tempStr = new string('\0', 60);
+                    string tempStr;
                     for (int sessId = 0; sessId < m_SessCount; ++sessId)
                     {
                         int id = m_SessCtrl.m_SessInfoList[sessId].sessIDNum;
@@ -110,15 +107,15 @@ namespace PriraLor
 
                         m_SessIDList.Add(tempStr);
 
-                        if (m_SessCtrl.m_SessInfoList[sessId].val == 1)
+                        if (m_SessCtrl.m_SessInfoList[sessId].inUse == 1)
                             cbSessionIDInUse.Items.Add(tempStr);
                     }
                     // The lists are filled in m_SessIDList order, one entry per session that has a
                     // settings file. LoadSessionHeaders and UpdateControls then read them by
                     // position, so every list must keep the same index as m_SessInfoList.
-                    if (ReadXMLSettingstoLists(m_SessCount) == result)
+                    if (ReadXMLSettingstoLists(m_SessCount))
                     {
-                        if (LoadSessionHeaders() == result)
+                        if (LoadSessionHeaders())
                         {
                             for (int n = 0; n < m_SessCount; n++)
                             {
@@ -137,7 +134,7 @@ namespace PriraLor
                 m_openComPorts = SerialPort.GetPortNames();
                 foreach (string openCom in m_openComPorts)
                 {
-                    if (PriraLorFuncs.IsPortOpen(openCom) == result)
+                    if (PriraLorFuncs.IsPortOpen(openCom))
                         if(cbCOMPort.FindStringExact(openCom) < 0)
                             cbCOMPort.Items.Add(openCom);
                 }
@@ -159,7 +156,6 @@ namespace PriraLor
 
         bool ReadXMLSettingstoLists(int sessCount)
         {
-            bool result = true;
             bool loaded = false;
             XmlDocument xmlSetting;
             int x, np;
@@ -178,7 +174,7 @@ namespace PriraLor
                 string filespec;
                 sessID = Convert.ToInt32(m_SessIDList.ToArray()[x]);
                 filespec = SettingConfig.GetSessionDirNameWithPath(SettingConfig.GetSessionName(sessID)) + "\\" + "Settings.xml";
-                if (File.Exists(filespec) == result)
+                if (File.Exists(filespec))
                 {
                     xmlSetting = new XmlDocument();
 
@@ -268,8 +264,7 @@ namespace PriraLor
 
         void UpdateControls(int indx)
         {
-            bool result = true;
-            bool porFound = false;
+            bool portFound = false;
             string[] sysPortNames;
             int iCount = m_SessCount;
 
@@ -293,7 +288,7 @@ namespace PriraLor
                 if (n >= 0)
                 {
                     cbSessionIDInUse.SelectedIndex = n;
-                    // Light blue marks a session whose in-use flag (val == 1) was set when the
+                    // Light blue marks a session whose in-use flag (inUse == 1) was set when the
                     // dialog loaded.
                     cbSessionIDInUse.BackColor = Color.LightBlue;
                 }
@@ -304,7 +299,7 @@ namespace PriraLor
                 }
                 cbSessionDesc.SelectedIndex = indx;
 
-                porFound = false;
+                portFound = false;
                 sysPortNames = m_openComPorts;
                 int i = 0;
                 if (i < sysPortNames.Length)
@@ -313,7 +308,7 @@ namespace PriraLor
                     {
                         if (commstr == sysPortNames[i])
                         {
-                            porFound = true;
+                            portFound = true;
                             break;
                         }
                         i = i + 1;
@@ -327,12 +322,12 @@ namespace PriraLor
                     cbCOMPort.SelectedIndex = n;
                     // The check box is ticked only when the session's saved port also appears in
                     // the names returned by SerialPort.GetPortNames.
-                    chPortOpen.Checked = porFound == result;
+                    chPortOpen.Checked = portFound;
                 }
                 else
                 {
                     // If the saved port is not in the list, the first port is used instead. This
-                    // assumes the list is not empty; Initialiazation only warns when it is.
+                    // assumes the list is not empty; Initialization only warns when it is.
                     cbCOMPort.SelectedIndex = 0;
                     chPortOpen.Checked = false;
                 }
@@ -350,16 +345,15 @@ namespace PriraLor
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            bool result = true;
             SessionSelRunEventArgs closeArg;
 
             // Every field must be filled, and both the ID and the baud rate must be all digits,
             // before anything is opened.
             if (PriraLorFuncs.IsDigitOnly(cbSessionID.Text) == 1 &&
-                string.IsNullOrEmpty(cbSessionDesc.Text) != result &&
-                string.IsNullOrEmpty(cbCOMPort.Text) != result &&
+                !string.IsNullOrEmpty(cbSessionDesc.Text) &&
+                !string.IsNullOrEmpty(cbCOMPort.Text) &&
                 PriraLorFuncs.IsDigitOnly(cbBaudRate.Text) == 1 &&
-                string.IsNullOrEmpty(tbModuleType.Text) != result)
+                !string.IsNullOrEmpty(tbModuleType.Text))
             {
                 int sessID = Convert.ToInt32(cbSessionID.Text);
                 string desc = cbSessionDesc.Text;
@@ -367,11 +361,11 @@ namespace PriraLor
                 string baud = cbBaudRate.SelectedItem.ToString();
                 string module = tbModuleType.Text;
                 // The host receives the save option as 1 or 0, not as a bool.
-                int chbWriteUpd = chbUpdateExisting.Checked == result ? (int)1 : (int)0;
+                int chbWriteUpd = chbUpdateExisting.Checked ? 1 : 0;
                 // The port is always opened as 8 data bits, no parity, one stop bit. The run event
                 // is raised only after the open succeeds, and the dialog closes whether or not it
                 // did.
-                if (theData != null && theData.OpenCommPort(comPort, baud, module, Parity.None, 8, StopBits.One) == result)
+                if (theData != null && theData.OpenCommPort(comPort, baud, module, Parity.None, 8, StopBits.One))
                 {
                     closeArg = new SessionSelRunEventArgs(sessID, desc, comPort, baud, module, chbWriteUpd);
                     raise_SessionSelRunEvent(this, closeArg);
@@ -466,7 +460,6 @@ namespace PriraLor
 
         private bool LoadSessionHeaders()
         {
-            bool result = true;
             int x, sessCount;
             string tempStr;
             bool flag = false;
@@ -477,20 +470,19 @@ namespace PriraLor
                 cbSessionID.Items.Clear();
                 cbSessionIDInUse.Items.Clear();
                 cbSessionDesc.Items.Clear();
-                tempStr = new string('\0', 60);
                 for (x = 0; x < sessCount; ++x)
                 {
                     // A session with an empty description still gets its row in both combo boxes,
                     // so combo box positions always match list positions.
                     tempStr = m_SessTitleList.ToArray()[x];
-                    if (string.IsNullOrEmpty(tempStr) == result)
+                    if (string.IsNullOrEmpty(tempStr))
                         tempStr = "";
                     cbSessionDesc.Items.Add(tempStr);
 
                     tempStr = m_SessIDList.ToArray()[x];
                     cbSessionID.Items.Add(tempStr);
 
-                    if (m_SessCtrl.m_SessInfoList[x].val == 1)
+                    if (m_SessCtrl.m_SessInfoList[x].inUse == 1)
                         cbSessionIDInUse.Items.Add(tempStr);
                 }
 
@@ -516,7 +508,6 @@ namespace PriraLor
 
         private void btnDel_Click(object sender, EventArgs e)
         {
-            bool result = true;
             if (cbSessionID.SelectedIndex >= 0 && PriraLorFuncs.IsDigitOnly(cbSessionID.Text) == 1)
             {
                 int indx;
@@ -545,7 +536,7 @@ namespace PriraLor
                                 // The combo boxes are rebuilt from the shortened lists and the
                                 // selection moves to the first entry, since the deleted index no
                                 // longer exists.
-                                if (LoadSessionHeaders() == result)
+                                if (LoadSessionHeaders())
                                 {
                                     if (cbSessionID.Items.Count > 0 && cbSessionDesc.Items.Count > 0)
                                     {
@@ -609,8 +600,7 @@ namespace PriraLor
 
         private void btnNew_Click(object sender, EventArgs e)
         {
-            bool bFound = true;
-            if (string.IsNullOrEmpty(cbSessionID.Text) != bFound)
+            if (!string.IsNullOrEmpty(cbSessionID.Text))
             {
                 int indx = cbSessionID.FindStringExact(cbSessionID.Text);
                 if (indx < 0)
@@ -642,8 +632,7 @@ namespace PriraLor
             }
             else if (int.TryParse(cbSessionID.Text, out sessID) == false || sessID >= 21)
             {
-                int val = 20;
-                MessageBox.Show("Input number out of range (" + val.ToString() + ")",
+                MessageBox.Show("Input number out of range (20)",
                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 cbSessionID.Focus();
                 e.Cancel = true;
