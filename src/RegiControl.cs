@@ -203,12 +203,11 @@ namespace PriraLor
         /// </summary>
         public static void SetSessionIDBusy(int sessId, bool busy)
         {
-            const bool bTrue = true;
             string strKey;
             string val, val2;
 
             strKey = SettingConfig.GetSessionName(sessId);
-            if (busy == bTrue)
+            if (busy)
                 val = "1";
             else
                 val = "0";
@@ -216,7 +215,7 @@ namespace PriraLor
       
             SetRegValueStr("Settings", strKey, val);
 
-            if (busy == bTrue)
+            if (busy)
                 val2 = "0";
             else
                 val2 = sessId.ToString();
@@ -232,23 +231,19 @@ namespace PriraLor
         public static void SetSessionIDCurrent(int newSessID)
         {
             int oldSessID = m_SessionID;
-            string val, val2, strKey, val3, val4;
+            string strKey;
             strKey = SettingConfig.GetSessionName(oldSessID);
-            val4 = "0";
-            SetRegValueStr("Settings", strKey, val4);
-            val3 = oldSessID.ToString();
-            SetRegValueStr("Settings", "StartupSessID", val3);
+            SetRegValueStr("Settings", strKey, "0");
+            SetRegValueStr("Settings", "StartupSessID", oldSessID.ToString());
 
             m_SessionID = newSessID;
             // Keeps the XML file paths pointing at the new session's directory.
             SettingConfig.SetSessionIDFileName(m_SessionID);
 
             strKey = SettingConfig.GetSessionName(m_SessionID);
-            val = "1";
-            SetRegValueStr("Settings", strKey, val);
-            val2 = "0";
+            SetRegValueStr("Settings", strKey, "1");
 			
-            SetRegValueStr("Settings", "StartupSessID", val2);
+            SetRegValueStr("Settings", "StartupSessID", "0");
         }
         /// <summary>
         /// Reads the Install DWORD under HKLM PowerShell\1; a missing key throws a
@@ -259,8 +254,7 @@ namespace PriraLor
             bool retVal;
 
             bool hklmResult=false;
-            RegistryKey hklmCurVersion = null;            
-            Exception ex = null;
+            RegistryKey psKey = null;            
 
             retVal = false;
             
@@ -269,21 +263,20 @@ namespace PriraLor
             try
             {
                 RegistryKey r = Registry.LocalMachine;
-                hklmCurVersion = r.OpenSubKey("SOFTWARE\\Microsoft\\PowerShell\\1");
+                psKey = r.OpenSubKey("SOFTWARE\\Microsoft\\PowerShell\\1");
 
-                if ((int)hklmCurVersion.GetValue("Install", 0) == 1)
+                if ((int)psKey.GetValue("Install", 0) == 1)
                 hklmResult = true;
                 
             }
             catch( Exception e )
             { 
-                ex = e;
-                MessageBox.Show("Check PowerShell installation status Error: \r\n" + ex.Message);
+                MessageBox.Show("Check PowerShell installation status Error: \r\n" + e.Message);
             }            
             finally
             {
-                if (hklmCurVersion != null)
-                    hklmCurVersion.Close();
+                if (psKey != null)
+                    psKey.Close();
             }
             
             if( hklmResult )
@@ -302,16 +295,14 @@ namespace PriraLor
 /// <param name="exeName">The name of the executable including the .exe extension.</param>
         public static bool SetIEEmuSubkey(string subKeyName, string exeName)
         {
-            const bool bTrue = true;
             bool retVal;
 
             retVal = false;
-            Exception ex = null;
             RegistryKey emuSubkey = null;
 
             try
             {
-                if (string.IsNullOrWhiteSpace(subKeyName) == bTrue || string.IsNullOrWhiteSpace(exeName) == bTrue)
+                if (string.IsNullOrWhiteSpace(subKeyName) || string.IsNullOrWhiteSpace(exeName))
                 {
                     return (retVal);
                 }
@@ -344,8 +335,7 @@ namespace PriraLor
             }
             catch( Exception e)
             { 
-                ex = e;
-                    MessageBox.Show("SetIEEmulation Error: \r\n" + ex.Message);
+                    MessageBox.Show("SetIEEmulation Error: \r\n" + e.Message);
             }
             finally
             {
@@ -373,13 +363,12 @@ namespace PriraLor
 /// <param name="exeName">Name of the exe.</param>
         public static void ResetIEEmulation(string exeName)
         {
-            const bool bTrue = true;
             string subKeyName1, subKeyName2;
 
             subKeyName1 = "SOFTWARE\\Wow6432Node\\Microsoft\\Internet Explorer\\MAIN\\FeatureControl\\FEATURE_BROWSER_EMULATION";
             subKeyName2 = "SOFTWARE\\Microsoft\\Internet Explorer\\MAIN\\FeatureControl\\FEATURE_BROWSER_EMULATION";
 
-            if (string.IsNullOrWhiteSpace(exeName) == bTrue)
+            if (string.IsNullOrWhiteSpace(exeName))
             {
             	return;
             }
@@ -396,13 +385,11 @@ namespace PriraLor
 /// <param name="exeName">Name of the exe.</param>
         public static void ResetIEEmuSubkey(string subKeyName, string exeName)
         {
-            const bool bTrue = true;
-            Exception ex = null;
 
            
             try
             {
-                if (string.IsNullOrWhiteSpace(subKeyName) == bTrue || string.IsNullOrWhiteSpace(exeName) == bTrue)
+                if (string.IsNullOrWhiteSpace(subKeyName) || string.IsNullOrWhiteSpace(exeName))
                 {
                     return;
                 }
@@ -429,8 +416,7 @@ namespace PriraLor
             }
             catch( Exception e)
             { 
-                ex = e;
-                    MessageBox.Show("ResetIEEmulation Error: \r\n" + ex.Message);
+                    MessageBox.Show("ResetIEEmulation Error: \r\n" + e.Message);
             }
 
         }
