@@ -153,7 +153,6 @@ namespace PriraLor
         public static bool ReadValueFromSetting(XmlTextReader rdrxml, ref string[] paramData,  
                                                 string[] paramName, int numb)
         {
-            const bool bTrue = true;
             int j;
             bool bVal, bSkip, bInValue;
             bool bRet = false;
@@ -162,7 +161,6 @@ namespace PriraLor
             bSkip = false;
             bInValue = false;            
             index = 0;
-            string xyz = new string('\0', 50);
             bVal = false;            
             j = 0;
             while (rdrxml.Read())
@@ -176,7 +174,7 @@ namespace PriraLor
                             bSkip = true;
                             bVal = false;
                         }
-                        else if (rdrxml.Name == "Value" && bVal == bTrue)
+                        else if (rdrxml.Name == "Value" && bVal)
                         {
                             bInValue = true;
                         }
@@ -198,8 +196,6 @@ namespace PriraLor
                         else if (bInValue)  // Get the value of Value
                         {                            
                             paramData[index] = rdrxml.Value;
-
-                            xyz = rdrxml.Value;
 
                             bVal = false;
                             bInValue = false;

@@ -159,9 +159,7 @@ namespace PriraLor
         /// </summary>
         public void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            const bool bTrue = true;
-
-            if (SettingConfig.UseRegistry == bTrue)
+            if (SettingConfig.UseRegistry)
             {
                 RegistryKey key = Registry.CurrentUser.CreateSubKey(m_setPath);
                 key.SetValue(m_ParentName + "WplLeft", m_normalLeft);
@@ -199,8 +197,7 @@ namespace PriraLor
                     if (!m_allowSaveMinimized && m_windowState == FormWindowState.Minimized)
                         m_windowState = FormWindowState.Normal;
 
-                   int tVal = (int)m_windowState;
-                   XMLConfig.WriteToConfigFile(xmlDoc, m_ParentName + "WindowState", tVal.ToString());
+                   XMLConfig.WriteToConfigFile(xmlDoc, m_ParentName + "WindowState", ((int)m_windowState).ToString());
 
                     xmlDoc.Save(path);
                 	
@@ -244,10 +241,9 @@ namespace PriraLor
 
         public void OnLoad(object sender, EventArgs e)
         {
-            const bool bTrue = true;
             XmlDocument xmlDoc;
 
-            if (SettingConfig.UseRegistry == bTrue)
+            if (SettingConfig.UseRegistry)
             {
                 RegistryKey key = Registry.CurrentUser.CreateSubKey(m_setPath);
                 if (key != null)
@@ -267,8 +263,6 @@ namespace PriraLor
             else
             {
                 string path;
-                string val;
-                int tVal;
 
                 path = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States);
                 xmlDoc = SettingConfig.GetXMLDocument(path);
@@ -277,21 +271,15 @@ namespace PriraLor
                     xmlDoc.Load(path);
                     RegistryKey key;
 
-                    tVal = m_parent.Left;
-                    val = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplLeft", tVal.ToString());
+                    string left = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplLeft", m_parent.Left.ToString());
 					
-                    tVal = m_parent.Top;
-                    string strTop = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplTop", tVal.ToString());
+                    string top = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplTop", m_parent.Top.ToString());
 
-                    tVal = m_parent.Width;
-                    string width = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplWidth", tVal.ToString());
+                    string width = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplWidth", m_parent.Width.ToString());
 
-                    tVal = m_parent.Height;
-                    string height = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplHeight", tVal.ToString());
+                    string height = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WplHeight", m_parent.Height.ToString());
 
-                    tVal = (int)m_parent.WindowState;
-
-                    string wndState = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WindowState", tVal.ToString());
+                    string wndState = XMLConfig.ReadFromConfigFile(xmlDoc, m_ParentName + "WindowState", ((int)m_parent.WindowState).ToString());
 
 
                     // Values are already copied into strings, so the document is done with before
@@ -302,8 +290,8 @@ namespace PriraLor
                     // Convert.ToInt32 throws on non-numeric text written into the file.
                     formState = (FormWindowState)Convert.ToInt32(wndState);
                     
-                    m_parent.Left = Convert.ToInt32(val);
-                    m_parent.Top = Convert.ToInt32(strTop);
+                    m_parent.Left = Convert.ToInt32(left);
+                    m_parent.Top = Convert.ToInt32(top);
                     m_parent.Width = Convert.ToInt32(width);
                     m_parent.Height = Convert.ToInt32(height);
                     // The state is applied last so the normal bounds set above become the restore

@@ -109,9 +109,7 @@ namespace PriraLor
             targetNode = rootElem.SelectSingleNode(targetParm);
             if( targetNode != null )
             {
-                  string tmp;
-                  tmp = targetNode.LastChild.InnerText;    // *** dependent on sequence
-                  targetNode.LastChild.InnerText = keyVal;
+                  targetNode.LastChild.InnerText = keyVal;    // *** dependent on sequence
             }
             else
             {
