@@ -187,12 +187,12 @@ namespace PriraLor
             {
                 object[] args;
 
-                string flagUnchecked;
+                string storedFlag;
                 // The file stores "disabled", so a checked box writes "0" and a cleared box writes
                 // "1".
-                if (chbAutoChangeEn.Checked == false) flagUnchecked = "1";
+                if (chbAutoChangeEn.Checked == false) storedFlag = "1";
                 else
-                    flagUnchecked = "0";
+                    storedFlag = "0";
 
                 string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument xmlDoc = SettingConfig.GetXMLDocument(filePath);
@@ -201,18 +201,18 @@ namespace PriraLor
                     // The file is reloaded just before writing, so the save is based on the
                     // current contents on disk.
                     xmlDoc.Load(filePath);
-                    XMLConfig.WriteToConfigFile(xmlDoc, "AutoChangeBaudDis", flagUnchecked);
+                    XMLConfig.WriteToConfigFile(xmlDoc, "AutoChangeBaudDis", storedFlag);
                     xmlDoc.Save(filePath);
                     SettingConfig.CloseXMLDocument(xmlDoc);
                 }
 
                 // Data1 is 1 when auto-change is disabled, matching the stored flag. The second
                 // value is not used.
-                IntTypeEventArgs autoChbgBaudEvArgs = new IntTypeEventArgs(
+                IntTypeEventArgs autoChangeBaudEvArgs = new IntTypeEventArgs(
                     (chbAutoChangeEn.Checked == false)? 1:0 /* data1*/, 0 /* not used*/);
                     
                 args = new object[1];
-                args[0] = autoChbgBaudEvArgs;
+                args[0] = autoChangeBaudEvArgs;
                 // Invoke runs the delegate on the UI thread. A null DisAutoChangeBaudEvent throws
                 // ArgumentNullException.
                 this.Invoke(DisAutoChangeBaudEvent, args);
@@ -235,19 +235,19 @@ namespace PriraLor
             if (m_SettingsWndOpen == true)
             {
                 object[] args;
-                string flagUnchecked;
+                string storedFlag;
 
                 // Unlike the baud flag, this one is stored as shown: checked writes "1".
-                if (chbDisMtkEASY.Checked == true) flagUnchecked = "1";
+                if (chbDisMtkEASY.Checked == true) storedFlag = "1";
                 else
-                    flagUnchecked = "0";
+                    storedFlag = "0";
 
                 string filePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument xmlDoc = SettingConfig.GetXMLDocument(filePath);
                 if (xmlDoc != null)
                 {
                     xmlDoc.Load(filePath);
-                    XMLConfig.WriteToConfigFile(xmlDoc, "DisMtkEASY", flagUnchecked);
+                    XMLConfig.WriteToConfigFile(xmlDoc, "DisMtkEASY", storedFlag);
                     xmlDoc.Save(filePath);
                     SettingConfig.CloseXMLDocument(xmlDoc);
                 }
