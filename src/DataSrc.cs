@@ -1096,7 +1096,7 @@ namespace PriraLor
 							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
 							// The folder of the chosen file is saved as DefaultUserPath in the
 							// settings file, so the next dialog starts there.
-							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
 							if ((document1 != null))
 							{
@@ -1209,7 +1209,7 @@ namespace PriraLor
 							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
 							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_MAIN);
+							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
 							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
 							if ((document1 != null))
 							{

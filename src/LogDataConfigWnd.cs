@@ -39,7 +39,7 @@ namespace PriraLor
             string strTemp;
             XmlDocument xmlDoc;
 
-            strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+            strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
             if (xmlDoc != null)
@@ -188,7 +188,7 @@ namespace PriraLor
             // files opened below already see it.
             theData.LogTimestamp = isChecked;
 
-            string strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+            string strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
             if (xmlDoc != null)
@@ -255,7 +255,7 @@ namespace PriraLor
                     string strXmlPath;
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strRawDataFilePath);
-                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
                     if (xmlDoc != null)
@@ -289,7 +289,7 @@ namespace PriraLor
                     string strXmlPath;
 
                     m_DefaultUserPath = PriraLorFuncs.ExtractPathFromName(strMsgFilePath);
-                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.GENERAL_CONFIG);
+                    strXmlPath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                     xmlDoc = SettingConfig.GetXMLDocument(strXmlPath);
 
                     if (xmlDoc != null)

@@ -460,7 +460,7 @@ namespace PriraLor {
             }
             else
             {
-                string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+                string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 XmlDocument doc = SettingConfig.GetXMLDocument(configFileName);
                 if (doc != null)
                 {
@@ -561,7 +561,7 @@ namespace PriraLor {
             // Whatever store the flags were read from, later settings go to the XML file once it
             // exists or can be created. So SaveState, which only writes XML, is read back on the
             // next start.
-            string settingFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            string settingFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             if (System.IO.File.Exists(settingFile) || this.CreateXMLFileNew(settingFile))
             {
                 SettingConfig.UseRegistry = false;
@@ -579,7 +579,7 @@ namespace PriraLor {
             // The bytes are 0x30 and 0x31, so UTF-8 turns them into the readable characters '0'
             // and '1'. LoadState turns that text back into the same bytes.
             string openStates = Encoding.UTF8.GetString(WindowOpenStatus);
-            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_SETTING_FILE);
+            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {
@@ -657,7 +657,7 @@ namespace PriraLor {
             this.m_ModSelOrDetected = false;
             LoadRefPosDefaults(out m_RefLat, out m_RefLon, out m_RefAsDef);
             // The special settings that SettingsWnd stored, read as it reads them.
-            string userFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.XML_USER);
+            string userFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument userDoc = SettingConfig.GetXMLDocument(userFile);
             if (userDoc != null)
             {
@@ -893,7 +893,7 @@ namespace PriraLor {
         public void SetAutoModuleDet(DialogBoxEventArgs e)
         {
             string param2 = e.StrStr;
-            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TYPE_CONFIG_FILE);
+            string configFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
             XmlDocument document = SettingConfig.GetXMLDocument(configFileName);
             if (document != null)
             {

@@ -282,7 +282,7 @@ namespace PriraLor
             {
                 this.LayoutMdi(System.Windows.Forms.MdiLayout.Cascade);
 
-                string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+                string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
                 XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
                 string strRawData = "0" ;
                 string strAppendCR = "0" ;
@@ -384,7 +384,7 @@ namespace PriraLor
                 {
                     string strTemp;
 
-                    string strHistoryFile   = SettingConfig.GetConfigFileNameWithPath(XMLFileType.HistoryFile);
+                    string strHistoryFile   = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
                     XmlDocument xmlDoc      = SettingConfig.GetXMLDocument(strHistoryFile);
 
                     if (xmlDoc != null)
@@ -463,7 +463,7 @@ namespace PriraLor
 
         public void SaveHistory(int bAddCurrentItemToHistory)
         {
-            string strAutoCompHistoryFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.HistoryFile);
+            string strAutoCompHistoryFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
             
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(strAutoCompHistoryFile) ;
             if (xmlDoc != null)
@@ -747,7 +747,7 @@ namespace PriraLor
 
             this.Refresh() ;
 
-            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
             XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
             if (xmldoc != null)
             {
@@ -764,7 +764,7 @@ namespace PriraLor
             int num = this.cbAppendCR.Checked ? 1 : 0;
             this.m_AppendCR = num == 1;
 
-            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.ConfigFile) ;
+            string strConfigFileName = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings) ;
             XmlDocument xmldoc = SettingConfig.GetXMLDocument(strConfigFileName) ;
             if (xmldoc != null)
             {

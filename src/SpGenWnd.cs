@@ -108,7 +108,7 @@ namespace PriraLor
             string slAllChlStart, slAllChlStop, sGpsStart, sGpsStop;
             string sGloStart, sGloStop, sBdsStart, sBdsStop;
 
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             if (xmlDoc != null)
             {
@@ -520,7 +520,7 @@ namespace PriraLor
             UpdateGloPwrEvent -= new UpdateGloPwrEventHandler(UpdateGloPwrDbm);
             UpdateBdsPwrEvent -= new UpdateBdsPwrEventHandler(UpdateBdsPwrDbm);
 
-            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+            string cFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
             XmlDocument xmlDoc = SettingConfig.GetXMLDocument(cFilePath);
             if (xmlDoc != null)
             {
@@ -996,7 +996,7 @@ namespace PriraLor
                 if (!String.IsNullOrWhiteSpace(cFilePath))
                 {
                     cmbScenSel.Text = cFilePath;
-                    string sCfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Default);
+                    string sCfgFilePath = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
                     XmlDocument xmlDoc = SettingConfig.GetXMLDocument(sCfgFilePath);
                     if (xmlDoc != null)
                     {
