@@ -899,24 +899,24 @@ namespace PriraLor
             bool rtn = false;
             try
             {
-                string fConfig, fReg, fPlots, fCmds, fDataDump, fTags, fLoopIt;
+                string fConfig, fReg, fHistory, fCmds, fMsgFilter, fMtkConfig, fLoopIt;
 
                 fConfig = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
                 fReg = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Window_States);
-                fPlots = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
+                fHistory = SettingConfig.GetConfigFileNameWithPath(XMLFileType.TL1_History);
                 fCmds = SettingConfig.GetConfigFileNameWithPath(XMLFileType.User_Cmd);
-                fDataDump = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Cst_Msg_Filter);
-                fTags = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
+                fMsgFilter = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Cst_Msg_Filter);
+                fMtkConfig = SettingConfig.GetConfigFileNameWithPath(XMLFileType.MTKConfig);
                 fLoopIt = SettingConfig.GetConfigFileNameWithPath(XMLFileType.SigGen);
                 // The && chain stops at the first false, but CreateXMLFileNew never returns false,
                 // so in practice all seven files are attempted.
                 if (
                     CreateXMLFileNew(fConfig) &&
                     CreateXMLFileNew(fReg) &&
-                    CreateXMLFileNew(fPlots) &&
+                    CreateXMLFileNew(fHistory) &&
                     CreateXMLFileNew(fCmds) &&
-                    CreateXMLFileNew(fDataDump) &&
-                    CreateXMLFileNew(fTags) &&
+                    CreateXMLFileNew(fMsgFilter) &&
+                    CreateXMLFileNew(fMtkConfig) &&
                     CreateXMLFileNew(fLoopIt)
                     )
                 {
