@@ -91,13 +91,13 @@ namespace PriraLor
     public class StringTypeEventArgs : EventArgs
     {
         //members
-        private string @string;
+        private string text;
         private int strLen;
 
         //constructor
         public StringTypeEventArgs(string str, int len)
         {
-            @string = str;
+            text = str;
             strLen = len;
         }
 
@@ -105,7 +105,7 @@ namespace PriraLor
         {
             get
             {
-                return this.@string;
+                return this.text;
             }
         }
         public int StrLen
@@ -123,13 +123,13 @@ namespace PriraLor
     public class DialogBoxEventArgs : EventArgs
     {
         //members
-        private string @string;
+        private string text;
         private int val;
 
         //constructor
         public DialogBoxEventArgs(string _str, int _val)
         {
-            @string = _str;
+            text = _str;
             val = _val;
         }
 
@@ -137,7 +137,7 @@ namespace PriraLor
         {
             get
             {
-                return this.@string;
+                return this.text;
             }
         }
         public int Val
