@@ -27,8 +27,8 @@ namespace PriraLor
                                                    + utcTime + "," + lat + "," + lon + "," + fixStatus + "\n");
             }
             PostNavStatesEventArgs args = new PostNavStatesEventArgs(ctrl.SeqNum, pcTime, trigger, msgTag, utcTime, lat, lon, fixStatus);
-            MainForm form1 = (MainForm)this.theForm;
-            form1.Invoke(form1.PostNavStatesEvent, new object[] { args });
+            MainForm mainForm = (MainForm)this.theForm;
+            mainForm.Invoke(mainForm.PostNavStatesEvent, new object[] { args });
         }
     }
 }

@@ -144,9 +144,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(param, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.UpdateAllWindowsEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(param, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.UpdateAllWindowsEvent, new object[] { args });
 			}
 		}
 
@@ -154,9 +154,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.WriteRcTBoxRxEvent, new object[] { args1 });
+				StringTypeEventArgs args = new StringTypeEventArgs(message, len);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.WriteRcTBoxRxEvent, new object[] { args });
 			}
 		}
 
@@ -164,9 +164,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.BeginInvoke(form1.WriteRcTBoxCustomEvent, new object[] { args1 });
+				StringTypeEventArgs args = new StringTypeEventArgs(message, len);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.BeginInvoke(mainForm.WriteRcTBoxCustomEvent, new object[] { args });
 			}
 		}
 
@@ -174,9 +174,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.SetAutoModuleDetEvent, new object[] { args1 });
+				DialogBoxEventArgs args = new DialogBoxEventArgs(str, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.SetAutoModuleDetEvent, new object[] { args });
 			}
 		}
 
@@ -233,9 +233,9 @@ namespace PriraLor
 
 		public void SetPosFixTTFF(int fixType, uint ttffTime)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs((int)ttffTime, fixType);
-			MainForm form1 = (MainForm)this.theForm;
-			form1.Invoke(form1.PosFixTTFFEvent, new object[] { args1 });
+			IntTypeEventArgs args = new IntTypeEventArgs((int)ttffTime, fixType);
+			MainForm mainForm = (MainForm)this.theForm;
+			mainForm.Invoke(mainForm.PosFixTTFFEvent, new object[] { args });
 		}
 
 		public void StopTTFFProc()
@@ -296,9 +296,9 @@ namespace PriraLor
 				// there is nothing to post.
 				if (((type1 != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
 				{
-					SatTrkInfoEventArgs args1 = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
-					MainForm form1 = (MainForm)this.theForm;
-					form1.Invoke(form1.PostTrkInfoEvent, new object[] { args1 });
+					SatTrkInfoEventArgs args = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
+					MainForm mainForm = (MainForm)this.theForm;
+					mainForm.Invoke(mainForm.PostTrkInfoEvent, new object[] { args });
 				}
 			}
 		}
@@ -312,9 +312,9 @@ namespace PriraLor
 				// invoked.
 				if ((num1 != 99))
 				{
-					IntTypeEventArgs args1 = new IntTypeEventArgs(num1, 0);
-					MainForm form1 = (MainForm)this.theForm;
-					form1.Invoke(form1.PostNavInfoEvent, new object[] { args1 });
+					IntTypeEventArgs args = new IntTypeEventArgs(num1, 0);
+					MainForm mainForm = (MainForm)this.theForm;
+					mainForm.Invoke(mainForm.PostNavInfoEvent, new object[] { args });
 				}
 			}
 		}
@@ -393,9 +393,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.BeginInvoke(form1.ConfigureSigMuteEvent, new object[] { args1 });
+				DialogBoxEventArgs args = new DialogBoxEventArgs(str, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.BeginInvoke(mainForm.ConfigureSigMuteEvent, new object[] { args });
 			}
 			return 0;
 		}
@@ -426,9 +426,9 @@ namespace PriraLor
 			}
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(prodType, msgId);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.ImportMessageEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(prodType, msgId);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.ImportMessageEvent, new object[] { args });
 			}
 		}
 
@@ -445,9 +445,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(1, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.SetAutoDetBaudEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(1, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.SetAutoDetBaudEvent, new object[] { args });
 			}
 		}
 
@@ -473,9 +473,9 @@ namespace PriraLor
 
 		public void EngFilesClose(bool result)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs(result ? 1 : 0, 0);
-			MainForm form1 = (MainForm)this.theForm;
-			form1.Invoke(form1.CloseEngFilesEvent, new object[] { args1 });
+			IntTypeEventArgs args = new IntTypeEventArgs(result ? 1 : 0, 0);
+			MainForm mainForm = (MainForm)this.theForm;
+			mainForm.Invoke(mainForm.CloseEngFilesEvent, new object[] { args });
 		}
 
 		/// <summary>
@@ -729,13 +729,13 @@ namespace PriraLor
 					DataSrc.m_NMEAParser32.SetNewGGA(0);
 					this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 					this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-					SerialPortEventArgs args1 = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
+					SerialPortEventArgs args = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
 					// The delegate is copied to a local first, so a handler removed on another
 					// thread cannot turn the field null between the check and the call.
 					ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
 					if ((handler1 != null))
 					{
-						handler1(this, args1);
+						handler1(this, args);
 					}
 					flag1 = true;
 					return flag1;
@@ -1694,11 +1694,11 @@ namespace PriraLor
 		/// </summary>
 		public void ReplayFileComplete(int errSet)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs(errSet, 0);
+			IntTypeEventArgs args = new IntTypeEventArgs(errSet, 0);
 			ReplayFileCloseEvHandler handler1 = this._ReplayFileCloseEvent;
 			if ((handler1 != null))
 			{
-				handler1(this, args1);
+				handler1(this, args);
 			}
 		}
 
