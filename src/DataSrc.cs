@@ -225,9 +225,9 @@ namespace PriraLor
 					this.SetBaudrateDisp(newBaud);
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("AutoSwitchPortBaudrate Error:\n" + exception1.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show("AutoSwitchPortBaudrate Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -771,9 +771,9 @@ namespace PriraLor
 					text1 = this.MTKEpoFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -892,9 +892,9 @@ namespace PriraLor
 					this.serialIO.CloseComPort();
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -907,9 +907,9 @@ namespace PriraLor
 					this.fileIo.CloseReplayFile();
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -927,9 +927,9 @@ namespace PriraLor
 				DataSrc.m_NMEAParser32.ProcessNMEA(numPtr1, len, false);
 				Marshal.FreeHGlobal(ptr1);
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -939,9 +939,9 @@ namespace PriraLor
 			{
 				DataSrc.m_NMEAParser32.PumpProtocol(message, len);
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -1061,9 +1061,9 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (IOException exception1)
+			catch (IOException ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -1113,9 +1113,9 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (IOException exception1)
+			catch (IOException ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -1229,9 +1229,9 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 			return text3;
 		}
@@ -1302,9 +1302,9 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -1339,9 +1339,9 @@ namespace PriraLor
 					text1 = this.fileConvOutFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -1681,9 +1681,9 @@ namespace PriraLor
 					text1 = this.SimGENScnFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 			return text1;
 		}
@@ -1719,9 +1719,9 @@ namespace PriraLor
 					text1 = this.engBaseFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
 			return text1;
 		}
