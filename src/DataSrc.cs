@@ -697,7 +697,7 @@ namespace PriraLor
 		/// </summary>
 		public bool OpenCommPort(string portName, string baudRate, string modType, Parity parity, int numBit, StopBits stopBits)
 		{
-			bool flag1 = false;
+			bool opened = false;
 			if ((this.serialIO != null))
 			{
 				this.serialIO.CloseComPort();
@@ -732,17 +732,17 @@ namespace PriraLor
 					SerialPortEventArgs args = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
 					// The delegate is copied to a local first, so a handler removed on another
 					// thread cannot turn the field null between the check and the call.
-					ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
-					if ((handler1 != null))
+					ConnectToGPSOKEventHandler handler = this._ConnectToGPSOKEvent;
+					if ((handler != null))
 					{
-						handler1(this, args);
+						handler(this, args);
 					}
-					flag1 = true;
-					return flag1;
+					opened = true;
+					return opened;
 				}
-				return flag1;
+				return opened;
 			}
-			return flag1;
+			return opened;
 		}
 
 		protected void RaiseConnectToGPSEvent(SerialPortEventArgs e)
@@ -780,12 +780,12 @@ namespace PriraLor
 
 		public bool IsReplayFileOpened()
 		{
-			bool flag1 = false;
+			bool isOpen = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.IsReplayFileOpened();
+				isOpen = this.fileIo.IsReplayFileOpened();
 			}
-			return flag1;
+			return isOpen;
 		}
 
 		public void SetReplaySpeed(int timeInterval)
@@ -822,12 +822,12 @@ namespace PriraLor
 
 		public bool IsSerialPortOpen()
 		{
-			bool flag1 = false;
+			bool isOpen = false;
 			if ((this.serialIO != null))
 			{
-				flag1 = this.serialIO.IsSerialPortOpen();
+				isOpen = this.serialIO.IsSerialPortOpen();
 			}
-			return flag1;
+			return isOpen;
 		}
 
 		/// <summary>
@@ -986,44 +986,44 @@ namespace PriraLor
 
 		public bool CloseMsgRecordFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseMsgRecordFile();
+				closed = this.fileIo.CloseMsgRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseRawDataRecordFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseRawDataRecordFile();
+				closed = this.fileIo.CloseRawDataRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseEngSatsInfoRecord()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseEngSatsInfoFile();
+				closed = this.fileIo.CloseEngSatsInfoFile();
 				this.engDataCtrl.SetEngSatsInfoStart(false);
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseEngPosStatsRecord()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseEngPosStatsFile();
+				closed = this.fileIo.CloseEngPosStatsFile();
 				this.engDataCtrl.SetEngPosStatsStart(false);
 			}
-			return flag1;
+			return closed;
 		}
 
 		public string OpenNavTestFileRecord(string defUserDir)
@@ -1134,7 +1134,7 @@ namespace PriraLor
 		/// </summary>
 		public bool CloseNavTestSvc()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.navStateTestCtrl != null))
 			{
 				this.navStateTestCtrl.StopNavStateSvc();
@@ -1143,24 +1143,24 @@ namespace PriraLor
 					string text1 = PriraLorFuncs.GetSystemTimeStr();
 					string text2 = "Log file closed at:  " + text1 + "\n";
 					this.fileIo.WriteNavStateRecordLog(text2);
-					flag1 = this.fileIo.CloseNavStateRecordFile();
+					closed = this.fileIo.CloseNavStateRecordFile();
 				}
 				this.navStateTestCtrl = null;
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseTestModeLogFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null) && this.fileIo.IsTestModeRecordFileOpened())
 			{
 				string text1 = PriraLorFuncs.GetSystemTimeStr();
 				string text2 = "Log file closed at:  " + text1 + "\n";
 				this.fileIo.WriteTestModeRecordLog(text2);
-				flag1 = this.fileIo.CloseTestModeRecordFile();
+				closed = this.fileIo.CloseTestModeRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public void ResetNMEAParserData()
@@ -1353,7 +1353,7 @@ namespace PriraLor
 		/// </summary>
 		public bool ReConnectPortNewBaud(string baud)
 		{
-			bool flag1 = false;
+			bool reconnected = false;
 			if ((this.currPortCfg != null))
 			{
 				if ((this.serialIO != null))
@@ -1378,13 +1378,13 @@ namespace PriraLor
 				this.serialIO = new SerialIO(this);
 				if ((this.serialIO != null))
 				{
-					CurrPortCfg cfg1 = this.currPortCfg;
-					if (this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits))
+					CurrPortCfg cfg = this.currPortCfg;
+					if (this.serialIO.OpenComPort(cfg.pName, baud, cfg.parity, cfg.numBits, cfg.stopBits))
 					{
 						if (this.serialIO.StartSerialTimer())
 						{
 							this.currPortCfg.baud = baud;
-							flag1 = true;
+							reconnected = true;
 						}
 					}
 					else
@@ -1393,7 +1393,7 @@ namespace PriraLor
 					}
 				}
 			}
-			return flag1;
+			return reconnected;
 		}
 
 		public string ChangePCPortBaudrate(string sCommand)
