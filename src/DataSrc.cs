@@ -337,10 +337,10 @@ namespace PriraLor
 		/// </summary>
 		public void LogTestModeData(string str, int seqNum, int testMode)
 		{
-			string text1 = null;
+			string header = null;
 			if (this.fileIo.IsTestModeRecordFileOpened())
 			{
-				string text2 = PriraLorFuncs.GetSystemTimeStr();
+				string pcTime = PriraLorFuncs.GetSystemTimeStr();
 				if ((seqNum == 1))
 				{
 					switch (testMode)
@@ -351,37 +351,37 @@ namespace PriraLor
 						case 3:
 						case 4:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm\n";
 							break;
 						}
 						case 5:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, NavSec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, NavSec\n";
 							break;
 						}
 						case 6:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, TrkSec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, TrkSec\n";
 							break;
 						}
 						case 7:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Re-acq Sec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Re-acq Sec\n";
 							break;
 						}
 						case 8:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Nav Sec, Trk Sec, GPSSatCount, GPSCnoMin, GPSCnoMax, GLOSatCount, GLOCnoMin, GLOCnoMax, BDSSatCount, BDSCnoMin, BDSCnoMax\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Nav Sec, Trk Sec, GPSSatCount, GPSCnoMin, GPSCnoMax, GLOSatCount, GLOCnoMin, GLOCnoMax, BDSSatCount, BDSCnoMin, BDSCnoMax\n";
 							break;
 						}
 					}
-					this.fileIo.WriteTestModeRecordLog(text1);
+					this.fileIo.WriteTestModeRecordLog(header);
 				}
 				// Row layout is sequence number, PC time, then the caller's text, which must
 				// already carry the rest of the header's columns. Example: seqNum 3 with
 				// "TTFF,12.5" gives "3,<time>,TTFF,12.5".
-				string text4 = seqNum.ToString() + "," + text2 + "," + str;
-				this.fileIo.WriteTestModeRecordLog(text4);
+				string row = seqNum.ToString() + "," + pcTime + "," + str;
+				this.fileIo.WriteTestModeRecordLog(row);
 			}
 		}
 
@@ -756,7 +756,7 @@ namespace PriraLor
 
 		public string GetMTKEpoFilePath()
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.MTKEpoFileDialog = new OpenFileDialog();
@@ -768,14 +768,14 @@ namespace PriraLor
 				this.MTKEpoFileDialog.FileName = "*.EPO;*.DAT";
 				if ((this.MTKEpoFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.MTKEpoFileDialog.FileName;
+					fileName = this.MTKEpoFileDialog.FileName;
 				}
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public bool IsReplayFileOpened()
@@ -860,17 +860,17 @@ namespace PriraLor
 				}
 				if (this.fileIo.IsMsgRecordFileOpened())
 				{
-					string text1;
+					string prefix;
 					if (this.m_LogTimestamp)
 					{
-						text1 = PriraLorFuncs.GetPCTimestamp() + ",";
+						prefix = PriraLorFuncs.GetPCTimestamp() + ",";
 					}
 					else
 					{
-						text1 = "";
+						prefix = "";
 					}
-					string text2 = text1 + str + "\r\n";
-					this.fileIo.WriteMsgRecordLog(text2);
+					string line = prefix + str + "\r\n";
+					this.fileIo.WriteMsgRecordLog(line);
 				}
 			}
 		}
@@ -1028,7 +1028,7 @@ namespace PriraLor
 
 		public string OpenNavTestFileRecord(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				if ((this.fileIo != null))
@@ -1044,15 +1044,15 @@ namespace PriraLor
 					{
 						// Opening the stream creates the chosen file, which is then closed
 						// straight away. The real log is opened by path through fileIo.
-						Stream stream1 = this.navTestFileDialog.OpenFile();
-						if ((stream1 != null))
+						Stream stream = this.navTestFileDialog.OpenFile();
+						if ((stream != null))
 						{
-							stream1.Close();
+							stream.Close();
 							if ((this.fileIo != null))
 							{
 								this.fileIo.OpenNavStateRecordFile(this.navTestFileDialog.FileName);
 							}
-							text1 = this.navTestFileDialog.FileName;
+							fileName = this.navTestFileDialog.FileName;
 						}
 						else
 						{
@@ -1065,12 +1065,12 @@ namespace PriraLor
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string OpenTestModeFileRecord(string defUserDir, string testModeStr)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				if ((this.fileIo != null))
@@ -1084,26 +1084,26 @@ namespace PriraLor
 					this.testModeFileDialog.FileName = testModeStr + ".csv";
 					if ((this.testModeFileDialog.ShowDialog() == DialogResult.OK))
 					{
-						Stream stream1 = this.testModeFileDialog.OpenFile();
-						if ((stream1 != null))
+						Stream stream = this.testModeFileDialog.OpenFile();
+						if ((stream != null))
 						{
-							stream1.Close();
+							stream.Close();
 							if ((this.fileIo != null))
 							{
 								this.fileIo.OpenTestModeRecordFile(this.testModeFileDialog.FileName);
 							}
-							text1 = this.testModeFileDialog.FileName;
-							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
+							fileName = this.testModeFileDialog.FileName;
+							string folder = PriraLorFuncs.ExtractPathFromName(fileName);
 							// The folder of the chosen file is saved as DefaultUserPath in the
 							// settings file, so the next dialog starts there.
-							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
-							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
-							if ((document1 != null))
+							string settingsFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+							XmlDocument xmlDoc = SettingConfig.GetXMLDocument(settingsFile);
+							if ((xmlDoc != null))
 							{
-								document1.Load(text3);
-								XMLConfig.WriteToConfigFile(document1, "DefaultUserPath", text2);
-								document1.Save(text3);
-								SettingConfig.CloseXMLDocument(document1);
+								xmlDoc.Load(settingsFile);
+								XMLConfig.WriteToConfigFile(xmlDoc, "DefaultUserPath", folder);
+								xmlDoc.Save(settingsFile);
+								SettingConfig.CloseXMLDocument(xmlDoc);
 							}
 						}
 						else
@@ -1117,7 +1117,7 @@ namespace PriraLor
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public void StartNavTestSvc()
@@ -1140,9 +1140,9 @@ namespace PriraLor
 				this.navStateTestCtrl.StopNavStateSvc();
 				if ((this.fileIo != null) && this.fileIo.IsNavStateRecordFileOpened())
 				{
-					string text1 = PriraLorFuncs.GetSystemTimeStr();
-					string text2 = "Log file closed at:  " + text1 + "\n";
-					this.fileIo.WriteNavStateRecordLog(text2);
+					string pcTime = PriraLorFuncs.GetSystemTimeStr();
+					string line = "Log file closed at:  " + pcTime + "\n";
+					this.fileIo.WriteNavStateRecordLog(line);
 					closed = this.fileIo.CloseNavStateRecordFile();
 				}
 				this.navStateTestCtrl = null;
@@ -1155,9 +1155,9 @@ namespace PriraLor
 			bool closed = false;
 			if ((this.fileIo != null) && this.fileIo.IsTestModeRecordFileOpened())
 			{
-				string text1 = PriraLorFuncs.GetSystemTimeStr();
-				string text2 = "Log file closed at:  " + text1 + "\n";
-				this.fileIo.WriteTestModeRecordLog(text2);
+				string pcTime = PriraLorFuncs.GetSystemTimeStr();
+				string line = "Log file closed at:  " + pcTime + "\n";
+				this.fileIo.WriteTestModeRecordLog(line);
 				closed = this.fileIo.CloseTestModeRecordFile();
 			}
 			return closed;
@@ -1183,11 +1183,11 @@ namespace PriraLor
 		/// </summary>
 		public string OpenReplayFile(string defUserDir)
 		{
-			string text1 = null;
-			string text2;
-			Stream stream1;
-			string text3;
-			text3 = null;
+			string lastModule = null;
+			string settingsFile;
+			Stream stream;
+			string result;
+			result = null;
 			try
 			{
 				this.replayFileDialog = new OpenFileDialog();
@@ -1200,32 +1200,32 @@ namespace PriraLor
 				if ((this.replayFileDialog.ShowDialog() == DialogResult.OK))
 				{
 					this.ResetNMEAParserData();
-					stream1 = this.replayFileDialog.OpenFile();
-					if ((stream1 != null))
+					stream = this.replayFileDialog.OpenFile();
+					if ((stream != null))
 					{
-						stream1.Close();
+						stream.Close();
 						if ((this.fileIo != null))
 						{
 							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
 							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
-							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
-							if ((document1 != null))
+							settingsFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+							XmlDocument xmlDoc = SettingConfig.GetXMLDocument(settingsFile);
+							if ((xmlDoc != null))
 							{
-								document1.Load(text2);
-								text1 = XMLConfig.ReadFromConfigFile(document1, "Last JalvemexModule", "");
-								SettingConfig.CloseXMLDocument(document1);
+								xmlDoc.Load(settingsFile);
+								lastModule = XMLConfig.ReadFromConfigFile(xmlDoc, "Last JalvemexModule", "");
+								SettingConfig.CloseXMLDocument(xmlDoc);
 							}
-							text3 = this.GetPrimaryModuleName(text1);
-							if ((text3 == null))
+							result = this.GetPrimaryModuleName(lastModule);
+							if ((result == null))
 							{
-								text3 = text1;
+								result = lastModule;
 							}
-							this.SetChipsetVendor(text3);
+							this.SetChipsetVendor(result);
 							DataSrc.m_NMEAParser32.SetNewGGA(0);
 						}
-						text3 = this.replayFileDialog.FileName;
+						result = this.replayFileDialog.FileName;
 					}
 				}
 			}
@@ -1233,12 +1233,12 @@ namespace PriraLor
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text3;
+			return result;
 		}
 
 		public string GetLogFilePath(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			this.saveMsgFileDialog = new SaveFileDialog();
 			this.saveMsgFileDialog.InitialDirectory = defUserDir;
 			this.saveMsgFileDialog.Title = "Select path and file name to Log Data";
@@ -1248,19 +1248,19 @@ namespace PriraLor
 			this.saveMsgFileDialog.FileName = "NewNMEAFile.txt";
 			if ((this.saveMsgFileDialog.ShowDialog() == DialogResult.OK))
 			{
-				Stream stream1 = this.saveMsgFileDialog.OpenFile();
-				if ((stream1 != null))
+				Stream stream = this.saveMsgFileDialog.OpenFile();
+				if ((stream != null))
 				{
-					stream1.Close();
-					text1 = this.saveMsgFileDialog.FileName;
+					stream.Close();
+					fileName = this.saveMsgFileDialog.FileName;
 				}
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetRawFilePath(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			this.saveRawDataFileDialog = new SaveFileDialog();
 			this.saveRawDataFileDialog.InitialDirectory = defUserDir;
 			this.saveRawDataFileDialog.Title = "Select path and file name to log raw data";
@@ -1270,19 +1270,19 @@ namespace PriraLor
 			this.saveRawDataFileDialog.FileName = "RawDataFile.txt";
 			if ((this.saveRawDataFileDialog.ShowDialog() == DialogResult.OK))
 			{
-				Stream stream1 = this.saveRawDataFileDialog.OpenFile();
-				if ((stream1 != null))
+				Stream stream = this.saveRawDataFileDialog.OpenFile();
+				if ((stream != null))
 				{
-					stream1.Close();
-					text1 = this.saveRawDataFileDialog.FileName;
+					stream.Close();
+					fileName = this.saveRawDataFileDialog.FileName;
 				}
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetFileConvSrcFilePath(string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.fileConvSrcFileDialog = new OpenFileDialog();
@@ -1294,11 +1294,11 @@ namespace PriraLor
 				this.fileConvSrcFileDialog.FileName = "*.txt";
 				if ((this.fileConvSrcFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					Stream stream1 = this.fileConvSrcFileDialog.OpenFile();
-					if ((stream1 != null))
+					Stream stream = this.fileConvSrcFileDialog.OpenFile();
+					if ((stream != null))
 					{
-						stream1.Close();
-						text1 = this.fileConvSrcFileDialog.FileName;
+						stream.Close();
+						fileName = this.fileConvSrcFileDialog.FileName;
 					}
 				}
 			}
@@ -1306,44 +1306,44 @@ namespace PriraLor
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetFileConvOutFilePath(string fExt, string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.fileConvOutFileDialog = new SaveFileDialog();
 				this.fileConvOutFileDialog.InitialDirectory = userPath;
 				this.fileConvOutFileDialog.Title = "Select path and file to save";
-				string text2 = null;
+				string filterName = null;
 				if ((fExt == ".nmea"))
 				{
-					text2 = "nmea files";
+					filterName = "nmea files";
 				}
 				else if ((fExt == ".KML"))
 				{
-					text2 = "KML files";
+					filterName = "KML files";
 				}
 				else
 				{
-					text2 = "All files";
+					filterName = "All files";
 				}
-				this.fileConvOutFileDialog.Filter = text2 + " (*" + fExt + ")|*" + fExt + "|All files (*.*)|*.*";
+				this.fileConvOutFileDialog.Filter = filterName + " (*" + fExt + ")|*" + fExt + "|All files (*.*)|*.*";
 				this.fileConvOutFileDialog.FilterIndex = 1;
 				this.fileConvOutFileDialog.RestoreDirectory = true;
 				this.fileConvOutFileDialog.FileName = "*" + fExt;
 				if ((this.fileConvOutFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.fileConvOutFileDialog.FileName;
+					fileName = this.fileConvOutFileDialog.FileName;
 				}
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		/// <summary>
@@ -1622,7 +1622,7 @@ namespace PriraLor
 		/// </summary>
 		public string GetChipsetVendorFileKey(string str)
 		{
-			string text1 = null;
+			string fileKey = null;
 			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(str);
 			if ((vendor != MODULE_SEL_TYPE.TYPE_SIRF))
 			{
@@ -1630,21 +1630,21 @@ namespace PriraLor
 				{
 					if ((vendor == MODULE_SEL_TYPE.TYPE_MTK))
 					{
-						text1 = "SL869-V2";
+						fileKey = "SL869-V2";
 					}
-					return text1;
+					return fileKey;
 				}
 				else
 				{
-					text1 = "SL869";
-					return text1;
+					fileKey = "SL869";
+					return fileKey;
 				}
 			}
 			else
 			{
-				text1 = "JF2";
+				fileKey = "JF2";
 			}
-			return text1;
+			return fileKey;
 		}
 
 		public void SelProduct()
@@ -1666,7 +1666,7 @@ namespace PriraLor
 
 		public string GetSimGENScnFilePath(string sInitDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.SimGENScnFileDialog = new OpenFileDialog();
@@ -1678,14 +1678,14 @@ namespace PriraLor
 				this.SimGENScnFileDialog.FileName = "*.scn";
 				if ((this.SimGENScnFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.SimGENScnFileDialog.FileName;
+					fileName = this.SimGENScnFileDialog.FileName;
 				}
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		/// <summary>
@@ -1704,7 +1704,7 @@ namespace PriraLor
 
 		public string GetEngBaseFilePath(string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.engBaseFileDialog = new OpenFileDialog();
@@ -1716,14 +1716,14 @@ namespace PriraLor
 				this.engBaseFileDialog.FileName = "NewNMEAFile.txt";
 				if ((this.engBaseFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.engBaseFileDialog.FileName;
+					fileName = this.engBaseFileDialog.FileName;
 				}
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public void SetEngProc(bool value)
