@@ -258,19 +258,19 @@ namespace PriraLor
 				}
 				else if (str.Contains("GGA"))
 				{
-					NavStateType stateType1 = this.navStateTestCtrl.UpdateAndCheckState(str);
-					if (this.navStateTestCtrl.Ready && (stateType1 != NavStateType.STATUS_NOCHANGE))
+					NavStateType state = this.navStateTestCtrl.UpdateAndCheckState(str);
+					if (this.navStateTestCtrl.Ready && (state != NavStateType.STATUS_NOCHANGE))
 					{
-						this.PostAndLogNavStateTestData((int)stateType1);
-						if ((stateType1 == NavStateType.STATUS_NAV_RESUME))
+						this.PostAndLogNavStateTestData((int)state);
+						if ((state == NavStateType.STATUS_NAV_RESUME))
 						{
 							Debug.WriteLine("Log: Nav RESUMED!");
 						}
-						else if ((stateType1 == NavStateType.STATUS_NAV_OFF))
+						else if ((state == NavStateType.STATUS_NAV_OFF))
 						{
 							Debug.WriteLine("Log: Nav STOPPED!");
 						}
-						else if ((stateType1 == NavStateType.STATUS_MSG_RESUME))
+						else if ((state == NavStateType.STATUS_MSG_RESUME))
 						{
 							Debug.WriteLine("Log: NMEA Message RESUMED!");
 						}
@@ -287,16 +287,16 @@ namespace PriraLor
 		{
 			if (this.NavTrackMonitorOn && str.Contains("GSV"))
 			{
-				sbyte* numPtr1;
-				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
-				numPtr1 = (sbyte*)ptr1.ToPointer();
-				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
-				Marshal.FreeHGlobal(ptr1);
+				sbyte* pStr;
+				IntPtr hStr = Marshal.StringToHGlobalAnsi(str);
+				pStr = (sbyte*)hStr.ToPointer();
+				SAT_SRC_TYPE satSrc = DataSrc.m_NMEAParser32.GetSatSrcType(0, pStr);
+				Marshal.FreeHGlobal(hStr);
 				// A sentence of no known constellation is skipped. A CheckTrkState result of 99 means
 				// there is nothing to post.
-				if (((type1 != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
+				if (((satSrc != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(satSrc, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
 				{
-					SatTrkInfoEventArgs args = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
+					SatTrkInfoEventArgs args = new SatTrkInfoEventArgs((int)satSrc, satTrkCount, cnoMin, cnoMax);
 					MainForm mainForm = (MainForm)this.theForm;
 					mainForm.Invoke(mainForm.PostTrkInfoEvent, new object[] { args });
 				}
@@ -307,12 +307,12 @@ namespace PriraLor
 		{
 			if (this.NavTrackMonitorOn && str.Contains("GGA"))
 			{
-				int num1 = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
+				int gpsFix = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
 				// 99 from CheckNavState means there is nothing to post, so the form is not
 				// invoked.
-				if ((num1 != 99))
+				if ((gpsFix != 99))
 				{
-					IntTypeEventArgs args = new IntTypeEventArgs(num1, 0);
+					IntTypeEventArgs args = new IntTypeEventArgs(gpsFix, 0);
 					MainForm mainForm = (MainForm)this.theForm;
 					mainForm.Invoke(mainForm.PostNavInfoEvent, new object[] { args });
 				}
@@ -921,11 +921,11 @@ namespace PriraLor
 		{
 			try
 			{
-				byte* numPtr1;
-				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(message);
-				numPtr1 = (byte*)ptr1.ToPointer();
-				DataSrc.m_NMEAParser32.ProcessNMEA(numPtr1, len, false);
-				Marshal.FreeHGlobal(ptr1);
+				byte* pMsg;
+				IntPtr hMsg = Marshal.StringToHGlobalAnsi(message);
+				pMsg = (byte*)hMsg.ToPointer();
+				DataSrc.m_NMEAParser32.ProcessNMEA(pMsg, len, false);
+				Marshal.FreeHGlobal(hMsg);
 			}
 			catch (Exception ex)
 			{
