@@ -631,10 +631,10 @@ namespace PriraLor
 			}
 			if ((this.prodCtrl != null))
 			{
-				IDisposable disposable1 = this.prodCtrl as IDisposable;
-				if ((disposable1 != null))
+				IDisposable disposable = this.prodCtrl as IDisposable;
+				if ((disposable != null))
 				{
-					disposable1.Dispose();
+					disposable.Dispose();
 				}
 				this.prodCtrl = null;
 			}
@@ -645,10 +645,10 @@ namespace PriraLor
 			}
 			if ((this.engDataCtrl != null))
 			{
-				IDisposable disposable2 = this.engDataCtrl as IDisposable;
-				if ((disposable2 != null))
+				IDisposable disposable = this.engDataCtrl as IDisposable;
+				if ((disposable != null))
 				{
-					disposable2.Dispose();
+					disposable.Dispose();
 				}
 				this.engDataCtrl = null;
 			}
@@ -747,10 +747,10 @@ namespace PriraLor
 
 		protected void RaiseConnectToGPSEvent(SerialPortEventArgs e)
 		{
-			ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
-			if ((handler1 != null))
+			ConnectToGPSOKEventHandler handler = this._ConnectToGPSOKEvent;
+			if ((handler != null))
 			{
-				handler1(this, e);
+				handler(this, e);
 			}
 		}
 
@@ -1649,10 +1649,10 @@ namespace PriraLor
 
 		public void SelProduct()
 		{
-			SelProductEvHandler handler1 = this._SelProductEvent;
-			if ((handler1 != null))
+			SelProductEvHandler handler = this._SelProductEvent;
+			if ((handler != null))
 			{
-				handler1(this);
+				handler(this);
 			}
 		}
 
@@ -1695,10 +1695,10 @@ namespace PriraLor
 		public void ReplayFileComplete(int errSet)
 		{
 			IntTypeEventArgs args = new IntTypeEventArgs(errSet, 0);
-			ReplayFileCloseEvHandler handler1 = this._ReplayFileCloseEvent;
-			if ((handler1 != null))
+			ReplayFileCloseEvHandler handler = this._ReplayFileCloseEvent;
+			if ((handler != null))
 			{
-				handler1(this, args);
+				handler(this, args);
 			}
 		}
 
