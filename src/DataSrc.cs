@@ -287,9 +287,8 @@ namespace PriraLor
 		{
 			if (this.NavTrackMonitorOn && str.Contains("GSV"))
 			{
-				sbyte* pStr;
 				IntPtr hStr = Marshal.StringToHGlobalAnsi(str);
-				pStr = (sbyte*)hStr.ToPointer();
+				sbyte* pStr = (sbyte*)hStr.ToPointer();
 				SAT_SRC_TYPE satSrc = DataSrc.m_NMEAParser32.GetSatSrcType(0, pStr);
 				Marshal.FreeHGlobal(hStr);
 				// A sentence of no known constellation is skipped. A CheckTrkState result of 99 means
@@ -921,9 +920,8 @@ namespace PriraLor
 		{
 			try
 			{
-				byte* pMsg;
 				IntPtr hMsg = Marshal.StringToHGlobalAnsi(message);
-				pMsg = (byte*)hMsg.ToPointer();
+				byte* pMsg = (byte*)hMsg.ToPointer();
 				DataSrc.m_NMEAParser32.ProcessNMEA(pMsg, len, false);
 				Marshal.FreeHGlobal(hMsg);
 			}
@@ -1186,8 +1184,7 @@ namespace PriraLor
 			string lastModule = null;
 			string settingsFile;
 			Stream stream;
-			string result;
-			result = null;
+			string result = null;
 			try
 			{
 				this.replayFileDialog = new OpenFileDialog();
