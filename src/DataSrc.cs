@@ -144,9 +144,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(param, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.UpdateAllWindowsEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(param, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.UpdateAllWindowsEvent, new object[] { args });
 			}
 		}
 
@@ -154,9 +154,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.WriteRcTBoxRxEvent, new object[] { args1 });
+				StringTypeEventArgs args = new StringTypeEventArgs(message, len);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.WriteRcTBoxRxEvent, new object[] { args });
 			}
 		}
 
@@ -164,9 +164,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				StringTypeEventArgs args1 = new StringTypeEventArgs(message, len);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.BeginInvoke(form1.WriteRcTBoxCustomEvent, new object[] { args1 });
+				StringTypeEventArgs args = new StringTypeEventArgs(message, len);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.BeginInvoke(mainForm.WriteRcTBoxCustomEvent, new object[] { args });
 			}
 		}
 
@@ -174,9 +174,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.SetAutoModuleDetEvent, new object[] { args1 });
+				DialogBoxEventArgs args = new DialogBoxEventArgs(str, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.SetAutoModuleDetEvent, new object[] { args });
 			}
 		}
 
@@ -225,17 +225,17 @@ namespace PriraLor
 					this.SetBaudrateDisp(newBaud);
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("AutoSwitchPortBaudrate Error:\n" + exception1.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show("AutoSwitchPortBaudrate Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
 		public void SetPosFixTTFF(int fixType, uint ttffTime)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs((int)ttffTime, fixType);
-			MainForm form1 = (MainForm)this.theForm;
-			form1.Invoke(form1.PosFixTTFFEvent, new object[] { args1 });
+			IntTypeEventArgs args = new IntTypeEventArgs((int)ttffTime, fixType);
+			MainForm mainForm = (MainForm)this.theForm;
+			mainForm.Invoke(mainForm.PosFixTTFFEvent, new object[] { args });
 		}
 
 		public void StopTTFFProc()
@@ -258,19 +258,19 @@ namespace PriraLor
 				}
 				else if (str.Contains("GGA"))
 				{
-					NavStateType stateType1 = this.navStateTestCtrl.UpdateAndCheckState(str);
-					if (this.navStateTestCtrl.Ready && (stateType1 != NavStateType.STATUS_NOCHANGE))
+					NavStateType state = this.navStateTestCtrl.UpdateAndCheckState(str);
+					if (this.navStateTestCtrl.Ready && (state != NavStateType.STATUS_NOCHANGE))
 					{
-						this.PostAndLogNavStateTestData((int)stateType1);
-						if ((stateType1 == NavStateType.STATUS_NAV_RESUME))
+						this.PostAndLogNavStateTestData((int)state);
+						if ((state == NavStateType.STATUS_NAV_RESUME))
 						{
 							Debug.WriteLine("Log: Nav RESUMED!");
 						}
-						else if ((stateType1 == NavStateType.STATUS_NAV_OFF))
+						else if ((state == NavStateType.STATUS_NAV_OFF))
 						{
 							Debug.WriteLine("Log: Nav STOPPED!");
 						}
-						else if ((stateType1 == NavStateType.STATUS_MSG_RESUME))
+						else if ((state == NavStateType.STATUS_MSG_RESUME))
 						{
 							Debug.WriteLine("Log: NMEA Message RESUMED!");
 						}
@@ -287,18 +287,17 @@ namespace PriraLor
 		{
 			if (this.NavTrackMonitorOn && str.Contains("GSV"))
 			{
-				sbyte* numPtr1;
-				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(str);
-				numPtr1 = (sbyte*)ptr1.ToPointer();
-				SAT_SRC_TYPE type1 = DataSrc.m_NMEAParser32.GetSatSrcType(0, numPtr1);
-				Marshal.FreeHGlobal(ptr1);
+				IntPtr hStr = Marshal.StringToHGlobalAnsi(str);
+				sbyte* pStr = (sbyte*)hStr.ToPointer();
+				SAT_SRC_TYPE satSrc = DataSrc.m_NMEAParser32.GetSatSrcType(0, pStr);
+				Marshal.FreeHGlobal(hStr);
 				// A sentence of no known constellation is skipped. A CheckTrkState result of 99 means
 				// there is nothing to post.
-				if (((type1 != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(type1, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
+				if (((satSrc != SAT_SRC_TYPE.SRC_NONE) && (this.navStateTestCtrl.CheckTrkState(satSrc, satTrkCount, (int)this.NavTrkUpdateSet) != 99)))
 				{
-					SatTrkInfoEventArgs args1 = new SatTrkInfoEventArgs((int)type1, satTrkCount, cnoMin, cnoMax);
-					MainForm form1 = (MainForm)this.theForm;
-					form1.Invoke(form1.PostTrkInfoEvent, new object[] { args1 });
+					SatTrkInfoEventArgs args = new SatTrkInfoEventArgs((int)satSrc, satTrkCount, cnoMin, cnoMax);
+					MainForm mainForm = (MainForm)this.theForm;
+					mainForm.Invoke(mainForm.PostTrkInfoEvent, new object[] { args });
 				}
 			}
 		}
@@ -307,14 +306,14 @@ namespace PriraLor
 		{
 			if (this.NavTrackMonitorOn && str.Contains("GGA"))
 			{
-				int num1 = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
+				int gpsFix = this.navStateTestCtrl.CheckNavState(str, (int)this.NavTrkUpdateSet);
 				// 99 from CheckNavState means there is nothing to post, so the form is not
 				// invoked.
-				if ((num1 != 99))
+				if ((gpsFix != 99))
 				{
-					IntTypeEventArgs args1 = new IntTypeEventArgs(num1, 0);
-					MainForm form1 = (MainForm)this.theForm;
-					form1.Invoke(form1.PostNavInfoEvent, new object[] { args1 });
+					IntTypeEventArgs args = new IntTypeEventArgs(gpsFix, 0);
+					MainForm mainForm = (MainForm)this.theForm;
+					mainForm.Invoke(mainForm.PostNavInfoEvent, new object[] { args });
 				}
 			}
 		}
@@ -337,10 +336,10 @@ namespace PriraLor
 		/// </summary>
 		public void LogTestModeData(string str, int seqNum, int testMode)
 		{
-			string text1 = null;
+			string header = null;
 			if (this.fileIo.IsTestModeRecordFileOpened())
 			{
-				string text2 = PriraLorFuncs.GetSystemTimeStr();
+				string pcTime = PriraLorFuncs.GetSystemTimeStr();
 				if ((seqNum == 1))
 				{
 					switch (testMode)
@@ -351,37 +350,37 @@ namespace PriraLor
 						case 3:
 						case 4:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, TTFF Second, GPS dBm, GLONASS dBm, BEIDOU dBm\n";
 							break;
 						}
 						case 5:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, NavSec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, NavSec\n";
 							break;
 						}
 						case 6:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, TrkSec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag1, TTFFSec, Data Tag2, TrkSec\n";
 							break;
 						}
 						case 7:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Re-acq Sec\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Re-acq Sec\n";
 							break;
 						}
 						case 8:
 						{
-							text1 = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Nav Sec, Trk Sec, GPSSatCount, GPSCnoMin, GPSCnoMax, GLOSatCount, GLOCnoMin, GLOCnoMax, BDSSatCount, BDSCnoMin, BDSCnoMax\n";
+							header = "Cycle Params: " + this.m_SimSetup + "\r\nSeq#, PC Time, Type, Data Tag, Nav Sec, Trk Sec, GPSSatCount, GPSCnoMin, GPSCnoMax, GLOSatCount, GLOCnoMin, GLOCnoMax, BDSSatCount, BDSCnoMin, BDSCnoMax\n";
 							break;
 						}
 					}
-					this.fileIo.WriteTestModeRecordLog(text1);
+					this.fileIo.WriteTestModeRecordLog(header);
 				}
 				// Row layout is sequence number, PC time, then the caller's text, which must
 				// already carry the rest of the header's columns. Example: seqNum 3 with
 				// "TTFF,12.5" gives "3,<time>,TTFF,12.5".
-				string text4 = seqNum.ToString() + "," + text2 + "," + str;
-				this.fileIo.WriteTestModeRecordLog(text4);
+				string row = seqNum.ToString() + "," + pcTime + "," + str;
+				this.fileIo.WriteTestModeRecordLog(row);
 			}
 		}
 
@@ -393,9 +392,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				DialogBoxEventArgs args1 = new DialogBoxEventArgs(str, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.BeginInvoke(form1.ConfigureSigMuteEvent, new object[] { args1 });
+				DialogBoxEventArgs args = new DialogBoxEventArgs(str, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.BeginInvoke(mainForm.ConfigureSigMuteEvent, new object[] { args });
 			}
 			return 0;
 		}
@@ -426,9 +425,9 @@ namespace PriraLor
 			}
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(prodType, msgId);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.ImportMessageEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(prodType, msgId);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.ImportMessageEvent, new object[] { args });
 			}
 		}
 
@@ -445,9 +444,9 @@ namespace PriraLor
 		{
 			if ((this.theForm != null))
 			{
-				IntTypeEventArgs args1 = new IntTypeEventArgs(1, 0);
-				MainForm form1 = (MainForm)this.theForm;
-				form1.Invoke(form1.SetAutoDetBaudEvent, new object[] { args1 });
+				IntTypeEventArgs args = new IntTypeEventArgs(1, 0);
+				MainForm mainForm = (MainForm)this.theForm;
+				mainForm.Invoke(mainForm.SetAutoDetBaudEvent, new object[] { args });
 			}
 		}
 
@@ -473,9 +472,9 @@ namespace PriraLor
 
 		public void EngFilesClose(bool result)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs(result ? 1 : 0, 0);
-			MainForm form1 = (MainForm)this.theForm;
-			form1.Invoke(form1.CloseEngFilesEvent, new object[] { args1 });
+			IntTypeEventArgs args = new IntTypeEventArgs(result ? 1 : 0, 0);
+			MainForm mainForm = (MainForm)this.theForm;
+			mainForm.Invoke(mainForm.CloseEngFilesEvent, new object[] { args });
 		}
 
 		/// <summary>
@@ -631,10 +630,10 @@ namespace PriraLor
 			}
 			if ((this.prodCtrl != null))
 			{
-				IDisposable disposable1 = this.prodCtrl as IDisposable;
-				if ((disposable1 != null))
+				IDisposable disposable = this.prodCtrl as IDisposable;
+				if ((disposable != null))
 				{
-					disposable1.Dispose();
+					disposable.Dispose();
 				}
 				this.prodCtrl = null;
 			}
@@ -645,10 +644,10 @@ namespace PriraLor
 			}
 			if ((this.engDataCtrl != null))
 			{
-				IDisposable disposable2 = this.engDataCtrl as IDisposable;
-				if ((disposable2 != null))
+				IDisposable disposable = this.engDataCtrl as IDisposable;
+				if ((disposable != null))
 				{
-					disposable2.Dispose();
+					disposable.Dispose();
 				}
 				this.engDataCtrl = null;
 			}
@@ -697,7 +696,7 @@ namespace PriraLor
 		/// </summary>
 		public bool OpenCommPort(string portName, string baudRate, string modType, Parity parity, int numBit, StopBits stopBits)
 		{
-			bool flag1 = false;
+			bool opened = false;
 			if ((this.serialIO != null))
 			{
 				this.serialIO.CloseComPort();
@@ -729,34 +728,34 @@ namespace PriraLor
 					DataSrc.m_NMEAParser32.SetNewGGA(0);
 					this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 					this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-					SerialPortEventArgs args1 = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
+					SerialPortEventArgs args = new SerialPortEventArgs(portName, baudRate, modType, parity, numBit, stopBits);
 					// The delegate is copied to a local first, so a handler removed on another
 					// thread cannot turn the field null between the check and the call.
-					ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
-					if ((handler1 != null))
+					ConnectToGPSOKEventHandler handler = this._ConnectToGPSOKEvent;
+					if ((handler != null))
 					{
-						handler1(this, args1);
+						handler(this, args);
 					}
-					flag1 = true;
-					return flag1;
+					opened = true;
+					return opened;
 				}
-				return flag1;
+				return opened;
 			}
-			return flag1;
+			return opened;
 		}
 
 		protected void RaiseConnectToGPSEvent(SerialPortEventArgs e)
 		{
-			ConnectToGPSOKEventHandler handler1 = this._ConnectToGPSOKEvent;
-			if ((handler1 != null))
+			ConnectToGPSOKEventHandler handler = this._ConnectToGPSOKEvent;
+			if ((handler != null))
 			{
-				handler1(this, e);
+				handler(this, e);
 			}
 		}
 
 		public string GetMTKEpoFilePath()
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.MTKEpoFileDialog = new OpenFileDialog();
@@ -768,24 +767,24 @@ namespace PriraLor
 				this.MTKEpoFileDialog.FileName = "*.EPO;*.DAT";
 				if ((this.MTKEpoFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.MTKEpoFileDialog.FileName;
+					fileName = this.MTKEpoFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public bool IsReplayFileOpened()
 		{
-			bool flag1 = false;
+			bool isOpen = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.IsReplayFileOpened();
+				isOpen = this.fileIo.IsReplayFileOpened();
 			}
-			return flag1;
+			return isOpen;
 		}
 
 		public void SetReplaySpeed(int timeInterval)
@@ -822,12 +821,12 @@ namespace PriraLor
 
 		public bool IsSerialPortOpen()
 		{
-			bool flag1 = false;
+			bool isOpen = false;
 			if ((this.serialIO != null))
 			{
-				flag1 = this.serialIO.IsSerialPortOpen();
+				isOpen = this.serialIO.IsSerialPortOpen();
 			}
-			return flag1;
+			return isOpen;
 		}
 
 		/// <summary>
@@ -860,17 +859,17 @@ namespace PriraLor
 				}
 				if (this.fileIo.IsMsgRecordFileOpened())
 				{
-					string text1;
+					string prefix;
 					if (this.m_LogTimestamp)
 					{
-						text1 = PriraLorFuncs.GetPCTimestamp() + ",";
+						prefix = PriraLorFuncs.GetPCTimestamp() + ",";
 					}
 					else
 					{
-						text1 = "";
+						prefix = "";
 					}
-					string text2 = text1 + str + "\r\n";
-					this.fileIo.WriteMsgRecordLog(text2);
+					string line = prefix + str + "\r\n";
+					this.fileIo.WriteMsgRecordLog(line);
 				}
 			}
 		}
@@ -892,9 +891,9 @@ namespace PriraLor
 					this.serialIO.CloseComPort();
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -907,9 +906,9 @@ namespace PriraLor
 					this.fileIo.CloseReplayFile();
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -921,15 +920,14 @@ namespace PriraLor
 		{
 			try
 			{
-				byte* numPtr1;
-				IntPtr ptr1 = Marshal.StringToHGlobalAnsi(message);
-				numPtr1 = (byte*)ptr1.ToPointer();
-				DataSrc.m_NMEAParser32.ProcessNMEA(numPtr1, len, false);
-				Marshal.FreeHGlobal(ptr1);
+				IntPtr hMsg = Marshal.StringToHGlobalAnsi(message);
+				byte* pMsg = (byte*)hMsg.ToPointer();
+				DataSrc.m_NMEAParser32.ProcessNMEA(pMsg, len, false);
+				Marshal.FreeHGlobal(hMsg);
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -939,9 +937,9 @@ namespace PriraLor
 			{
 				DataSrc.m_NMEAParser32.PumpProtocol(message, len);
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
 		}
 
@@ -986,49 +984,49 @@ namespace PriraLor
 
 		public bool CloseMsgRecordFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseMsgRecordFile();
+				closed = this.fileIo.CloseMsgRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseRawDataRecordFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseRawDataRecordFile();
+				closed = this.fileIo.CloseRawDataRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseEngSatsInfoRecord()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseEngSatsInfoFile();
+				closed = this.fileIo.CloseEngSatsInfoFile();
 				this.engDataCtrl.SetEngSatsInfoStart(false);
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseEngPosStatsRecord()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null))
 			{
-				flag1 = this.fileIo.CloseEngPosStatsFile();
+				closed = this.fileIo.CloseEngPosStatsFile();
 				this.engDataCtrl.SetEngPosStatsStart(false);
 			}
-			return flag1;
+			return closed;
 		}
 
 		public string OpenNavTestFileRecord(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				if ((this.fileIo != null))
@@ -1044,15 +1042,15 @@ namespace PriraLor
 					{
 						// Opening the stream creates the chosen file, which is then closed
 						// straight away. The real log is opened by path through fileIo.
-						Stream stream1 = this.navTestFileDialog.OpenFile();
-						if ((stream1 != null))
+						Stream stream = this.navTestFileDialog.OpenFile();
+						if ((stream != null))
 						{
-							stream1.Close();
+							stream.Close();
 							if ((this.fileIo != null))
 							{
 								this.fileIo.OpenNavStateRecordFile(this.navTestFileDialog.FileName);
 							}
-							text1 = this.navTestFileDialog.FileName;
+							fileName = this.navTestFileDialog.FileName;
 						}
 						else
 						{
@@ -1061,16 +1059,16 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (IOException exception1)
+			catch (IOException ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string OpenTestModeFileRecord(string defUserDir, string testModeStr)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				if ((this.fileIo != null))
@@ -1084,26 +1082,26 @@ namespace PriraLor
 					this.testModeFileDialog.FileName = testModeStr + ".csv";
 					if ((this.testModeFileDialog.ShowDialog() == DialogResult.OK))
 					{
-						Stream stream1 = this.testModeFileDialog.OpenFile();
-						if ((stream1 != null))
+						Stream stream = this.testModeFileDialog.OpenFile();
+						if ((stream != null))
 						{
-							stream1.Close();
+							stream.Close();
 							if ((this.fileIo != null))
 							{
 								this.fileIo.OpenTestModeRecordFile(this.testModeFileDialog.FileName);
 							}
-							text1 = this.testModeFileDialog.FileName;
-							string text2 = PriraLorFuncs.ExtractPathFromName(text1);
+							fileName = this.testModeFileDialog.FileName;
+							string folder = PriraLorFuncs.ExtractPathFromName(fileName);
 							// The folder of the chosen file is saved as DefaultUserPath in the
 							// settings file, so the next dialog starts there.
-							string text3 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
-							XmlDocument document1 = SettingConfig.GetXMLDocument(text3);
-							if ((document1 != null))
+							string settingsFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+							XmlDocument xmlDoc = SettingConfig.GetXMLDocument(settingsFile);
+							if ((xmlDoc != null))
 							{
-								document1.Load(text3);
-								XMLConfig.WriteToConfigFile(document1, "DefaultUserPath", text2);
-								document1.Save(text3);
-								SettingConfig.CloseXMLDocument(document1);
+								xmlDoc.Load(settingsFile);
+								XMLConfig.WriteToConfigFile(xmlDoc, "DefaultUserPath", folder);
+								xmlDoc.Save(settingsFile);
+								SettingConfig.CloseXMLDocument(xmlDoc);
 							}
 						}
 						else
@@ -1113,11 +1111,11 @@ namespace PriraLor
 					}
 				}
 			}
-			catch (IOException exception1)
+			catch (IOException ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public void StartNavTestSvc()
@@ -1134,33 +1132,33 @@ namespace PriraLor
 		/// </summary>
 		public bool CloseNavTestSvc()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.navStateTestCtrl != null))
 			{
 				this.navStateTestCtrl.StopNavStateSvc();
 				if ((this.fileIo != null) && this.fileIo.IsNavStateRecordFileOpened())
 				{
-					string text1 = PriraLorFuncs.GetSystemTimeStr();
-					string text2 = "Log file closed at:  " + text1 + "\n";
-					this.fileIo.WriteNavStateRecordLog(text2);
-					flag1 = this.fileIo.CloseNavStateRecordFile();
+					string pcTime = PriraLorFuncs.GetSystemTimeStr();
+					string line = "Log file closed at:  " + pcTime + "\n";
+					this.fileIo.WriteNavStateRecordLog(line);
+					closed = this.fileIo.CloseNavStateRecordFile();
 				}
 				this.navStateTestCtrl = null;
 			}
-			return flag1;
+			return closed;
 		}
 
 		public bool CloseTestModeLogFile()
 		{
-			bool flag1 = false;
+			bool closed = false;
 			if ((this.fileIo != null) && this.fileIo.IsTestModeRecordFileOpened())
 			{
-				string text1 = PriraLorFuncs.GetSystemTimeStr();
-				string text2 = "Log file closed at:  " + text1 + "\n";
-				this.fileIo.WriteTestModeRecordLog(text2);
-				flag1 = this.fileIo.CloseTestModeRecordFile();
+				string pcTime = PriraLorFuncs.GetSystemTimeStr();
+				string line = "Log file closed at:  " + pcTime + "\n";
+				this.fileIo.WriteTestModeRecordLog(line);
+				closed = this.fileIo.CloseTestModeRecordFile();
 			}
-			return flag1;
+			return closed;
 		}
 
 		public void ResetNMEAParserData()
@@ -1183,11 +1181,10 @@ namespace PriraLor
 		/// </summary>
 		public string OpenReplayFile(string defUserDir)
 		{
-			string text1 = null;
-			string text2;
-			Stream stream1;
-			string text3;
-			text3 = null;
+			string lastModule = null;
+			string settingsFile;
+			Stream stream;
+			string result = null;
 			try
 			{
 				this.replayFileDialog = new OpenFileDialog();
@@ -1200,45 +1197,45 @@ namespace PriraLor
 				if ((this.replayFileDialog.ShowDialog() == DialogResult.OK))
 				{
 					this.ResetNMEAParserData();
-					stream1 = this.replayFileDialog.OpenFile();
-					if ((stream1 != null))
+					stream = this.replayFileDialog.OpenFile();
+					if ((stream != null))
 					{
-						stream1.Close();
+						stream.Close();
 						if ((this.fileIo != null))
 						{
 							this.fileIo.OpenReplayFile(this.replayFileDialog.FileName);
 							this.m_NmeaVer = NMEA_VER_STD.VER_NONE;
 							this.SetNMEAVersion(NMEA_VER_STD.VER_NONE);
-							text2 = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
-							XmlDocument document1 = SettingConfig.GetXMLDocument(text2);
-							if ((document1 != null))
+							settingsFile = SettingConfig.GetConfigFileNameWithPath(XMLFileType.Settings);
+							XmlDocument xmlDoc = SettingConfig.GetXMLDocument(settingsFile);
+							if ((xmlDoc != null))
 							{
-								document1.Load(text2);
-								text1 = XMLConfig.ReadFromConfigFile(document1, "Last JalvemexModule", "");
-								SettingConfig.CloseXMLDocument(document1);
+								xmlDoc.Load(settingsFile);
+								lastModule = XMLConfig.ReadFromConfigFile(xmlDoc, "Last JalvemexModule", "");
+								SettingConfig.CloseXMLDocument(xmlDoc);
 							}
-							text3 = this.GetPrimaryModuleName(text1);
-							if ((text3 == null))
+							result = this.GetPrimaryModuleName(lastModule);
+							if ((result == null))
 							{
-								text3 = text1;
+								result = lastModule;
 							}
-							this.SetChipsetVendor(text3);
+							this.SetChipsetVendor(result);
 							DataSrc.m_NMEAParser32.SetNewGGA(0);
 						}
-						text3 = this.replayFileDialog.FileName;
+						result = this.replayFileDialog.FileName;
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text3;
+			return result;
 		}
 
 		public string GetLogFilePath(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			this.saveMsgFileDialog = new SaveFileDialog();
 			this.saveMsgFileDialog.InitialDirectory = defUserDir;
 			this.saveMsgFileDialog.Title = "Select path and file name to Log Data";
@@ -1248,19 +1245,19 @@ namespace PriraLor
 			this.saveMsgFileDialog.FileName = "NewNMEAFile.txt";
 			if ((this.saveMsgFileDialog.ShowDialog() == DialogResult.OK))
 			{
-				Stream stream1 = this.saveMsgFileDialog.OpenFile();
-				if ((stream1 != null))
+				Stream stream = this.saveMsgFileDialog.OpenFile();
+				if ((stream != null))
 				{
-					stream1.Close();
-					text1 = this.saveMsgFileDialog.FileName;
+					stream.Close();
+					fileName = this.saveMsgFileDialog.FileName;
 				}
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetRawFilePath(string defUserDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			this.saveRawDataFileDialog = new SaveFileDialog();
 			this.saveRawDataFileDialog.InitialDirectory = defUserDir;
 			this.saveRawDataFileDialog.Title = "Select path and file name to log raw data";
@@ -1270,19 +1267,19 @@ namespace PriraLor
 			this.saveRawDataFileDialog.FileName = "RawDataFile.txt";
 			if ((this.saveRawDataFileDialog.ShowDialog() == DialogResult.OK))
 			{
-				Stream stream1 = this.saveRawDataFileDialog.OpenFile();
-				if ((stream1 != null))
+				Stream stream = this.saveRawDataFileDialog.OpenFile();
+				if ((stream != null))
 				{
-					stream1.Close();
-					text1 = this.saveRawDataFileDialog.FileName;
+					stream.Close();
+					fileName = this.saveRawDataFileDialog.FileName;
 				}
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetFileConvSrcFilePath(string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.fileConvSrcFileDialog = new OpenFileDialog();
@@ -1294,56 +1291,56 @@ namespace PriraLor
 				this.fileConvSrcFileDialog.FileName = "*.txt";
 				if ((this.fileConvSrcFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					Stream stream1 = this.fileConvSrcFileDialog.OpenFile();
-					if ((stream1 != null))
+					Stream stream = this.fileConvSrcFileDialog.OpenFile();
+					if ((stream != null))
 					{
-						stream1.Close();
-						text1 = this.fileConvSrcFileDialog.FileName;
+						stream.Close();
+						fileName = this.fileConvSrcFileDialog.FileName;
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public string GetFileConvOutFilePath(string fExt, string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.fileConvOutFileDialog = new SaveFileDialog();
 				this.fileConvOutFileDialog.InitialDirectory = userPath;
 				this.fileConvOutFileDialog.Title = "Select path and file to save";
-				string text2 = null;
+				string filterName = null;
 				if ((fExt == ".nmea"))
 				{
-					text2 = "nmea files";
+					filterName = "nmea files";
 				}
 				else if ((fExt == ".KML"))
 				{
-					text2 = "KML files";
+					filterName = "KML files";
 				}
 				else
 				{
-					text2 = "All files";
+					filterName = "All files";
 				}
-				this.fileConvOutFileDialog.Filter = text2 + " (*" + fExt + ")|*" + fExt + "|All files (*.*)|*.*";
+				this.fileConvOutFileDialog.Filter = filterName + " (*" + fExt + ")|*" + fExt + "|All files (*.*)|*.*";
 				this.fileConvOutFileDialog.FilterIndex = 1;
 				this.fileConvOutFileDialog.RestoreDirectory = true;
 				this.fileConvOutFileDialog.FileName = "*" + fExt;
 				if ((this.fileConvOutFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.fileConvOutFileDialog.FileName;
+					fileName = this.fileConvOutFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		/// <summary>
@@ -1353,7 +1350,7 @@ namespace PriraLor
 		/// </summary>
 		public bool ReConnectPortNewBaud(string baud)
 		{
-			bool flag1 = false;
+			bool reconnected = false;
 			if ((this.currPortCfg != null))
 			{
 				if ((this.serialIO != null))
@@ -1378,13 +1375,13 @@ namespace PriraLor
 				this.serialIO = new SerialIO(this);
 				if ((this.serialIO != null))
 				{
-					CurrPortCfg cfg1 = this.currPortCfg;
-					if (this.serialIO.OpenComPort(cfg1.pName, baud, cfg1.parity, cfg1.numBits, cfg1.stopBits))
+					CurrPortCfg cfg = this.currPortCfg;
+					if (this.serialIO.OpenComPort(cfg.pName, baud, cfg.parity, cfg.numBits, cfg.stopBits))
 					{
 						if (this.serialIO.StartSerialTimer())
 						{
 							this.currPortCfg.baud = baud;
-							flag1 = true;
+							reconnected = true;
 						}
 					}
 					else
@@ -1393,7 +1390,7 @@ namespace PriraLor
 					}
 				}
 			}
-			return flag1;
+			return reconnected;
 		}
 
 		public string ChangePCPortBaudrate(string sCommand)
@@ -1622,7 +1619,7 @@ namespace PriraLor
 		/// </summary>
 		public string GetChipsetVendorFileKey(string str)
 		{
-			string text1 = null;
+			string fileKey = null;
 			MODULE_SEL_TYPE vendor = this.prodCtrl.GetChipsetVendor(str);
 			if ((vendor != MODULE_SEL_TYPE.TYPE_SIRF))
 			{
@@ -1630,29 +1627,29 @@ namespace PriraLor
 				{
 					if ((vendor == MODULE_SEL_TYPE.TYPE_MTK))
 					{
-						text1 = "SL869-V2";
+						fileKey = "SL869-V2";
 					}
-					return text1;
+					return fileKey;
 				}
 				else
 				{
-					text1 = "SL869";
-					return text1;
+					fileKey = "SL869";
+					return fileKey;
 				}
 			}
 			else
 			{
-				text1 = "JF2";
+				fileKey = "JF2";
 			}
-			return text1;
+			return fileKey;
 		}
 
 		public void SelProduct()
 		{
-			SelProductEvHandler handler1 = this._SelProductEvent;
-			if ((handler1 != null))
+			SelProductEvHandler handler = this._SelProductEvent;
+			if ((handler != null))
 			{
-				handler1(this);
+				handler(this);
 			}
 		}
 
@@ -1666,7 +1663,7 @@ namespace PriraLor
 
 		public string GetSimGENScnFilePath(string sInitDir)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.SimGENScnFileDialog = new OpenFileDialog();
@@ -1678,14 +1675,14 @@ namespace PriraLor
 				this.SimGENScnFileDialog.FileName = "*.scn";
 				if ((this.SimGENScnFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.SimGENScnFileDialog.FileName;
+					fileName = this.SimGENScnFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " " + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		/// <summary>
@@ -1694,17 +1691,17 @@ namespace PriraLor
 		/// </summary>
 		public void ReplayFileComplete(int errSet)
 		{
-			IntTypeEventArgs args1 = new IntTypeEventArgs(errSet, 0);
-			ReplayFileCloseEvHandler handler1 = this._ReplayFileCloseEvent;
-			if ((handler1 != null))
+			IntTypeEventArgs args = new IntTypeEventArgs(errSet, 0);
+			ReplayFileCloseEvHandler handler = this._ReplayFileCloseEvent;
+			if ((handler != null))
 			{
-				handler1(this, args1);
+				handler(this, args);
 			}
 		}
 
 		public string GetEngBaseFilePath(string userPath)
 		{
-			string text1 = null;
+			string fileName = null;
 			try
 			{
 				this.engBaseFileDialog = new OpenFileDialog();
@@ -1716,14 +1713,14 @@ namespace PriraLor
 				this.engBaseFileDialog.FileName = "NewNMEAFile.txt";
 				if ((this.engBaseFileDialog.ShowDialog() == DialogResult.OK))
 				{
-					text1 = this.engBaseFileDialog.FileName;
+					fileName = this.engBaseFileDialog.FileName;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + exception1.Message);
+				MessageBox.Show("{0}\r\n" + this.GetType().FullName + " object: " + ex.Message);
 			}
-			return text1;
+			return fileName;
 		}
 
 		public void SetEngProc(bool value)
