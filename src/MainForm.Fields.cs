@@ -309,6 +309,7 @@ namespace PriraLor
             if (e.KeyCode == Keys.Space && !entry)
             {
                 pauseContinueStripButton.PerformClick();
+                e.Handled = true;   // so the focused button or check box does not take it too
             }
         }
 

@@ -167,6 +167,20 @@ namespace PriraLor.Tests
                 TestEnv.Call(form, "MainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
                 Assert.False(TestEnv.Field<bool>(form, "isPaused"));
 
+                // The Space that pauses and continues does not also press a view's focused button.
+                TestEnv.Call(form, "LaunchScatterPlotWnd");
+                Button set = TestEnv.Field<Button>(TestEnv.Field<ScatterPlot>(form, "scatterPlot"), "btnSetCurrPosAsRef");
+                int clicks = 0;
+                set.Click += (s, a) => clicks++;
+                set.Focus();
+                Application.DoEvents();
+                Message keyUp = Message.Create(set.Handle, 0x0101, (IntPtr)Keys.Space, IntPtr.Zero);   // WM_KEYUP, as the button gets it
+                MessageBoxes.During(() => TestEnv.Call(set, "ProcessKeyMessage", keyUp));   // a press would show one
+                Assert.True(TestEnv.Field<bool>(form, "isPaused"));
+                MessageBoxes.During(() => TestEnv.Call(set, "ProcessKeyMessage", keyUp));
+                Assert.False(TestEnv.Field<bool>(form, "isPaused"));
+                Assert.Equal(0, clicks);
+
                 // A space typed into a child window's grid cell only goes into the cell.
                 TestEnv.Call(form, "LaunchUserCmdsWnd");
                 DataGridView grid = TestEnv.Field<DataGridView>(TestEnv.Field<UserCommandsWnd>(form, "userCommandsWnd"), "dgvUserCmds");
